@@ -1,0 +1,108 @@
+using Microsoft.AspNetCore.Mvc;
+using Nop.Core;
+using Nop.Core.Domain.Common;
+using Nop.Plugin.FenriNia.Eevator.Domain;
+using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Services.Common;
+using Nop.Web.Framework.Components;
+using Nop.Services.Localization;
+using System.Threading.Tasks;
+using Nop.Services.Logging;
+using Nop.Web.Areas.Admin.Models.Common;
+using Nop.Web.Framework.Infrastructure;
+
+namespace Nop.Plugin.FenriNia.Eevator.Components
+{
+    [ViewComponent(Name = "admin_address_add_latitude_logitude_picture_view_component_name")]
+    public partial class ElevAddressExtensionComponent : NopViewComponent
+    {
+        public async Task<IViewComponentResult> InvokeAsync(string widgetZone, object additionalData)
+        {
+            var model = additionalData as ElevAddressExtentionModel;
+
+            if (model == null)
+            {
+                var Id = 0;
+
+                if (additionalData is AddressModel)
+                {
+                    var addressModel = additionalData as AddressModel;
+
+                    Id = addressModel.Id;
+                }
+                else if (additionalData is int)
+                {
+                    Id = (int)additionalData;
+                }
+
+                Address address = await _addressService.GetAddressByIdAsync(Id);
+
+                if (address != null)
+                {
+                    model = new ElevAddressExtentionModel();
+                    model.AddressId = address.Id;
+                    model.Latitude = await _genericAttributeService.GetAttributeAsync<string>(address, ElevConstants.AddressLatitude);
+                    model.Logitude = await _genericAttributeService.GetAttributeAsync<string>(address, ElevConstants.AddressLogitude);
+                    model.Picture = await _genericAttributeService.GetAttributeAsync<string>(address, ElevConstants.AddressPicture);
+
+                    if (additionalData is AddressModel)
+                    {
+                        var addressModel = additionalData as AddressModel;
+
+                        if (addressModel != null)
+                        {
+                            switch (model.AddressId)
+                            {
+                                case 0:
+                                    var latitude = Request.Form[ElevConstants.AddressLatitude];
+                                    model.Latitude = string.IsNullOrEmpty(latitude.ToString()) ? string.Empty : latitude.ToString();
+                                    var logitude = Request.Form[ElevConstants.AddressLogitude];
+                                    model.Logitude = string.IsNullOrEmpty(logitude.ToString()) ? string.Empty : logitude.ToString();
+                                    var picture = Request.Form[ElevConstants.AddressPicture];
+                                    model.Picture = string.IsNullOrEmpty(picture.ToString()) ? string.Empty : picture.ToString();
+                                    break;
+                                default:
+                                    if (Request.Form.Count > 0)
+                                    {
+                                        if (widgetZone == AdminWidgetZones.AddressDetailsBottom)
+                                        {
+                                            var latitude1 = Request.Form[ElevConstants.AddressLatitude];
+                                            model.Latitude = string.IsNullOrEmpty(latitude1.ToString()) ? string.Empty : latitude1.ToString();
+                                            var logitude1 = Request.Form[ElevConstants.AddressLogitude];
+                                            model.Logitude = string.IsNullOrEmpty(logitude1.ToString()) ? string.Empty : logitude1.ToString();
+                                        }
+                                        else if (widgetZone == AdminWidgetZones.AddressViewDetailsTop)
+                                        {
+                                            var picture1 = Request.Form[ElevConstants.AddressPicture];
+                                            var file = Request.Form.Files.Count > 0 ? Request.Form.Files[0] : null;
+                                            model.Picture = string.IsNullOrEmpty(picture1.ToString()) && file != null ? UploadFile(file) : "/ElevatorImages/" + picture1.ToString();
+                                        }
+                                    }
+                                    break;
+                            }
+                        }
+                    }
+                    else if (additionalData is int)
+                    {
+                        if (widgetZone == AdminWidgetZones.AddressDetailsBottom)
+                        {
+                            var latitude1 = Request.Form[ElevConstants.AddressLatitude];
+                            model.Latitude = string.IsNullOrEmpty(latitude1.ToString()) ? string.Empty : latitude1.ToString();
+                            var logitude1 = Request.Form[ElevConstants.AddressLogitude];
+                            model.Logitude = string.IsNullOrEmpty(logitude1.ToString()) ? string.Empty : logitude1.ToString();
+                        }
+                        else if (widgetZone == AdminWidgetZones.AddressViewDetailsTop)
+                        {
+                            var picture1 = Request.Form[ElevConstants.AddressPicture];
+                            var file = Request.Form.Files.Count > 0 ? Request.Form.Files[0] : null;
+                            model.Picture = string.IsNullOrEmpty(picture1.ToString()) && file != null ? UploadFile(file) : "/ElevatorImages/" + picture1.ToString();
+                        }
+                    }
+
+                }
+            }
+
+            return View(ElevConstants.AdminAddLatitudeLogitudeAndPictureView, model);
+        }
+    }
+}

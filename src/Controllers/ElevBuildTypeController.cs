@@ -1,0 +1,217 @@
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Mvc;
+using Nop.Core;
+using Nop.Core.Domain.Common;
+using Nop.Plugin.FenriNia.Eevator.Domain;
+using Nop.Plugin.FenriNia.Eevator.Extensions;
+using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Customers;
+using Nop.Services.Localization;
+using Nop.Services.Logging;
+using Nop.Services.Messages;
+using Nop.Services.Security;
+using Nop.Web.Areas.Admin.Controllers;
+using Nop.Web.Framework.Controllers;
+using Nop.Web.Framework.Extensions;
+using Nop.Web.Framework.Mvc;
+using Nop.Web.Framework.Mvc.Filters;
+
+namespace Nop.Plugin.FenriNia.Eevator.Controllers
+{
+    public partial class ElevBuildTypeController : BaseAdminController
+    {
+
+        /// <summary>
+        /// Update locales
+        /// </summary>
+        /// <param name="elevBuildType">Build type</param>
+        /// <param name="model">Model</param>
+        /// <returns>A task that represents the asynchronous operation</returns>
+        protected virtual async Task UpdateAttributeLocalesAsync(elev_build_type elevBuildType, ElevBuildTypeModel model)
+        {
+            // One localized value is saved per entry in model.Locales; an empty collection saves
+            // nothing and leaves existing translations unchanged.
+            foreach (var localized in model.Locales)
+            {
+                await _localizedEntityService.SaveLocalizedValueAsync(elevBuildType,
+                    x => x.Name,
+                    localized.Name,
+                    localized.LanguageId);
+            }
+        }
+
+        /// <summary>
+        /// GET renders the search page; the grid rows are loaded afterwards by the POST overload.
+        /// </summary>
+        public virtual async Task<IActionResult> List()
+        {
+            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageDeliveries))
+                return AccessDeniedView();
+            // Every action sets the same default filter key before doing its work, so list,
+            // create, edit and delete pages share one filter context.
+            SetDefaultFilters("elev_build_type");
+
+            //prepare model
+            var model = await _elevBuildTypeModelFactory.PrepareElevBuildTypeSearchModelAsync(new ElevBuildTypeSearchModel());
+
+            return View("~/Plugins/Misc.FenriNia.Eevator/Views/ElevBuildType/List.cshtml", model);
+        }
+
+        [HttpPost]
+        public virtual async Task<IActionResult> List(ElevBuildTypeSearchModel searchModel)
+        {
+            // This POST is called by the data table, so a denied request gets a JSON access-denied
+            // response rather than the HTML view.
+            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageDeliveries))
+                return await AccessDeniedDataTablesJson();
+            SetDefaultFilters("elev_build_type");
+            //prepare model
+            var model = await _elevBuildTypeModelFactory.PrepareElevBuildTypeListModelAsync(searchModel);
+
+            return Json(model);
+        }
+
+        public virtual async Task<IActionResult> Create()
+        {
+            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageDeliveries))
+                return AccessDeniedView();
+            SetDefaultFilters("elev_build_type");
+            //prepare model
+            var model = await _elevBuildTypeModelFactory.PrepareElevBuildTypeModelAsync(new ElevBuildTypeModel(), null);
+
+            return View("~/Plugins/Misc.FenriNia.Eevator/Views/ElevBuildType/Create.cshtml", model);
+        }
+
+        [HttpPost]
+        [ParameterBasedOnFormName("save-continue", "continueEditing")]
+        public virtual async Task<IActionResult> Create(ElevBuildTypeModel model, bool continueEditing)
+        {
+            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageDeliveries))
+                return AccessDeniedView();
+            SetDefaultFilters("elev_build_type");
+            // Invalid input skips all saving and falls through to re-prepare the posted model, so
+            // the form is redisplayed with the user's values and validation messages.
+            if (ModelState.IsValid)
+            {
+                //prepare entity
+                var elevationType = model.ToEntity<elev_build_type>();
+
+                //save entity
+                elevationType.is_active = true;
+                // Insert runs before the locales are saved because SaveLocalizedValueAsync keys
+                // each value by the entity's id, which is assigned only by the insert.
+                await _elevBuildTypeService.InsertElevBuildTypeAsync(elevationType);
+
+                await UpdateAttributeLocalesAsync(elevationType, model);
+
+                //activity log
+                await _customerActivityService.InsertActivityAsync("AddNewElevationType",
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevationType"), elevationType.Name), elevationType);
+
+                _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Eevator.ElevBuildType.Added"));
+
+                // The continueEditing flag is set from the "save-continue" form button; without it
+                // the user returns to the list, otherwise to the edit page of the new record.
+                if (!continueEditing)
+                    return RedirectToAction("List", "ElevBuildType", new { area = "Admin" });
+
+                // The redirect uses the id produced by the insert, so it always points at the
+                // record just created.
+                return RedirectToAction("Edit", new { id = elevationType.id });
+            }
+            //prepare model
+            model = await _elevBuildTypeModelFactory.PrepareElevBuildTypeModelAsync(model, null);
+
+            //if we got this far, something failed, redisplay form
+            return View("~/Plugins/Misc.FenriNia.Eevator/Views/ElevBuildType/Create.cshtml", model);
+        }
+
+        /// <summary>
+        /// The showtour parameter is accepted but not used in this action.
+        /// </summary>
+        public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
+        {
+            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageDeliveries))
+                return AccessDeniedView();
+            SetDefaultFilters("elev_build_type");
+            //try to get a elevation type with the specified id
+            var elevBuildType = await _elevBuildTypeService.GetElevBuildTypeByIdAsync(id);
+            // A missing record or one with id 0 is treated as not found and sends the user back to
+            // the list instead of showing an empty edit form.
+            if (elevBuildType == null || elevBuildType.id == 0)
+                return RedirectToAction("List");
+
+            //prepare model
+            var model = await _elevBuildTypeModelFactory.PrepareElevBuildTypeModelAsync(null, elevBuildType);
+
+            return View("~/Plugins/Misc.FenriNia.Eevator/Views/ElevBuildType/Edit.cshtml", model);
+        }
+
+        [HttpPost]
+        [ParameterBasedOnFormName("save-continue", "continueEditing")]
+        [FormValueRequired("save", "save-continue")]
+        public virtual async Task<IActionResult> Edit(ElevBuildTypeModel model, bool continueEditing)
+        {
+            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageDeliveries))
+                return AccessDeniedView();
+            SetDefaultFilters("elev_build_type");
+            //try to get a elevation type with the specified id
+            var elevBuildType = await _elevBuildTypeService.GetElevBuildTypeByIdAsync(model.id);
+            // The posted id comes from the form, so the entity is reloaded and checked here; an
+            // unknown or zero id returns to the list without saving anything.
+            if (elevBuildType == null || elevBuildType.id == 0)
+                return RedirectToAction("List");
+
+            if (ModelState.IsValid)
+            {
+                // Mapping onto the loaded entity keeps fields the form does not post; mapping to a
+                // new instance here would overwrite them with defaults.
+                elevBuildType = model.ToEntity(elevBuildType);
+                await _elevBuildTypeService.UpdateElevBuildTypeAsync(elevBuildType);
+
+                await UpdateAttributeLocalesAsync(elevBuildType, model);
+
+                //activity log
+                await _customerActivityService.InsertActivityAsync("EditElevationType",
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevationType"), elevBuildType.Name), elevBuildType);
+
+                _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Eevator.ElevBuildType.Updated"));
+
+                return RedirectToAction("List", "ElevBuildType", new { area = "Admin" });
+            }
+            //prepare model
+            model = await _elevBuildTypeModelFactory.PrepareElevBuildTypeModelAsync(model, elevBuildType);
+
+            //if we got this far, something failed, redisplay form
+            return View("~/Plugins/Misc.FenriNia.Eevator/Views/ElevBuildType/Edit.cshtml", model);
+        }
+
+        [HttpPost]
+        public virtual async Task<IActionResult> Delete(int id)
+        {
+            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageDeliveries))
+                return AccessDeniedView();
+            SetDefaultFilters("elev_build_type");
+            //try to get a elevation type with the specified id
+            var elevBuildType = await _elevBuildTypeService.GetElevBuildTypeByIdAsync(id);
+            if (elevBuildType == null || elevBuildType.id == 0)
+                return RedirectToAction("List");
+
+            // Deleting only sets is_active to false and updates the row, so the record, its
+            // localized names and any references to it remain in storage.
+            elevBuildType.is_active = false;
+            await _elevBuildTypeService.UpdateElevBuildTypeAsync(elevBuildType);
+
+            //activity log
+            await _customerActivityService.InsertActivityAsync("DeleteElevationType",
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevationType"), elevBuildType.Name), elevBuildType);
+
+            // The notice wording says deleted even though the record is only deactivated.
+            _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Eevator.ElevBuildType.Deleted"));
+
+            return RedirectToAction("List");
+        }
+
+    }
+}

@@ -1,0 +1,335 @@
+using DevExpress.XtraReports.UI;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.EntityFrameworkCore;
+using Nop.Plugin.FenriNia.Eevator.Domain;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Catalog;
+using Nop.Services.Localization;
+using Nop.Services.Logging;
+using Nop.Services.Messages;
+using Nop.Services.Security;
+using Nop.Web.Framework;
+using Nop.Web.Framework.Controllers;
+using Nop.Web.Framework.Mvc;
+using Nop.Web.Framework.Mvc.Filters;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Nop.Data.Mapping;
+using Nop.Data;
+
+namespace Nop.Plugin.FenriNia.Eevator.Controllers
+{
+    public partial class ElevDoorTypeController : Nop.Web.Areas.Admin.Controllers.BaseAdminController
+    {       
+        #region Utilities
+        /// <summary>
+        /// Writes one localized name per entry in model.Locales; only the name field is localized,
+        /// and an empty Locales list writes nothing.
+        /// </summary>
+        protected virtual async Task UpdateAttributeLocalesAsync(elev_door_type elevDoorType, ElevDoorTypeModel model)
+        {
+            foreach (var locale in model.Locales)
+            {
+                await _localizedEntityService.SaveLocalizedValueAsync(elevDoorType, x => x.name, locale.Name, locale.LanguageId);
+            }
+        }
+
+        #endregion
+
+        #region Methods
+        public virtual async Task<IActionResult> List()
+        {
+            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+                return AccessDeniedView();
+
+            //prepare model
+            var model = await _elevatorModelFactory.PrepareElevDoorTypeSearchModelAsync(new ElevDoorTypeSearchModel());
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevDoorType/List.cshtml", model);
+        }
+
+        /// <summary>
+        /// Data-table endpoint: denial is returned as data-table JSON, not as a view.
+        /// </summary>
+        [HttpPost]
+        public virtual async Task<IActionResult> List(ElevDoorTypeSearchModel searchModel)
+        {
+            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+                return await AccessDeniedDataTablesJson();
+
+            //prepare model
+            var model = await _elevatorModelFactory.PrepareElevDoorTypeListModelAsync(searchModel);
+
+            return Json(model);
+        }
+
+        public virtual async Task<IActionResult> Create()
+        {
+            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+                return AccessDeniedView();
+
+            //prepare model
+            var model = await _elevatorModelFactory.PrepareElevDoorTypeModelAsync(new ElevDoorTypeModel(), null);
+
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevDoorType/Create.cshtml", model);
+        } 
+
+        /// <summary>
+        /// The save-continue button sets continueEditing, which chooses between the list and the
+        /// new row's edit page.
+        /// </summary>
+        [HttpPost]
+        [ParameterBasedOnFormName("save-continue", "continueEditing")]
+        public virtual async Task<IActionResult> Create(ElevDoorTypeModel model, bool continueEditing)
+        {
+            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+                return AccessDeniedView();
+
+            if (ModelState.IsValid)
+            {
+                var elevDoorType = new elev_door_type
+                {
+                    name = model.Name,
+                    desc = model.Description,
+                    created_on = DateTime.UtcNow,
+                    is_editable = model.IsEditable,
+                    is_active = model.IsActive,
+                    is_in_stock = model.IsInStock,
+                    world = model.World,
+                    is_special_project = model.IsSpecialProject
+                };
+
+                await _elevDoorTypeService.InsertElevDoorTypeAsync(elevDoorType);
+
+                //activity log
+                await _customerActivityService.InsertActivityAsync("AddNewElevDoorType",
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevDoorType"), elevDoorType.name), elevDoorType);
+
+                _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Elev.DoorType.Added"));
+
+                if (!continueEditing)
+                    return RedirectToAction("List");
+
+                // elev_door_type_id is filled in by the insert above, so it must run before this
+                // redirect.
+                return RedirectToAction("Edit", new { id = elevDoorType.elev_door_type_id });
+            }
+
+            //prepare model
+            model = await _elevatorModelFactory.PrepareElevDoorTypeModelAsync(model, null, true);
+
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevDoorType/Create.cshtml", model);
+        }
+
+        public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
+        {
+            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+                return AccessDeniedView();
+
+            //try to get a door type with the specified id
+            var elevDoorType = await _elevDoorTypeService.GetElevDoorTypeByIdAsync(id);
+            if (elevDoorType == null)
+                return RedirectToAction("List");
+
+            //prepare model
+            var model = await _elevatorModelFactory.PrepareElevDoorTypeModelAsync(null, elevDoorType);
+
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevDoorType/Edit.cshtml", model);
+        }
+
+        [HttpPost]
+        [ParameterBasedOnFormName("save-continue", "continueEditing")]
+        [FormValueRequired("save", "save-continue")]
+        public virtual async Task<IActionResult> Edit(ElevDoorTypeModel model, bool continueEditing)
+        {
+            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+                return AccessDeniedView();
+
+            //try to get a door type with the specified id
+            var elevDoorType = await _elevDoorTypeService.GetElevDoorTypeByIdAsync(model.Id);
+            if (elevDoorType == null)           
+                return RedirectToAction("List");
+
+            if (ModelState.IsValid)
+            {
+                // Only these fields are copied; created_on keeps the value set on create.
+                elevDoorType.name = model.Name;
+                elevDoorType.desc = model.Description;
+                elevDoorType.is_editable = model.IsEditable;
+                elevDoorType.is_active = model.IsActive;
+                elevDoorType.is_in_stock = model.IsInStock;
+                elevDoorType.world = model.World;
+                elevDoorType.is_special_project = model.IsSpecialProject;
+
+                await _elevDoorTypeService.UpdateElevDoorTypeAsync(elevDoorType);
+
+                //activity log
+                await _customerActivityService.InsertActivityAsync("Edit ElevDoorType",
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevDoorType"), elevDoorType.name), elevDoorType);
+
+                _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Elev.DoorType.Updated"));
+
+
+                if (!continueEditing)
+                    return RedirectToAction("List");
+
+                return RedirectToAction("Edit", new { id = elevDoorType.elev_door_type_id});
+            }
+
+            //prepare model
+            model = await _elevatorModelFactory.PrepareElevDoorTypeModelAsync(model, elevDoorType, true);
+
+            //if we got this far, something failed, redisplay form
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevDoorType/Edit.cshtml", model);
+        }
+
+        [HttpPost]
+        public virtual async Task<IActionResult> Delete(int id)
+        {
+            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+                return AccessDeniedView();
+
+            //try to get a door type with the specified id
+            var elevDoorType = await _elevDoorTypeService.GetElevDoorTypeByIdAsync(id);
+            if (elevDoorType == null)
+                return RedirectToAction("List");
+
+            // Only the door type row is removed here; this code does not delete its product links
+            // in elev_product_door_type.
+            await _elevDoorTypeService.DeleteElevDoorTypeAsync(elevDoorType);
+
+            //activity log
+            await _customerActivityService.InsertActivityAsync("DeleteAttribute",
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevDoorType"), elevDoorType.name), elevDoorType);
+
+            _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Elev.DoorType.Deleted"));
+
+            return RedirectToAction("List");
+        }
+
+        [HttpPost]
+        public virtual async Task<IActionResult> ProductList(ElevDoorTypeProductSearchModel searchModel)
+        {
+            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+                return await AccessDeniedDataTablesJson();
+
+            //try to get a door type with the specified id
+            var elevDoorType = await _elevDoorTypeService.GetElevDoorTypeByIdAsync(searchModel.ElevDoorTypeId)
+                ?? throw new ArgumentException("No customer role found with the specified id");
+
+            //prepare model
+            var model = await _elevatorModelFactory.PrepareElevDoorTypeProductListModelAsync(searchModel, elevDoorType);
+
+            return Json(model);
+        }
+
+        [HttpPost]
+        public virtual async Task<IActionResult> ProductUpdate(ProductElevDoorTypeModel model)
+        {
+            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+                return AccessDeniedView();
+
+            //try to get a product door type with the specified id
+            var productElevdoorType = await _dbContext.WWW_ELEV_PRODUCT_DOOR_TYPE
+                .Where(x=>x.www_elev_product_door_type_id == model.Id)
+                .FirstOrDefaultAsync()
+                ?? throw new ArgumentException("No product ElevDoorType found with the specified id");
+
+            // The link row is saved as loaded; no value from the posted model is copied onto it,
+            // and only its id is used.
+            await _elevDoorTypeService.UpdateElevDoorTypeOptionAsync(productElevdoorType);
+
+            return new NullJsonResult();
+        }
+
+        [HttpPost]
+        public virtual async Task<IActionResult> ProductDelete(int id)
+        {
+            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+                return AccessDeniedView();
+
+            //try to get a product door type with the specified id
+            var specificationAttributeOption = await _dbContext.WWW_ELEV_PRODUCT_DOOR_TYPE
+                .Where(x => x.www_elev_product_door_type_id == id)
+                .FirstOrDefaultAsync()
+                ?? throw new ArgumentException("No product ElevDoorType found with the specified id");
+
+            // The service looks the row up again by id and returns quietly if it is gone; the
+            // lookup above is what throws on an unknown id.
+            await _elevDoorTypeService.DeleteElevDoorTypeOptionAsync(specificationAttributeOption.www_elev_product_door_type_id);
+
+            return new NullJsonResult();
+        }
+
+        /// <summary>
+        /// elevDoorTypeId is not used here; the list action reads it later from the search model.
+        /// </summary>
+        public virtual async Task<IActionResult> ProductAddPopup(int elevDoorTypeId)
+        {
+            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+                return AccessDeniedView();
+
+            //prepare model
+            var model = await _elevatorModelFactory.PrepareAddProductSearchModelAsync(new AddProductSearchModel());
+
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevDoorType/ProductAddPopup.cshtml", model);
+        }
+
+
+        [HttpPost]
+        public virtual async Task<IActionResult> ProductAddPopupList(AddProductSearchModel searchModel)
+        {
+            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+                return await AccessDeniedDataTablesJson();
+
+            //prepare model
+            var model = await _elevatorModelFactory.PrepareAddProductListModelAsync(searchModel, searchModel.ElevDoorTypeId);
+
+            return Json(model);
+        }
+
+        [HttpPost]
+        [FormValueRequired("save")]
+        public virtual async Task<IActionResult> ProductAddPopup(AddProductModel model)
+        {
+            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+                return AccessDeniedView();
+
+            // Candidate products come from the stored procedure pd_GetElevFilteredProducts,
+            // filtered by this door type id, not from any selection posted by the popup.
+            var products = await _dbContext.FromSqlRawAsync<Core.Domain.Catalog.Product>("pd_GetElevFilteredProducts @ElevDoorTypeId={0}", model.ElevDoorTypeId);
+            // Loaded once, before the loop, so links inserted inside the loop are not in this
+            // list; a product returned twice by the procedure would be linked twice.
+            var existingElevDoorTypeProducts = await _elevDoorTypeService.GetElevDoorTypeOptionsAsync(model.ElevDoorTypeId);
+            foreach (var product in products)
+            {
+                var existingElevDoorTypeProduct = existingElevDoorTypeProducts
+                    .FirstOrDefault(x => x.product_id == product.Id);
+
+                // Skips products already linked to this door type, so a repeated save adds only
+                // the missing links.
+                if (existingElevDoorTypeProduct == null)
+                {
+                    var productElevDoorType = new elev_product_door_type
+                    {
+                        product_id = product.Id,
+                        elev_door_type_id = model.ElevDoorTypeId
+                       };
+
+                    // Each insert saves on its own, so a failure partway leaves the earlier links
+                    // in place.
+                    await _elevDoorTypeService.InsertElevDoorTypeOptionAsync(productElevDoorType);
+                }
+            }
+            // The popup view reads this flag to refresh the page that opened it; it is returned
+            // with an empty search model.
+            ViewBag.RefreshPage = true;
+
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevDoorType/ProductAddPopup.cshtml", new AddProductSearchModel());
+        }
+        #endregion
+    }
+}

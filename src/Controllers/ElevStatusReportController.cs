@@ -1,0 +1,325 @@
+using Microsoft.AspNetCore.Mvc;
+using Nop.Core.Domain.Catalog;
+using Nop.Data;
+using Nop.Plugin.FenriNia.Eevator.Domain;
+using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Catalog;
+using Nop.Services.ExportImport;
+using Nop.Services.Localization;
+using Nop.Services.Logging;
+using Nop.Services.Messages;
+using Nop.Services.Security;
+using Nop.Services.Seo;
+using Nop.Web.Areas.Admin.Controllers;
+using Nop.Web.Areas.Admin.Factories;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Areas.Admin.Models.Catalog;
+using Nop.Web.Areas.Admin.Models.Orders;
+using Nop.Web.Framework.Controllers;
+using Nop.Web.Framework.Extensions;
+using Nop.Web.Framework.Models.Extensions;
+using Nop.Web.Framework.Mvc;
+using Nop.Web.Framework.Mvc.Filters;
+using static Nop.Plugin.FenriNia.Eevator.Infrastructure.MediatorConstants;
+
+namespace Nop.Plugin.FenriNia.Eevator.Controllers;
+
+public partial class ElevStatusReportController : BaseAdminController
+{
+    /// <summary>
+    /// The loop has no body yet, so locales are read but nothing is stored.
+    /// </summary>
+    protected virtual async Task UpdateAttributeLocalesAsync(elev_status_report elevStatusReport, ElevStatusReportModel model)
+    {
+        foreach (var localized in model.Locales)
+        {
+        }
+    }
+
+    /// <summary>
+    /// The area has no landing page of its own, so this action goes straight to the list.
+    /// </summary>
+    public virtual IActionResult Index()
+    {
+        return RedirectToAction("List");
+    }
+
+    public virtual async Task<IActionResult> List()
+    {
+        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportView))
+            return AccessDeniedView();
+
+        var model = await _elevStatusReportModelFactory.PrepareElevStatusReportSearchModelAsync(new ElevStatusReportSearchModel());
+
+        return View("~/Plugins/DordeVik/Views/Admin/ElevStatusReport/List.cshtml", model);
+    }
+
+    [HttpPost]
+    public virtual async Task<IActionResult> ElevStatusReportList(ElevStatusReportSearchModel searchModel)
+    {
+        // Grid data calls get a DataTables-shaped denial response rather than a page, so the grid
+        // can show it.
+        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportView))
+            return await AccessDeniedDataTablesJson();
+
+        var model = await _elevStatusReportModelFactory.PrepareElevStatusReportListModelAsync(searchModel);
+
+        return Json(model);
+    }
+
+    public virtual async Task<IActionResult> Create()
+    {
+        // Opening the create form needs only view permission. The create permission is checked
+        // when the form is posted.
+        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportView))
+            return AccessDeniedView();
+
+        var model = await _elevStatusReportModelFactory.PrepareElevStatusReportModelAsync(new ElevStatusReportModel(), null);
+
+        return View("~/Plugins/DordeVik/Views/Admin/ElevStatusReport/Create.cshtml", model);
+    }
+
+    [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
+    public virtual async Task<IActionResult> Create(ElevStatusReportModel model, bool continueEditing)
+    {
+        // Posting a new report needs the create permission, which is separate from the view
+        // permission used to open the form.
+        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportCreate))
+            return AccessDeniedView();
+
+        if (ModelState.IsValid)
+        {
+            var elevStatusReport = model.ToEntity<elev_status_report>();
+            await _ServiceElevatorStatusReport.InsertAsync(elevStatusReport);
+
+            //activity log
+            _ = await _customerActivityService.InsertActivityAsync("AddNewElevStatusReport", 
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevStatusReport"), elevStatusReport.elev_status_id), elevStatusReport);
+
+            await _notificationService.SuccessNotificationAsync(await _localizationService.GetResourceAsync("Admin.Catalog.Products.ElevStatusReports.Added"));
+
+            // The redirect uses the id read from the entity after InsertAsync, so "save and
+            // continue" opens the edit page of the new record.
+            return continueEditing ? RedirectToAction("edit", new { id = elevStatusReport.elev_status_id }) : RedirectToAction("List");
+        }
+
+        // The form is rebuilt from the posted values with the validation errors kept, so the
+        // user's input is not lost.
+        model = await _elevStatusReportModelFactory.PrepareElevStatusReportModelAsync(model, null, true);
+
+        return View("~/Plugins/DordeVik/Views/Admin/ElevStatusReport/Create.cshtml", model);
+    }
+
+    public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
+    {
+        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportView))
+            return AccessDeniedView();
+
+        elev_status_report elevStatusReport = await _ServiceElevatorStatusReport.GetByElevStatusReportIdAsync(id);
+        // Both a missing report and one with id 0 send the user back to the list rather than
+        // opening an empty form.
+        if (elevStatusReport == null || elevStatusReport.elev_status_id == 0)
+            return RedirectToAction("List");
+
+        var model = await _elevStatusReportModelFactory.PrepareElevStatusReportModelAsync(null, elevStatusReport);
+
+        return View("~/Plugins/DordeVik/Views/Admin/ElevStatusReport/Edit.cshtml", model);
+    }
+
+    /// <summary>
+    /// This action runs only when the form was posted with one of these button names. The
+    /// "save-continue" button also sets continueEditing.
+    /// </summary>
+    [FormValueRequired("save", "save-continue"), HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
+    public virtual async Task<IActionResult> Edit(ElevStatusReportModel model, bool continueEditing)
+    {
+        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportUpdate))
+            return AccessDeniedView();
+
+        elev_status_report elevStatusReport = await _ServiceElevatorStatusReport.GetByElevStatusReportIdAsync(model.elev_status_id);
+        if (elevStatusReport == null || elevStatusReport.elev_status_id == 0)
+            return RedirectToAction("List");
+
+        if (ModelState.IsValid)
+        {
+
+
+            //Copy to Entity Object
+            model.ExcludedProperties = "elev_status_id";
+            // Only the copy returned by the mapping goes to UpdateAsync, not the loaded entity.
+            // The model must therefore carry every column, because any field the form leaves empty
+            // reaches the update as its default.
+            elevStatusReport = model.ToEntity<elev_status_report>();
+            await _ServiceElevatorStatusReport.UpdateAsync(elevStatusReport);
+
+            //activity log
+            _ = await _customerActivityService.InsertActivityAsync("EditElevStatusReport",
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevStatusReport"), elevStatusReport.elev_status_id), elevStatusReport);
+
+            await _notificationService.SuccessNotificationAsync(await _localizationService.GetResourceAsync("Admin.Catalog.Products.ElevStatusReports.Updated"));
+
+            return continueEditing ? RedirectToAction("edit", new { id = elevStatusReport.elev_status_id }) : RedirectToAction("List");
+        }
+
+        //If we got this far, something failed, redisplay form
+        model = await _elevStatusReportModelFactory.PrepareElevStatusReportModelAsync(model, elevStatusReport, true);
+
+        return View("~/Plugins/DordeVik/Views/Admin/ElevStatusReport/Edit.cshtml", model);
+    }
+
+
+    [HttpPost]
+    public virtual async Task<IActionResult> Delete(int id)
+    {
+        // Delete needs its own permission even for users who may view and update reports.
+        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportDelete))
+            return AccessDeniedView();
+
+        elev_status_report elevStatusReport = await _ServiceElevatorStatusReport.GetByElevStatusReportIdAsync(id);
+        if (elevStatusReport == null || elevStatusReport.elev_status_id == 0)
+            return RedirectToAction("List");
+
+        // The activity log entry below is written after the delete and reads its id from the
+        // entity already in memory.
+        await _ServiceElevatorStatusReport.DeleteAsync(elevStatusReport);
+
+        //activity log
+        _ = await _customerActivityService.InsertActivityAsync("DeleteElevStatusReport",
+            string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevStatusReport"), elevStatusReport.elev_status_id), elevStatusReport);
+
+        await _notificationService.SuccessNotificationAsync(await _localizationService.GetResourceAsync("Admin.Catalog.Products.ElevStatusReports.Deleted"));
+
+        return RedirectToAction("List");
+    }
+
+
+    #region Changed Items Method
+
+    public virtual async Task<IActionResult> ElevStatusReportChangedItemUpdate(ElevStatusReportChangedItemModel model)
+    {
+        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportUpdate))
+            return AccessDeniedView();
+
+        if (model == null)
+            throw new ArgumentNullException(nameof(model));
+
+        // An unknown id throws instead of redirecting, because this action is called from a grid
+        // and answers with JSON.
+        var elevStatusReportChangedItem = await _ServiceElevatorStatusReportChangedItem.GetElevStatusReportChangedItemByIdAsync(model.elev_status_track_id);
+        if (elevStatusReportChangedItem == null)
+            throw new ArgumentException("No Elevator Status Report Changed Item Found with the specified id");
+
+        model.ExcludedProperties = "elev_status_track_id";
+        // Like the report edit, the mapped model replaces the loaded item rather than being merged
+        // into it. The lookup above serves only to reject an unknown elev_status_track_id with an
+        // exception.
+        elevStatusReportChangedItem = model.ToEntity<elev_status_report_changed_item>();
+        await _ServiceElevatorStatusReportChangedItem.UpdateAsync(elevStatusReportChangedItem);
+
+        // The grid expects an empty JSON result on success, not a view.
+        return new NullJsonResult();
+    }
+
+    public virtual async Task<IActionResult> ProductAddPopup(int elevStatusReportId)
+    {
+        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportView))
+            return AccessDeniedView();
+
+        //prepare filter model for this controller
+        var searchModel = await _elevStatusReportModelFactory.PrepareAddProductToElevStatusReportSearchModelAsync(new AddProductToElevStatusReportSearchModel());
+
+        return View("~/Plugins/DordeVik/Views/Admin/ElevStatusReport/ProductAddPopup.cshtml", searchModel);
+    }
+
+    [HttpPost]
+    public virtual async Task<IActionResult> ProductAddPopupList(AddProductToElevStatusReportSearchModel searchModel)
+    {
+        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportView))
+            return await AccessDeniedDataTablesJson();
+
+        //prepare model
+        var model = await _elevStatusReportModelFactory.PrepareAddProductToElevStatusReportListModelAsync(searchModel);
+
+        return Json(model);
+    }
+
+    [HttpPost]
+    [FormValueRequired("save")]
+    public virtual async Task<IActionResult> ProductAddPopup(AddProductToElevStatusReportModel model)
+    {
+        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportUpdate))
+            return AccessDeniedView();
+
+        //get selected products
+        var selectedProducts = await _productService.GetProductsByIdsAsync(model.SelectedProductIds.ToArray());
+        // If no ids are selected, or none match a product, nothing is inserted. The popup still
+        // closes and refreshes the page.
+        if (selectedProducts.Any())
+        {
+            foreach (var product in selectedProducts)
+            {
+                // Each selected product becomes one changed item priced at the product's current
+                // price. UnitPrice and LineTotal start equal, so a product priced 12.50 gives both
+                // as 12.50. The price is copied at insert time, so later catalog price changes do
+                // not reach existing items.
+                var elevStatusReportChangedItem = new ElevStatusReportChangedItemModel
+                {
+                    elev_status_id = model.elev_status_id,
+                    UnitPrice = product.Price,
+                    LineTotal = product.Price,
+                    product_id = product.Id
+                };
+
+                await _ServiceElevatorStatusReportChangedItem.InsertAsync(elevStatusReportChangedItem.ToEntity<elev_status_report_changed_item>());
+            }
+        }
+
+        // The popup view reads this flag to refresh the opener page so the new items show in its
+        // grid. That is why the view gets back an empty search model instead of the submitted one.
+        ViewBag.RefreshPage = true;
+
+        return View("~/Plugins/DordeVik/Views/Admin/ElevStatusReport/ProductAddPopup.cshtml", new AddProductToElevStatusReportSearchModel());
+    }
+
+    [HttpPost]
+    public virtual async Task<IActionResult> ElevStatusReportChangedItems(ElevStatusReportChangedItemSearchModel searchModel)
+    {
+        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportView))
+            return await AccessDeniedDataTablesJson();
+
+        //try to get an elevator status report with the specified id
+        var elevStatusReport = await _ServiceElevatorStatusReport.GetByElevStatusReportIdAsync(searchModel.elev_status_id)
+            ?? throw new ArgumentException("No Elevator Status Report Found with the specified id");
+
+        //prepare model
+        var model = await _elevStatusReportModelFactory.PrepareElevStatusReportChangedItemListModel(searchModel, elevStatusReport);
+
+        return Json(model);
+    }
+
+    [HttpPost]
+    public virtual async Task<IActionResult> ElevStatusReportChangedItemDelete(int id)
+    {
+        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportDelete))
+            return AccessDeniedView();
+
+        // Id 0 is rejected before any lookup is made.
+        if (id == 0)
+            throw new ArgumentException();
+
+        elev_status_report_changed_item elevStatusReportChangedItem = await _ServiceElevatorStatusReportChangedItem.GetElevStatusReportChangedItemByIdAsync(id);
+        if (elevStatusReportChangedItem == null)
+            throw new ArgumentException("No Elevator Status Report Changed Item found with the specified id");
+
+        await _ServiceElevatorStatusReportChangedItem.DeleteAsync(elevStatusReportChangedItem);
+
+        //activity log
+        _ = await _customerActivityService.InsertActivityAsync("DeleteElevStatusReportChangedItem",
+            string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevStatusReportChangedItem"), elevStatusReportChangedItem.elev_status_track_id), elevStatusReportChangedItem);
+
+        return new NullJsonResult();
+    }
+
+    #endregion
+}

@@ -1,0 +1,28 @@
+using System;
+using Nop.Core;
+
+namespace Nop.Plugin.FenriNia.Eevator.Domain;
+
+/// <summary>
+/// Represents a elev_stage_stop entity.
+/// </summary>
+public class elev_stage_stop : BaseEntity
+{
+    #region Properties
+
+    /// <summary>
+    /// Gets or sets the stage identifier.
+    /// </summary>
+    public int StageId { get; set; }
+
+    /// <summary>
+    /// Gets or sets the stop reason identifier.
+    /// </summary>
+    public int StopReasonId { get; set; }
+
+    /// <summary>
+    /// Gets or sets the stop date UTC.
+    /// </summary>
+    public DateTime? StopDateUtc { get; set; }
+    #endregion
+}

@@ -1,0 +1,24 @@
+using Nop.Core;
+using Nop.Core.Domain.Localization;
+
+namespace Nop.Plugin.FenriNia.Eevator.Domain;
+
+/// <summary>
+/// Represents a elev_stop_type entity.
+/// </summary>
+public class elev_stop_type : BaseEntity, ILocalizedEntity
+{
+    #region Properties
+
+    /// <summary>
+    /// Gets or sets the name.
+    /// </summary>
+    public string Name { get; set; }
+
+    /// <summary>
+    /// Gets or sets the full description.
+    /// </summary>
+    public string FullDescription { get; set; }
+
+    #endregion
+}

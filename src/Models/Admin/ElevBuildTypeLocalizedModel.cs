@@ -1,0 +1,22 @@
+using Nop.Plugin.FenriNia.Eevator.Domain;
+using Nop.Web.Framework.Models;
+using Nop.Web.Framework.Mvc.ModelBinding;
+
+namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
+{
+    /// <summary>
+    /// Translated building type text for one language, keyed by LanguageId.
+    /// </summary>
+    public record ElevBuildTypeLocalizedModel : ILocalizedLocaleModel
+    {
+        #region Properties
+
+        public int LanguageId { get; set; }
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Name")]
+        public string Name { get; set; }
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Description")]
+        public string FullDescription { get; set; }
+        #endregion
+
+    }
+}

@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using Nop.Web.Framework.Models;
+using Nop.Web.Framework.Mvc.ModelBinding;
+
+namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
+{
+	/// <summary>
+	/// Represents an ElevChangedPartsAssayNote model
+	/// </summary>
+	public record ElevChangedPartsAssayNoteModel : BaseNopEntityModel, ILocalizedModel<ElevChangedPartsAssayNoteLocalizedModel>
+	{
+		#region Constructors
+
+		public ElevChangedPartsAssayNoteModel()
+		{
+		}
+
+		/// <summary>
+		/// The assay id argument is accepted but not stored, so ElevChangedPartsAssayId stays zero
+		/// after this constructor.
+		/// </summary>
+		public ElevChangedPartsAssayNoteModel(int assayId)
+		{
+		}
+
+		#endregion
+
+		#region Properties
+
+		[NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Assay.Name")]
+		public string Note { get; set; }
+
+
+		/// <summary>
+		/// Id of the parent assay; the selected value from AvailableElevChangedPartsAssays is bound
+		/// here.
+		/// </summary>
+		[NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.AssayNote.ElevChangedPartsAssayNoteId")]
+		public int ElevChangedPartsAssayId { get; set; }
+
+		/// <summary>
+		/// Options for the assay drop-down; must be filled before the view renders.
+		/// </summary>
+		public IList<SelectListItem> AvailableElevChangedPartsAssays { get; set; }
+
+		/// <summary>
+		/// Carries the filter for the nested detail grid shown on the note edit page.
+		/// </summary>
+		public ElevChangedPartsAssayNoteDetailSearchModel ElevChangedPartsAssayNoteDetailSearchModel { get; set; }
+
+        /// <summary>
+        /// Translations of Note, one entry per language.
+        /// </summary>
+        public IList<ElevChangedPartsAssayNoteLocalizedModel> Locales { get; set; }
+
+		#endregion
+	}
+}

@@ -1,0 +1,7 @@
+using Nop.Web.Framework.Models;
+
+namespace Nop.Plugin.FenriNia.Eevator.Models.Admin;
+
+public partial record ElevContractListModel : BasePagedListModel<ElevContractModel>
+{
+}

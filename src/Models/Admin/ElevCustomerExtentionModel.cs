@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using Nop.Web.Framework.Models;
+using Nop.Web.Framework.Mvc.ModelBinding;
+
+namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
+{
+    #region Properties
+    public partial record ElevCustomerExtentionModel : BaseNopEntityModel
+    {
+        /// <summary>
+        /// Customer identifier; its resource key uses the elev_maintenance_contract prefix rather
+        /// than CustomerExtension.
+        /// </summary>
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_maintenance_contract.CustomerIdentity")]
+        public int CustomerID { get; set; }
+        
+        /// <summary>
+        /// Stored as int, so leading zeros and a plus sign cannot be kept, and long numbers may not
+        /// fit its range.
+        /// </summary>
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.CustomerExtension.CustomerMobile")]
+        public int CustomerMobile { get; set; }
+        
+        /// <summary>
+        /// Also an int, with the same limits as CustomerMobile.
+        /// </summary>
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.CustomerExtension.CustomerLandLine")]
+        public int CustomerLandLine { get; set; }
+        
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.CustomerExtension.EmployeeID")]
+        public int EmployeeID { get; set; }
+        
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.CustomerExtension.IsEmployee")]
+        public bool IsEmployee { get; set; }
+        
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.CustomerExtension.IsCompany")]
+        public bool IsCompany { get; set; }
+        
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_maintenance_contract.DepartmentID")]
+        public int DepartmentId { get; set; }
+        
+        /// <summary>
+        /// Manager picked from AvailableManagers; binds as an int, with 0 when nothing is selected.
+        /// </summary>
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.CustomerExtension.EmployeeManagerId")]
+        public int EmployeeManagerId { get; set; }
+        public IList<SelectListItem>  AvailableManagers { get; set; }
+    }    
+    #endregion
+}

@@ -1,0 +1,11 @@
+using Nop.Web.Framework.Models;
+
+namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
+{
+    /// <summary>
+    /// Represents a door types search model
+    /// </summary>
+    public partial record ElevDoorTypeSearchModel : BaseSearchModel
+    {
+    }
+}

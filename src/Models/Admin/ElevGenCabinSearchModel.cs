@@ -1,0 +1,21 @@
+using Nop.Web.Framework.Models;
+using Nop.Web.Framework.Mvc.ModelBinding;
+
+namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
+{
+    /// <summary>
+    /// Represents a cabin search model
+    /// </summary>
+    public record ElevGenCabinSearchModel : BaseSearchModel
+    {
+        #region Properties
+
+        /// <summary>
+        /// Text the cabin list is filtered on; other paging comes from the base type.
+        /// </summary>
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.SearchTitle")]
+        public string SearchTitle { get; set; }
+
+        #endregion
+    }
+}

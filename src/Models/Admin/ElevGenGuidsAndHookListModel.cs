@@ -1,0 +1,8 @@
+using Nop.Web.Framework.Models;
+
+namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
+{
+    public partial record ElevGenGuidsAndHookListModel : BasePagedListModel<ElevGenGuidsAndHookModel>
+    {
+    }
+}

@@ -1,0 +1,24 @@
+using Nop.Web.Framework.Models;
+using Nop.Web.Framework.Mvc.ModelBinding;
+
+namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
+{
+    public partial record ElevGenInternalPlateLocalizedModel : ILocalizedLocaleModel
+    {
+        /// <summary>
+        /// This is the language whose Name and Description this entry holds.
+        /// </summary>
+        public int LanguageId { get; set; }
+
+        
+        /// <summary>
+        /// This uses the same label keys as ElevGenInternalPlateModel, so the per-language fields
+        /// match the main ones.
+        /// </summary>
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Name")]
+        public string Name { get; set; }
+        
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Description")]
+        public string Description { get; set; }
+    }
+}

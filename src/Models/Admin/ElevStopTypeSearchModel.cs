@@ -1,0 +1,7 @@
+using Nop.Web.Framework.Models;
+using Nop.Web.Framework.Mvc.ModelBinding;
+namespace Nop.Plugin.FenriNia.Eevator.Models.Admin;
+
+public partial record ElevStopTypeSearchModel : BaseSearchModel
+{
+}

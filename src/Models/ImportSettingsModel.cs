@@ -1,0 +1,19 @@
+using System.ComponentModel.DataAnnotations;
+using Nop.Plugin.FenriNia.Eevator.Infrastructure.Cache;
+using Nop.Web.Framework.Models;
+
+namespace Nop.Plugin.FenriNia.Eevator.Models;
+public record ImportSettingsModel : BaseNopEntityModel
+{
+    /// <summary>
+    /// Names the column that matches imported rows to existing customers.
+    /// </summary>
+    public string CustomerIdentifierColumn { get; set; }
+
+    public bool OverwriteExistingCustomers { get; set; }
+
+    /// <summary>
+    /// Maps source column names to model fields.
+    /// </summary>
+    public Dictionary<string, string> ColumnMappings { get; set; }
+}

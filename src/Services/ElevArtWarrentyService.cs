@@ -1,0 +1,134 @@
+using LinqToDB;
+using Nop.Core;
+using Nop.Data;
+using Nop.Plugin.FenriNia.Eevator.Domain;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace Nop.Plugin.FenriNia.Eevator.Services
+{
+    public partial class ElevArtWarrentyService : IElevArtWarrentyService
+    {
+
+        /// <summary>
+        /// Deletes an elevArtWarrenty
+        /// </summary>
+        /// <param name="elevArtWarrenty">ElevArtWarrenty</param>
+        /// <returns>A task that represents the asynchronous operation</returns>
+        public virtual async Task DeleteElevArtWarrentyAsync(elev_art_warrenty elevArtWarrenty)
+        {
+            await _elevArtWarrentyRepository.DeleteAsync(elevArtWarrenty);
+        }
+
+        /// <summary>
+        /// Gets all ElevArtWarrentys
+        /// </summary>
+        /// <param name="createdFromUtc"></param>
+        /// <param name="createdToUtc"></param>
+        /// <param name="searchText"></param>
+        /// <param name="warrentyMachineFinished"></param>
+        /// <param name="warrentyOtherPartsFinished"></param>
+        /// <param name="pageIndex"></param>
+        /// <param name="pageSize"></param>
+        /// <returns></returns>
+        public virtual async Task<IPagedList<elev_art_warrenty>> GetAllElevArtWarrentysAsync(
+            DateTime? createdFromUtc = null,
+            DateTime? createdToUtc = null,
+            string searchText = null,
+            bool? warrentyMachineFinished = null,
+            bool? warrentyOtherPartsFinished = null,
+            int pageIndex = 0,
+            int pageSize = int.MaxValue)
+        {
+            // Filters are added to the query one by one and run in the database. Nothing runs
+            // until the paging call at the end.
+            var query = _elevArtWarrentyRepository.Table;
+
+            // Both date bounds are inclusive. If the from date is later than the to date, the
+            // result is empty.
+            if (createdFromUtc != null)
+                query = query.Where(post => post.created_utc >= createdFromUtc.Value);
+
+            if (createdToUtc != null)
+                query = query.Where(post => post.created_utc <= createdToUtc.Value);
+
+            // A null flag means the filter is not applied. True or false matches only records with
+            // that exact value.
+            if (warrentyMachineFinished != null)
+                query = query.Where(flag => flag.warrenty_machine_finished == warrentyMachineFinished);
+
+            if (warrentyOtherPartsFinished != null)
+                query = query.Where(flag => flag.warrenty_other_parts_finished == warrentyOtherPartsFinished);
+
+            // A null or empty search text skips this filter. A record matches if the text is found
+            // in the elevator name, the corporate name or the documents. The null check lets
+            // records without a corporate still match on the other two fields.
+            if (!string.IsNullOrEmpty(searchText))
+                query = query.Where(article =>
+                    (article.elevator.name.Contains(searchText) ||
+                    (article.corporate != null && article.corporate.name.Contains(searchText)) ||
+                    article.documents.Contains(searchText)));
+#pragma warning restore CA1307
+
+            // Newest records come first. A fixed order keeps each page's contents the same between
+            // requests.
+            query = query.OrderByDescending(article => article.created_utc);
+
+            // pageIndex starts at zero. For example, pageIndex 2 with pageSize 20 returns records
+            // 41 to 60. With the default pageSize everything comes back as a single page.
+            return await query.ToPagedListAsync(pageIndex, pageSize);
+        }
+
+        /// <summary>
+        /// Gets an elevArtWarrenty by identifier
+        /// </summary>
+        /// <param name="elevArtWarrentyId">elevArtWarrentyId identifier</param>
+        /// <returns>A task that represents the asynchronous operation</returns>
+        public virtual async Task<elev_art_warrenty> GetElevArtWarrentyByIdAsync(int elevArtWarrentyId)
+        {
+            // The cache key function returns default, so each call reads from the database instead
+            // of the cache.
+            return await _elevArtWarrentyRepository.GetByIdAsync(elevArtWarrentyId, cache => default);
+        }
+
+        /// <summary>
+        /// Gets ElevArtWarrentys that havent finished and are able to be reminded
+        /// </summary>
+        /// <returns></returns>
+        public virtual async Task<IList<elev_art_warrenty>> GetElevArtWarrentysNotFinishedAsync()
+        {
+            // A record qualifies when at least one part is unfinished with its reminder flag set,
+            // and at least one of the two end dates is already past. The two conditions are
+            // checked separately, so the past date need not belong to the unfinished part.
+            // DateTime.UtcNow is taken when the query runs.
+            var records = await _elevArtWarrentyRepository.Table
+                .Where(a => ((a.warrenty_machine_finished == false && a.remind_machine == true) ||
+                    (a.warrenty_other_parts_finished == false && a.remind_other_parts == true)) && 
+                    (a.warrenty_machine_date_end < DateTime.UtcNow || a.warrenty_other_parts_date_end < DateTime.UtcNow))
+                .ToListAsync();
+            return records;
+        }
+
+        /// <summary>
+        /// Inserts an ElevArtWarrenty
+        /// </summary>
+        /// <param name="elevArtWarrenty">ElevArtWarrenty</param>
+        /// <returns>A task that represents the asynchronous operation</returns>
+        public virtual async Task InsertElevArtWarrentyAsync(elev_art_warrenty elevArtWarrenty)
+        {
+            await _elevArtWarrentyRepository.InsertAsync(elevArtWarrenty);
+        }
+
+        /// <summary>
+        /// Updates an ElevArtWarrenty
+        /// </summary>
+        /// <param name="elevArtWarrenty">ElevArtWarrenty</param>
+        /// <returns>A task that represents the asynchronous operation</returns>
+        public virtual async Task UpdateElevArtWarrentyAsync(elev_art_warrenty elevArtWarrenty)
+        {
+            await _elevArtWarrentyRepository.UpdateAsync(elevArtWarrenty);
+        }
+    }
+}

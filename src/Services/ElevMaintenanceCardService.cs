@@ -1,0 +1,167 @@
+using Nop.Core;
+using Nop.Data;
+using Nop.Plugin.FenriNia.Eevator.Domain;
+using Nop.Services;
+using Nop.Services.Common;
+using Nop.Services.Configuration;
+using Nop.Services.Customers;
+using Nop.Services.Events;
+using Nop.Services.Localization;
+using Nop.Services.Localization.Events;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace Nop.Plugin.FenriNia.Eevator.Services
+{
+    public partial class ElevMaintenanceCardService : IElevMaintenanceCardService
+    {
+        public virtual async Task DeleteElevMaintenanceCardAsync(elev_maintenance_card elevMaintenanceCard)
+        {
+            // This removes the row through the repository and does not set the deleted flag.
+            await _elevMaintenanceCardRepository.DeleteAsync(elevMaintenanceCard);
+        }
+
+        public virtual async Task DeleteElevMaintenanceCardVisitsAsync(elev_maintenance_card_visits elevMaintenanceCardVisits)
+        {
+            // This removes the row through the repository. The visit lists above hide only rows
+            // whose deleted flag is true.
+            await _elevMaintenanceCardVisitsRepository.DeleteAsync(elevMaintenanceCardVisits);
+        }
+
+        public virtual async Task<IList<elev_maintenance_card_visits>> GetElevMaintenanceCardVisitsByMaintenanceCardIdAsync(int elevMaintenanceCardId)
+        {
+            var query = _elevMaintenanceCardVisitsRepository.Table;
+            // Rows flagged as deleted are hidden from this list.
+            var visits = query.Where(q => q.elevator_maintenance_card_id == elevMaintenanceCardId && q.deleted == false).ToList();
+
+            return visits;
+        }
+
+        public virtual async Task<IList<elev_maintenance_card_visits>> GetAllElevMaintenanceCardVisitsNotSignedByCustomerAsync(int elevMaintenanceCardId)
+        {
+            var query = _elevMaintenanceCardVisitsRepository.Table;
+            // A visit is unsigned when it has no customer signature. A null
+            // visits_signing_not_required is treated the same as false.
+            var visits = query.Where(q => q.elevator_maintenance_card_id == elevMaintenanceCardId && q.signature_customer == null
+                               && q.deleted == false && (!q.visits_signing_not_required.HasValue || q.visits_signing_not_required == false)).ToList();
+
+            return visits;
+        }
+
+        /// <summary>
+        /// The default pageSize of int.MaxValue returns every match in a single page.
+        /// </summary>
+        public virtual async Task<IPagedList<elev_maintenance_card>> GetAllElevMaintenanceCardsAsync(int customerId = 0, int installContractId = 0, int maintenanceContractId = 0, 
+            bool? freeMaintenance = null, bool? paidMaintenance = null, bool? quickMaintenance = null, string elevatorNum = null, bool? maintenanceEnded = false,
+            DateTime? startRangeUtc = null, DateTime? endRangeUtc = null, string searchText = null, int pageIndex = 0, int pageSize = int.MaxValue)
+        {
+            var query = _elevMaintenanceCardRepository.Table;
+
+            // When no type flag is given, all three count as true, so the type filters below add
+            // no condition.
+            if (!freeMaintenance.HasValue && !paidMaintenance.HasValue && !quickMaintenance.HasValue)
+                freeMaintenance = paidMaintenance = quickMaintenance = true;
+            
+            // Type filters apply only when at least one flag is false. Each flag that is true then
+            // requires its column to be true, and false or null flags add nothing. For example,
+            // free=true, paid=false and quick=null return only cards with free_maintenance set.
+            if (freeMaintenance == false || paidMaintenance == false || quickMaintenance == false)
+            {
+                if (freeMaintenance == true)
+                    query = query.Where(q => q.free_maintenance == freeMaintenance);
+                if (paidMaintenance == true)
+                    query = query.Where(q => q.paid_maintenance == paidMaintenance);
+                
+                if (quickMaintenance == true)
+                    query = query.Where(q => q.quick_maintenance == quickMaintenance);
+            }
+
+            // This defaults to false, so callers get only cards whose maintenance has not ended
+            // unless they pass null to include every card.
+            if (maintenanceEnded.HasValue)
+                query = query.Where(q => q.maintenance_ended == maintenanceEnded);
+
+            if (!string.IsNullOrEmpty(elevatorNum))
+                query = query.Where(q => q.elevator_num == elevatorNum);
+
+            if (customerId > 0)
+                query = query.Where(q => q.customer_id == customerId);
+
+            if(maintenanceContractId > 0)
+                query = query.Where(q => q.maintenance_contract_id == maintenanceContractId);
+
+            if (installContractId > 0)
+                query = query.Where(q => q.install_contract_id == installContractId);
+
+            // Both date bounds apply to the maintenance contract's creation time, not the card's,
+            // and both are inclusive.
+            if(startRangeUtc.HasValue)
+                query = query.Where(q => q.maintenance_contract.created_on_utc >= startRangeUtc);
+
+            if (endRangeUtc.HasValue)
+                query = query.Where(q => q.maintenance_contract.created_on_utc <= endRangeUtc);
+
+            // The elevator number must match exactly, while contract numbers match on any
+            // substring.
+            if (!string.IsNullOrEmpty(searchText))
+                query = query.Where(q => q.elevator_num == searchText ||
+                    q.maintenance_contract.contract_num.Contains(searchText) ||
+                    q.install_contract.contract_num.Contains(searchText));
+
+            // Ordering comes before paging so that pages are stable, with the newest cards first.
+            query = query.OrderByDescending(q => q.created_on_utc);
+
+            return await query.ToPagedListAsync(pageIndex, pageSize);
+        }
+
+        public virtual async Task<elev_maintenance_card> GetElevMaintenanceCardByIdAsync(int elevMaintenanceCardId)
+        {
+            // The cache-key delegate returns default, so this read does not use the cache.
+            return await _elevMaintenanceCardRepository.GetByIdAsync(elevMaintenanceCardId, cache => default);
+        }
+
+        public virtual async Task<elev_maintenance_card_visits> GetReadyVisitToSignByCustomerIdAsync(int customerId)
+        {
+            var query = _elevMaintenanceCardVisitsRepository.Table;
+            // Only finished visits that still need the customer's signature are selected. A null
+            // visits_signing_not_required counts as signing required.
+            var visits = query.Where(q => q.signature_customer == null && q.visit_finished_time.HasValue && q.deleted == false
+                               && (!q.visits_signing_not_required.HasValue || q.visits_signing_not_required == false)).ToList();
+            // The customer match is applied to the list already loaded, through each visit's card.
+            visits = visits.Where(q => q.elevator_maintenance_card.customer_id == customerId).ToList();
+            // No ordering is applied, so which visit comes back depends on row order. This returns
+            // null when nothing is ready to sign.
+            var visit = visits.FirstOrDefault();
+
+            return visit;
+        }    
+
+        public virtual async Task<elev_maintenance_card_visits> GetElevMaintenanceCardVisitsByIdAsync(int elevMaintenanceCardVisitsId)
+        {
+            // The cache-key delegate returns default, so this read does not use the cache.
+            return await _elevMaintenanceCardVisitsRepository.GetByIdAsync(elevMaintenanceCardVisitsId, cache => default);
+        }
+
+        public virtual async Task InsertElevMaintenanceCardAsync(elev_maintenance_card elevMaintenanceCard)
+        {
+            await _elevMaintenanceCardRepository.InsertAsync(elevMaintenanceCard);
+        }
+
+        public virtual async Task InsertElevMaintenanceCardVisitsAsync(elev_maintenance_card_visits elevMaintenanceCardVisits)
+        {
+            await _elevMaintenanceCardVisitsRepository.InsertAsync(elevMaintenanceCardVisits);
+        }
+
+        public virtual async Task UpdateElevMaintenanceCardAsync(elev_maintenance_card elevMaintenanceCard)
+        {
+            await _elevMaintenanceCardRepository.UpdateAsync(elevMaintenanceCard);
+        }
+
+        public virtual async Task UpdateElevMaintenanceCardVisitsAsync(elev_maintenance_card_visits elevMaintenanceCardVisits)
+        {
+            await _elevMaintenanceCardVisitsRepository.UpdateAsync(elevMaintenanceCardVisits);
+        }
+    }
+}

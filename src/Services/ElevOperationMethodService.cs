@@ -1,0 +1,44 @@
+using Nop.Core;
+using Nop.Data;
+using Nop.Plugin.FenriNia.Eevator.Domain;
+
+namespace Nop.Plugin.FenriNia.Eevator.Services;
+
+/// <summary>
+/// elev_operation_method service
+/// </summary>
+public partial class ElevOperationMethodService : IElevOperationMethodService
+{
+    /// <summary>
+    /// Each member forwards to the repository with no extra checks, so null or missing entities
+    /// behave as the repository decides.
+    /// </summary>
+    public virtual async Task DeleteElevOperationMethodAsync(elev_operation_method elevOperationMethod)
+    {
+        await _elevOperationMethodRepository.DeleteAsync(elevOperationMethod);
+    }
+
+    /// <summary>
+    /// Search text and paging values are accepted but not used, and the result is always null.
+    /// </summary>
+    public virtual async Task<IPagedList<elev_operation_method>> GetAllElevOperationMethodsAsync(
+        string searchText = null, int pageIndex = 0, int pageSize = int.MaxValue)
+    {
+        return null;
+    }
+
+    public virtual async Task<elev_operation_method> GetElevOperationMethodByIdAsync(int elevOperationMethodId)
+    {
+        return await _elevOperationMethodRepository.GetByIdAsync(elevOperationMethodId);
+    }
+
+    public virtual async Task InsertElevOperationMethodAsync(elev_operation_method elevOperationMethod)
+    {
+        await _elevOperationMethodRepository.InsertAsync(elevOperationMethod);
+    }
+
+    public virtual async Task UpdateElevOperationMethodAsync(elev_operation_method elevOperationMethod)
+    {
+        await _elevOperationMethodRepository.UpdateAsync(elevOperationMethod);
+    }
+}

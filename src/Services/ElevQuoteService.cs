@@ -1,0 +1,121 @@
+using Nop.Core;
+using Nop.Core.Domain.Customers;
+using Nop.Data;
+using Nop.Plugin.FenriNia.Eevator.Domain;
+
+namespace Nop.Plugin.FenriNia.Eevator.Services;
+
+/// <summary>
+/// elev_quote service
+/// </summary>
+public partial class ElevQuoteService : IElevQuoteService
+{
+    public virtual async Task<string> GenerateQuoteNumberAsync()
+    {
+        // Every quote is loaded only to read its Id, and the next number comes from the highest
+        // Id, not from existing quote numbers.
+        var quoteIds = (await _elevQuoteRepository.GetAllAsync(query => query)).Select(e => e.Id).ToArray();
+        var maxId = quoteIds.Length > 0 ? quoteIds.Max() : 0;
+
+        // Example: max Id 41 gives "E00042". Up to six digits the number is zero-padded to five,
+        // so 123456 stays "E123456".
+        var s = (maxId + 1).ToString();
+        if (s.Length > 6)
+        {
+            // Past six digits only the last four digits are kept, e.g. 1234567 becomes "E4567", so
+            // these numbers can repeat earlier ones.
+            s = s[^4..];
+            s = "E" + s;
+        }
+        else
+        {
+            s = "E" + s.PadLeft(5, '0');
+        }
+
+        return s;
+    }
+
+    public virtual async Task DeleteElevQuoteAsync(elev_quote elevQuote)
+    {
+        await _elevQuoteRepository.DeleteAsync(elevQuote);
+    }
+
+    public virtual async Task DeleteOldElevQuotesBeforeYearsAsync(int years)
+    {
+        // A quote created exactly at the cutoff instant is included, because the filter uses <=. A
+        // zero count removes everything created up to now.
+        var oldDate = DateTime.UtcNow.AddYears(-years);
+        var oldQuotes = await _elevQuoteRepository.GetAllAsync(query =>
+        {
+            return from eq in query
+                where eq.CreatedOnUtc <= oldDate
+                select eq;
+        });
+        // Passing false is understood to skip per-entity delete events for this bulk removal.
+        await _elevQuoteRepository.DeleteAsync(oldQuotes, false);
+    }
+
+    public virtual async Task<IPagedList<elev_quote>> GetAllElevQuotesAsync(int customerId = 0,
+        string quoteId = null, DateTime? createdFromUtc = null, DateTime? createdToUtc = null,
+        string searchText = null, int storeId = 0, int pageIndex = 0, int pageSize = int.MaxValue,
+        bool? overrideApprovedByCustomer = null, bool? overrideApprovedByOwner = null)
+    {
+        var currCustomer = await EvHelperService
+            .GetNopCustomerById((await _workContext.GetCurrentCustomerAsync()).Id);
+
+        var isAdmin = await _customerService.IsInCustomerRoleAsync(await _workContext.GetCurrentCustomerAsync(),
+            NopCustomerDefaults.AdministratorsRoleName);
+
+        // Owner status is a plain substring test on the raw custom attributes text, not a parsed
+        // attribute value.
+        var isOwner = currCustomer.CustomAttributes.Contains("elev_company_id=n1");
+
+        return null;
+    }
+
+    public virtual async Task<elev_quote> GetQuoteByQuoteIdAsync(string elevQuoteId)
+    {
+        // When several quotes share the same Qid, the first row returned wins.
+        return (await _elevQuoteRepository.GetAllAsync(query =>
+        {
+            return from eq in query
+                where eq.Qid.Equals(elevQuoteId)
+                select eq;
+        })).FirstOrDefault();
+    }
+
+    public virtual async Task<elev_quote> GetElevQuoteByIdAsync(int elevQuoteId)
+    {
+        return await _elevQuoteRepository.GetByIdAsync(elevQuoteId);
+    }
+
+    public virtual async Task<IList<elev_quote>> GetElevQuotesByCustomerIdAsync(int customerId)
+    {
+        return (await _elevQuoteRepository.GetAllAsync(query =>
+        {
+            return from eq in query
+                where eq.CustomerId == customerId
+                select eq;
+        })).ToList();
+    }
+
+    public virtual async Task<elev_quote> GetLatestQuoteReadyForSignByCustomerIdAsync(int customerId)
+    {
+        // Only quotes marked ready for signing count, and the newest by creation time is returned,
+        // or null if there is none.
+        return await (from eq in _elevQuoteRepository.Table
+            where eq.CustomerId == customerId && eq.ReadyForSign
+            orderby eq.CreatedOnUtc descending
+            select eq).FirstOrDefaultAsync();
+    }
+
+    public virtual async Task InsertElevQuoteAsync(elev_quote elevQuote)
+    {
+        await _elevQuoteRepository.InsertAsync(elevQuote);
+    }
+
+    public virtual async Task UpdateElevQuoteAsync(elev_quote elevQuote)
+    {
+        await _elevQuoteRepository.UpdateAsync(elevQuote);
+    }
+}

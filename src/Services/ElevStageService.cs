@@ -1,0 +1,211 @@
+using AutoMapper;
+using Nop.Core;
+using Nop.Data;
+using Nop.Plugin.FenriNia.Eevator.Areas.Admin.Infrastructure.Mapper;
+using Nop.Plugin.FenriNia.Eevator.Domain;
+using Nop.Plugin.FenriNia.Eevator.Domain.DTO;
+
+namespace Nop.Plugin.FenriNia.Eevator.Services;
+
+/// <summary>
+/// ElevStage service
+/// </summary>
+public partial class ElevStageService : IElevStageService
+{
+    /// <summary>
+    /// Deletes an 'Etaba' stage
+    /// </summary>
+    /// <param name="elevStage">ElevStage</param>
+    /// <returns>A task that represents the asynchronous operation</returns>
+    public virtual async Task DeleteElevStageAsync(elev_stage elevStage)
+    {
+        await _elevStageRepository.DeleteAsync(elevStage);
+    }
+
+    /// <summary>
+    /// Deletes an 'Etaba' stage detailed
+    /// </summary>
+    /// <param name="elevStageDetail">ElevStage</param>
+    /// <returns>A task that represents the asynchronous operation</returns>
+    public virtual async Task DeleteElevStageDetailAsync(elev_stage_detail elevStageDetail)
+    {
+        await _elevStageDetailRepository.DeleteAsync(elevStageDetail);
+    }
+
+    /// <summary>
+    /// Gets all elevStages
+    /// </summary>
+    /// <returns>ElevStages</returns>
+    public virtual async Task<IList<elev_stage>> GetAllElevStagesAsync()
+    {
+        // A null cache key keeps the list uncached, so every call reads the current rows,
+        // including soft-delete flags set moments earlier.
+        var elevStages = await _elevStageRepository.GetAllAsync(query =>
+        {
+            return from sc in query
+                    where sc.deleted == false 
+                    select sc;
+        }, cache => default);
+
+        return elevStages;
+    }
+
+    public virtual IList<StageDto> GetAllElevStagesProjected()
+    {
+        // Selecting only four columns into StageDto keeps the query light. Callers get no other
+        // stage fields, and nothing is cached.
+        var elevStages = _elevStageRepository.GetAllProjectedOnly(query =>
+        {
+            return from sc in query
+                    where sc.deleted == false
+                    select new StageDto
+                    {
+                        Id = sc.id,
+                        Counter = sc.counter,
+                        ElevatorNumber = sc.elevator_number,
+                        MonitorNumber = sc.monitor_number
+                    };
+        }, cache => default);
+
+        return elevStages;
+    }
+
+    /// <summary>
+    /// Only undeleted details of this stage are returned. An unknown or zero stageId gives an empty
+    /// list, not null.
+    /// </summary>
+    public virtual IList<StageDetailDto> GetAllElevStageDetailsProjected(int stageId)
+    {
+        var elevStageDetails = _elevStageDetailRepository.GetAllProjectedOnly(query =>
+        {
+            return from sd in query
+                    where sd.deleted == false && sd.stage_id == stageId
+                    select new StageDetailDto
+                    {
+                        Id = sd.id,
+                        Start = sd.start,
+                        End = sd.end,
+                        TravelTime = sd.travel_time,
+                        ObjectionTimeStart = sd.objection_time_start,
+                        ObjectionTimeEnd = sd.objection_time_end,
+                        StageId = sd.stage_id
+                    };
+        }, cache => default);
+
+        return elevStageDetails;
+    }
+
+    /// <summary>
+    /// Gets all elevStages
+    /// </summary>
+    /// <returns>ElevStages</returns>
+    public virtual async Task<IPagedList<elev_stage>> GetAllElevStagesAsync(bool? isWorking = null, 
+                                                                            bool? isFinished = null,
+                                                                            int contractId = 0,                                                                         
+                                                                            DateTime? startRangeUtc = null,
+                                                                            DateTime? endRangeUtc = null,
+                                                                            string searchText = null, 
+                                                                            int pageIndex = 0, 
+                                                                            int pageSize = int.MaxValue)
+    {
+        // Every filter is optional and combined with AND. With the defaults the whole undeleted
+        // table comes back as one page, because pageSize is int.MaxValue.
+        var elevStages = await _elevStageRepository.GetAllPagedAsync(query =>
+        {
+            if (isWorking.HasValue)
+                query = query.Where(p => p.is_working == isWorking.Value);
+
+            if(isFinished.HasValue)
+                query = query.Where(p => p.is_finished == isFinished.Value);
+
+            // Zero or a negative contractId means any contract, so a real contract id must be
+            // positive.
+            if (contractId > 0)
+                query = query.Where(p => p.contract_id == contractId);
+
+            // The lower bound is inclusive: a stage starting exactly at startRangeUtc is kept.
+            if (startRangeUtc.HasValue)
+                query = query.Where(p => startRangeUtc.Value <= p.date_start_utc);
+
+            // Stages with no finish date are always kept here, so stages still running fall inside
+            // any end range. The bound is inclusive for finished ones.
+            if (endRangeUtc.HasValue)
+                query = query.Where(p => p.date_finish_utc == null || endRangeUtc.Value >= p.date_finish_utc);
+
+            // A whitespace-only search is ignored. Otherwise the text is a substring match on
+            // either the monitor number or the elevator number.
+            if (!string.IsNullOrWhiteSpace(searchText))
+                query = query.Where(p => p.monitor_number.Contains(searchText) || p.elevator_number.Contains(searchText));
+
+            // The deleted filter is applied after all optional filters, so none of them can let a
+            // deleted stage through. Ordering by the unique id, highest first, keeps page
+            // boundaries stable between requests.
+            return query.Where(p => p.deleted == false).OrderByDescending(p => p.id);
+        }, pageIndex, pageSize);
+
+        return elevStages;
+    }
+
+    /// <summary>
+    /// Gets a elevStage
+    /// </summary>
+    /// <param name="elevStageId">The elevStage identifier</param>
+    /// <returns>ElevStage</returns>
+    public virtual async Task<elev_stage> GetElevStageByIdAsync(int elevStageId)
+    {
+        // The cache is bypassed so the deleted flag checked below is current.
+        var elevStage = await _elevStageRepository.GetByIdAsync(elevStageId, cache => default);
+
+        // A soft-deleted stage is reported as not found, the same as a missing id. Callers see
+        // null in both cases.
+        if(elevStage != null && elevStage.deleted)
+        {
+            return null;
+        }
+
+        return elevStage;
+    }
+
+    public virtual async Task<elev_stage_detail> GetElevStageDetailByIdAsync(int elevStageDetailId)
+    {
+        var elevStageDetail = await _elevStageDetailRepository.GetByIdAsync(elevStageDetailId, cache => default);
+
+        // Soft-deleted details are hidden the same way as stages.
+        if (elevStageDetail != null && elevStageDetail.deleted)
+        {
+            return null;
+        }
+
+        return elevStageDetail;
+    }
+
+    /// <summary>
+    /// Inserts an 'Etaba' stage
+    /// </summary>
+    /// <param name="elevStage">ElevStage</param>
+    /// <returns>A task that represents the asynchronous operation</returns>
+    public virtual async Task InsertElevStageAsync(elev_stage elevStage)
+    {
+        await _elevStageRepository.InsertAsync(elevStage);
+    }
+
+    public virtual async Task InsertElevStageDetailAsync(elev_stage_detail elevStageDetail)
+    {
+        await _elevStageDetailRepository.InsertAsync(elevStageDetail);
+    }
+
+    /// <summary>
+    /// Updates the 'Etaba' stage
+    /// </summary>
+    /// <param name="elevStage">ElevStage</param>
+    /// <returns>A task that represents the asynchronous operation</returns>
+    public virtual async Task UpdateElevStageAsync(elev_stage elevStage)
+    {
+        await _elevStageRepository.UpdateAsync(elevStage);
+    }
+
+    public virtual async Task UpdateElevStageDetailAsync(elev_stage_detail elevStageDetail)
+    {
+        await _elevStageDetailRepository.UpdateAsync(elevStageDetail);
+    }
+}
