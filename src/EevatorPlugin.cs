@@ -18,6 +18,7 @@ using Nop.Web.Framework.Menu;
 using static Nop.Plugin.FenriNia.Eevator.Models.SerSupportConstError;
 using Nop.Core.Domain.Security;
 using Nop.Web.Framework.Infrastructure;
+using Nop.Plugin.FenriNia.Eevator.Services;
 
 namespace Nop.Plugin.FenriNia.Eevator
 {
@@ -26,6 +27,36 @@ namespace Nop.Plugin.FenriNia.Eevator
     /// </summary>
     public partial class EevatorPlugin : BasePlugin, IWidgetPlugin, IAdminMenuPlugin
     {
+        #region Fields
+
+        private readonly ICustomerService _customerService;
+        private readonly ILocalizationService _localizationService;
+        private readonly IMessageTemplateService _MessageTemplate;
+        private readonly IPermissionService _permissionService;
+        private readonly IScheduleTaskService _scheduleTaskService;
+        private readonly IWebHelper _webHelper;
+
+        #endregion
+
+        #region Ctor
+
+        public EevatorPlugin(ICustomerService customerService,
+            ILocalizationService localizationService,
+            IMessageTemplateService messageTemplateService,
+            IPermissionService permissionService,
+            IScheduleTaskService scheduleTaskService,
+            IWebHelper webHelper)
+        {
+            _customerService = customerService;
+            _localizationService = localizationService;
+            _MessageTemplate = messageTemplateService;
+            _permissionService = permissionService;
+            _scheduleTaskService = scheduleTaskService;
+            _webHelper = webHelper;
+        }
+
+        #endregion
+
         #region Properties
 
         /// <summary>
@@ -76,7 +107,7 @@ namespace Nop.Plugin.FenriNia.Eevator
         /// <returns>View component name</returns>
         public string GetWidgetViewComponentName(string widgetZone)
         {
-            return $"{nameof(eevatorViewComponent)}";
+            return EevatorDefaults.PUBLIC_WIDGET_VIEW_COMPONENT_NAME;
         }
 
         /// <summary>
@@ -115,6 +146,8 @@ namespace Nop.Plugin.FenriNia.Eevator
                 ["Plugins.Widgets.Eevator.Fields.ElevToRetire.Hint"] = "on Lift to Retire on the support job."
             });
             #endregion
+
+            await _permissionService.InstallPermissionsAsync(new SupportRequestsPermissionProvider());
 
             await base.InstallAsync();
         }
@@ -353,7 +386,7 @@ namespace Nop.Plugin.FenriNia.Eevator
             }
 
             //Task
-            ScheduleTask lockoutTask = await _scheduleTaskService.GetTaskByTypeAsync(SendSupportCallReportTask.TASK_TYPE);
+            ScheduleTask lockoutTask = await _scheduleTaskService.GetTaskByTypeAsync(EevatorDefaults.DeleteSupportRequestsTaskType);
             if (lockoutTask != null)
                 await _scheduleTaskService.DeleteTaskAsync(lockoutTask);
 
@@ -390,7 +423,7 @@ namespace Nop.Plugin.FenriNia.Eevator
                 {
                     if (tableGrid.ChildNodes?.FirstOrDefault(menu => menu.SystemName == "System Settings") is SiteMapNode ss)
                     {
-                        if (await _permissionService.AuthorizeAsync(EevatorPermissionProvider.TravelCost.READ))
+                        if (await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                         {
                             SiteMapNode travelCost = new()
                             {
@@ -406,7 +439,7 @@ namespace Nop.Plugin.FenriNia.Eevator
                             ss.ChildNodes.Add(travelCost);
                         }
 
-                        if (await _permissionService.AuthorizeAsync(EevatorPermissionProvider.FormConstraint.READ))
+                        if (await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                         {
                             SiteMapNode formConstraint = new()
                             {
@@ -435,7 +468,7 @@ namespace Nop.Plugin.FenriNia.Eevator
                             formConstraint.ChildNodes.Add(restrictions);
                         }
 
-                        if (await _permissionService.AuthorizeAsync(EevatorPermissionProvider.TypeOfClosure.READ))
+                        if (await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                         {
                             SiteMapNode typeOfClosure = new()
                             {
@@ -460,7 +493,7 @@ namespace Nop.Plugin.FenriNia.Eevator
                     if (customers.ChildNodes?.FirstOrDefault(menu => menu.SystemName == "Support") is SiteMapNode support)
                     {
                         #region Eevator Buildings
-                        if (await _permissionService.AuthorizeAsync(EevatorPermissionProvider.Building.READ))
+                        if (await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageSupportRequests))
                         {
                             SiteMapNode building = new()
                             {
@@ -478,7 +511,7 @@ namespace Nop.Plugin.FenriNia.Eevator
                         #endregion
 
                         #region Services
-                        if (await _permissionService.AuthorizeAsync(EevatorPermissionProvider.Services.READ))
+                        if (await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageSupportRequests))
                         {
                             SiteMapNode services = new()
                             {
@@ -494,7 +527,7 @@ namespace Nop.Plugin.FenriNia.Eevator
                             support.ChildNodes.Add(services);
                         }
 
-                        if (await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ServiceOptions.READ))
+                        if (await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageSupportRequests))
                         {
                             SiteMapNode serviceOptions = new()
                             {
@@ -512,7 +545,7 @@ namespace Nop.Plugin.FenriNia.Eevator
                         #endregion
 
                         #region Lift
-                        if (await _permissionService.AuthorizeAsync(EevatorPermissionProvider.Lift.READ))
+                        if (await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageSupportRequests))
                         {
                             SiteMapNode lift = new()
                             {
@@ -528,7 +561,7 @@ namespace Nop.Plugin.FenriNia.Eevator
                             support.ChildNodes.Add(lift);
                         }
 
-                        if (await _permissionService.AuthorizeAsync(EevatorPermissionProvider.LiftCategory.READ))
+                        if (await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageSupportRequests))
                         {
                             SiteMapNode liftCategory = new()
                             {
@@ -544,7 +577,7 @@ namespace Nop.Plugin.FenriNia.Eevator
                             support.ChildNodes.Add(liftCategory);
                         }
 
-                        if (await _permissionService.AuthorizeAsync(EevatorPermissionProvider.LiftType.READ))
+                        if (await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageSupportRequests))
                         {
                             SiteMapNode lifttype = new()
                             {
@@ -562,7 +595,7 @@ namespace Nop.Plugin.FenriNia.Eevator
                         #endregion
 
                         #region Status types
-                        if (await _permissionService.AuthorizeAsync(EevatorPermissionProvider.StatusType.READ))
+                        if (await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageSupportRequests))
                         {
                             SiteMapNode statusType = new()
                             {
@@ -583,7 +616,7 @@ namespace Nop.Plugin.FenriNia.Eevator
                     //Contracts
                     if (customers.ChildNodes?.FirstOrDefault(menu => menu.SystemName == "Contracts") is SiteMapNode contracts)
                     {
-                        if (await _permissionService.AuthorizeAsync(EevatorPermissionProvider.TypeContract.READ))
+                        if (await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                         {
                             SiteMapNode typeContract = new()
                             {

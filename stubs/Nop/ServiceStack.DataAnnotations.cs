@@ -1,0 +1,10 @@
+// Stand-in for the ServiceStack data annotations that Domain/i_elev_oper.cs and Domain/www_elev_product_ins.cs
+// carry (no registry serves ServiceStack.Interfaces here): marker attributes only.
+namespace ServiceStack.DataAnnotations
+{
+    [AttributeUsage(AttributeTargets.Property)]
+    public class AutoIncrementAttribute : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Property)]
+    public class PrimaryKeyAttribute : Attribute { }
+}
