@@ -8,6 +8,9 @@ using Nop.Core.Domain.Catalog;
 using Nop.Core.Domain.Logging;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 
 using Nop.Services.Catalog;
 using Nop.Services.Customers;
@@ -30,6 +33,36 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevBankController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevBankModelFactory _elevBankModelFactory;
+        private readonly IElevBankService _elevBankService;
+        private readonly ILocalizationService _localizationService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevBankController(ICustomerActivityService customerActivityService,
+            IElevBankModelFactory elevBankModelFactory,
+            IElevBankService elevBankService,
+            ILocalizationService localizationService,
+            INotificationService notificationService,
+            IPermissionService permissionService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevBankModelFactory = elevBankModelFactory;
+            _elevBankService = elevBankService;
+            _localizationService = localizationService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+        }
+
+        #endregion
+
         /// <summary>
         /// Hook for per-language bank values; its loop body is empty, so it changes nothing.
         /// Neither Create nor Edit calls it.

@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.Mvc.Rendering;
 using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
@@ -12,6 +13,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using Nop.Web.Framework.Models;
 using Nop.Data;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Framework.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
@@ -20,6 +23,30 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevBankModelFactory : IElevBankModelFactory
     {
+        #region Fields
+
+        private readonly IElevBankService _elevBankService;
+        private readonly IElevCorporationService _elevCorporationService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevBankModelFactory(IElevBankService elevBankService,
+            IElevCorporationService elevCorporationService,
+            ILocalizationService localizationService,
+            ILocalizedModelFactory localizedModelFactory)
+        {
+            _elevBankService = elevBankService;
+            _elevCorporationService = elevCorporationService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+        }
+
+        #endregion
+
         /// <summary>
         /// Prepare elev_bank search model
         /// </summary>
@@ -40,7 +67,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         {
 
             //get elevBankes
-            var elevBankes = await _elevBankService.GetAllBanckAsync();
+            var elevBankes = await _elevBankService.GetAllElevBanksAsync();
 
             //prepare list model
             var model = await new ElevBankListModel().PrepareToGridAsync(searchModel, elevBankes, () =>
@@ -51,10 +78,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 {
                     //fill in model values from the entity
                     var elevBankModel = elevBank.ToModel<ElevBankModel>();
-                    // If no corporation matches, the next line throws on a null result.
-                    var corporation = await _elevCorporationService.GetElevCorporationById(elevBank.intCorporationId);
-                    // The row takes the id of the corporation that was found.
-                    elevBankModel.intCorporationId = corporation.intId;
+                    var corporation = await _elevCorporationService.GetElevCorporationByIdAsync(elevBank.CorporateId);
+                    // The row shows the name of the corporation that was found.
+                    elevBankModel.CorporateName = corporation?.Name;
 
                     return elevBankModel;
                 });
@@ -81,17 +107,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 model ??= elevBank.ToModel<ElevBankModel>();
             }
 
-            // Both model and entity must not be null here, or setting Locales or reading the name
-            // throws.
+            // The model must not be null here; a new bank (no entity) gets empty locale entries.
             if (!excludeProperties)
             {
                 model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevBankLocalizedModel>(async (locale, languageId) =>
                 {
                     // No fallback to the default language value, so untranslated languages get an
                     // empty name.
-                    locale.Name = await _localizationService.GetLocalizedAsync(elevBank, entity => entity.Name, languageId, false, false);
+                    if (elevBank != null)
+                        locale.Name = await _localizationService.GetLocalizedAsync(elevBank, entity => entity.Name, languageId, false, false);
                 });
             }
+
+            model.AvailableCorporates = (await _elevCorporationService.GetAllElevCorporationsAsync())
+                .Select(corporation => new SelectListItem(corporation.Name, corporation.Id.ToString())).ToList();
 
             return model;
         }

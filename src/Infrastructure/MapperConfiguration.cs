@@ -1,5 +1,7 @@
 using AutoMapper;
 using Nop.Core.Infrastructure.Mapper;
+using Nop.Plugin.FenriNia.Eevator.Domain;
+using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 
 namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
 {
@@ -8,6 +10,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
     /// </summary>
     public class MapperConfiguration : Profile, IOrderedMapperProfile
     {
+        #region Ctor
+
+        public MapperConfiguration()
+        {
+            CreateMap<elev_bank, ElevBankModel>();
+            CreateMap<ElevBankModel, elev_bank>();
+        }
+
+        #endregion
+
         #region Properties
 
         /// <summary>

@@ -2,6 +2,8 @@ using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Nop.Core.Infrastructure;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Plugin.FenriNia.Eevator.Services;
 
 namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
 {
@@ -17,6 +19,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
         /// <param name="configuration">Configuration of the application</param>
         public void ConfigureServices(IServiceCollection services, IConfiguration configuration)
         {
+            services.AddScoped<IElevBankService, ElevBankService>();
+            services.AddScoped<IElevCorporationService, ElevCorporationService>();
+
+            services.AddScoped<IElevBankModelFactory, ElevBankModelFactory>();
         }
 
         /// <summary>

@@ -11,6 +11,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 {
     public partial class ElevBankService : IElevBankService
     {
+        #region Fields
+
+        private readonly IRepository<elev_bank> _elevBankRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevBankService(IRepository<elev_bank> elevBankRepository)
+        {
+            _elevBankRepository = elevBankRepository;
+        }
+
+        #endregion
 
         /// <summary>
         /// Deletes an ElevBank
@@ -36,17 +50,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // A corporateId of zero or less applies no company filter, so banks of all companies
             // are returned.
             if (corporateId > 0)
-                query = query.Where(sc => sc.corporate_id == corporateId);
+                query = query.Where(sc => sc.CorporateId == corporateId);
 
-            // The search looks for the text anywhere in the raw json_data string, so it can also
-            // match keys or other parts of the stored JSON. A null or empty search text returns
-            // all records.
+            // The search looks for the text anywhere in the bank name. A null or empty search
+            // text returns all records.
             if (!string.IsNullOrEmpty(searchText))
-                query = query.Where(transaction => transaction.json_data.Contains(searchText));
+                query = query.Where(transaction => transaction.Name.Contains(searchText));
 #pragma warning restore CA1307
 
             // Newest records come first, so paging returns the same slices between requests.
-            query = query.OrderByDescending(article => article.created_utc);
+            query = query.OrderByDescending(article => article.Id);
 
             // pageIndex starts at zero. With the default pageSize, every matching bank comes back
             // in one page.

@@ -9,6 +9,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 {
     public partial class ElevCorporationService : IElevCorporationService
     {
+        #region Fields
+
+        private readonly IRepository<elev_corporation> _elevCorporationRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevCorporationService(IRepository<elev_corporation> elevCorporationRepository)
+        {
+            _elevCorporationRepository = elevCorporationRepository;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>
@@ -39,7 +54,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                 query = query.Where(x => x.CustomerId == customerId);
 
             if (!string.IsNullOrEmpty(searchText))
-                query = query.Where(x => x.CorporationName.Contains(searchText));
+                query = query.Where(x => x.Name.Contains(searchText));
 
             // Soft-deleted corporations are always excluded from the listing.
             query = query.Where(x => x.Deleted == false);

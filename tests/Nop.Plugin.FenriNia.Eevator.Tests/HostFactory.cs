@@ -27,6 +27,14 @@ public class HostFactory : WebApplicationFactory<Program>
         return await provider.GetTable<T>().ToListAsync();
     }
 
+    /// <summary>Inserts a row straight into the database file (records a test needs but does not post).</summary>
+    public async Task<T> InsertAsync<T>(T entity) where T : Core.BaseEntity
+    {
+        using var provider = new SqliteNopDataProvider($"Data Source={DatabaseFile}");
+        await new EntityRepository<T>(provider).InsertAsync(entity);
+        return entity;
+    }
+
     public static async Task<HttpResponseMessage> PostFormAsync(HttpClient client, string url, params (string Key, string Value)[] fields) =>
         await client.PostAsync(url, new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Key, f.Value))));
 

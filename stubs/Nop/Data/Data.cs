@@ -234,3 +234,35 @@ namespace Nop.Data
         }
     }
 }
+
+namespace System.Linq
+{
+    /// <summary>The host's async query helpers (without optional parameters, so they are chosen over linq2db's twins).</summary>
+    public static class AsyncIQueryableExtensions
+    {
+        public static Task<List<TSource>> ToListAsync<TSource>(this IQueryable<TSource> source) => LinqToDB.Async.AsyncExtensions.ToListAsync(source);
+
+        public static Task<TSource[]> ToArrayAsync<TSource>(this IQueryable<TSource> source) => LinqToDB.Async.AsyncExtensions.ToArrayAsync(source);
+
+        public static Task<TSource> FirstOrDefaultAsync<TSource>(this IQueryable<TSource> source) => LinqToDB.Async.AsyncExtensions.FirstOrDefaultAsync(source);
+
+        public static Task<TSource> FirstOrDefaultAsync<TSource>(this IQueryable<TSource> source, Expressions.Expression<Func<TSource, bool>> predicate) =>
+            LinqToDB.Async.AsyncExtensions.FirstOrDefaultAsync(source, predicate);
+
+        public static Task<TSource> FirstAsync<TSource>(this IQueryable<TSource> source, Expressions.Expression<Func<TSource, bool>> predicate) =>
+            LinqToDB.Async.AsyncExtensions.FirstAsync(source, predicate);
+
+        public static Task<TSource> SingleOrDefaultAsync<TSource>(this IQueryable<TSource> source, Expressions.Expression<Func<TSource, bool>> predicate) =>
+            LinqToDB.Async.AsyncExtensions.SingleOrDefaultAsync(source, predicate);
+
+        public static Task<bool> AnyAsync<TSource>(this IQueryable<TSource> source) => LinqToDB.Async.AsyncExtensions.AnyAsync(source);
+
+        public static Task<bool> AnyAsync<TSource>(this IQueryable<TSource> source, Expressions.Expression<Func<TSource, bool>> predicate) =>
+            LinqToDB.Async.AsyncExtensions.AnyAsync(source, predicate);
+
+        public static Task<int> CountAsync<TSource>(this IQueryable<TSource> source) => LinqToDB.Async.AsyncExtensions.CountAsync(source);
+
+        public static Task<int> CountAsync<TSource>(this IQueryable<TSource> source, Expressions.Expression<Func<TSource, bool>> predicate) =>
+            LinqToDB.Async.AsyncExtensions.CountAsync(source, predicate);
+    }
+}
