@@ -1,17 +1,13 @@
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Nop.Plugin.FenriNia.Eevator.Domain;
-using Nop.Plugin.FenriNia.Eevator.Factories.Admin;
-using Nop.Plugin.FenriNia.Eevator.Helpers;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
-using Nop.Plugin.FenriNia.Eevator.Services.Admin;
 using Nop.Services;
 using Nop.Services.Logging;
 using Nop.Services.Messages;
 using Nop.Services.Security;
 using Nop.Web.Areas.Admin.Controllers;
 using Nop.Web.Areas.Admin.Models.Catalog;
-using Nop.Web.Areas.Admin.Models.Settings;
 using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc.Filters;
 using System.Threading.Tasks;

@@ -9,7 +9,6 @@ using Nop.Core;
 using Nop.Core.Domain.Logging;
 using Nop.Data;
 using Nop.Plugin.FenriNia.Eevator.Domain;
-using Nop.Plugin.FenriNia.Eevator.Models.Common;
 using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Services.Configuration;

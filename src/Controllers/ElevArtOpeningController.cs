@@ -7,7 +7,6 @@ using Nop.Data;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Factories;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
-using Nop.Plugin.FenriNia.Eevator.Models.Common;
 using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Services.Logging;
 using Nop.Services.Messages;

@@ -17,7 +17,6 @@ using Nop.Web.Areas.Admin.Controllers;
 using Nop.Web.Framework.Mvc.Filters;
 
 using Nop.Plugin.FenriNia.Eevator.Domain;
-using Nop.Plugin.FenriNia.Eevator.Services.Admin;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Services.Common;
 using Nop.Web.Framework.Models.Extensions;

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc;
 using Nop.Plugin.FenriNia.Eevator.Domain;
-using Nop.Plugin.FenriNia.Eevator.Factories.Admin;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Services.Localization;
@@ -12,14 +11,12 @@ using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Framework.Mvc.Filters;
 using Nop.Web.Framework.Controllers;
 using Microsoft.AspNetCore.Mvc.RazorPages;
-using Nop.Web.Areas.Admin.Models.Orders;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Nop.Services.Common;
 using Nop.Core;
 using Nop.Services.Media;
 using Nop.Core.Domain.Messages;
 using Nop.Web.Framework;
-using Nop.Plugin.FenriNia.Eevator.Infrastructure.CACHE;
 using Nop.Services.Stores;
 using Newtonsoft.Json;
 

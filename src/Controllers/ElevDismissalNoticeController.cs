@@ -10,7 +10,6 @@ using Nop.Core.Domain.Security;
 using Nop.Data;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
-using Nop.Plugin.FenriNia.Eevator.Services.Admin;
 using Nop.Services.Catalog;
 using Nop.Services.Configuration;
 using Nop.Services.ExportImport;

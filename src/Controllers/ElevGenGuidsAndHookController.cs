@@ -21,7 +21,6 @@ using Nop.Web.Framework.Mvc;
 using System;
 using Nop.Core;
 using Nop.Services.Customers;
-using Nop.Web.Areas.Admin.Models.Orders;
 using Nop.Services.Orders;
 using Nop.Plugin.FenriNia.Eevator.Services;
 

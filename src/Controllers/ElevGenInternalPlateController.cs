@@ -15,7 +15,6 @@ using Nop.Web.Framework;
 using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc.Filters;
 using Nop.Web.Framework.Models.Extensions;
-using Nop.Plugin.FenriNia.Eevator.Queries;
 using Nop.Services.Catalog;
 using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Services;

@@ -14,7 +14,6 @@ using Nop.Core.Domain.Customers;
 using Nop.Core.Domain.Directory;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
-using Nop.Plugin.FenriNia.Eevator.Reports.Maintenance;
 using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Services.Catalog;
 using Nop.Services.Common;

@@ -7,7 +7,6 @@ using Nop.Core.Domain.Messages;
 using Nop.Core.Domain.Orders;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
-using Nop.Plugin.FenriNia.Eevator.Service;
 using Nop.Services.Customers;
 using Nop.Services.Localization;
 using Nop.Services.Logging;

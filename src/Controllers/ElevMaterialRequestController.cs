@@ -26,16 +26,12 @@ using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc.Filters;
 using System;
 using System.Collections.Generic;
-using Nop.Plugin.FenriNia.Eevator.Models.Products;
 using Nop.Web.Framework.Mvc;
 using System.Linq;
 using System.Threading.Tasks;
-using Nop.Plugin.FenriNia.Eevator.EventConsumers;
 using DevExpress.AspNetCore.Reporting;
 using DevExpress.XtraReports.UI;
 using Nop.Services.Discounts;
-using static Nop.Plugin.FenriNia.Eevator.Domain.Tools;
-using Nop.Plugin.FenriNia.Eevator.Common;
 using System.Runtime.Intrinsics.X86;
 using Nop.Core.Domain.Directory;
 

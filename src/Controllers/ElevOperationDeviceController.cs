@@ -4,8 +4,7 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc;
 using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Domain;
-using Nop.Plugin.FenriNia.Eevator.Factories.Admin;
-using Nop.Plugin.FenriNia.Eevator.Infrastructure.Mapper.Extensions;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Services.ExportImport;
 using Nop.Services.Localization;
@@ -16,7 +15,6 @@ using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc.Filters;
 using Nop.Web.Framework.Validators;
 using Nop.Web.Areas.Admin.Controllers;
-using Nop.Plugin.FenriNia.Eevator.Services.Eevators;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {

@@ -13,8 +13,6 @@ using Nop.Services.Security;
 using Nop.Services.Seo;
 using Nop.Services;
 using Nop.Web.Areas.Admin.Controllers;
-using Nop.Web.Areas.Admin.Extensions;
-using Nop.Web.Areas.Admin.Models.Localization;
 using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc;
 using Nop.Web.Framework.Mvc.Filters;
@@ -24,8 +22,6 @@ using Nop.Services.Catalog;
 using Nop.Core.Domain.Catalog;
 using System;
 using System.Linq;
-using Nop.Web.Areas.Admin.Models.Media;
-using Nop.Plugin.FenriNia.Eevator.Models.Admin.DataSources;
 using Nop.Plugin.FenriNia.Eevator.Services;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers

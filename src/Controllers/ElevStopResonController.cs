@@ -3,7 +3,6 @@ using Nop.Core;
 using Nop.Data;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
-using Nop.Plugin.FenriNia.Eevator.Services.ElevStopReason;
 using Nop.Services.Localization;
 using Nop.Services.Logging;
 using Nop.Services.Security;

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using Nop.Core.Domain.Customers;
 using Nop.Services.Customers;
 
-namespace Nop.Plugin.FenriNia.Eevator.Extenstions
+namespace Nop.Plugin.FenriNia.Eevator.Extensions
 {
     /// <summary>
     /// Role checks used to gate access by staff or customer group. Each method is one membership

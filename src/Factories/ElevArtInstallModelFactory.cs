@@ -14,7 +14,6 @@ using Nop.Services.Localization;
 using System.Threading.Tasks;
 using Nop.Services.Directory;
 using Nop.Services.Catalog;
-using Nop.Plugin.FenriNia.Eevator.Validations;
 
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories

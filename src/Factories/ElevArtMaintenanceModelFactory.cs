@@ -16,7 +16,6 @@ using Nop.Web.Areas.Admin.Factories;
 using Nop.Web.Areas.Admin.Models.Catalog;
 using Nop.Web.Areas.Admin.Models.Common;
 using Nop.Web.Areas.Admin.Models.Customers;
-using Nop.Web.Areas.Admin.Models.Tax;
 using Nop.Web.Framework.Models.Extensions;
 using System;
 using System.Linq;

@@ -1,7 +1,6 @@
 using LinqToDB;
 using Nop.Core;
 using Nop.Core.Domain.Catalog;
-using Nop.Data.Extensions;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Services.Localization;

@@ -1,14 +1,12 @@
 using Nop.Core;
 using Nop.Core.Domain.Catalog;
 using Nop.Core.Domain.Stores;
-using Nop.Plugin.FenriNia.Eevator.Constants;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Services.Logging;
 using Nop.Services.Stores;
-using Nop.Plugin.FenriNia.Eevator.Models.Admin.Errors;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories;
 

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Nop.Core.Domain.Catalog;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
-using Nop.Plugin.FenriNia.Eevator.Models.Admin.Extensions;
 using Nop.Services.Catalog;
 using Nop.Services.Helpers;
 using Nop.Services.Localization;
@@ -24,7 +23,6 @@ using Nop.Core.Domain.Seo;
 using Nop.Core.Domain.Stores;
 using Nop.Core.Domain.Tax;
 using Nop.Core.Domain.Vendors;
-using Nop.Services.ExportImport.Help;
 using Nop.Web.Areas.Admin.Factories;
 using Nop.Web.Framework.Models.Extensions;
 

@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using Nop.Plugin.FenriNia.Eevator.Infrastructure.Cache;
 using Nop.Web.Framework.Models;
 
 namespace Nop.Plugin.FenriNia.Eevator.Models;

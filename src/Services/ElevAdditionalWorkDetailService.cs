@@ -7,6 +7,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 {
     public partial class ElevAdditionalWorkDetailService : IElevAdditionalWorkDetailService
     {
+        #region Fields
+
+        private readonly IRepository<elev_additionalwork_detail> _elevAdditionalWork;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevAdditionalWorkDetailService(IRepository<elev_additionalwork_detail> elevAdditionalWork)
+        {
+            _elevAdditionalWork = elevAdditionalWork;
+        }
+
+        #endregion
+
         public virtual async Task DeleteElevAdditionalWorkDetailAsync(elev_additionalwork_detail elevAdditionalWorkDetail)
         {
             await _elevAdditionalWork.DeleteAsync(elevAdditionalWorkDetail);

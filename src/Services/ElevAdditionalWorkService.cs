@@ -13,6 +13,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevAdditionalWorkService : IElevAdditionalWorkService
     {
+        #region Fields
+
+        private readonly IRepository<elev_additional_work> _elevAdditionalWorkRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevAdditionalWorkService(IRepository<elev_additional_work> elevAdditionalWorkRepository)
+        {
+            _elevAdditionalWorkRepository = elevAdditionalWorkRepository;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>

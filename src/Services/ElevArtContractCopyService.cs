@@ -13,6 +13,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevArtContractCopyService : IElevArtContractCopyService
     {
+        #region Fields
+
+        private readonly IRepository<elev_art_contract_copy> _elevArtContractCopys;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtContractCopyService(IRepository<elev_art_contract_copy> elevArtContractCopys)
+        {
+            _elevArtContractCopys = elevArtContractCopys;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>

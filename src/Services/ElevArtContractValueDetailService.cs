@@ -14,6 +14,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevArtContractValueDetailService : IElevArtContractValueDetailService
     {
+        #region Fields
+
+        private readonly IRepository<elev_art_contract_value_detail> _elevArtContractValueDetailRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtContractValueDetailService(IRepository<elev_art_contract_value_detail> elevArtContractValueDetailRepository)
+        {
+            _elevArtContractValueDetailRepository = elevArtContractValueDetailRepository;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>

@@ -8,10 +8,7 @@ using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Domain.DTO;
 using Nop.Core.Domain.Customers;
 using Nop.Services.Customers;
-using Nop.Plugin.FenriNia.Eevator.Services.Customers;
-using Nop.Plugin.FenriNia.Eevator.Services.Contract;
 using Nop.Services.Common;
-using Nop.Plugin.FenriNia.Eevator.Services.Common;
 using Nop.Web.Framework.Menu;
 using Nop.Core;
 
@@ -22,6 +19,30 @@ namespace Nop.Plugin.FenriNia.Eevator.Services;
 /// </summary>
 public partial class ElevArtContractValueService : IElevArtContractValueService
 {
+    #region Fields
+
+    private readonly ICustomerService _customerService;
+    private readonly IRepository<elev_art_contract_value_detail> _elevArtContractValueDetailRepository;
+    private readonly IRepository<elev_art_contract_value> _elevArtContractValueRepository;
+    private readonly IRepository<elev_contract> _elevContractRepository;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevArtContractValueService(ICustomerService customerService,
+                                       IRepository<elev_art_contract_value_detail> elevArtContractValueDetailRepository,
+                                       IRepository<elev_art_contract_value> elevArtContractValueRepository,
+                                       IRepository<elev_contract> elevContractRepository)
+    {
+        _customerService = customerService;
+        _elevArtContractValueDetailRepository = elevArtContractValueDetailRepository;
+        _elevArtContractValueRepository = elevArtContractValueRepository;
+        _elevContractRepository = elevContractRepository;
+    }
+
+    #endregion
+
     #region Methods
 
     /// <summary>
@@ -92,6 +113,33 @@ public partial class ElevArtContractValueService : IElevArtContractValueService
     #endregion
 
     #region Detail
+
+    /// <summary>
+    /// Gets the unpaid instalments that fall due by tomorrow, with the customer, number and store
+    /// of the contract that holds their contract value
+    /// </summary>
+    public virtual async Task<IList<InformCustomerPaymentDueDateDto>> InformCustomerPaymentDueDate()
+    {
+        var dueBy = DateTime.UtcNow.AddDays(1);
+        var rows = await (from aced in _elevArtContractValueDetailRepository.Table
+                          join contract in _elevContractRepository.Table on aced.ElevArtContractValueId equals contract.ElevArtContractValueId
+                          where !aced.PaidOff && aced.DueDate <= dueBy && !contract.Deleted
+                          select new { Detail = aced, contract.CustomerId, contract.ContractNum, contract.StoreId }).ToListAsync();
+
+        var result = new List<InformCustomerPaymentDueDateDto>();
+        foreach (var row in rows)
+            result.Add(new InformCustomerPaymentDueDateDto
+            {
+                Customer = await _customerService.GetCustomerByIdAsync(row.CustomerId),
+                ContractValueDetail = row.Detail,
+                DueDate = row.Detail.DueDate,
+                Instalment = row.Detail.Payment ?? 0,
+                ContractNum = row.ContractNum,
+                StoreId = row.StoreId
+            });
+
+        return result;
+    }
     public virtual async Task<IList<elev_art_contract_value_detail>> GetElevArtContractValueDetailsByCustomerIdAsync(int customerId)
     {
         // Only instalments that are unpaid (IsPaid 0) and active (IsActive 1) are returned, for

@@ -12,6 +12,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services;
 /// </summary>
 public partial class ElevArtGeneralConditionDetailService : IElevArtGeneralConditionDetailService
 {
+    #region Fields
+
+    private readonly IRepository<elev_art_general_condition_detail> _elevArtGeneralConditionDetailRepository;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevArtGeneralConditionDetailService(IRepository<elev_art_general_condition_detail> elevArtGeneralConditionDetailRepository)
+    {
+        _elevArtGeneralConditionDetailRepository = elevArtGeneralConditionDetailRepository;
+    }
+
+    #endregion
+
     #region Methods
 
     /// <summary>

@@ -15,6 +15,24 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevArtGeneralConditionService : IElevArtGeneralConditionService
     {
+        #region Fields
+
+        private readonly IRepository<elev_art_general_condition_detail> _genConditionDetailRepository;
+        private readonly IRepository<elev_art_generalcondition> _genConditionRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtGeneralConditionService(IRepository<elev_art_general_condition_detail> genConditionDetailRepository,
+                                              IRepository<elev_art_generalcondition> genConditionRepository)
+        {
+            _genConditionDetailRepository = genConditionDetailRepository;
+            _genConditionRepository = genConditionRepository;
+        }
+
+        #endregion
+
         /// <summary>
         /// Inserts a elev_art_generalcondition
         /// </summary>

@@ -16,6 +16,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevArtInstallService : IElevArtInstallService
     {
+        #region Fields
+
+        private readonly IRepository<elev_art_install> _elevArtInstallRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtInstallService(IRepository<elev_art_install> elevArtInstallRepository)
+        {
+            _elevArtInstallRepository = elevArtInstallRepository;
+        }
+
+        #endregion
+
         /// <summary>
         /// Inserts a ElevArtInstall
         /// </summary>

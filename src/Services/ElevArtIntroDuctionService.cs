@@ -14,6 +14,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevArtIntroDuctionService : IElevArtIntroDuctionService
     {
+        #region Fields
+
+        private readonly IRepository<elev_art_introduction> _elevArtIntroDuctionRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtIntroDuctionService(IRepository<elev_art_introduction> elevArtIntroDuctionRepository)
+        {
+            _elevArtIntroDuctionRepository = elevArtIntroDuctionRepository;
+        }
+
+        #endregion
+
         /// <summary>
         /// Inserts a elev_art_introduction
         /// </summary>

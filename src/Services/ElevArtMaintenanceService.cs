@@ -17,6 +17,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevArtMaintenanceService : IElevArtMaintenanceService
     {
+        #region Fields
+
+        private readonly IRepository<elev_art_maintenance> _elevArtMaintenanceRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtMaintenanceService(IRepository<elev_art_maintenance> elevArtMaintenanceRepository)
+        {
+            _elevArtMaintenanceRepository = elevArtMaintenanceRepository;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>

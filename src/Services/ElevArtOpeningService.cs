@@ -17,6 +17,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevArtOpeningService : IElevArtOpeningService
     {
+        #region Fields
+
+        private readonly IRepository<elev_art_opening> _elevArtOpeningRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtOpeningService(IRepository<elev_art_opening> elevArtOpeningRepository)
+        {
+            _elevArtOpeningRepository = elevArtOpeningRepository;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>

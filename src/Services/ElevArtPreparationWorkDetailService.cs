@@ -13,6 +13,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevArtPreparationWorkDetailService : IElevArtPreparationWorkDetailService
     {
+        #region Fields
+
+        private readonly IRepository<elev_art_preparationwork_detail> _elevArtPreparationWorkDetailRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtPreparationWorkDetailService(IRepository<elev_art_preparationwork_detail> elevArtPreparationWorkDetailRepository)
+        {
+            _elevArtPreparationWorkDetailRepository = elevArtPreparationWorkDetailRepository;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>

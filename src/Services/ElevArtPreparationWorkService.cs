@@ -11,6 +11,24 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevArtPreparationWorkService : IElevArtPreparationWorkService
     {
+        #region Fields
+
+        private readonly IRepository<elev_art_preparationwork_detail> _elevArtPreparationWorkDetailRepository;
+        private readonly IRepository<elev_art_preparationwork> _elevArtPreparationWorkRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtPreparationWorkService(IRepository<elev_art_preparationwork_detail> elevArtPreparationWorkDetailRepository,
+                                             IRepository<elev_art_preparationwork> elevArtPreparationWorkRepository)
+        {
+            _elevArtPreparationWorkDetailRepository = elevArtPreparationWorkDetailRepository;
+            _elevArtPreparationWorkRepository = elevArtPreparationWorkRepository;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>

@@ -11,6 +11,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevArtPurposeOfContractService : IElevArtPurposeOfContractService
     {
+        #region Fields
+
+        private readonly IRepository<elev_art_purposeofcontract> _elevArtPurposeOfContractRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtPurposeOfContractService(IRepository<elev_art_purposeofcontract> elevArtPurposeOfContractRepository)
+        {
+            _elevArtPurposeOfContractRepository = elevArtPurposeOfContractRepository;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>

@@ -13,6 +13,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevArtSupplyService : IElevArtSupplyService
     {
+        #region Fields
+
+        private readonly IRepository<elev_art_supply> _elevArtSupplyRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtSupplyService(IRepository<elev_art_supply> elevArtSupplyRepository)
+        {
+            _elevArtSupplyRepository = elevArtSupplyRepository;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>

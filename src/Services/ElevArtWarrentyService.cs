@@ -11,6 +11,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 {
     public partial class ElevArtWarrentyService : IElevArtWarrentyService
     {
+        #region Fields
+
+        private readonly IRepository<elev_art_warrenty> _elevArtWarrentyRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtWarrentyService(IRepository<elev_art_warrenty> elevArtWarrentyRepository)
+        {
+            _elevArtWarrentyRepository = elevArtWarrentyRepository;
+        }
+
+        #endregion
+
 
         /// <summary>
         /// Deletes an elevArtWarrenty

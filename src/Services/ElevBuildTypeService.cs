@@ -10,6 +10,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 {
     public partial class ElevBuildTypeService : IElevBuildTypeService
     {
+        #region Fields
+
+        private readonly IRepository<elev_build_type> _elevBuildTypeRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevBuildTypeService(IRepository<elev_build_type> elevBuildTypeRepository)
+        {
+            _elevBuildTypeRepository = elevBuildTypeRepository;
+        }
+
+        #endregion
+
 
         /// <summary>
         /// Deletes an ElevBuildType

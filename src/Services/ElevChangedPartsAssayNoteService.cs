@@ -9,6 +9,24 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 {
     public partial class ElevChangedPartsAssayNoteService : IElevChangedPartsAssayNoteService
     {
+        #region Fields
+
+        private readonly IRepository<elev_changed_parts_assay_note_detail> _elevChangedPartsAssayNoteDetailRepository;
+        private readonly IRepository<elev_changed_parts_assay_note> _elevChangedPartsAssayNoteRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevChangedPartsAssayNoteService(IRepository<elev_changed_parts_assay_note_detail> elevChangedPartsAssayNoteDetailRepository,
+                                                IRepository<elev_changed_parts_assay_note> elevChangedPartsAssayNoteRepository)
+        {
+            _elevChangedPartsAssayNoteDetailRepository = elevChangedPartsAssayNoteDetailRepository;
+            _elevChangedPartsAssayNoteRepository = elevChangedPartsAssayNoteRepository;
+        }
+
+        #endregion
+
         #region Methods
         /// <summary>
         /// Deletes a elevChangedPartsAssayNote

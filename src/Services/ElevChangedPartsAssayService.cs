@@ -9,6 +9,24 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 {
     public partial class ElevChangedPartsAssayService : IElevChangedPartsAssayService
     {
+        #region Fields
+
+        private readonly IRepository<elev_changed_parts_assay_detail> _elevChangedPartsAssayDetailRepository;
+        private readonly IRepository<elev_changed_parts_assay> _elevChangedPartsAssayRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevChangedPartsAssayService(IRepository<elev_changed_parts_assay_detail> elevChangedPartsAssayDetailRepository,
+                                            IRepository<elev_changed_parts_assay> elevChangedPartsAssayRepository)
+        {
+            _elevChangedPartsAssayDetailRepository = elevChangedPartsAssayDetailRepository;
+            _elevChangedPartsAssayRepository = elevChangedPartsAssayRepository;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>

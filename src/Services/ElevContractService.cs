@@ -10,6 +10,39 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 {
     public partial class ElevContractService : IElevContractService
     {
+        #region Fields
+
+        private readonly IRepository<elev_art_purposeofcontract> _argPurposeOfContractRepository;
+        private readonly IRepository<elev_art_contract_copy> _elevArtContractCopyRepository;
+        private readonly IRepository<elev_art_contract_value> _elevArtContractValueRepository;
+        private readonly IRepository<elev_art_generalcondition> _elevArtGeneralconditionRepository;
+        private readonly IRepository<elev_art_introduction> _elevArtIntroDuctionRepository;
+        private readonly IRepository<elev_art_opening> _elevArtOpeningRepository;
+        private readonly IRepository<elev_contract> _elevContractRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevContractService(IRepository<elev_art_purposeofcontract> argPurposeOfContractRepository,
+                                   IRepository<elev_art_contract_copy> elevArtContractCopyRepository,
+                                   IRepository<elev_art_contract_value> elevArtContractValueRepository,
+                                   IRepository<elev_art_generalcondition> elevArtGeneralconditionRepository,
+                                   IRepository<elev_art_introduction> elevArtIntroDuctionRepository,
+                                   IRepository<elev_art_opening> elevArtOpeningRepository,
+                                   IRepository<elev_contract> elevContractRepository)
+        {
+            _argPurposeOfContractRepository = argPurposeOfContractRepository;
+            _elevArtContractCopyRepository = elevArtContractCopyRepository;
+            _elevArtContractValueRepository = elevArtContractValueRepository;
+            _elevArtGeneralconditionRepository = elevArtGeneralconditionRepository;
+            _elevArtIntroDuctionRepository = elevArtIntroDuctionRepository;
+            _elevArtOpeningRepository = elevArtOpeningRepository;
+            _elevContractRepository = elevContractRepository;
+        }
+
+        #endregion
+
         #region Methods
 
         public virtual async Task<string> GenerateContractNumberAsync()

@@ -11,6 +11,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services;
 /// </summary>
 public partial class ElevDismissalNoticeDetailService : IElevDismissalNoticeDetailService
 {
+    #region Fields
+
+    private readonly IRepository<elev_dismissal_notice_detail> _repositoryElevDismissalNoticeDetail;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevDismissalNoticeDetailService(IRepository<elev_dismissal_notice_detail> repositoryElevDismissalNoticeDetail)
+    {
+        _repositoryElevDismissalNoticeDetail = repositoryElevDismissalNoticeDetail;
+    }
+
+    #endregion
+
     #region ELEV_DISMISSAL_NOTICE_ DETAIL
 
     /// <summary>

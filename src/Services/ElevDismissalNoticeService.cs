@@ -2,6 +2,7 @@ using System.Linq;
 using Nop.Core;
 using Nop.Data;
 using Nop.Plugin.FenriNia.Eevator.Domain;
+using Nop.Plugin.FenriNia.Eevator.Services;
 
 namespace Nop.Plugin.FenriNia.Eevator.Services;
 
@@ -10,6 +11,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Services;
 /// </summary>
 public partial class ElevDismissalNoticeService : IElevDismissalNoticeService
 {
+    #region Fields
+
+    private readonly IElevDismissalNoticeDetailService _elevDismissalNoticeDetailService;
+    private readonly IRepository<elev_dismissal_notice> _repositoryElevDismissalNotice;
+    private readonly IRepository<elev_dismissal_notice_detail> _repositoryElevDismissalNoticeDetail;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevDismissalNoticeService(IElevDismissalNoticeDetailService elevDismissalNoticeDetailService,
+                                      IRepository<elev_dismissal_notice> repositoryElevDismissalNotice,
+                                      IRepository<elev_dismissal_notice_detail> repositoryElevDismissalNoticeDetail)
+    {
+        _elevDismissalNoticeDetailService = elevDismissalNoticeDetailService;
+        _repositoryElevDismissalNotice = repositoryElevDismissalNotice;
+        _repositoryElevDismissalNoticeDetail = repositoryElevDismissalNoticeDetail;
+    }
+
+    #endregion
+
     #region ELEV_DISMISSAL_NOTICE
 
     /// <summary>

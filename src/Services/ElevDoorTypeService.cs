@@ -2,13 +2,36 @@ using Nop.Core;
 using Nop.Core.Caching;
 using Nop.Data;
 using Nop.Plugin.FenriNia.Eevator.Domain;
-using Nop.Services.Caching.Extensions;
 using Nop.Services.Events;
 
 namespace Nop.Plugin.FenriNia.Eevator.Services;
 
 public partial class ElevDoorTypeService : IElevDoorTypeService
 {
+    #region Fields
+
+    private readonly IRepository<elev_door_type> _elevDoorTypeRepository;
+    private readonly IEventPublisher _eventPublisher;
+    private readonly IRepository<elev_product_door_type> _productElevDoorTypeRepository;
+    private readonly IStaticCacheManager _staticCacheManager;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevDoorTypeService(IRepository<elev_door_type> elevDoorTypeRepository,
+                               IEventPublisher eventPublisher,
+                               IRepository<elev_product_door_type> productElevDoorTypeRepository,
+                               IStaticCacheManager staticCacheManager)
+    {
+        _elevDoorTypeRepository = elevDoorTypeRepository;
+        _eventPublisher = eventPublisher;
+        _productElevDoorTypeRepository = productElevDoorTypeRepository;
+        _staticCacheManager = staticCacheManager;
+    }
+
+    #endregion
+
     #region Product door types
 
     /// <summary>

@@ -7,6 +7,24 @@ namespace Nop.Plugin.FenriNia.Eevator.Services;
 
 public partial class ElevFinishingService : IElevFinishingService
 {
+    #region Fields
+
+    private readonly IRepository<elev_finishing> _elevFinishingRepository;
+    private readonly IEventPublisher _eventPublisher;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevFinishingService(IRepository<elev_finishing> elevFinishingRepository,
+                                IEventPublisher eventPublisher)
+    {
+        _elevFinishingRepository = elevFinishingRepository;
+        _eventPublisher = eventPublisher;
+    }
+
+    #endregion
+
     public virtual async Task DeleteElevFinishingAsync(elev_finishing elevFinishing)
     {
         if (elevFinishing == null)

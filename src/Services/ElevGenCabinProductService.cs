@@ -9,6 +9,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevGenCabinProductService : IElevGenCabinProductService
     {
+        #region Fields
+
+        private readonly IRepository<elev_gen_cabin_product> _elevGenCabinProductRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevGenCabinProductService(IRepository<elev_gen_cabin_product> elevGenCabinProductRepository)
+        {
+            _elevGenCabinProductRepository = elevGenCabinProductRepository;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>

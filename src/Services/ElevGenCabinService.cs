@@ -1,6 +1,7 @@
 using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Data;
+using Nop.Plugin.FenriNia.Eevator.Services;
 
 namespace Nop.Plugin.FenriNia.Eevator.Services
 {
@@ -9,6 +10,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevGenCabinService : IElevGenCabinService
     {
+        #region Fields
+
+        private readonly IRepository<elev_gen_cabin_product> _elevGenCabinProductRepository;
+        private readonly IElevGenCabinProductService _elevGenCabinProductService;
+        private readonly IRepository<elev_gen_cabin> _elevGenCabinRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevGenCabinService(IRepository<elev_gen_cabin_product> elevGenCabinProductRepository,
+                                   IElevGenCabinProductService elevGenCabinProductService,
+                                   IRepository<elev_gen_cabin> elevGenCabinRepository)
+        {
+            _elevGenCabinProductRepository = elevGenCabinProductRepository;
+            _elevGenCabinProductService = elevGenCabinProductService;
+            _elevGenCabinRepository = elevGenCabinRepository;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>

@@ -15,6 +15,24 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     {
         #region Fields
 
+        private readonly IRepository<elev_gen_emergency_security_product> _elev_gen_emergency_security_productRepository;
+        private readonly IRepository<elev_gen_emergency_security> _elev_gen_emergency_securityRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevGenEmergencySecurityService(IRepository<elev_gen_emergency_security_product> elev_gen_emergency_security_productRepository,
+                                               IRepository<elev_gen_emergency_security> elev_gen_emergency_securityRepository)
+        {
+            _elev_gen_emergency_security_productRepository = elev_gen_emergency_security_productRepository;
+            _elev_gen_emergency_securityRepository = elev_gen_emergency_securityRepository;
+        }
+
+        #endregion
+
+        #region Fields
+
         #endregion
 
         #region Ctor

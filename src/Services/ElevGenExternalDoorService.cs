@@ -13,6 +13,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     {
         #region Fields
 
+        private readonly IRepository<elev_gen_external_door> _elev_gen_external_doorRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevGenExternalDoorService(IRepository<elev_gen_external_door> elev_gen_external_doorRepository)
+        {
+            _elev_gen_external_doorRepository = elev_gen_external_doorRepository;
+        }
+
+        #endregion
+
+        #region Fields
+
         #endregion
 
         #region Ctor

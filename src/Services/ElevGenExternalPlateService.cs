@@ -13,6 +13,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     {
         #region Fields
 
+        private readonly IRepository<elev_gen_external_plate> _elev_gen_external_plateRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevGenExternalPlateService(IRepository<elev_gen_external_plate> elev_gen_external_plateRepository)
+        {
+            _elev_gen_external_plateRepository = elev_gen_external_plateRepository;
+        }
+
+        #endregion
+
+        #region Fields
+
         #endregion
 
         #region Ctor

@@ -7,7 +7,6 @@ using Nop.Services.Configuration;
 using Nop.Services.Customers;
 using Nop.Services.Events;
 using Nop.Services.Localization;
-using Nop.Services.Localization.Events;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,6 +16,24 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 {
     public partial class ElevMaintenanceCardService : IElevMaintenanceCardService
     {
+        #region Fields
+
+        private readonly IRepository<elev_maintenance_card> _elevMaintenanceCardRepository;
+        private readonly IRepository<elev_maintenance_card_visits> _elevMaintenanceCardVisitsRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevMaintenanceCardService(IRepository<elev_maintenance_card> elevMaintenanceCardRepository,
+                                          IRepository<elev_maintenance_card_visits> elevMaintenanceCardVisitsRepository)
+        {
+            _elevMaintenanceCardRepository = elevMaintenanceCardRepository;
+            _elevMaintenanceCardVisitsRepository = elevMaintenanceCardVisitsRepository;
+        }
+
+        #endregion
+
         public virtual async Task DeleteElevMaintenanceCardAsync(elev_maintenance_card elevMaintenanceCard)
         {
             // This removes the row through the repository and does not set the deleted flag.

@@ -15,6 +15,30 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevMaintenanceContractService : IElevMaintenanceContractService
     {
+        #region Fields
+
+        private readonly IRepository<elev_maintenance_contract_condition> _elevMaintenanceContractConditionRepository;
+        private readonly IRepository<elev_maintenance_contract> _elevMaintenanceContractRepository;
+        private readonly IRepository<elev_maintenance_contract_value_detail> _elevMaintenanceContractValueDetailRepository;
+        private readonly IRepository<elev_maintenance_contract_value> _elevMaintenanceContractValueRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevMaintenanceContractService(IRepository<elev_maintenance_contract_condition> elevMaintenanceContractConditionRepository,
+                                              IRepository<elev_maintenance_contract> elevMaintenanceContractRepository,
+                                              IRepository<elev_maintenance_contract_value_detail> elevMaintenanceContractValueDetailRepository,
+                                              IRepository<elev_maintenance_contract_value> elevMaintenanceContractValueRepository)
+        {
+            _elevMaintenanceContractConditionRepository = elevMaintenanceContractConditionRepository;
+            _elevMaintenanceContractRepository = elevMaintenanceContractRepository;
+            _elevMaintenanceContractValueDetailRepository = elevMaintenanceContractValueDetailRepository;
+            _elevMaintenanceContractValueRepository = elevMaintenanceContractValueRepository;
+        }
+
+        #endregion
+
         #region ELEV_MAINTENANCE_CONTRACT_CONDITIONS
 
         /// <summary>

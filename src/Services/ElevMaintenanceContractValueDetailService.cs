@@ -13,6 +13,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevMaintenanceContractValueDetailService : IElevMaintenanceContractValueDetailService
     {
+        #region Fields
+
+        private readonly IRepository<elev_maintenance_contract_value_detail> _elevMaintenanceContractValueDetailRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevMaintenanceContractValueDetailService(IRepository<elev_maintenance_contract_value_detail> elevMaintenanceContractValueDetailRepository)
+        {
+            _elevMaintenanceContractValueDetailRepository = elevMaintenanceContractValueDetailRepository;
+        }
+
+        #endregion
+
         /// <summary>
         /// Returns every row in repository order, one page at a time; none of the date, customer,
         /// store, search, corporation or paid filters is applied here. With the default page size

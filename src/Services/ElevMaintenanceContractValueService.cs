@@ -17,6 +17,24 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevMaintenanceContractValueService : IElevMaintenanceContractValueService
     {
+        #region Fields
+
+        private readonly IRepository<elev_maintenance_contract_value_detail> _elevMaintenanceContractValueDetailRepository;
+        private readonly IRepository<elev_maintenance_contract_value> _elevMaintenanceContractValueRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevMaintenanceContractValueService(IRepository<elev_maintenance_contract_value_detail> elevMaintenanceContractValueDetailRepository,
+                                                   IRepository<elev_maintenance_contract_value> elevMaintenanceContractValueRepository)
+        {
+            _elevMaintenanceContractValueDetailRepository = elevMaintenanceContractValueDetailRepository;
+            _elevMaintenanceContractValueRepository = elevMaintenanceContractValueRepository;
+        }
+
+        #endregion
+
         #region Methods
 
 

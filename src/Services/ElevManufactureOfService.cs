@@ -13,6 +13,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
    public partial class ElevManufactureOfService : IElevManufactureOfService
     {
+        #region Fields
+
+        private readonly IRepository<elev_manufacture_of> _elevManufactureOfRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevManufactureOfService(IRepository<elev_manufacture_of> elevManufactureOfRepository)
+        {
+            _elevManufactureOfRepository = elevManufactureOfRepository;
+        }
+
+        #endregion
+
         #region Methods
 
 

@@ -14,6 +14,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevMaterialRequestDetailService : IElevMaterialRequestDetailService
     {
+        #region Fields
+
+        private readonly IRepository<elev_material_request_detail> _elevMaterialRequestDetailRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevMaterialRequestDetailService(IRepository<elev_material_request_detail> elevMaterialRequestDetailRepository)
+        {
+            _elevMaterialRequestDetailRepository = elevMaterialRequestDetailRepository;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>

@@ -15,6 +15,24 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevMaterialRequestService : IElevMaterialRequestService
     {
+        #region Fields
+
+        private readonly IRepository<elev_material_request_detail> _elevMaterialRequestDetailRepository;
+        private readonly IRepository<elev_material_request> _elevMaterialRequestRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevMaterialRequestService(IRepository<elev_material_request_detail> elevMaterialRequestDetailRepository,
+                                          IRepository<elev_material_request> elevMaterialRequestRepository)
+        {
+            _elevMaterialRequestDetailRepository = elevMaterialRequestDetailRepository;
+            _elevMaterialRequestRepository = elevMaterialRequestRepository;
+        }
+
+        #endregion
+
         #region Methods
         /// <summary>
         /// Deletes only the request row; its detail lines are not touched here and need their own

@@ -13,6 +13,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevOperationDeviceService : IElevOperationDeviceService
     {
+        #region Fields
+
+        private readonly IRepository<elev_operation_device> _elevOperationDeviceRepository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevOperationDeviceService(IRepository<elev_operation_device> elevOperationDeviceRepository)
+        {
+            _elevOperationDeviceRepository = elevOperationDeviceRepository;
+        }
+
+        #endregion
+
         #region Methods
         /// <summary>
         /// Null is rejected so the repository never gets an empty delete.

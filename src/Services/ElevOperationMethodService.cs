@@ -9,6 +9,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services;
 /// </summary>
 public partial class ElevOperationMethodService : IElevOperationMethodService
 {
+    #region Fields
+
+    private readonly IRepository<elev_operation_method> _elevOperationMethodRepository;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevOperationMethodService(IRepository<elev_operation_method> elevOperationMethodRepository)
+    {
+        _elevOperationMethodRepository = elevOperationMethodRepository;
+    }
+
+    #endregion
+
     /// <summary>
     /// Each member forwards to the repository with no extra checks, so null or missing entities
     /// behave as the repository decides.

@@ -2,6 +2,7 @@ using Nop.Core;
 using Nop.Core.Domain.Customers;
 using Nop.Data;
 using Nop.Plugin.FenriNia.Eevator.Domain;
+using Nop.Services.Customers;
 
 namespace Nop.Plugin.FenriNia.Eevator.Services;
 
@@ -10,6 +11,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Services;
 /// </summary>
 public partial class ElevQuoteService : IElevQuoteService
 {
+    #region Fields
+
+    private readonly ICustomerService _customerService;
+    private readonly IRepository<elev_quote> _elevQuoteRepository;
+    private readonly IWorkContext _workContext;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevQuoteService(ICustomerService customerService,
+                            IRepository<elev_quote> elevQuoteRepository,
+                            IWorkContext workContext)
+    {
+        _customerService = customerService;
+        _elevQuoteRepository = elevQuoteRepository;
+        _workContext = workContext;
+    }
+
+    #endregion
+
     public virtual async Task<string> GenerateQuoteNumberAsync()
     {
         // Every quote is loaded only to read its Id, and the next number comes from the highest

@@ -4,10 +4,26 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Nop.Data;
 
 namespace Nop.Plugin.FenriNia.Eevator.Services;
 public partial class ElevReceiptReportPledgeService : IElevReceiptReportPledgeService
 {
+    #region Fields
+
+    private readonly IRepository<elev_receipt_report_pledge> _elevReceiptReportPledgeRepository;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevReceiptReportPledgeService(IRepository<elev_receipt_report_pledge> elevReceiptReportPledgeRepository)
+    {
+        _elevReceiptReportPledgeRepository = elevReceiptReportPledgeRepository;
+    }
+
+    #endregion
+
     #region Methods
 
     /// <summary>

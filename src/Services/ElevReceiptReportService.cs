@@ -4,10 +4,30 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Nop.Data;
+using Nop.Plugin.FenriNia.Eevator.Services;
 
 namespace Nop.Plugin.FenriNia.Eevator.Services;    
 public partial class ElevReceiptReportService : IElevReceiptReportService
 {
+    #region Fields
+
+    private readonly IElevReceiptReportPledgeService _elevReceiptReportPledgeService;
+    private readonly IRepository<elev_receipt_report> _elevReceiptReportRepository;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevReceiptReportService(IElevReceiptReportPledgeService elevReceiptReportPledgeService,
+                                    IRepository<elev_receipt_report> elevReceiptReportRepository)
+    {
+        _elevReceiptReportPledgeService = elevReceiptReportPledgeService;
+        _elevReceiptReportRepository = elevReceiptReportRepository;
+    }
+
+    #endregion
+
     #region Methods
 
     /// <summary>

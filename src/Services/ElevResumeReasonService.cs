@@ -12,6 +12,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services;
 /// </summary>
 public partial class ElevResumeReasonService : IElevResumeReasonService
 {
+    #region Fields
+
+    private readonly IRepository<elev_resume_reason> _elevResumeReasonRepository;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevResumeReasonService(IRepository<elev_resume_reason> elevResumeReasonRepository)
+    {
+        _elevResumeReasonRepository = elevResumeReasonRepository;
+    }
+
+    #endregion
+
     #region Methods    
 
     /// <summary>

@@ -13,6 +13,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services;
 /// </summary>
 public partial class ElevStageDetailService : IElevStageDetailService
 {
+    #region Fields
+
+    private readonly IRepository<elev_stage_detail> _elevStageDetailRepository;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevStageDetailService(IRepository<elev_stage_detail> elevStageDetailRepository)
+    {
+        _elevStageDetailRepository = elevStageDetailRepository;
+    }
+
+    #endregion
+
     #region Methods    
 
     /// <summary>

@@ -13,6 +13,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services;
 /// </summary>
 public partial class ElevStageMaterialsRequisitionDetailService : IElevStageMaterialsRequisitionDetailService
 {
+    #region Fields
+
+    private readonly IRepository<elev_stage_materials_requisition_detail> _elevStageMaterialsRequisitionDetailRepository;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevStageMaterialsRequisitionDetailService(IRepository<elev_stage_materials_requisition_detail> elevStageMaterialsRequisitionDetailRepository)
+    {
+        _elevStageMaterialsRequisitionDetailRepository = elevStageMaterialsRequisitionDetailRepository;
+    }
+
+    #endregion
+
     #region Methods    
 
     /// <summary>

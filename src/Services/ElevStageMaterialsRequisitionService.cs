@@ -12,6 +12,24 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevStageMaterialsRequisitionService : IElevStageMaterialsRequisitionService
     {
+        #region Fields
+
+        private readonly IRepository<elev_stage_type> _repository;
+        private readonly IRepository<elev_stage_materials_requisition_detail> _repositoryDetail;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevStageMaterialsRequisitionService(IRepository<elev_stage_type> repository,
+                                                    IRepository<elev_stage_materials_requisition_detail> repositoryDetail)
+        {
+            _repository = repository;
+            _repositoryDetail = repositoryDetail;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>

@@ -12,6 +12,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     /// </summary>
     public partial class ElevStageResumeService : IElevStageResumeService
     {
+        #region Fields
+
+        private readonly IRepository<elev_stage_resume> _repository;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevStageResumeService(IRepository<elev_stage_resume> repository)
+        {
+            _repository = repository;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>

@@ -1,7 +1,7 @@
 using AutoMapper;
 using Nop.Core;
 using Nop.Data;
-using Nop.Plugin.FenriNia.Eevator.Areas.Admin.Infrastructure.Mapper;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Domain.DTO;
 
@@ -12,6 +12,24 @@ namespace Nop.Plugin.FenriNia.Eevator.Services;
 /// </summary>
 public partial class ElevStageService : IElevStageService
 {
+    #region Fields
+
+    private readonly IRepository<elev_stage_detail> _elevStageDetailRepository;
+    private readonly IRepository<elev_stage> _elevStageRepository;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevStageService(IRepository<elev_stage_detail> elevStageDetailRepository,
+                            IRepository<elev_stage> elevStageRepository)
+    {
+        _elevStageDetailRepository = elevStageDetailRepository;
+        _elevStageRepository = elevStageRepository;
+    }
+
+    #endregion
+
     /// <summary>
     /// Deletes an 'Etaba' stage
     /// </summary>

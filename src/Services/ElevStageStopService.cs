@@ -9,6 +9,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services;
 /// </summary>
 public partial class ElevStageStopService : IElevStageStopService
 {
+    #region Fields
+
+    private readonly IRepository<elev_stage_stop> _elevStageStopRepository;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevStageStopService(IRepository<elev_stage_stop> elevStageStopRepository)
+    {
+        _elevStageStopRepository = elevStageStopRepository;
+    }
+
+    #endregion
+
     /// <summary>
     /// Deletes a ElevStage stop
     /// </summary>

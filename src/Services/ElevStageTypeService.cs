@@ -2,12 +2,37 @@ using Nop.Core;
 using Nop.Data;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Services.Events;
+using Nop.Plugin.FenriNia.Eevator.Services;
 
 namespace Nop.Plugin.FenriNia.Eevator.Services;
 
 
 public partial class ElevStageTypeService : IElevStageTypeService
 {
+    #region Fields
+
+    private readonly INopDataProvider _dataProvider;
+    private readonly IRepository<elev_stage_type> _repository;
+    private readonly IRepository<elev_product_stage_type> _repository2;
+    private readonly SqlQueryBuilder _sb;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevStageTypeService(INopDataProvider dataProvider,
+                                IRepository<elev_stage_type> repository,
+                                IRepository<elev_product_stage_type> repository2,
+                                SqlQueryBuilder sb)
+    {
+        _dataProvider = dataProvider;
+        _repository = repository;
+        _repository2 = repository2;
+        _sb = sb;
+    }
+
+    #endregion
+
 
     #region methods
 
@@ -33,7 +58,7 @@ public partial class ElevStageTypeService : IElevStageTypeService
     {
         // Only these four columns are filled on the returned mappings, and the list is empty when
         // the product has no mappings.
-        var builder = _sb.AddSelect<elev_product_stage_type>(e => new { e.Id, e.ProductId, e.ElevStageTypeId, e.Overall })
+        var builder = _sb.AddSelect<elev_product_stage_type>(e => new { e.Id, e.ProductId, e.ElevStageTypeId, e.DisplayOrder })
             .From<elev_product_stage_type>()
             .Where(e => e.ProductId == productId);
 
@@ -50,7 +75,7 @@ public partial class ElevStageTypeService : IElevStageTypeService
     /// <returns>Product elev stage type mapping collection</returns>
     public virtual async Task<IPagedList<elev_product_stage_type>> GetProductElevStageTypesByElevStageTypeIdAsync(int elevStageTypeId, int pageIndex = 0, int pageSize = int.MaxValue)
     {
-        var builder = _sb.AddSelect<elev_product_stage_type>(e => new { e.Id, e.ProductId, e.ElevStageTypeId, e.Overall })
+        var builder = _sb.AddSelect<elev_product_stage_type>(e => new { e.Id, e.ProductId, e.ElevStageTypeId, e.DisplayOrder })
             .From<elev_product_stage_type>()
             .Where(e => e.ElevStageTypeId == elevStageTypeId);
 
@@ -68,7 +93,7 @@ public partial class ElevStageTypeService : IElevStageTypeService
     /// <returns>Product elev stage type mapping</returns>
     public virtual async Task<elev_product_stage_type> GetProductElevStageTypeByIdAsync(int productElevStageTypeId)
     {
-        var builder = _sb.AddSelect<elev_product_stage_type>(e => new { e.Id, e.ProductId, e.ElevStageTypeId, e.Overall })
+        var builder = _sb.AddSelect<elev_product_stage_type>(e => new { e.Id, e.ProductId, e.ElevStageTypeId, e.DisplayOrder })
             .From<elev_product_stage_type>()
             .Where(e => e.Id == productElevStageTypeId);
 
@@ -165,12 +190,12 @@ public partial class ElevStageTypeService : IElevStageTypeService
     /// <returns>Elev stage type collection</returns>
     public virtual async Task<IPagedList<elev_stage_type>> GetAllElevStageTypesAsync(string searchText = null, int pageIndex = 0, int pageSize = int.MaxValue)
     {
-        var builder = _sb.AddSelect<elev_stage_type>(e => new { e.Id, e.ElevId, e.TypeIndex, e.TypeName })
+        var builder = _sb.AddSelect<elev_stage_type>(e => new { e.Id, e.Name, e.FullDescription })
             .From<elev_stage_type>();
 
         // A null or empty search text adds no filter, so every stage type is returned.
         if (!string.IsNullOrEmpty(searchText))
-            builder.Where(e => e.TypeName
+            builder.Where(e => e.Name
             .Contains(searchText));
 
         var elevTSquery = await _dataProvider.QueryAsync<elev_stage_type>(builder.ToString(), builder.Parameters);
@@ -186,7 +211,7 @@ public partial class ElevStageTypeService : IElevStageTypeService
     /// <returns>Elev stage type</returns>
     public virtual async Task<elev_stage_type> GetElevStageTypeByIdAsync(int elevStageTypeId)
     {
-        var builder = _sb.AddSelect<elev_stage_type>(e => new { e.Id, e.ElevId, e.TypeIndex, e.TypeName })
+        var builder = _sb.AddSelect<elev_stage_type>(e => new { e.Id, e.Name, e.FullDescription })
             .From<elev_stage_type>()
             .Where(e => e.Id == elevStageTypeId);
 

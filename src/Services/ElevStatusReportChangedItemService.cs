@@ -9,6 +9,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services;
 
 public partial class ElevStatusReportChangedItemService : IElevStatusReportChangedItemService
 {
+    #region Fields
+
+    private readonly IRepository<elev_status_report_changed_item> _erciRepository;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevStatusReportChangedItemService(IRepository<elev_status_report_changed_item> erciRepository)
+    {
+        _erciRepository = erciRepository;
+    }
+
+    #endregion
+
 
     #region Methods
 

@@ -13,6 +13,24 @@ namespace Nop.Plugin.FenriNia.Eevator.Services;
 /// </summary>
 public partial class ElevStopTypeService : IElevStopTypeService
 {
+    #region Fields
+
+    private readonly IRepository<elev_stop_type> _elevStopTypeRepository;
+    private readonly IRepository<elev_product_stop_type> _productStopTypeRepository;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevStopTypeService(IRepository<elev_stop_type> elevStopTypeRepository,
+                               IRepository<elev_product_stop_type> productStopTypeRepository)
+    {
+        _elevStopTypeRepository = elevStopTypeRepository;
+        _productStopTypeRepository = productStopTypeRepository;
+    }
+
+    #endregion
+
     #region Methods
 
     /// <summary>

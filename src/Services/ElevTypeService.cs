@@ -11,6 +11,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Services;
 /// </summary>
 public partial class ElevTypeService : IElevTypeService
 {
+    #region Fields
+
+    private readonly IRepository<elev_type> _elevTypeRepository;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevTypeService(IRepository<elev_type> elevTypeRepository)
+    {
+        _elevTypeRepository = elevTypeRepository;
+    }
+
+    #endregion
+
 
 	#region Methods
 
