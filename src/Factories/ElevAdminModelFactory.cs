@@ -4,6 +4,7 @@ using Nop.Core.Domain.Common;
 using Nop.Core.Domain.Customers;
 using Nop.Data;
 using Nop.Plugin.FenriNia.Eevator.Domain;
+using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Services.Catalog;
 using Nop.Services.Common;
 using Nop.Services.Customers;
@@ -24,6 +25,162 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevAdminModelFactory : IElevAdminModelFactory
     {
+        #region Fields
+
+        private readonly IAddressService _addressService;
+        private readonly ICustomerService _customerService;
+        private readonly IElevAdditionalWorkService _elevAdditionalWorkService;
+        private readonly IElevArtContractCopyService _elevArtContractCopyService;
+        private readonly IElevArtContractValueService _elevArtContractValueService;
+        private readonly IElevArtGeneralConditionService _elevArtGeneralConditionService;
+        private readonly IElevArtInstallService _elevArtInstallService;
+        private readonly IElevArtIntroDuctionService _elevArtIntroDuctionService;
+        private readonly IElevArtMaintenanceService _elevArtMaintenanceService;
+        private readonly IElevArtOpeningService _elevArtOpeningService;
+        private readonly IElevArtPreparationWorkService _elevArtPreparationWorkService;
+        private readonly IElevArtPurposeOfContractService _elevArtPurposeOfContractService;
+        private readonly IElevArtSupplyService _elevArtSupplyService;
+        private readonly IElevArtWarrentyService _elevArtWarrentyService;
+        private readonly IElevBuildTypeService _elevBuildTypeService;
+        private readonly IElevChangedPartsAssayNoteService _elevChangedPartsAssayNoteService;
+        private readonly IElevContractExtensionService _elevContractExtensionService;
+        private readonly IElevContractService _elevContractService;
+        private readonly IElevCorporationService _elevCorporationService;
+        private readonly IElevDoorTypeService _elevDoorTypeService;
+        private readonly IElevFinishingService _elevFinishingService;
+        private readonly IElevGenCabinService _elevGenCabinService;
+        private readonly IElevGenElevatorService _elevGenElevatorService;
+        private readonly IElevGenEmergencySecurityService _elevGenEmergencySecurityService;
+        private readonly IElevGenExternalDoorService _elevGenExternalDoorService;
+        private readonly IElevGenExternalPlateService _elevGenExternalPlateService;
+        private readonly IElevGenGuidsAndHookService _elevGenGuidsAndHookService;
+        private readonly IElevGenInternalPlateService _elevGenInternalPlateService;
+        private readonly IElevMachinePositionService _elevMachinePositionService;
+        private readonly IElevMachineRoomSiteService _elevMachineRoomSiteService;
+        private readonly IElevMachineTypeService _elevMachineTypeService;
+        private readonly IElevMaintenanceContractService _elevMaintenanceContractService;
+        private readonly IElevMaintenanceContractValueService _elevMaintenanceContractValueService;
+        private readonly IElevManufactureOfService _elevManufactureOfService;
+        private readonly IElevOperationDeviceService _elevOperationDeviceService;
+        private readonly IElevOperationMethodService _elevOperationMethodService;
+        private readonly IElevQuoteService _elevQuoteService;
+        private readonly IElevReceiptReportService _elevReceiptReportService;
+        private readonly IElevResumeReasonService _elevResumeReasonService;
+        private readonly IElevStageDetailService _elevStageDetailService;
+        private readonly IElevStageService _elevStageService;
+        private readonly IElevStageTypeService _elevStageTypeService;
+        private readonly IElevStatusReportService _elevStatusReportService;
+        private readonly IElevStopResonService _elevStopResonService;
+        private readonly IElevStopTypeService _elevStopTypeService;
+        private readonly IElevTypeService _elevTypeService;
+        private readonly ILocalizationService _localizationService;
+        private readonly IWorkContext _workContext;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevAdminModelFactory(IAddressService addressService,
+            ICustomerService customerService,
+            IElevAdditionalWorkService elevAdditionalWorkService,
+            IElevArtContractCopyService elevArtContractCopyService,
+            IElevArtContractValueService elevArtContractValueService,
+            IElevArtGeneralConditionService elevArtGeneralConditionService,
+            IElevArtInstallService elevArtInstallService,
+            IElevArtIntroDuctionService elevArtIntroDuctionService,
+            IElevArtMaintenanceService elevArtMaintenanceService,
+            IElevArtOpeningService elevArtOpeningService,
+            IElevArtPreparationWorkService elevArtPreparationWorkService,
+            IElevArtPurposeOfContractService elevArtPurposeOfContractService,
+            IElevArtSupplyService elevArtSupplyService,
+            IElevArtWarrentyService elevArtWarrentyService,
+            IElevBuildTypeService elevBuildTypeService,
+            IElevChangedPartsAssayNoteService elevChangedPartsAssayNoteService,
+            IElevContractExtensionService elevContractExtensionService,
+            IElevContractService elevContractService,
+            IElevCorporationService elevCorporationService,
+            IElevDoorTypeService elevDoorTypeService,
+            IElevFinishingService elevFinishingService,
+            IElevGenCabinService elevGenCabinService,
+            IElevGenElevatorService elevGenElevatorService,
+            IElevGenEmergencySecurityService elevGenEmergencySecurityService,
+            IElevGenExternalDoorService elevGenExternalDoorService,
+            IElevGenExternalPlateService elevGenExternalPlateService,
+            IElevGenGuidsAndHookService elevGenGuidsAndHookService,
+            IElevGenInternalPlateService elevGenInternalPlateService,
+            IElevMachinePositionService elevMachinePositionService,
+            IElevMachineRoomSiteService elevMachineRoomSiteService,
+            IElevMachineTypeService elevMachineTypeService,
+            IElevMaintenanceContractService elevMaintenanceContractService,
+            IElevMaintenanceContractValueService elevMaintenanceContractValueService,
+            IElevManufactureOfService elevManufactureOfService,
+            IElevOperationDeviceService elevOperationDeviceService,
+            IElevOperationMethodService elevOperationMethodService,
+            IElevQuoteService elevQuoteService,
+            IElevReceiptReportService elevReceiptReportService,
+            IElevResumeReasonService elevResumeReasonService,
+            IElevStageDetailService elevStageDetailService,
+            IElevStageService elevStageService,
+            IElevStageTypeService elevStageTypeService,
+            IElevStatusReportService elevStatusReportService,
+            IElevStopResonService elevStopResonService,
+            IElevStopTypeService elevStopTypeService,
+            IElevTypeService elevTypeService,
+            ILocalizationService localizationService,
+            IWorkContext workContext)
+        {
+            _addressService = addressService;
+            _customerService = customerService;
+            _elevAdditionalWorkService = elevAdditionalWorkService;
+            _elevArtContractCopyService = elevArtContractCopyService;
+            _elevArtContractValueService = elevArtContractValueService;
+            _elevArtGeneralConditionService = elevArtGeneralConditionService;
+            _elevArtInstallService = elevArtInstallService;
+            _elevArtIntroDuctionService = elevArtIntroDuctionService;
+            _elevArtMaintenanceService = elevArtMaintenanceService;
+            _elevArtOpeningService = elevArtOpeningService;
+            _elevArtPreparationWorkService = elevArtPreparationWorkService;
+            _elevArtPurposeOfContractService = elevArtPurposeOfContractService;
+            _elevArtSupplyService = elevArtSupplyService;
+            _elevArtWarrentyService = elevArtWarrentyService;
+            _elevBuildTypeService = elevBuildTypeService;
+            _elevChangedPartsAssayNoteService = elevChangedPartsAssayNoteService;
+            _elevContractExtensionService = elevContractExtensionService;
+            _elevContractService = elevContractService;
+            _elevCorporationService = elevCorporationService;
+            _elevDoorTypeService = elevDoorTypeService;
+            _elevFinishingService = elevFinishingService;
+            _elevGenCabinService = elevGenCabinService;
+            _elevGenElevatorService = elevGenElevatorService;
+            _elevGenEmergencySecurityService = elevGenEmergencySecurityService;
+            _elevGenExternalDoorService = elevGenExternalDoorService;
+            _elevGenExternalPlateService = elevGenExternalPlateService;
+            _elevGenGuidsAndHookService = elevGenGuidsAndHookService;
+            _elevGenInternalPlateService = elevGenInternalPlateService;
+            _elevMachinePositionService = elevMachinePositionService;
+            _elevMachineRoomSiteService = elevMachineRoomSiteService;
+            _elevMachineTypeService = elevMachineTypeService;
+            _elevMaintenanceContractService = elevMaintenanceContractService;
+            _elevMaintenanceContractValueService = elevMaintenanceContractValueService;
+            _elevManufactureOfService = elevManufactureOfService;
+            _elevOperationDeviceService = elevOperationDeviceService;
+            _elevOperationMethodService = elevOperationMethodService;
+            _elevQuoteService = elevQuoteService;
+            _elevReceiptReportService = elevReceiptReportService;
+            _elevResumeReasonService = elevResumeReasonService;
+            _elevStageDetailService = elevStageDetailService;
+            _elevStageService = elevStageService;
+            _elevStageTypeService = elevStageTypeService;
+            _elevStatusReportService = elevStatusReportService;
+            _elevStopResonService = elevStopResonService;
+            _elevStopTypeService = elevStopTypeService;
+            _elevTypeService = elevTypeService;
+            _localizationService = localizationService;
+            _workContext = workContext;
+        }
+
+        #endregion
+
         /// <summary>
         /// Prepare available default items
         /// </summary>
@@ -48,10 +205,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             // an empty string, is kept as given.
             defaultItemText ??= await _localizationService.GetResourceAsync(resId);
 
-            // The default entry always goes to index 0, whatever withSpecialDefaultItem says, so
-            // every list built here starts with it. Entries already in the list move down one
-            // place. It posts back defaultItemValue, "0" unless the caller passes another value.
-            items.Insert(0, new SelectListItem { Text = defaultItemText, Value = defaultItemValue });
+            // The default entry goes to index 0 when it is requested. Entries already in the list
+            // move down one place. It posts back defaultItemValue, "0" unless the caller passes
+            // another value.
+            if (withSpecialDefaultItem)
+                items.Insert(0, new SelectListItem { Text = defaultItemText, Value = defaultItemValue });
         }
 
         #region  General
@@ -71,12 +229,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
             // Each status row becomes one entry whose value is its ID as a string, the value the
             // form posts back.
-            foreach (var pc in await _elevService.GetAllElevStatusReportAsync())
+            foreach (var pc in await _elevStatusReportService.GetAllElevStatusReportsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
-                    Text = _localizationService.GetLocalizedAsync(pc, x => x.ElevStatus_EN).Result
+                    Value = pc.Id.ToString(),
+                    Text = _localizationService.GetLocalizedAsync(pc, x => x.Title).Result
                 });
             }
 
@@ -93,11 +251,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevGenExternalDoorAsync())
+            foreach (var pc in await _elevGenExternalDoorService.GetAllElevGenExternalDoorsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -114,11 +272,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevGenGuidsAndHooksAsync())
+            foreach (var pc in await _elevGenGuidsAndHookService.GetAllElevGenGuidsAndHooksAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -135,11 +293,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevGenCabinAsync())
+            foreach (var pc in await _elevGenCabinService.GetAllElevGenCabinsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -156,11 +314,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevGenInternalPlateAsync())
+            foreach (var pc in await _elevGenInternalPlateService.GetAllElevGenInternalPlatesAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -177,11 +335,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevGenExternalPlateAsync())
+            foreach (var pc in await _elevGenExternalPlateService.GetAllElevGenExternalPlatesAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -198,11 +356,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevGenEmergencySecurityAsync())
+            foreach (var pc in await _elevGenEmergencySecurityService.GetAllElevGenEmergencySecuritysAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -219,11 +377,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevAdditionalWorkAsync())
+            foreach (var pc in await _elevAdditionalWorkService.GetAllElevAdditionalWorksAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -245,11 +403,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevTypeAsync())
+            foreach (var pc in await _elevTypeService.GetAllElevTypesAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -270,12 +428,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevReceiptReportAsync())
+            foreach (var pc in await _elevReceiptReportService.GetAllElevReceiptReportsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
-                    Text = _localizationService.GetLocalizedAsync(pc, x => x.ReceiptReportType, _workContext.GetWorkingLanguageAsync().Result.Id).Result,
+                    Value = pc.Id.ToString(),
+                    Text = _localizationService.GetLocalizedAsync(pc, x => x.Title, _workContext.GetWorkingLanguageAsync().Result.Id).Result,
                 });
             }
 
@@ -291,11 +449,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevGenElevatorAsync())
+            foreach (var pc in await _elevGenElevatorService.GetAllElevGenElevatorsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -316,12 +474,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in _elevService.GetAllElevMaintenanceContractValueAsync().Result)
+            foreach (var pc in _elevMaintenanceContractValueService.GetAllElevMaintenanceContractValuesAsync().Result)
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
-                    Text = _localizationService.GetLocalizedAsync(pc, x => x.Value_EN).Result
+                    Value = pc.Id.ToString(),
+                    Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
 
@@ -341,11 +499,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevCorporationAsync())
+            foreach (var pc in await _elevCorporationService.GetAllElevCorporationsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -367,11 +525,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 throw new ArgumentNullException(nameof(items));
 
             // Stages are listed in the order the service returns them. No sorting is applied here.
-            foreach (var pc in await _elevService.GetAllElevStageAsync())
+            foreach (var pc in await _elevStageService.GetAllElevStagesAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -388,15 +546,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            var esds = await _elevService.GetAllElevStageDetailAsync();
+            var esds = await _elevStageDetailService.GetElevStageDetailsAsync();
             // All stage details are loaded, then filtered in memory by parent stage. An id with no
             // details yields a list holding only the default entry.
             foreach (var pc in esds.ToList().Where(x => x.ElevStageId == elevStageId))
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
-                    Text = _localizationService.GetLocalizedAsync(await _elevService.GetElevStageTypeByIDAsync(pc.ElevStageTypeId), x => x.Name).Result
+                    Value = pc.Id.ToString(),
+                    Text = _localizationService.GetLocalizedAsync(await _elevStageTypeService.GetElevStageTypeByIdAsync(pc.ElevStageTypeId), x => x.Name).Result
                 });
             }
 
@@ -412,12 +570,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevStageDetailAsync())
+            foreach (var pc in await _elevStageDetailService.GetElevStageDetailsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
-                    Text = _localizationService.GetLocalizedAsync(await _elevService.GetElevStageTypeByIDAsync(pc.ElevStageTypeId), x => x.Name).Result
+                    Value = pc.Id.ToString(),
+                    Text = _localizationService.GetLocalizedAsync(await _elevStageTypeService.GetElevStageTypeByIdAsync(pc.ElevStageTypeId), x => x.Name).Result
                 });
             }
 
@@ -438,11 +596,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 throw new ArgumentNullException(nameof(items));
 
             // Resume reasons use the localized Name as text.
-            foreach (var pc in await _elevService.GetAllElevResumeReasonAsync())
+            foreach (var pc in await _elevResumeReasonService.GetAllElevResumeReasonsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -465,7 +623,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
             // Core nop entities expose Id, while the plugin entities elsewhere in this class
             // expose ID.
-            foreach (var pc in await _AddressService.GetAllAddressesAsync())
+            foreach (var pc in await _addressService.GetAllAddressesAsync())
             {
                 // Only addresses whose Company field equals this exact literal are listed. The
                 // comparison is case-sensitive, and all other addresses are loaded and then
@@ -490,12 +648,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevChangedPartsAssayNoteAsync())
+            foreach (var pc in await _elevChangedPartsAssayNoteService.GetAllElevChangedPartsAssayNotesAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
-                    Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
+                    Value = pc.Id.ToString(),
+                    Text = _localizationService.GetLocalizedAsync(pc, x => x.Note).Result
                 });
             }
 
@@ -624,12 +782,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevQuoteAsync())
+            foreach (var pc in await _elevQuoteService.GetAllElevQuotesAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
-                    Text = _localizationService.GetLocalizedAsync(pc, x => x.QuoteCode).Result + " --> " + pc.QuoteObject,
+                    Value = pc.Id.ToString(),
+                    Text = _localizationService.GetLocalizedAsync(pc, x => x.QuoteId).Result + " --> " + pc.Title,
                 });
             }
 
@@ -651,11 +809,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
             // Contract article lists from here down share one shape: ID as value, localized Name
             // as text, and the default entry first.
-            foreach (var pc in await _elevService.GetAllElevArtOpeningAsync())
+            foreach (var pc in await _elevArtOpeningService.GetAllElevArtOpeningsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -676,11 +834,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevArtIntroductionAsync())
+            foreach (var pc in await _elevArtIntroDuctionService.GetAllElevArtIntroDuctionsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -701,11 +859,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevArtPurposeOfContractAsync())
+            foreach (var pc in await _elevArtPurposeOfContractService.GetAllElevArtPurposeOfContractsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -726,11 +884,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevArtSupplyAsync())
+            foreach (var pc in await _elevArtSupplyService.GetAllElevArtSupplysAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -751,11 +909,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevArtInstallAsync())
+            foreach (var pc in await _elevArtInstallService.GetAllElevArtInstallAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -776,11 +934,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevArtContractValueAsync())
+            foreach (var pc in await _elevArtContractValueService.GetAllElevArtContractValuesAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -801,11 +959,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevArtWarrentyAsync())
+            foreach (var pc in await _elevArtWarrentyService.GetAllElevArtWarrentysAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -826,11 +984,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevArtMaintenanceAsync())
+            foreach (var pc in await _elevArtMaintenanceService.GetAllElevArtMaintenancesAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -851,11 +1009,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevArtPreparationWorkAsync())
+            foreach (var pc in await _elevArtPreparationWorkService.GetAllElevArtPreparationWorksAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -876,11 +1034,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevArtGeneralconditionAsync())
+            foreach (var pc in await _elevArtGeneralConditionService.GetAllElevArtGeneralConditionsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -901,11 +1059,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevArtContractCopyAsync())
+            foreach (var pc in await _elevArtContractCopyService.GetAllElevArtContractCopysAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -922,11 +1080,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevMachinePositionAsync())
+            foreach (var pc in await _elevMachinePositionService.GetAllElevMachinePositionsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -943,11 +1101,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevMachineRoomSiteAsync())
+            foreach (var pc in await _elevMachineRoomSiteService.GetAllElevMachineRoomSitesAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -964,12 +1122,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevMaintenanceContractAsync())
+            foreach (var pc in await _elevMaintenanceContractService.GetAllElevMaintenanceContractsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
-                    Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
+                    Value = pc.Id.ToString(),
+                    Text = _localizationService.GetLocalizedAsync(pc, x => x.Title).Result
                 });
             }
 
@@ -982,12 +1140,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevContractAsync())
+            foreach (var pc in await _elevContractService.GetAllElevContractsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
-                    Text = _localizationService.GetLocalizedAsync(pc, x => x.ContractNo).Result + " --- " + _localizationService.GetLocalizedAsync(pc, x => x.ContractName).Result
+                    Value = pc.Id.ToString(),
+                    Text = _localizationService.GetLocalizedAsync(pc, x => x.ContractNum).Result + " --- " + _localizationService.GetLocalizedAsync(pc, x => x.Title).Result
                 });
             }
 
@@ -1003,11 +1161,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevContractExtensionAsync())
+            foreach (var pc in await _elevContractExtensionService.GetAllElevContractExtensionsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = null
                 });
             }
@@ -1024,11 +1182,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevOperationDeviceAsync())
+            foreach (var pc in await _elevOperationDeviceService.GetAllElevOperationDevicesAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -1045,11 +1203,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevOperationMethodAsync())
+            foreach (var pc in await _elevOperationMethodService.GetAllElevOperationMethodsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -1066,11 +1224,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevManufatureOFAsync())
+            foreach (var pc in await _elevManufactureOfService.GetAllElevManufactureOfsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }
@@ -1084,12 +1242,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevBuildTypeAsync())
+            foreach (var pc in await _elevBuildTypeService.GetAllElevBuildTypesAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
-                    Text = _localizationService.GetLocalizedAsync(pc, x => x.BuildType, _workContext.GetWorkingLanguageAsync().Result.Id).Result
+                    Value = pc.Id.ToString(),
+                    Text = _localizationService.GetLocalizedAsync(pc, x => x.Name, _workContext.GetWorkingLanguageAsync().Result.Id).Result
                 });
             }
 
@@ -1102,12 +1260,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevMachineTypeAsync())
+            foreach (var pc in await _elevMachineTypeService.GetAllElevMachineTypesAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
-                    Text = _localizationService.GetLocalizedAsync(pc, x => x.MachineType, _workContext.GetWorkingLanguageAsync().Result.Id).Result
+                    Value = pc.Id.ToString(),
+                    Text = _localizationService.GetLocalizedAsync(pc, x => x.Name, _workContext.GetWorkingLanguageAsync().Result.Id).Result
                 });
             }
 
@@ -1124,8 +1282,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            // Passing false keeps only stage types with IsVisisble set. The helper returns entries
-            // with only Value filled, so the text is resolved below.
+            // The helper returns entries with only Value filled, so the text is resolved below.
             var items2 = await GetElevStageListAsync(false);
 
             foreach (var pc in items2)
@@ -1133,7 +1290,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 items.Add(new SelectListItem
                 {
                     Value = pc.Value,
-                    Text = _localizationService.GetLocalizedAsync(_elevService.GetElevStageTypeByIDAsync(int.Parse(pc.Value)).Result, x => x.Name).Result
+                    Text = _localizationService.GetLocalizedAsync(_elevStageTypeService.GetElevStageTypeByIdAsync(int.Parse(pc.Value)).Result, x => x.Name).Result
                 });
             }
 
@@ -1159,7 +1316,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 items.Add(new SelectListItem
                 {
                     Value = pc.Value,
-                    Text = _localizationService.GetLocalizedAsync(_elevService.GetElevStopTypeByIDAsync(int.Parse(pc.Value)).Result, x => x.StopTypeName, _workContext.GetWorkingLanguageAsync().Result.Id).Result
+                    Text = _localizationService.GetLocalizedAsync(_elevStopTypeService.GetElevStopTypeByIdAsync(int.Parse(pc.Value)).Result, x => x.Name, _workContext.GetWorkingLanguageAsync().Result.Id).Result
                 });
             }
 
@@ -1174,19 +1331,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         /// <returns>List of stage types</returns>
         protected virtual async Task<List<SelectListItem>> GetElevStageListAsync(bool showHidden = true)
         {
-            // With showHidden true every stage type is returned, and with false only those whose
-            // IsVisisble flag is set.
-            var query = from c in await _elevService.GetAllElevStageTypeAsync()
-                        where (showHidden || c.IsVisisble)
+            // Stage types have no visibility flag, so every stage type is returned.
+            var query = from c in await _elevStageTypeService.GetAllElevStageTypesAsync()
                         select new SelectListItem
                         {
                             // Text is left unset on purpose. Callers fill it from the localized
                             // entity.
-                            Value = c.ID.ToString()
+                            Value = c.Id.ToString()
                         };
 
             //prepare available stage type items
-            var items = await query.ToListAsync();
+            var items = query.ToList();
             return items;
         }
 
@@ -1198,16 +1353,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         protected virtual async Task<List<SelectListItem>> GetElevStopTypeListAsync(bool showHidden = true)
         {
             // The same visibility rule as the stage type helper, applied to stop types.
-            var query = from c in await _elevService.GetAllElevStopTypeAsync()
-                        where (showHidden || c.IsVisisble)
+            var query = from c in await _elevStopTypeService.GetAllElevStopTypesAsync()
                         select new SelectListItem
                         {
                             // Text stays unset here too. PrepareElevStopTypesAsync localizes it.
-                            Value = c.ID.ToString()
+                            Value = c.Id.ToString()
                         };
 
             //prepare available stop type items
-            var items = await query.ToListAsync();
+            var items = query.ToList();
             return items;
         }
 
@@ -1219,12 +1373,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevDoorTypeAsync())
+            foreach (var pc in await _elevDoorTypeService.GetAllElevDoorTypesAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
-                    Text = _localizationService.GetLocalizedAsync(pc, x => x.DoorType, _workContext.GetWorkingLanguageAsync().Result.Id).Result
+                    Value = pc.Id.ToString(),
+                    Text = _localizationService.GetLocalizedAsync(pc, x => x.Name, _workContext.GetWorkingLanguageAsync().Result.Id).Result
                 });
             }
 
@@ -1240,12 +1394,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevStopReasonAsync())
+            foreach (var pc in await _elevStopResonService.GetAllElevStopResonsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
-                    Text = _localizationService.GetLocalizedAsync(pc, x => x.StopReason, _workContext.GetWorkingLanguageAsync().Result.Id).Result
+                    Value = pc.Id.ToString(),
+                    Text = _localizationService.GetLocalizedAsync(pc, x => x.Name, _workContext.GetWorkingLanguageAsync().Result.Id).Result
                 });
             }
 
@@ -1261,11 +1415,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (items == null)
                 throw new ArgumentNullException(nameof(items));
 
-            foreach (var pc in await _elevService.GetAllElevFinishingAsync())
+            foreach (var pc in await _elevFinishingService.GetAllElevFinishingsAsync())
             {
                 items.Add(new SelectListItem
                 {
-                    Value = pc.ID.ToString(),
+                    Value = pc.Id.ToString(),
                     Text = _localizationService.GetLocalizedAsync(pc, x => x.Name).Result
                 });
             }

@@ -83,6 +83,26 @@ namespace Nop.Web.Host
             services.AddScoped<IMessageTemplateService, MessageTemplateService>();
             services.AddScoped<IQueuedEmailService, QueuedEmailService>();
             services.AddScoped<IScheduleTaskService, ScheduleTaskService>();
+            services.AddScoped<Nop.Services.Helpers.IDateTimeHelper, Nop.Services.Helpers.DateTimeHelper>();
+            services.AddScoped<Nop.Services.Catalog.IProductService, Nop.Services.Catalog.ProductService>();
+            services.AddScoped<Nop.Services.Stores.IStoreService, Nop.Services.Stores.StoreService>();
+            services.AddScoped<Nop.Services.Common.IGenericAttributeService, Nop.Services.Common.GenericAttributeService>();
+            services.AddScoped<Nop.Services.Common.IAddressService, Nop.Services.Common.AddressService>();
+            services.AddScoped<Nop.Services.Media.IPictureService, Nop.Services.Media.PictureService>();
+            services.AddScoped<Nop.Services.Media.IDownloadService, Nop.Services.Media.DownloadService>();
+            services.AddScoped<Nop.Services.Directory.ICountryService, Nop.Services.Directory.CountryService>();
+            services.AddScoped<Nop.Services.Directory.IStateProvinceService, Nop.Services.Directory.StateProvinceService>();
+            services.AddScoped<Nop.Services.Events.IEventPublisher, Nop.Services.Events.EventPublisher>();
+            services.AddScoped<Nop.Services.Seo.IUrlRecordService, Nop.Services.Seo.UrlRecordService>();
+            services.AddScoped<Nop.Services.ExportImport.IExportManager, Nop.Services.ExportImport.ExportManager>();
+            services.AddScoped<Nop.Services.ExportImport.IImportManager, Nop.Services.ExportImport.ImportManager>();
+            services.AddScoped<Nop.Services.Orders.IOrderService, Nop.Services.Orders.OrderService>();
+            services.AddScoped<Nop.Services.Tax.ITaxCategoryService, Nop.Services.Tax.TaxCategoryService>();
+            services.AddScoped<Nop.Services.Vendors.IVendorService, Nop.Services.Vendors.VendorService>();
+            services.AddScoped<Nop.Services.Shipping.IShippingService, Nop.Services.Shipping.ShippingService>();
+            services.AddScoped<Nop.Services.Shipping.Date.IDateRangeService, Nop.Services.Shipping.Date.DateRangeService>();
+            services.AddScoped<Nop.Services.Discounts.IDiscountService, Nop.Services.Discounts.DiscountService>();
+            services.AddScoped<Nop.Web.Areas.Admin.Factories.IBaseAdminModelFactory, Nop.Web.Areas.Admin.Factories.BaseAdminModelFactory>();
 
             foreach (var startup in _startups)
                 startup.ConfigureServices(services, _configuration);

@@ -317,7 +317,7 @@ namespace Nop.Services.Events
         public T Entity { get; }
     }
 
-    public static class EventPublisherExtensions
+    public static partial class EventPublisherExtensions
     {
         public static Task EntityInsertedAsync<T>(this IEventPublisher eventPublisher, T entity) where T : BaseEntity =>
             eventPublisher.PublishAsync(new EntityInsertedEvent<T>(entity));
@@ -388,4 +388,18 @@ namespace Nop.Services.Discounts
     public partial interface IDiscountService { }
 
     public partial class DiscountService : IDiscountService { }
+}
+
+namespace Nop.Services.Common
+{
+    public partial interface IAddressService
+    {
+        /// <summary>Member of the forked host core that the plug-in was written for: every address.</summary>
+        Task<IList<Address>> GetAllAddressesAsync();
+    }
+
+    public partial class AddressService
+    {
+        public Task<IList<Address>> GetAllAddressesAsync() => _addressRepository.GetAllAsync(q => q.OrderBy(a => a.Id));
+    }
 }
