@@ -46,7 +46,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         {
             return await _elevAdditionalWork.GetAllAsync(query =>
            {
-               return query.OrderBy(a => a.createdAt);
+               return query.OrderBy(a => a.Id);
            });
         }
 
@@ -54,7 +54,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         {
             return await _elevAdditionalWork.GetAllAsync(query =>
             {
-                return query.OrderBy(a => a.createdAt).Where(lid => lid.elevAdditionalWorkId == elevAdditionalWorkId);
+                return query.OrderBy(a => a.Id).Where(lid => lid.ElevAdditionalWorkId == elevAdditionalWorkId);
             });
         }
 

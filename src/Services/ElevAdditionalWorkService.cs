@@ -51,12 +51,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// <returns>elev additional works</returns>
         public virtual async Task<IList<elev_additional_work>> GetAllElevAdditionalWorksAsync()
         {
-            // Items are ordered by DisplayOrder first; Price only breaks ties, so two items with
-            // order 1 and prices 50 and 20 come back as 20 then 50.
+            // Items are ordered by creation time first; the Id only breaks ties, so two items
+            // created at the same instant come back in insertion order.
             return await _elevAdditionalWorkRepository.GetAllAsync(query =>
             {
                 return from caw in query
-                    orderby caw.DisplayOrder, caw.Price
+                    orderby caw.CreatedOnUtc, caw.Id
                     select caw;
             });
         }

@@ -59,10 +59,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                 // empty pattern below.
                 if (!string.IsNullOrEmpty(searchText))
                 {
-                    // The text is trimmed on both sides of the OR, so "  plan " matches a name or
-                    // a path containing "plan".
+                    // The text is trimmed, so "  plan " matches a name containing "plan".
                     query = from aec in query
-                        where aec.Name.Contains(searchText.Trim()) || aec.Path.Contains(searchText.Trim())
+                        where aec.Name.Contains(searchText.Trim())
                         select aec;
                 }
 

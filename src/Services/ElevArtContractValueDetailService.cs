@@ -17,14 +17,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         #region Fields
 
         private readonly IRepository<elev_art_contract_value_detail> _elevArtContractValueDetailRepository;
+        private readonly IRepository<elev_contract> _elevArtContractRepository;
 
         #endregion
 
         #region Ctor
 
-        public ElevArtContractValueDetailService(IRepository<elev_art_contract_value_detail> elevArtContractValueDetailRepository)
+        public ElevArtContractValueDetailService(IRepository<elev_art_contract_value_detail> elevArtContractValueDetailRepository,
+            IRepository<elev_contract> elevArtContractRepository)
         {
             _elevArtContractValueDetailRepository = elevArtContractValueDetailRepository;
+            _elevArtContractRepository = elevArtContractRepository;
         }
 
         #endregion
@@ -34,8 +37,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// <summary>
         /// Gets all elev art contract value detail
         /// </summary>
-        /// <param name="createdFromUtc">Creation date from; null to load all records</param>
-        /// <param name="createdToUtc">Creation date to; null to load all records</param>
+        /// <param name="createdFromUtc">Due date from; null to load all records</param>
+        /// <param name="createdToUtc">Due date to; null to load all records</param>
         /// <param name="customerId">Customer identifier; 0 to load all records</param>
         /// <param name="pageIndex">Page index</param>
         /// <param name="pageSize">Page size</param>
@@ -45,19 +48,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             int pageIndex = 0, int pageSize = int.MaxValue, bool? overridePaidOrNot = null)
         {
             // Every filter below is optional and applied only when its argument is set; with all
-            // defaults, every entry is returned, newest first.
+            // defaults, every entry is returned, latest due date first.
             return await _elevArtContractValueDetailRepository.GetAllPagedAsync(query =>
             {
-                // Both date bounds are inclusive: an entry created exactly at createdFromUtc or
+                // Both date bounds are inclusive: an entry due exactly at createdFromUtc or
                 // createdToUtc is kept.
                 if (createdFromUtc.HasValue)
-                    query = query.Where(ipn => createdFromUtc.Value <= ipn.CreatedDateUtc);
+                    query = query.Where(ipn => createdFromUtc.Value <= ipn.DueDate);
 
                 if (createdToUtc.HasValue)
-                    query = query.Where(ipn => createdToUtc.Value >= ipn.CreatedDateUtc);
+                    query = query.Where(ipn => createdToUtc.Value >= ipn.DueDate);
 
                 // The customer, store, corporation and stage filters each add a separate join to
-                // the contract table. Each join also drops entries whose contract is marked
+                // the contract table (the contract holding the entry's contract value). Each join also drops entries whose contract is marked
                 // Deleted, so setting any one of them hides entries of deleted contracts, while
                 // leaving all four at zero does not.
                 if (customerId > 0)
@@ -65,7 +68,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                     // Only values above zero filter; zero or a negative identifier loads entries
                     // for all customers.
                     query = from contractValues in query
-                        join elevArtContracts in _elevArtContractRepository.Table on contractValues.ElevArtContractId equals elevArtContracts.Id
+                        join elevArtContracts in _elevArtContractRepository.Table on contractValues.ElevArtContractValueId equals elevArtContracts.ElevArtContractValueId
                         where !elevArtContracts.Deleted && elevArtContracts.CustomerId == customerId
                         select contractValues;
                 }
@@ -73,7 +76,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                 if (storeId > 0)
                 {
                     query = from contractValues in query
-                        join elevArtContracts in _elevArtContractRepository.Table on contractValues.ElevArtContractId equals elevArtContracts.Id
+                        join elevArtContracts in _elevArtContractRepository.Table on contractValues.ElevArtContractValueId equals elevArtContracts.ElevArtContractValueId
                         where !elevArtContracts.Deleted && elevArtContracts.StoreId == storeId
                         select contractValues;
                 }
@@ -81,34 +84,34 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                 // Unlike the copy search, this text is not trimmed, so surrounding spaces become
                 // part of the match.
                 if (!string.IsNullOrEmpty(searchText))
-                    query = query.Where(s => s.Notes.Contains(searchText));
+                    query = query.Where(s => s.Name.Contains(searchText));
 
                 // Null leaves paid and unpaid entries alike; true or false keeps only entries with
                 // that exact flag.
                 if (overridePaidOrNot.HasValue)
-                    query = query.Where(s => s.OverridePaidOrNot == overridePaidOrNot.Value);
+                    query = query.Where(s => s.PaidOff == overridePaidOrNot.Value);
                 
                 if (searchCorporationId > 0)
                 {
                     query = from elevArtContractValueDetails in query
-                        join elevArtContracts in _elevArtContractRepository.Table on elevArtContractValueDetails.ElevArtContractId equals elevArtContracts.Id
-                        where !elevArtContracts.Deleted && elevArtContracts.CorporationId == searchCorporationId
+                        join elevArtContracts in _elevArtContractRepository.Table on elevArtContractValueDetails.ElevArtContractValueId equals elevArtContracts.ElevArtContractValueId
+                        where !elevArtContracts.Deleted && elevArtContracts.CorporateId == searchCorporationId
                         select elevArtContractValueDetails;
                 }
                 
-                // The stage is matched against the contract's Stage, not a field of the entry
-                // itself.
+                // The stage is matched against the entry's own stage; the join still drops entries
+                // of deleted contracts.
                 if (searchStageId > 0)
                 {
                     query = from elevArtContractValueDetails in query
-                        join elevArtContracts in _elevArtContractRepository.Table on elevArtContractValueDetails.ElevArtContractId equals elevArtContracts.Id
-                        where !elevArtContracts.Deleted && elevArtContracts.Stage == searchStageId
+                        join elevArtContracts in _elevArtContractRepository.Table on elevArtContractValueDetails.ElevArtContractValueId equals elevArtContracts.ElevArtContractValueId
+                        where !elevArtContracts.Deleted && elevArtContractValueDetails.ElevStageId == searchStageId
                         select elevArtContractValueDetails;
                 }
 
                // Distinct is applied to the joined result before ordering, so paging sees each
-               // entry at most once. Sorting is by creation time, newest first.
-               return query.Distinct().OrderByDescending(elevArtContractValueDetail => elevArtContractValueDetail.CreatedDateUtc);
+               // entry at most once. Sorting is by due date, latest first.
+               return query.Distinct().OrderByDescending(elevArtContractValueDetail => elevArtContractValueDetail.DueDate);
 
             }, pageIndex, pageSize);
         }
@@ -128,7 +131,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         }
         
         /// <summary>
-        /// Deletes elev art contract value details by elev art contract identifier
+        /// Deletes elev art contract value details by elev art contract value identifier
         /// </summary>
         /// <param name="elevArtContractValue"></param>
         public virtual async Task  DeleteElevArtContractValueDetailsAsync(int elevArtContractValue)
@@ -136,9 +139,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // This loads every value entry from the database and filters in memory. Its cost grows
             // with the whole table, not with the entries of one contract.
             var elevArtContractValueDetails = await GetElevArtContractValueDetailsAsync();
-            // The parameter is compared with ElevArtContractId, so it must be a contract
+            // The parameter is compared with ElevArtContractValueId, so it must be a contract value
             // identifier. If nothing matches, an empty list is passed on to the delete.
-            var elevArtContractValueDetailList = elevArtContractValueDetails.Where(w => w.ElevArtContractId == elevArtContractValue).ToList();
+            var elevArtContractValueDetailList = elevArtContractValueDetails.Where(w => w.ElevArtContractValueId == elevArtContractValue).ToList();
             await _elevArtContractValueDetailRepository.DeleteAsync(elevArtContractValueDetailList);
         }
         
@@ -174,9 +177,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// <returns>elev art contract value list</returns>
         public virtual async Task<IList<elev_art_contract_value_detail>> GetElevArtContractValueDetailsByElevArtContractValueIdAsync(int elevArtContractValueId)
         {
-            // As in the delete above, the argument is matched against ElevArtContractId. The
+            // As in the delete above, the argument is matched against ElevArtContractValueId. The
             // filter runs in the database, unlike the bulk delete.
-            return await _elevArtContractValueDetailRepository.Table.Where(w => w.ElevArtContractId == elevArtContractValueId).ToListAsync();
+            return await _elevArtContractValueDetailRepository.Table.Where(w => w.ElevArtContractValueId == elevArtContractValueId).ToListAsync();
         }
 
         /// <summary>

@@ -94,12 +94,12 @@ public partial class ElevArtContractValueService : IElevArtContractValueService
         return await _elevArtContractValueRepository.GetAllPagedAsync(query =>
         {
             // A null search text returns every row; an empty or all-blank text goes through
-            // Contains, which matches every code.
+            // Contains, which matches every name.
             if (searchText != null)
             {
-                // Trimming happens once per call, so " AB " and "AB" match the same codes.
+                // Trimming happens once per call, so " AB " and "AB" match the same names.
                 searchText = searchText.Trim();
-                query = query.Where(e => e.Code.Contains(searchText));
+                query = query.Where(e => e.Name.Contains(searchText));
             }
 
             // Ordering by Id gives stable page boundaries; without an order, rows could repeat or
@@ -142,12 +142,13 @@ public partial class ElevArtContractValueService : IElevArtContractValueService
     }
     public virtual async Task<IList<elev_art_contract_value_detail>> GetElevArtContractValueDetailsByCustomerIdAsync(int customerId)
     {
-        // Only instalments that are unpaid (IsPaid 0) and active (IsActive 1) are returned, for
-        // contract values owned by the given customer. A customer with no such rows gets an empty
-        // list.
+        // Only instalments that are unpaid (PaidOff false) and active (their contract not deleted)
+        // are returned, for contract values of the given customer's contracts. A customer with no
+        // such rows gets an empty list.
         var query = from ace in _elevArtContractValueRepository.Table
+                    join contract in _elevContractRepository.Table on ace.Id equals contract.ElevArtContractValueId
                     join aced in _elevArtContractValueDetailRepository.Table on ace.Id equals aced.ElevArtContractValueId
-                    where ace.CustomerId == customerId && aced.IsPaid == 0 && aced.IsActive == 1
+                    where contract.CustomerId == customerId && !aced.PaidOff && !contract.Deleted
                     select aced;
 
 
@@ -200,12 +201,12 @@ public partial class ElevArtContractValueService : IElevArtContractValueService
     /// <returns></returns>
     public virtual async Task<elev_art_contract_value_detail> GetReadyToPaidContractValueDetailByCustomerIdAsync(int customerId)
     {
-        // Compared with the list of unpaid instalments above, this also requires no BinDate and a
-        // payment value above zero, so unpaid rows with zero value or with a BinDate never show as
-        // ready to pay.
+        // Compared with the list of unpaid instalments above, this also requires a payment value
+        // above zero, so unpaid rows with zero value never show as ready to pay.
         var query = from ace in _elevArtContractValueRepository.Table
+                    join contract in _elevContractRepository.Table on ace.Id equals contract.ElevArtContractValueId
                     join aced in _elevArtContractValueDetailRepository.Table on ace.Id equals aced.ElevArtContractValueId
-                    where ace.CustomerId == customerId && aced.IsPaid == 0 && aced.BinDate == null && aced.PaymentValue > 0 && aced.IsActive == 1
+                    where contract.CustomerId == customerId && !aced.PaidOff && aced.Payment > 0 && !contract.Deleted
                     select aced;
 
 

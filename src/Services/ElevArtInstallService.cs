@@ -83,7 +83,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 
 
             if (!string.IsNullOrEmpty(searchText))
-                query = query.Where(x => x.ContractorName.Contains(searchText) || x.Email.Contains(searchText));
+                query = query.Where(x => x.Name.Contains(searchText));
 
             // No ordering is applied, so the page contents depend on database order. The default
             // page size of int.MaxValue returns every matching install on one page.
@@ -95,10 +95,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// </summary>
         public virtual async Task<IList<elev_art_install>> GetElevArtInstallsNotFinishedAsync()
         {
-            // An install counts as unfinished only when it is neither Complete nor ManualRelease.
-            // Setting either flag drops it from this list. The result is not paged, so every
-            // matching row is loaded into memory at once.
-            return await _elevArtInstallRepository.Table.Where(_ => !_.Complete && !_.ManualRelease)
+            // An install counts as unfinished unless InstallFinished is true; setting the flag
+            // drops it from this list. The result is not paged, so every matching row is loaded
+            // into memory at once.
+            return await _elevArtInstallRepository.Table.Where(_ => _.InstallFinished != true)
                 .ToListAsync();
         }
     }

@@ -70,8 +70,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             {
                 // A job matches when any one of the three text fields holds the search text; a
                 // null or empty search text adds no filter at all.
-                query = query.Where(elevArtMaintenance => elevArtMaintenance.Working_contents.Contains(searchText)
-                || elevArtMaintenance.Working_general_guidance.Contains(searchText) || elevArtMaintenance.Working_special_guidance.Contains(searchText));
+                query = query.Where(elevArtMaintenance => elevArtMaintenance.Body.Contains(searchText)
+                || elevArtMaintenance.Description.Contains(searchText) || elevArtMaintenance.Name.Contains(searchText));
             }
 
             // All Filter for Maintenance
@@ -79,14 +79,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // Filter by Date Time
             if (rangeStartUtc.HasValue)
             {
-                // Both date bounds are inclusive, so a job created exactly at the start or end
+                // Both date bounds are inclusive, so a job starting exactly at the start or end
                 // instant is returned.
-                query = query.Where(elevArtMaintenance => rangeStartUtc.Value <= elevArtMaintenance.Createdon);
+                query = query.Where(elevArtMaintenance => rangeStartUtc.Value <= elevArtMaintenance.MaintenanceStartDateUtc);
             }
             // Either bound may be left out, giving an open range on that side.
             if (rangeEndUtc.HasValue)
             {
-                query = query.Where(elevArtMaintenance => rangeEndUtc.Value >= elevArtMaintenance.Createdon);
+                query = query.Where(elevArtMaintenance => rangeEndUtc.Value >= elevArtMaintenance.MaintenanceStartDateUtc);
             }
 
             // Order by IDElev

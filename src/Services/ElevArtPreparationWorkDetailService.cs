@@ -88,10 +88,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// <returns>Elev art preparation work details</returns>
         public virtual async Task<IList<elev_art_preparationwork_detail>> GetElevArtPreparationWorkDetailsByElevArtPreparationWorkIdAsync(int elevArtPreparationWorkId)
         {
-            // Details belong to a preparation work through Preparationwork_id, and this is the
+            // Details belong to a preparation work through ElevArtPreparationWorkId, and this is the
             // only filter applied.
             var query = _elevArtPreparationWorkDetailRepository.Table
-                .Where(elevArtPreparationWorkDetail => elevArtPreparationWorkDetail.Preparationwork_id == elevArtPreparationWorkId);
+                .Where(elevArtPreparationWorkDetail => elevArtPreparationWorkDetail.ElevArtPreparationWorkId == elevArtPreparationWorkId);
 
             // The list comes back in no set order, and is empty for an unknown identifier.
             return await query.ToListAsync();

@@ -73,13 +73,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                 {
                     // Contains becomes a substring match in the query, so "12" finds both "A-12"
                     // and "120"; case sensitivity follows the database collation.
-                    query = query.Where(e => e.No.Contains(searchText));
+                    query = query.Where(e => e.Name.Contains(searchText));
                 }
 
                 // Ordering comes after filtering and before the repository pages the result, so
                 // page 0 always holds the newest records; without a fixed order, paging could
                 // repeat or skip rows.
-                query = query.OrderByDescending(m => m.CreatedOnUtc);
+                query = query.OrderByDescending(m => m.Id);
 
                 // The lambda must return the composed query, because reassigning the parameter
                 // alone would not reach the repository.

@@ -54,13 +54,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                 // Null or empty search text returns every purpose of contract, one page at a time.
                 if (!string.IsNullOrEmpty(searchText))
                 {
-                    // Matches any part of No, so short search text can return many records.
-                    query = query.Where(e => e.No.Contains(searchText));
+                    // Matches any part of Name, so short search text can return many records.
+                    query = query.Where(e => e.Name.Contains(searchText));
                 }
 
-                // Newest-first by CreatedOnUtc; with the default page size of int.MaxValue, one
+                // Newest-first by Id; with the default page size of int.MaxValue, one
                 // page holds everything.
-                query = query.OrderByDescending(m => m.CreatedOnUtc);
+                query = query.OrderByDescending(m => m.Id);
 
                 return query;
             }, pageIndex, pageSize);

@@ -59,28 +59,28 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             //add sorting
             return await _elevArtSupplyRepository.GetAllPagedAsync(query =>
             {
-                // The bound is inclusive and compares against OrderDate, not CreatedOnUtc, so a
-                // time of day on the bound excludes earlier orders that same day.
+                // The bound is inclusive and compares against SupplyStartDateUtc, so a
+                // time of day on the bound excludes earlier starts that same day.
                 if (createdFromUtc.HasValue)
-                    query = query.Where(elevArtSupply => createdFromUtc.Value <= elevArtSupply.OrderDate);
+                    query = query.Where(elevArtSupply => createdFromUtc.Value <= elevArtSupply.SupplyStartDateUtc);
                 // Also inclusive; a to-date at midnight leaves out orders later that day, so
                 // callers pass the end of the day when they mean the whole day.
                 if (createdToUtc.HasValue)
-                    query = query.Where(elevArtSupply => createdToUtc.Value >= elevArtSupply.OrderDate);
+                    query = query.Where(elevArtSupply => createdToUtc.Value >= elevArtSupply.SupplyStartDateUtc);
                 // Filters combine with AND; any that is null or empty is skipped, and with none
                 // set all supplies are returned.
                 if (!string.IsNullOrEmpty(searchText))
                 {
-                    query = query.Where(elevArtSupply => elevArtSupply.DocumentNo.Contains(searchText));
+                    query = query.Where(elevArtSupply => elevArtSupply.Name.Contains(searchText));
                 }
 
                 // A null value leaves out the finished-state filter, so finished and unfinished
                 // supplies both come back.
                 if (supplyFinished.HasValue)
                     query = query.Where(elevArtSupply => supplyFinished.Value == elevArtSupply.SupplyFinished);
-                // Sorted by CreatedOnUtc, not by the OrderDate filtered above, so rows inside a
-                // date range may not be in order-date order.
-                query = query.OrderByDescending(m => m.CreatedOnUtc);
+                // Sorted by creation (Id), not by the start date filtered above, so rows inside a
+                // date range may not be in start-date order.
+                query = query.OrderByDescending(m => m.Id);
 
                 return query;
             }, pageIndex, pageSize);

@@ -64,32 +64,29 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // Both date bounds are inclusive. If the from date is later than the to date, the
             // result is empty.
             if (createdFromUtc != null)
-                query = query.Where(post => post.created_utc >= createdFromUtc.Value);
+                query = query.Where(post => post.WarrentyStartDateUtc >= createdFromUtc.Value);
 
             if (createdToUtc != null)
-                query = query.Where(post => post.created_utc <= createdToUtc.Value);
+                query = query.Where(post => post.WarrentyStartDateUtc <= createdToUtc.Value);
 
             // A null flag means the filter is not applied. True or false matches only records with
             // that exact value.
             if (warrentyMachineFinished != null)
-                query = query.Where(flag => flag.warrenty_machine_finished == warrentyMachineFinished);
+                query = query.Where(flag => flag.WarrentyOnMachineFinished == warrentyMachineFinished);
 
             if (warrentyOtherPartsFinished != null)
-                query = query.Where(flag => flag.warrenty_other_parts_finished == warrentyOtherPartsFinished);
+                query = query.Where(flag => flag.WarrentyOnOtherPartsFinished == warrentyOtherPartsFinished);
 
             // A null or empty search text skips this filter. A record matches if the text is found
-            // in the elevator name, the corporate name or the documents. The null check lets
-            // records without a corporate still match on the other two fields.
+            // in its name.
             if (!string.IsNullOrEmpty(searchText))
                 query = query.Where(article =>
-                    (article.elevator.name.Contains(searchText) ||
-                    (article.corporate != null && article.corporate.name.Contains(searchText)) ||
-                    article.documents.Contains(searchText)));
+                    article.Name.Contains(searchText));
 #pragma warning restore CA1307
 
             // Newest records come first. A fixed order keeps each page's contents the same between
             // requests.
-            query = query.OrderByDescending(article => article.created_utc);
+            query = query.OrderByDescending(article => article.WarrentyStartDateUtc);
 
             // pageIndex starts at zero. For example, pageIndex 2 with pageSize 20 returns records
             // 41 to 60. With the default pageSize everything comes back as a single page.
@@ -114,14 +111,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// <returns></returns>
         public virtual async Task<IList<elev_art_warrenty>> GetElevArtWarrentysNotFinishedAsync()
         {
-            // A record qualifies when at least one part is unfinished with its reminder flag set,
-            // and at least one of the two end dates is already past. The two conditions are
+            // A record qualifies when at least one part is unfinished, and at least one of the
+            // two end dates is already past. The two conditions are
             // checked separately, so the past date need not belong to the unfinished part.
             // DateTime.UtcNow is taken when the query runs.
             var records = await _elevArtWarrentyRepository.Table
-                .Where(a => ((a.warrenty_machine_finished == false && a.remind_machine == true) ||
-                    (a.warrenty_other_parts_finished == false && a.remind_other_parts == true)) && 
-                    (a.warrenty_machine_date_end < DateTime.UtcNow || a.warrenty_other_parts_date_end < DateTime.UtcNow))
+                .Where(a => ((a.WarrentyOnMachineFinished == false) ||
+                    (a.WarrentyOnOtherPartsFinished == false)) && 
+                    (a.WarrentyMachineEndDateUtc < DateTime.UtcNow || a.WarrentyOtherPartsEndDateUtc < DateTime.UtcNow))
                 .ToListAsync();
             return records;
         }

@@ -123,10 +123,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                 query = query.Where(x => x.CustomerId == customerId);
             if (!string.IsNullOrEmpty(contractNum))
                 query = query.Where(x => x.ContractNum == contractNum);
-            // The text matches as a substring in any of the four columns.
+            // The text matches as a substring in either of the two columns.
             if (!string.IsNullOrEmpty(searchText))
-                query = query.Where(x => x.ContractNum.Contains(searchText) || x.ElevProductHeader.Contains(searchText) 
-                || x.NReasonForQuoteChanges.Contains(searchText) || x.NContractValueHint.Contains(searchText));
+                query = query.Where(x => x.ContractNum.Contains(searchText) || x.Title.Contains(searchText));
 
             if (createdFromUtc.HasValue)
                 query = query.Where(x => x.CreatedOnUtc >= createdFromUtc);
@@ -138,10 +137,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                 query = query.Where(x => x.StoreId == storeId);
 
             if(overrideApprovedByOwner != null)
-                query = query.Where(x => x.OverrideApprovedByOwner == overrideApprovedByOwner);
+                query = query.Where(x => x.ApprovedByOwner == overrideApprovedByOwner);
 
             if (overrideApprovedByCustomer != null)
-                query = query.Where(x => x.OverrideApprovedByCustomer == overrideApprovedByCustomer);
+                query = query.Where(x => x.ApprovedByCustomer == overrideApprovedByCustomer);
 
             if (quoteId > 0)
                 query = query.Where(x => x.QuoteId == quoteId);
@@ -149,9 +148,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // Soft-deleted contracts are always excluded, whatever filters were passed.
             query = query.Where(x => x.Deleted == false);
 
-            // Approved or signed contracts come first, then the most recently updated. Paging runs
-            // after this ordering, so page contents stay stable.
-            var elevContracts = await query.OrderByDescending(x=>x.IsContractApprovedOrSigned).ThenByDescending(x=>x.LastUpdatedOnUtc).ToPagedListAsync(pageIndex, pageSize);
+            // Approved (by the owner) or signed (by the customer) contracts come first, then the most
+            // recently created. Paging runs after this ordering, so page contents stay stable.
+            var elevContracts = await query.OrderByDescending(x=>x.ApprovedByOwner || x.ApprovedByCustomer).ThenByDescending(x=>x.CreatedOnUtc).ToPagedListAsync(pageIndex, pageSize);
 
             #endregion
             return elevContracts;
@@ -183,34 +182,34 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 
         public virtual async Task<elev_art_opening> GetDefaultElevArtOpeningAsync()
         {
-            // Only the first non-deleted default row is used, even if several are flagged as
+            // Only the first default row is used, even if several are flagged as
             // default. The method returns null when none exists.
-            return (await _elevArtOpeningRepository.Table.Where(x => x.Deleted == false && x.IsDefault == true).ToListAsync()).FirstOrDefault();
+            return (await _elevArtOpeningRepository.Table.Where(x => x.DefaultRecord == true).ToListAsync()).FirstOrDefault();
         }
 
         public virtual async Task<elev_art_introduction> GetDefaultElevArtIntroDuctionAsync()
         {
-            return (await _elevArtIntroDuctionRepository.Table.Where(x => x.Deleted == false && x.IsDefault == true).ToListAsync()).FirstOrDefault();
+            return (await _elevArtIntroDuctionRepository.Table.Where(x => x.DefaultRecord == true).ToListAsync()).FirstOrDefault();
         }
 
         public virtual async Task<elev_art_purposeofcontract> GetDefaultElevArtPurposeOfContractAsync()
         {
-            return (await _argPurposeOfContractRepository.Table.Where(x => x.Deleted == false && x.IsDefault == true).ToListAsync()).FirstOrDefault();
+            return (await _argPurposeOfContractRepository.Table.Where(x => x.DefaultRecord == true).ToListAsync()).FirstOrDefault();
         }
 
         public virtual async Task<elev_art_contract_value> GetDefaultElevArtContractValueAsync()
         {
-            return (await _elevArtContractValueRepository.Table.Where(x => x.Deleted == false && x.IsDefault == true).ToListAsync()).FirstOrDefault();
+            return (await _elevArtContractValueRepository.Table.Where(x => x.DefaultRecord == true).ToListAsync()).FirstOrDefault();
         }
 
         public virtual async Task<elev_art_generalcondition> GetDefaultElevArtGeneralConditionAsync()
         {
-            return (await _elevArtGeneralconditionRepository.Table.Where(x => x.Deleted == false && x.IsDefault == true).ToListAsync()).FirstOrDefault();
+            return (await _elevArtGeneralconditionRepository.Table.Where(x => x.DefaultRecord == true).ToListAsync()).FirstOrDefault();
         }
 
         public virtual async Task<elev_art_contract_copy> GetDefaultElevArtContractCopyAsync()
         {
-            return (await _elevArtContractCopyRepository.Table.Where(x => x.Deleted == false && x.IsDefault == true).ToListAsync()).FirstOrDefault();
+            return (await _elevArtContractCopyRepository.Table.Where(x => x.DefaultRecord == true).ToListAsync()).FirstOrDefault();
         }
 
         public virtual async Task<IList<elev_contract>> GetElevContractsByCustomerIdAsync(int customerId)
@@ -220,15 +219,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 
         public virtual async Task<elev_contract> GetLatestContractReadyForSignByCustomerIdAsync (int customerId)
         {
-            // Among contracts ready for signing, the most recently updated is returned. The result
-            // is null when the customer has none.
-            return (await _elevContractRepository.Table.Where(x => x.CustomerId == customerId && x.Deleted == false && x.ReadyForSigning == true).ToListAsync())?.OrderByDescending(x => x.LastUpdatedOnUtc).FirstOrDefault();
+            // Among contracts ready for signing (approved by the owner), the most recently created
+            // is returned. The result is null when the customer has none.
+            return (await _elevContractRepository.Table.Where(x => x.CustomerId == customerId && x.Deleted == false && x.ApprovedByOwner == true).ToListAsync())?.OrderByDescending(x => x.CreatedOnUtc).FirstOrDefault();
         }
 
         public virtual async Task<elev_contract> GetElevContractByContractValueIdAsync(int contractValueId)
         {
             // The first live contract with this value id is returned, without ordering.
-            return (await _elevContractRepository.Table.Where(x => x.ContractValueId == contractValueId && x.Deleted == false).ToListAsync())?.FirstOrDefault();
+            return (await _elevContractRepository.Table.Where(x => x.ElevArtContractValueId == contractValueId && x.Deleted == false).ToListAsync())?.FirstOrDefault();
         }
 
         /// <summary>

@@ -82,26 +82,50 @@ public partial class ElevQuoteService : IElevQuoteService
         string searchText = null, int storeId = 0, int pageIndex = 0, int pageSize = int.MaxValue,
         bool? overrideApprovedByCustomer = null, bool? overrideApprovedByOwner = null)
     {
-        var currCustomer = await EvHelperService
-            .GetNopCustomerById((await _workContext.GetCurrentCustomerAsync()).Id);
+        var currCustomer = await _customerService
+            .GetCustomerByIdAsync((await _workContext.GetCurrentCustomerAsync()).Id);
 
         var isAdmin = await _customerService.IsInCustomerRoleAsync(await _workContext.GetCurrentCustomerAsync(),
             NopCustomerDefaults.AdministratorsRoleName);
 
         // Owner status is a plain substring test on the raw custom attributes text, not a parsed
         // attribute value.
-        var isOwner = currCustomer.CustomAttributes.Contains("elev_company_id=n1");
+        var isOwner = currCustomer.CustomAttributes?.Contains("elev_company_id=n1") == true;
 
-        return null;
+        // A filter applies only when its argument is given. Administrators and owners see every
+        // quote; any other customer sees only their own.
+        var query = _elevQuoteRepository.Table;
+        if (!isAdmin && !isOwner)
+            query = query.Where(x => x.CustomerId == currCustomer.Id);
+        if (customerId > 0)
+            query = query.Where(x => x.CustomerId == customerId);
+        if (!string.IsNullOrEmpty(quoteId))
+            query = query.Where(x => x.QuoteId == quoteId);
+        if (createdFromUtc.HasValue)
+            query = query.Where(x => x.CreatedOnUtc >= createdFromUtc);
+        if (createdToUtc.HasValue)
+            query = query.Where(x => x.CreatedOnUtc <= createdToUtc);
+        if (!string.IsNullOrEmpty(searchText))
+            query = query.Where(x => x.QuoteId.Contains(searchText) || x.Title.Contains(searchText) || x.HeaderTitle.Contains(searchText));
+        if (storeId > 0)
+            query = query.Where(x => x.StoreId == storeId);
+        if (overrideApprovedByCustomer != null)
+            query = query.Where(x => x.ApprovedByCustomer == overrideApprovedByCustomer);
+        if (overrideApprovedByOwner != null)
+            query = query.Where(x => x.ApprovedByOwner == overrideApprovedByOwner);
+
+        // Deleted quotes are left out; the newest come first.
+        return await query.Where(x => !x.Deleted).OrderByDescending(x => x.CreatedOnUtc).ThenByDescending(x => x.Id)
+            .ToPagedListAsync(pageIndex, pageSize);
     }
 
     public virtual async Task<elev_quote> GetQuoteByQuoteIdAsync(string elevQuoteId)
     {
-        // When several quotes share the same Qid, the first row returned wins.
+        // When several quotes share the same QuoteId, the first row returned wins.
         return (await _elevQuoteRepository.GetAllAsync(query =>
         {
             return from eq in query
-                where eq.Qid.Equals(elevQuoteId)
+                where eq.QuoteId.Equals(elevQuoteId)
                 select eq;
         })).FirstOrDefault();
     }
@@ -123,10 +147,10 @@ public partial class ElevQuoteService : IElevQuoteService
 
     public virtual async Task<elev_quote> GetLatestQuoteReadyForSignByCustomerIdAsync(int customerId)
     {
-        // Only quotes marked ready for signing count, and the newest by creation time is returned,
-        // or null if there is none.
+        // Only quotes ready for signing (approved by the owner) count, and the newest by creation
+        // time is returned, or null if there is none.
         return await (from eq in _elevQuoteRepository.Table
-            where eq.CustomerId == customerId && eq.ReadyForSign
+            where eq.CustomerId == customerId && eq.ApprovedByOwner
             orderby eq.CreatedOnUtc descending
             select eq).FirstOrDefaultAsync();
     }
