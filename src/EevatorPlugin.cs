@@ -34,6 +34,7 @@ namespace Nop.Plugin.FenriNia.Eevator
         private readonly IMessageTemplateService _MessageTemplate;
         private readonly IPermissionService _permissionService;
         private readonly IScheduleTaskService _scheduleTaskService;
+        private readonly ISettingService _settingService;
         private readonly IWebHelper _webHelper;
 
         #endregion
@@ -45,6 +46,7 @@ namespace Nop.Plugin.FenriNia.Eevator
             IMessageTemplateService messageTemplateService,
             IPermissionService permissionService,
             IScheduleTaskService scheduleTaskService,
+            ISettingService settingService,
             IWebHelper webHelper)
         {
             _customerService = customerService;
@@ -52,6 +54,7 @@ namespace Nop.Plugin.FenriNia.Eevator
             _MessageTemplate = messageTemplateService;
             _permissionService = permissionService;
             _scheduleTaskService = scheduleTaskService;
+            _settingService = settingService;
             _webHelper = webHelper;
         }
 
@@ -148,6 +151,34 @@ namespace Nop.Plugin.FenriNia.Eevator
             #endregion
 
             await _permissionService.InstallPermissionsAsync(new SupportRequestsPermissionProvider());
+
+            //settings
+            await _settingService.SaveSettingAsync(new EevatorSettings());
+
+            //roles of the groups that the plugin's e-mails and screens address
+            foreach (var roleName in new[] { EevatorDefaults.OwnerRoleName, EevatorDefaults.MaintenanceRoleName, EevatorDefaults.InstallaionsRoleName,
+                EevatorDefaults.InstallCustomersRoleName, EevatorDefaults.MaintenanceCustomersRoleName, EevatorDefaults.PurchaesesRoleName,
+                EevatorDefaults.CustomerSupportRoleName, EevatorDefaults.SupportRoleName, EevatorDefaults.ContractsRoleName })
+            {
+                if (await _customerService.GetCustomerRoleBySystemNameAsync(roleName) == null)
+                    await _customerService.InsertCustomerRoleAsync(new CustomerRole { Name = roleName, SystemName = roleName, Active = true, IsSystemRole = true });
+            }
+
+            //message templates
+            var emailAccountId = (await _settingService.LoadSettingAsync<EmailAccountSettings>()).DefaultEmailAccountId;
+            foreach (var field in typeof(EevatorDefaults).GetFields().Where(f => f.IsLiteral && (f.Name.Contains("TEMPLATE") || f.Name.StartsWith("SEND_NOTIFY"))))
+            {
+                var templateName = (string)field.GetValue(null);
+                if (!(await _MessageTemplate.GetMessageTemplatesByNameAsync(templateName)).Any())
+                    await _MessageTemplate.InsertMessageTemplateAsync(new MessageTemplate
+                    {
+                        Name = templateName,
+                        Subject = $"%Store.Name%. {field.Name.Replace('_', ' ').ToLowerInvariant()}",
+                        Body = "<p>%Customer.FullName%,</p><p>%Eevator.Message%</p>",
+                        IsActive = true,
+                        EmailAccountId = emailAccountId
+                    });
+            }
 
             await base.InstallAsync();
         }

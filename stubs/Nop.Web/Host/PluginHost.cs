@@ -83,6 +83,9 @@ namespace Nop.Web.Host
             services.AddScoped<IMessageTemplateService, MessageTemplateService>();
             services.AddScoped<IQueuedEmailService, QueuedEmailService>();
             services.AddScoped<IScheduleTaskService, ScheduleTaskService>();
+            services.AddScoped<ITokenizer, Tokenizer>();
+            services.AddScoped<IEmailAccountService, EmailAccountService>();
+            services.AddScoped<IWorkflowMessageService, WorkflowMessageService>();
             services.AddScoped<Nop.Services.Helpers.IDateTimeHelper, Nop.Services.Helpers.DateTimeHelper>();
             services.AddScoped<Nop.Services.Catalog.IProductService, Nop.Services.Catalog.ProductService>();
             services.AddScoped<Nop.Services.Stores.IStoreService, Nop.Services.Stores.StoreService>();
@@ -150,6 +153,8 @@ namespace Nop.Web.Host
                 return;
 
             await db.InsertAsync(new Language { Name = "English", LanguageCulture = "en-US", UniqueSeoCode = "en", Published = true, DisplayOrder = 1 });
+            await db.InsertAsync(new Nop.Core.Domain.Messages.EmailAccount { Email = "store@localhost", DisplayName = "Eevator store", Host = "localhost", Port = 25 });
+            await db.InsertAsync(new Setting { Name = "emailaccountsettings.defaultemailaccountid", Value = "1" });
             await db.InsertAsync(new Store { Name = "Eevator store", Url = "http://localhost/", DefaultLanguageId = 1, DisplayOrder = 1 });
             var admin = new Customer
             {
