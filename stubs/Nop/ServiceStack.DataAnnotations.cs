@@ -3,8 +3,8 @@
 namespace ServiceStack.DataAnnotations
 {
     [AttributeUsage(AttributeTargets.Property)]
-    public class AutoIncrementAttribute : Attribute { }
+    public partial class AutoIncrementAttribute : Attribute { }
 
     [AttributeUsage(AttributeTargets.Property)]
-    public class PrimaryKeyAttribute : Attribute { }
+    public partial class PrimaryKeyAttribute : Attribute { }
 }

@@ -11,7 +11,7 @@ namespace Nop.Core
         public int Id { get; set; }
     }
 
-    public interface IPagedList<T> : IList<T>
+    public partial interface IPagedList<T> : IList<T>
     {
         int PageIndex { get; }
         int PageSize { get; }
@@ -21,7 +21,7 @@ namespace Nop.Core
         bool HasNextPage { get; }
     }
 
-    public class PagedList<T> : List<T>, IPagedList<T>
+    public partial class PagedList<T> : List<T>, IPagedList<T>
     {
         public PagedList(IList<T> source, int pageIndex, int pageSize, int? totalCount = null)
         {
@@ -41,14 +41,14 @@ namespace Nop.Core
         public bool HasNextPage => PageIndex + 1 < TotalPages;
     }
 
-    public interface IWebHelper
+    public partial interface IWebHelper
     {
         string GetStoreLocation(bool? useSsl = null);
         string GetThisPageUrl(bool includeQueryString, bool? useSsl = null, bool lowercaseUrl = false);
         string GetCurrentIpAddress();
     }
 
-    public interface IWorkContext
+    public partial interface IWorkContext
     {
         Task<Domain.Customers.Customer> GetCurrentCustomerAsync();
         Task SetCurrentCustomerAsync(Domain.Customers.Customer customer = null);
@@ -56,14 +56,14 @@ namespace Nop.Core
         bool IsAdmin { get; set; }
     }
 
-    public interface IStoreContext
+    public partial interface IStoreContext
     {
         Task<Domain.Stores.Store> GetCurrentStoreAsync();
         Domain.Stores.Store GetCurrentStore();
         Task<int> GetActiveStoreScopeConfigurationAsync();
     }
 
-    public static class CommonHelper
+    public static partial class CommonHelper
     {
         public static string EnsureNotNull(string str) => str ?? string.Empty;
         public static bool IsValidEmail(string email) =>
@@ -76,7 +76,7 @@ namespace Nop.Core
         }
     }
 
-    public class NopException : Exception
+    public partial class NopException : Exception
     {
         public NopException() { }
         public NopException(string message) : base(message) { }
@@ -100,7 +100,7 @@ namespace Nop.Core.Caching
     }
 
     /// <summary>Stand-in cache: it keeps nothing, every read runs the acquire function.</summary>
-    public interface IStaticCacheManager
+    public partial interface IStaticCacheManager
     {
         CacheKey PrepareKeyForDefaultCache(CacheKey cacheKey, params object[] cacheKeyParameters);
         CacheKey PrepareKey(CacheKey cacheKey, params object[] cacheKeyParameters);
@@ -111,7 +111,7 @@ namespace Nop.Core.Caching
         Task ClearAsync();
     }
 
-    public class NoCacheManager : IStaticCacheManager
+    public partial class NoCacheManager : IStaticCacheManager
     {
         public CacheKey PrepareKeyForDefaultCache(CacheKey cacheKey, params object[] p) => PrepareKey(cacheKey, p);
         public CacheKey PrepareKey(CacheKey cacheKey, params object[] p) => new(string.Format(cacheKey.Key, p), cacheKey.Prefixes.ToArray());
@@ -125,12 +125,12 @@ namespace Nop.Core.Caching
 
 namespace Nop.Core.Configuration
 {
-    public interface ISettings { }
+    public partial interface ISettings { }
 }
 
 namespace Nop.Core.Infrastructure
 {
-    public interface INopStartup
+    public partial interface INopStartup
     {
         void ConfigureServices(IServiceCollection services, IConfiguration configuration);
         void Configure(IApplicationBuilder application);
@@ -138,14 +138,14 @@ namespace Nop.Core.Infrastructure
     }
 
     /// <summary>Stand-in of the host's engine: resolves services from the running request scope.</summary>
-    public static class EngineContext
+    public static partial class EngineContext
     {
         public static IServiceProvider ServiceProvider { get; set; }
         public static Microsoft.AspNetCore.Http.IHttpContextAccessor HttpContextAccessor { get; set; }
         public static EngineAccess Current => new();
     }
 
-    public class EngineAccess
+    public partial class EngineAccess
     {
         public T Resolve<T>() where T : class =>
             (EngineContext.HttpContextAccessor?.HttpContext?.RequestServices ?? EngineContext.ServiceProvider).GetService<T>();
@@ -154,12 +154,12 @@ namespace Nop.Core.Infrastructure
 
 namespace Nop.Core.Infrastructure.Mapper
 {
-    public interface IOrderedMapperProfile
+    public partial interface IOrderedMapperProfile
     {
         int Order { get; }
     }
 
-    public static class AutoMapperConfiguration
+    public static partial class AutoMapperConfiguration
     {
         public static AutoMapper.IMapper Mapper { get; private set; }
         public static AutoMapper.MapperConfiguration MapperConfiguration { get; private set; }

@@ -2,9 +2,9 @@
 // The host program keeps each entity as a table (table = class name, column = property name).
 namespace Nop.Core.Domain.Localization
 {
-    public interface ILocalizedEntity { }
+    public partial interface ILocalizedEntity { }
 
-    public interface ILocalizedEnum { }
+    public partial interface ILocalizedEnum { }
 
     public partial class Language : BaseEntity
     {
@@ -35,7 +35,7 @@ namespace Nop.Core.Domain.Localization
 
 namespace Nop.Core.Domain.Common
 {
-    public interface ISoftDeletedEntity
+    public partial interface ISoftDeletedEntity
     {
         bool Deleted { get; set; }
     }
@@ -155,7 +155,7 @@ namespace Nop.Core.Domain.Customers
 
 namespace Nop.Core.Domain.Security
 {
-    public interface IAclSupported
+    public partial interface IAclSupported
     {
         bool SubjectToAcl { get; set; }
     }
@@ -176,7 +176,7 @@ namespace Nop.Core.Domain.Security
 
 namespace Nop.Core.Domain.Seo
 {
-    public interface ISlugSupported { }
+    public partial interface ISlugSupported { }
 }
 
 namespace Nop.Core.Domain.Stores

@@ -13,7 +13,7 @@ using Nop.Core.Domain.Common;
 
 namespace Nop.Data
 {
-    public interface INopDataProvider
+    public partial interface INopDataProvider
     {
         ITable<TEntity> GetTable<TEntity>() where TEntity : class;
         Task<IList<T>> QueryAsync<T>(string sql, params DataParameter[] parameters);
@@ -21,7 +21,7 @@ namespace Nop.Data
     }
 
     /// <summary>One linq2db connection to the SQLite file that the host's settings name.</summary>
-    public class SqliteNopDataProvider : INopDataProvider, IDisposable
+    public partial class SqliteNopDataProvider : INopDataProvider, IDisposable
     {
         private static MappingSchema _mappingSchema;
         private readonly DataConnection _connection;
@@ -91,13 +91,13 @@ namespace Nop.Data
         public void Dispose() => _connection.Dispose();
     }
 
-    public static class DataProviderManager
+    public static partial class DataProviderManager
     {
         public static INopDataProvider DataProvider =>
             Core.Infrastructure.EngineContext.Current.Resolve<INopDataProvider>();
     }
 
-    public interface IRepository<TEntity> where TEntity : BaseEntity
+    public partial interface IRepository<TEntity> where TEntity : BaseEntity
     {
         IQueryable<TEntity> Table { get; }
         Task<TEntity> GetByIdAsync(int? id, Func<IStaticCacheManager, CacheKey> getCacheKey = null, bool includeDeleted = true);
@@ -115,7 +115,7 @@ namespace Nop.Data
         Task<int> DeleteAsync(Expression<Func<TEntity, bool>> predicate);
     }
 
-    public class EntityRepository<TEntity> : IRepository<TEntity> where TEntity : BaseEntity
+    public partial class EntityRepository<TEntity> : IRepository<TEntity> where TEntity : BaseEntity
     {
         private readonly INopDataProvider _dataProvider;
 
@@ -219,7 +219,7 @@ namespace Nop.Data
             _dataProvider.GetTable<TEntity>().Where(predicate).DeleteAsync();
     }
 
-    public static class AsyncIQueryableExtensions
+    public static partial class AsyncIQueryableExtensions
     {
         public static async Task<IPagedList<T>> ToPagedListAsync<T>(this IQueryable<T> source, int pageIndex, int pageSize, bool getOnlyTotalCount = false)
         {
@@ -238,7 +238,7 @@ namespace Nop.Data
 namespace System.Linq
 {
     /// <summary>The host's async query helpers (without optional parameters, so they are chosen over linq2db's twins).</summary>
-    public static class AsyncIQueryableExtensions
+    public static partial class AsyncIQueryableExtensions
     {
         public static Task<List<TSource>> ToListAsync<TSource>(this IQueryable<TSource> source) => LinqToDB.Async.AsyncExtensions.ToListAsync(source);
 

@@ -17,7 +17,7 @@ namespace Nop.Data.Migrations
     public enum MigrationProcessType { NoMatter, Installation, Update, NoDependencies }
 
     /// <summary>A migration whose version is its date; the host runs it at install or update as its process type says.</summary>
-    public class NopMigrationAttribute : MigrationAttribute
+    public partial class NopMigrationAttribute : MigrationAttribute
     {
         public NopMigrationAttribute(string dateTime, string description, MigrationProcessType targetMigrationProcess = MigrationProcessType.NoMatter)
             : base(GetVersion(dateTime), description)
@@ -37,7 +37,7 @@ namespace Nop.Data.Migrations
             DateTime.ParseExact(dateTime, new[] { "yyyy-MM-dd HH:mm:ss", "yyyy/MM/dd HH:mm:ss:fffffff" }, CultureInfo.InvariantCulture).Ticks;
     }
 
-    public static class MigrationExtensions
+    public static partial class MigrationExtensions
     {
         /// <summary>Creates the table of an entity: a column for each property, then the entity's builder.</summary>
         public static ICreateTableWithColumnSyntax TableFor<TEntity>(this ICreateExpressionRoot expressionRoot) where TEntity : BaseEntity
@@ -84,7 +84,7 @@ namespace Nop.Data.Migrations
 
 namespace Nop.Data.Mapping
 {
-    public static class NameCompatibilityManager
+    public static partial class NameCompatibilityManager
     {
         public static string GetTableName(Type type) => type.Name;
 
@@ -94,12 +94,12 @@ namespace Nop.Data.Mapping
 
 namespace Nop.Data.Mapping.Builders
 {
-    public interface IEntityBuilder
+    public partial interface IEntityBuilder
     {
         void MapEntity(CreateTableExpressionBuilder table);
     }
 
-    public abstract class NopEntityBuilder<TEntity> : IEntityBuilder where TEntity : BaseEntity
+    public abstract partial class NopEntityBuilder<TEntity> : IEntityBuilder where TEntity : BaseEntity
     {
         public abstract void MapEntity(CreateTableExpressionBuilder table);
     }

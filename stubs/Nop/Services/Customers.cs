@@ -9,7 +9,7 @@ using Nop.Data;
 
 namespace Nop.Services.Customers
 {
-    public interface ICustomerService
+    public partial interface ICustomerService
     {
         Task<Customer> GetCustomerByIdAsync(int customerId);
         Task<IList<Customer>> GetCustomersByIdsAsync(int[] customerIds);
@@ -38,7 +38,7 @@ namespace Nop.Services.Customers
         Task InsertCustomerAddressAsync(CustomerAddressMapping customerAddress);
     }
 
-    public class CustomerService : ICustomerService
+    public partial class CustomerService : ICustomerService
     {
         private readonly IRepository<Customer> _customerRepository;
         private readonly IRepository<CustomerRole> _customerRoleRepository;
@@ -147,7 +147,7 @@ namespace Nop.Services.Customers
 
 namespace Nop.Services.Security
 {
-    public interface IPermissionProvider
+    public partial interface IPermissionProvider
     {
         IEnumerable<PermissionRecord> GetPermissions();
         HashSet<(string systemRoleName, PermissionRecord[] permissions)> GetDefaultPermissions();
@@ -190,7 +190,7 @@ namespace Nop.Services.Security
         }
     }
 
-    public interface IPermissionService
+    public partial interface IPermissionService
     {
         Task<bool> AuthorizeAsync(PermissionRecord permission);
         Task<bool> AuthorizeAsync(PermissionRecord permission, Customer customer);
@@ -204,7 +204,7 @@ namespace Nop.Services.Security
         Task InsertPermissionRecordCustomerRoleMappingAsync(PermissionRecordCustomerRoleMapping permissionRecordCustomerRoleMapping);
     }
 
-    public class PermissionService : IPermissionService
+    public partial class PermissionService : IPermissionService
     {
         private readonly IRepository<PermissionRecord> _permissionRecordRepository;
         private readonly IRepository<PermissionRecordCustomerRoleMapping> _mappingRepository;

@@ -317,7 +317,7 @@ namespace Nop.Services.Events
         public T Entity { get; }
     }
 
-    public static class EventPublisherExtensions
+    public static partial class EventPublisherExtensions
     {
         public static Task EntityInsertedAsync<T>(this IEventPublisher eventPublisher, T entity) where T : BaseEntity =>
             eventPublisher.PublishAsync(new EntityInsertedEvent<T>(entity));

@@ -10,13 +10,13 @@ using Nop.Data;
 
 namespace Nop.Services.Localization
 {
-    public interface ILanguageService
+    public partial interface ILanguageService
     {
         Task<IList<Language>> GetAllLanguagesAsync(bool showHidden = false, int storeId = 0);
         Task<Language> GetLanguageByIdAsync(int languageId);
     }
 
-    public class LanguageService : ILanguageService
+    public partial class LanguageService : ILanguageService
     {
         private readonly IRepository<Language> _languageRepository;
 
@@ -31,7 +31,7 @@ namespace Nop.Services.Localization
         public Task<Language> GetLanguageByIdAsync(int languageId) => _languageRepository.GetByIdAsync(languageId);
     }
 
-    public interface ILocalizationService
+    public partial interface ILocalizationService
     {
         Task<string> GetResourceAsync(string resourceKey);
         Task<string> GetResourceAsync(string resourceKey, int languageId, bool logIfNotFound = true, string defaultValue = "", bool returnEmptyIfNotFound = false);
@@ -44,7 +44,7 @@ namespace Nop.Services.Localization
         Task<string> GetLocalizedEnumAsync<TEnum>(TEnum enumValue, int? languageId = null) where TEnum : struct;
     }
 
-    public class LocalizationService : ILocalizationService
+    public partial class LocalizationService : ILocalizationService
     {
         private readonly IRepository<LocaleStringResource> _resourceRepository;
         private readonly IRepository<LocalizedProperty> _localizedPropertyRepository;
@@ -140,13 +140,13 @@ namespace Nop.Services.Localization
             await GetResourceAsync($"Enums.{typeof(TEnum)}.{enumValue}", languageId ?? (await _workContext.GetWorkingLanguageAsync()).Id, defaultValue: enumValue.ToString());
     }
 
-    public interface ILocalizedEntityService
+    public partial interface ILocalizedEntityService
     {
         Task SaveLocalizedValueAsync<T>(T entity, Expression<Func<T, string>> keySelector, string localeValue, int languageId) where T : BaseEntity, ILocalizedEntity;
         Task SaveLocalizedValueAsync<T, TPropType>(T entity, Expression<Func<T, TPropType>> keySelector, TPropType localeValue, int languageId) where T : BaseEntity, ILocalizedEntity;
     }
 
-    public class LocalizedEntityService : ILocalizedEntityService
+    public partial class LocalizedEntityService : ILocalizedEntityService
     {
         private readonly IRepository<LocalizedProperty> _localizedPropertyRepository;
 

@@ -17,7 +17,7 @@ using Nop.Data;
 
 namespace Nop.Services.Configuration
 {
-    public interface ISettingService
+    public partial interface ISettingService
     {
         Task<T> LoadSettingAsync<T>(int storeId = 0) where T : ISettings, new();
         Task SaveSettingAsync<T>(T settings, int storeId = 0) where T : ISettings, new();
@@ -27,7 +27,7 @@ namespace Nop.Services.Configuration
     }
 
     /// <summary>A setting row per property, named "{class}.{property}".</summary>
-    public class SettingService : ISettingService
+    public partial class SettingService : ISettingService
     {
         private readonly IRepository<Setting> _settingRepository;
 
@@ -92,13 +92,13 @@ namespace Nop.Services.Configuration
 
 namespace Nop.Services.Logging
 {
-    public interface ICustomerActivityService
+    public partial interface ICustomerActivityService
     {
         Task<ActivityLog> InsertActivityAsync(string systemKeyword, string comment, BaseEntity entity = null);
         Task<ActivityLog> InsertActivityAsync(Core.Domain.Customers.Customer customer, string systemKeyword, string comment, BaseEntity entity = null);
     }
 
-    public class CustomerActivityService : ICustomerActivityService
+    public partial class CustomerActivityService : ICustomerActivityService
     {
         private readonly IRepository<ActivityLog> _activityLogRepository;
         private readonly IWorkContext _workContext;
@@ -124,7 +124,7 @@ namespace Nop.Services.Logging
         }
     }
 
-    public interface ILogger
+    public partial interface ILogger
     {
         Task<Log> InsertLogAsync(LogLevel logLevel, string shortMessage, string fullMessage = "", Core.Domain.Customers.Customer customer = null);
         Task InformationAsync(string message, Exception exception = null, Core.Domain.Customers.Customer customer = null);
@@ -132,7 +132,7 @@ namespace Nop.Services.Logging
         Task ErrorAsync(string message, Exception exception = null, Core.Domain.Customers.Customer customer = null);
     }
 
-    public class DefaultLogger : ILogger
+    public partial class DefaultLogger : ILogger
     {
         private readonly IRepository<Log> _logRepository;
 
@@ -163,14 +163,14 @@ namespace Nop.Services.Messages
 {
     public enum NotifyType { Success, Error, Warning }
 
-    public class NotifyData
+    public partial class NotifyData
     {
         public NotifyType Type { get; set; }
         public string Message { get; set; }
         public bool Encode { get; set; } = true;
     }
 
-    public interface INotificationService
+    public partial interface INotificationService
     {
         void SuccessNotification(string message, bool encode = true);
         void WarningNotification(string message, bool encode = true);
@@ -180,7 +180,7 @@ namespace Nop.Services.Messages
     }
 
     /// <summary>Notifications go to TempData under "nop.notifications"; the layout shows them.</summary>
-    public class NotificationService : INotificationService
+    public partial class NotificationService : INotificationService
     {
         public const string TempDataKey = "nop.notifications";
         private readonly IHttpContextAccessor _httpContextAccessor;
@@ -223,7 +223,7 @@ namespace Nop.Services.Messages
         }
     }
 
-    public interface IMessageTemplateService
+    public partial interface IMessageTemplateService
     {
         Task<IList<MessageTemplate>> GetAllMessageTemplatesAsync(int storeId = 0);
         Task<IList<MessageTemplate>> GetMessageTemplatesByNameAsync(string messageTemplateName, int? storeId = null);
@@ -232,7 +232,7 @@ namespace Nop.Services.Messages
         Task DeleteMessageTemplateAsync(MessageTemplate messageTemplate);
     }
 
-    public class MessageTemplateService : IMessageTemplateService
+    public partial class MessageTemplateService : IMessageTemplateService
     {
         private readonly IRepository<MessageTemplate> _messageTemplateRepository;
 
@@ -254,12 +254,12 @@ namespace Nop.Services.Messages
         public Task DeleteMessageTemplateAsync(MessageTemplate messageTemplate) => _messageTemplateRepository.DeleteAsync(messageTemplate);
     }
 
-    public interface IQueuedEmailService
+    public partial interface IQueuedEmailService
     {
         Task InsertQueuedEmailAsync(QueuedEmail queuedEmail);
     }
 
-    public class QueuedEmailService : IQueuedEmailService
+    public partial class QueuedEmailService : IQueuedEmailService
     {
         private readonly IRepository<QueuedEmail> _queuedEmailRepository;
 
@@ -274,12 +274,12 @@ namespace Nop.Services.Messages
 
 namespace Nop.Services.ScheduleTasks
 {
-    public interface IScheduleTask
+    public partial interface IScheduleTask
     {
         Task ExecuteAsync();
     }
 
-    public interface IScheduleTaskService
+    public partial interface IScheduleTaskService
     {
         Task<ScheduleTask> GetTaskByIdAsync(int taskId);
         Task<ScheduleTask> GetTaskByTypeAsync(string type);
@@ -289,7 +289,7 @@ namespace Nop.Services.ScheduleTasks
         Task DeleteTaskAsync(ScheduleTask task);
     }
 
-    public class ScheduleTaskService : IScheduleTaskService
+    public partial class ScheduleTaskService : IScheduleTaskService
     {
         private readonly IRepository<ScheduleTask> _taskRepository;
 
@@ -316,7 +316,7 @@ namespace Nop.Services.ScheduleTasks
 
 namespace Nop.Services.Plugins
 {
-    public interface IPlugin
+    public partial interface IPlugin
     {
         string GetConfigurationPageUrl();
         Task InstallAsync();
@@ -324,7 +324,7 @@ namespace Nop.Services.Plugins
         Task UpdateAsync(string currentVersion, string targetVersion);
     }
 
-    public abstract class BasePlugin : IPlugin
+    public abstract partial class BasePlugin : IPlugin
     {
         public virtual string GetConfigurationPageUrl() => null;
 
@@ -340,7 +340,7 @@ namespace Nop.Services.Plugins
 
 namespace Nop.Services.Cms
 {
-    public interface IWidgetPlugin : Plugins.IPlugin
+    public partial interface IWidgetPlugin : Plugins.IPlugin
     {
         bool HideInWidgetList { get; }
         Task<IList<string>> GetWidgetZonesAsync();

@@ -16,7 +16,7 @@ namespace Nop.Web.Framework.Components
 namespace Nop.Web.Framework.Mvc.Filters
 {
     /// <summary>Lets through a customer allowed into the admin area; others are sent to the access-denied page.</summary>
-    public sealed class AuthorizeAdminAttribute : TypeFilterAttribute
+    public sealed partial class AuthorizeAdminAttribute : TypeFilterAttribute
     {
         public AuthorizeAdminAttribute(bool ignore = false) : base(typeof(AuthorizeAdminFilter)) { }
 

@@ -16,7 +16,7 @@ using Nop.Web.Framework.Models;
 
 namespace Nop.Web.Framework
 {
-    public static class AreaNames
+    public static partial class AreaNames
     {
         public const string Admin = "Admin";
         public const string ADMIN = "Admin";
@@ -41,7 +41,7 @@ namespace Nop.Web.Framework.Infrastructure
 
 namespace Nop.Web.Framework.Menu
 {
-    public class SiteMapNode
+    public partial class SiteMapNode
     {
         public string SystemName { get; set; }
         public string Title { get; set; }
@@ -55,7 +55,7 @@ namespace Nop.Web.Framework.Menu
         public bool OpenUrlInNewTab { get; set; }
     }
 
-    public interface IAdminMenuPlugin : Services.Plugins.IPlugin
+    public partial interface IAdminMenuPlugin : Services.Plugins.IPlugin
     {
         Task ManageSiteMapAsync(SiteMapNode rootNode);
     }
@@ -63,13 +63,13 @@ namespace Nop.Web.Framework.Menu
 
 namespace Nop.Web.Framework.Mvc.Routing
 {
-    public interface IRouteProvider
+    public partial interface IRouteProvider
     {
         void RegisterRoutes(IEndpointRouteBuilder endpointRouteBuilder);
         int Priority { get; }
     }
 
-    public abstract class BaseRouteProvider
+    public abstract partial class BaseRouteProvider
     {
         protected string GetLanguageRoutePattern() => string.Empty;
     }
@@ -78,7 +78,7 @@ namespace Nop.Web.Framework.Mvc.Routing
 namespace Nop.Web.Infrastructure
 {
     /// <summary>The host's admin route: Admin/{controller}/{action}/{id?} in the Admin area.</summary>
-    public class AdminRouteProvider : Framework.Mvc.Routing.IRouteProvider
+    public partial class AdminRouteProvider : Framework.Mvc.Routing.IRouteProvider
     {
         public void RegisterRoutes(IEndpointRouteBuilder endpointRouteBuilder)
         {
@@ -93,7 +93,7 @@ namespace Nop.Web.Infrastructure
 namespace Nop.Web.Framework.Mvc.ModelBinding
 {
     /// <summary>A display name that is a locale resource key; the form helpers show its value.</summary>
-    public sealed class NopResourceDisplayNameAttribute : DisplayNameAttribute
+    public sealed partial class NopResourceDisplayNameAttribute : DisplayNameAttribute
     {
         public NopResourceDisplayNameAttribute(string resourceKey) : base(resourceKey)
         {
@@ -143,14 +143,14 @@ namespace Nop.Web.Framework.Models
         public int RecordsTotal { get; set; }
     }
 
-    public interface ILocalizedLocaleModel
+    public partial interface ILocalizedLocaleModel
     {
         int LanguageId { get; set; }
     }
 
-    public interface ILocalizedModel { }
+    public partial interface ILocalizedModel { }
 
-    public interface ILocalizedModel<TLocalizedModel> : ILocalizedModel
+    public partial interface ILocalizedModel<TLocalizedModel> : ILocalizedModel
     {
         IList<TLocalizedModel> Locales { get; set; }
     }
@@ -158,7 +158,7 @@ namespace Nop.Web.Framework.Models
 
 namespace Nop.Web.Framework.Models.Extensions
 {
-    public static class PagedListModelExtensions
+    public static partial class PagedListModelExtensions
     {
         public static TListModel PrepareToGrid<TListModel, TModel, TObject>(this TListModel listModel, BaseSearchModel searchModel,
             IPagedList<TObject> objectList, Func<IEnumerable<TModel>> dataFillFunction)
@@ -191,7 +191,7 @@ namespace Nop.Web.Framework.Models.Extensions
 
 namespace System.Linq
 {
-    public static class NopAsyncEnumerableExtensions
+    public static partial class NopAsyncEnumerableExtensions
     {
         public static async IAsyncEnumerable<TResult> SelectAwait<TSource, TResult>(this IEnumerable<TSource> source, Func<TSource, ValueTask<TResult>> selector)
         {
@@ -210,12 +210,12 @@ namespace System.Linq
 
 namespace Nop.Web.Framework.Factories
 {
-    public interface ILocalizedModelFactory
+    public partial interface ILocalizedModelFactory
     {
         Task<IList<T>> PrepareLocalizedModelsAsync<T>(Func<T, int, Task> configure = null) where T : ILocalizedLocaleModel;
     }
 
-    public class LocalizedModelFactory : ILocalizedModelFactory
+    public partial class LocalizedModelFactory : ILocalizedModelFactory
     {
         private readonly ILanguageService _languageService;
 
@@ -243,7 +243,7 @@ namespace Nop.Web.Framework.Factories
 namespace Nop.Web.Framework.Mvc.Filters
 {
     /// <summary>Sets a bool action argument to whether the posted form holds a field of the given name.</summary>
-    public sealed class ParameterBasedOnFormNameAttribute : ActionFilterAttribute
+    public sealed partial class ParameterBasedOnFormNameAttribute : ActionFilterAttribute
     {
         private readonly string _formKeyName;
         private readonly string _actionParameterName;
@@ -265,7 +265,7 @@ namespace Nop.Web.Framework.Mvc.Filters
     public enum FormValueRequirement { Equal, StartsWith }
 
     /// <summary>The action is chosen only when the posted form holds one of the given fields.</summary>
-    public sealed class FormValueRequiredAttribute : ActionMethodSelectorAttribute
+    public sealed partial class FormValueRequiredAttribute : ActionMethodSelectorAttribute
     {
         private readonly string[] _submitButtonNames;
         private readonly FormValueRequirement _requirement;
@@ -292,7 +292,7 @@ namespace Nop.Web.Framework.Mvc.Filters
 
 namespace Nop.Web.Framework.Controllers
 {
-    public abstract class BaseController : Controller
+    public abstract partial class BaseController : Controller
     {
         protected virtual IActionResult AccessDeniedView() =>
             RedirectToAction("AccessDenied", "Security", new { area = AreaNames.ADMIN, pageUrl = Request?.Path.Value });
@@ -323,18 +323,18 @@ namespace Nop.Web.Framework.Controllers
         }
     }
 
-    public abstract class BasePluginController : BaseController { }
+    public abstract partial class BasePluginController : BaseController { }
 }
 
 namespace Nop.Web.Areas.Admin.Controllers
 {
     [Area(Framework.AreaNames.ADMIN)]
-    public abstract class BaseAdminController : Framework.Controllers.BaseController { }
+    public abstract partial class BaseAdminController : Framework.Controllers.BaseController { }
 }
 
 namespace Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions
 {
-    public static class MappingExtensions
+    public static partial class MappingExtensions
     {
         private static TDestination Map<TDestination>(this object source) => AutoMapperConfiguration.Mapper.Map<TDestination>(source);
 

@@ -14,7 +14,7 @@ using Nop.Web.Framework.Mvc.ModelBinding;
 
 namespace Nop.Web.Framework.Localization
 {
-    public class LocalizedString : HtmlString
+    public partial class LocalizedString : HtmlString
     {
         public LocalizedString(string localized) : base(localized) => Text = localized;
         public string Text { get; }
@@ -23,7 +23,7 @@ namespace Nop.Web.Framework.Localization
 
 namespace Nop.Web.Framework.Mvc.Razor
 {
-    public abstract class NopRazorPage<TModel> : RazorPage<TModel>
+    public abstract partial class NopRazorPage<TModel> : RazorPage<TModel>
     {
         public Localization.LocalizedString T(string resourceKey, params object[] args)
         {
@@ -35,7 +35,7 @@ namespace Nop.Web.Framework.Mvc.Razor
 
 namespace Nop.Web.Framework.Models.DataTables
 {
-    public class DataUrl
+    public partial class DataUrl
     {
         public DataUrl(string actionName, string controllerName, Microsoft.AspNetCore.Routing.RouteValueDictionary routeValues)
         {
@@ -52,7 +52,7 @@ namespace Nop.Web.Framework.Models.DataTables
         public string Url { get; }
     }
 
-    public class FilterParameter
+    public partial class FilterParameter
     {
         public FilterParameter(string name, object value = null)
         {
@@ -66,7 +66,7 @@ namespace Nop.Web.Framework.Models.DataTables
 
     public enum RenderType { Text, Link, EditButton, Checkbox, Date }
 
-    public class ColumnProperty
+    public partial class ColumnProperty
     {
         public ColumnProperty(string data) => Data = data;
 
@@ -78,7 +78,7 @@ namespace Nop.Web.Framework.Models.DataTables
         public string Width { get; set; }
     }
 
-    public class DataTablesModel
+    public partial class DataTablesModel
     {
         public string Name { get; set; }
         public DataUrl UrlRead { get; set; }
@@ -114,7 +114,7 @@ namespace Nop.Web.Framework.TagHelpers.Admin
     }
 
     [HtmlTargetElement("nop-label", Attributes = "asp-for", TagStructure = TagStructure.WithoutEndTag)]
-    public class NopLabelTagHelper : TagHelper
+    public partial class NopLabelTagHelper : TagHelper
     {
         [HtmlAttributeName("asp-for")] public ModelExpression For { get; set; }
         [HtmlAttributeNotBound, ViewContext] public ViewContext ViewContext { get; set; }
@@ -129,7 +129,7 @@ namespace Nop.Web.Framework.TagHelpers.Admin
     }
 
     [HtmlTargetElement("nop-editor", Attributes = "asp-for", TagStructure = TagStructure.WithoutEndTag)]
-    public class NopEditorTagHelper : TagHelper
+    public partial class NopEditorTagHelper : TagHelper
     {
         private readonly IHtmlGenerator _generator;
         public NopEditorTagHelper(IHtmlGenerator generator) => _generator = generator;
@@ -165,7 +165,7 @@ namespace Nop.Web.Framework.TagHelpers.Admin
     }
 
     [HtmlTargetElement("nop-textarea", Attributes = "asp-for")]
-    public class NopTextAreaTagHelper : TagHelper
+    public partial class NopTextAreaTagHelper : TagHelper
     {
         private readonly IHtmlGenerator _generator;
         public NopTextAreaTagHelper(IHtmlGenerator generator) => _generator = generator;
@@ -179,7 +179,7 @@ namespace Nop.Web.Framework.TagHelpers.Admin
     }
 
     [HtmlTargetElement("nop-select", Attributes = "asp-for")]
-    public class NopSelectTagHelper : TagHelper
+    public partial class NopSelectTagHelper : TagHelper
     {
         private readonly IHtmlGenerator _generator;
         public NopSelectTagHelper(IHtmlGenerator generator) => _generator = generator;
@@ -198,7 +198,7 @@ namespace Nop.Web.Framework.TagHelpers.Admin
     }
 
     [HtmlTargetElement("nop-cards")]
-    public class NopCardsTagHelper : TagHelper
+    public partial class NopCardsTagHelper : TagHelper
     {
         public override void Process(TagHelperContext context, TagHelperOutput output)
         {
@@ -208,7 +208,7 @@ namespace Nop.Web.Framework.TagHelpers.Admin
     }
 
     [HtmlTargetElement("nop-card")]
-    public class NopCardTagHelper : TagHelper
+    public partial class NopCardTagHelper : TagHelper
     {
         [HtmlAttributeName("asp-name")] public string Name { get; set; }
         [HtmlAttributeName("asp-title")] public string Title { get; set; }
