@@ -34,9 +34,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Extensions
         /// <returns>Result</returns>
         public static async Task<bool> IsInOwnerGroupAsync(this ICustomerService customerService, Customer customer)
         {
-            // Membership is decided by role system name from NopCustomerDefaults, so renaming that
+            // Membership is decided by role system name from EevatorDefaults, so renaming that
             // constant or the stored role breaks every caller without any compile error.
-            return await customerService.IsInCustomerRoleAsync(customer, NopCustomerDefaults.OwnersRoleName);
+            return await customerService.IsInCustomerRoleAsync(customer, EevatorDefaults.OwnerRoleName);
         }
 
         /// <summary>
@@ -47,9 +47,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Extensions
         /// <returns>Result</returns>
         public static async Task<bool> IsInMaintenanceGroupAsync(this ICustomerService customerService, Customer customer)
         {
-            // Uses the maintenance manager role name. The method name does not match the name of
-            // the constant it passes, so search by constant when tracing callers.
-            return await customerService.IsInCustomerRoleAsync(customer, NopCustomerDefaults.MaintenanceManagerCustomerRoleName);
+            // Uses the maintenance role name.
+            return await customerService.IsInCustomerRoleAsync(customer, EevatorDefaults.MaintenanceRoleName);
         }
 
         /// <summary>
@@ -62,7 +61,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Extensions
         {
             // Installation management role. The method name keeps its spelling as is, and callers
             // depend on that exact name.
-            return await customerService.IsInCustomerRoleAsync(customer, NopCustomerDefaults.InstallationManagementCustomerRoleName);
+            return await customerService.IsInCustomerRoleAsync(customer, EevatorDefaults.InstallaionsRoleName);
         }
 
         /// <summary>
@@ -75,7 +74,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Extensions
         {
             // Corporate installer role, distinct from the installation management role above. A
             // user may hold both.
-            return await customerService.IsInCustomerRoleAsync(customer, NopCustomerDefaults.InstallationCorporateCustomerRoleName);
+            return await customerService.IsInCustomerRoleAsync(customer, EevatorDefaults.InstallCustomersRoleName);
         }
 
         /// <summary>
@@ -87,8 +86,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Extensions
         public static async Task<bool> IsInMaintenanceCustomersGroupAsync(this ICustomerService customerService, Customer customer)
         {
             // Corporate maintenance role, looked up by the constant spelled as it stands in
-            // NopCustomerDefaults.
-            return await customerService.IsInCustomerRoleAsync(customer, NopCustomerDefaults.MaintenanceCoprorateCustomerRoleName);
+            // EevatorDefaults.
+            return await customerService.IsInCustomerRoleAsync(customer, EevatorDefaults.MaintenanceCustomersRoleName);
         }
 
         /// <summary>
@@ -99,9 +98,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Extensions
         /// <returns>Result</returns>
         public static async Task<bool> IsInPurchaesesGroupAsync(this ICustomerService customerService, Customer customer)
         {
-            // Buyers role. The method name differs from the constant name, so match callers
-            // through the constant.
-            return await customerService.IsInCustomerRoleAsync(customer, NopCustomerDefaults.BuyersRoleName);
+            // Buyers (purchases) role.
+            return await customerService.IsInCustomerRoleAsync(customer, EevatorDefaults.PurchaesesRoleName);
         }
 
         /// <summary>
@@ -113,7 +111,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Extensions
         public static async Task<bool> IsInCustomerSupportGroupAsync(this ICustomerService customerService, Customer customer)
         {
             // Support customers role, separate from the staff support role checked next.
-            return await customerService.IsInCustomerRoleAsync(customer, NopCustomerDefaults.CustomersSupportRoleName);
+            return await customerService.IsInCustomerRoleAsync(customer, EevatorDefaults.CustomerSupportRoleName);
         }
 
         /// <summary>
@@ -125,7 +123,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Extensions
         public static async Task<bool> IsInSupportGroupAsync(this ICustomerService customerService, Customer customer)
         {
             // Staff support role. It is not the same role as the support customers role above.
-            return await customerService.IsInCustomerRoleAsync(customer, NopCustomerDefaults.SupportRoleName);
+            return await customerService.IsInCustomerRoleAsync(customer, EevatorDefaults.SupportRoleName);
         }
 
         /// <summary>
@@ -137,8 +135,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Extensions
         public static async Task<bool> IsInContractsGroupAsync(this ICustomerService customerService, Customer customer)
         {
             // The method name refers to contracts, but the role checked is the one held in
-            // ContractRoleName.
-            return await customerService.IsInCustomerRoleAsync(customer, NopCustomerDefaults.ContractRoleName);
+            // ContractsRoleName.
+            return await customerService.IsInCustomerRoleAsync(customer, EevatorDefaults.ContractsRoleName);
         }
         #endregion
     }

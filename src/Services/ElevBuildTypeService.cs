@@ -53,12 +53,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // A null or empty search text returns every build type. Otherwise only build types
             // whose name contains the text are kept.
             if (!string.IsNullOrEmpty(searchText))
-                query = query.Where(build => build.name.Contains(searchText));
+                query = query.Where(build => build.Name.Contains(searchText));
 #pragma warning restore CA1307
 
             // Sorting is by name in descending order, from Z to A, not by creation time as in the
             // other services.
-            query = query.OrderByDescending(article => article.name);
+            query = query.OrderByDescending(article => article.Name);
 
             // pageIndex starts at zero. For example, pageIndex 1 with pageSize 10 returns the 11th
             // to the 20th names. With the default pageSize everything comes back in one page.

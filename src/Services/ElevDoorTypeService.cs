@@ -76,7 +76,7 @@ public partial class ElevDoorTypeService : IElevDoorTypeService
             return null;
 
         // Short-term cache per link id. Update and delete below try to clear the same key.
-        return await _productElevDoorTypeRepository.GetByIdAsync(productElevDoorTypeId, cache => cache.PrepareKeyForShortTermCache(ElevEevatorPluginCache.ElevProductDoorTypeIdCacheKey, productElevDoorTypeId));
+        return await _productElevDoorTypeRepository.GetByIdAsync(productElevDoorTypeId, cache => cache.PrepareKeyForShortTermCache(NopEntityCacheDefaults<Domain.elev_product_door_type>.ByIdCacheKey, productElevDoorTypeId));
     }
 
     public virtual async Task InsertProductElevDoorTypeAsync(Domain.elev_product_door_type productElevDoorType)
@@ -94,7 +94,7 @@ public partial class ElevDoorTypeService : IElevDoorTypeService
         await _productElevDoorTypeRepository.InsertAsync(productElevDoorType);
 
         //cache 
-        await _staticCacheManager.RemoveByPrefixAsync(NopAIECEntityCacheDefaults<Domain.elev_product_door_type>.Prefix);
+        await _staticCacheManager.RemoveByPrefixAsync(NopEntityCacheDefaults<Domain.elev_product_door_type>.Prefix);
 
         //event notification
         await _eventPublisher.EntityInsertedAsync(productElevDoorType);
@@ -108,10 +108,8 @@ public partial class ElevDoorTypeService : IElevDoorTypeService
         await _productElevDoorTypeRepository.UpdateAsync(productElevDoorType);
 
         //cache 
-        await _staticCacheManager.RemoveByPrefixAsync(NopAIECEntityCacheDefaults<Domain.elev_product_door_type>.Prefix);
-        // The per-id key is built from the entity object rather than its Id, so it only matches
-        // the cached entry if the key formatting turns the entity into that same id.
-        await _staticCacheManager.RemoveAsync(_staticCacheManager.PrepareKey(ElevEevatorPluginCache.ElevProductDoorTypeIdCacheKey, productElevDoorType));
+        await _staticCacheManager.RemoveByPrefixAsync(NopEntityCacheDefaults<Domain.elev_product_door_type>.Prefix);
+        await _staticCacheManager.RemoveAsync(_staticCacheManager.PrepareKey(NopEntityCacheDefaults<Domain.elev_product_door_type>.ByIdCacheKey, productElevDoorType.Id));
 
         //event notification
         await _eventPublisher.EntityUpdatedAsync(productElevDoorType);
@@ -134,8 +132,8 @@ public partial class ElevDoorTypeService : IElevDoorTypeService
         await _productElevDoorTypeRepository.DeleteAsync(productElevDoorType);
 
         //cache 
-        await _staticCacheManager.RemoveByPrefixAsync(NopAIECEntityCacheDefaults<Domain.elev_product_door_type>.Prefix);
-        await _staticCacheManager.RemoveAsync(_staticCacheManager.PrepareKey(ElevEevatorPluginCache.ElevProductDoorTypeIdCacheKey, productElevDoorType));
+        await _staticCacheManager.RemoveByPrefixAsync(NopEntityCacheDefaults<Domain.elev_product_door_type>.Prefix);
+        await _staticCacheManager.RemoveAsync(_staticCacheManager.PrepareKey(NopEntityCacheDefaults<Domain.elev_product_door_type>.ByIdCacheKey, productElevDoorType.Id));
 
         //event notification
         await _eventPublisher.EntityDeletedAsync(productElevDoorType);
@@ -153,13 +151,13 @@ public partial class ElevDoorTypeService : IElevDoorTypeService
         await _elevDoorTypeRepository.DeleteAsync(elevDoorType);
 
         //cache 
-        await _staticCacheManager.RemoveByPrefixAsync(NopAIECEntityCacheDefaults<Domain.elev_door_type>.Prefix);
-        await _staticCacheManager.RemoveAsync(_staticCacheManager.PrepareKey(ElevEevatorPluginCache.ElevDoorTypeIdCacheKey, elevDoorType));
+        await _staticCacheManager.RemoveByPrefixAsync(NopEntityCacheDefaults<Domain.elev_door_type>.Prefix);
+        await _staticCacheManager.RemoveAsync(_staticCacheManager.PrepareKey(NopEntityCacheDefaults<Domain.elev_door_type>.ByIdCacheKey, elevDoorType.Id));
         // Links are read after the door type is deleted. Only their per-id cache entries are
         // dropped here; the links themselves stay in the table.
         foreach (var item in await GetProductElevDoorTypesByElevDoorTypeIdAsync(elevDoorType.Id))
         {
-            await _staticCacheManager.RemoveAsync(_staticCacheManager.PrepareKey(ElevEevatorPluginCache.ElevProductDoorTypeIdCacheKey, item));
+            await _staticCacheManager.RemoveAsync(_staticCacheManager.PrepareKey(NopEntityCacheDefaults<Domain.elev_product_door_type>.ByIdCacheKey, item.Id));
         }
         //event notification
         await _eventPublisher.EntityDeletedAsync(elevDoorType);
@@ -175,9 +173,9 @@ public partial class ElevDoorTypeService : IElevDoorTypeService
             if (!string.IsNullOrEmpty(searchText))
                 query = query.Where(x => x.Name.Contains(searchText));
 
-            // Newest first. This ordering is applied after the name filter, so paging stays stable
+            // Newest first, by id. This ordering is applied after the name filter, so paging stays stable
             // across pages.
-            query = query.OrderByDescending(x => x.CreatedOn);
+            query = query.OrderByDescending(x => x.Id);
             return query;
         }, pageIndex, pageSize);
     }
@@ -187,9 +185,9 @@ public partial class ElevDoorTypeService : IElevDoorTypeService
         if (elevDoorTypeId == 0)
             return null;
 
-        var key = NopAIECEntityCacheDefaults<Domain.elev_door_type>.ByIdCacheKey.Create(elevDoorTypeId);
+        var key = _staticCacheManager.PrepareKeyForDefaultCache(NopEntityCacheDefaults<Domain.elev_door_type>.ByIdCacheKey, elevDoorTypeId);
 
-        return await _elevDoorTypeRepository.GetByIdCachedAsync(key, elevDoorTypeId);
+        return await _elevDoorTypeRepository.GetByIdAsync(elevDoorTypeId, cache => key);
     }
 
     public virtual async Task InsertElevDoorTypeAsync(Domain.elev_door_type elevDoorType)

@@ -40,10 +40,10 @@ public partial class ElevFinishingService : IElevFinishingService
     public virtual async Task<IPagedList<elev_finishing>> GetAllElevFinishingsAsync(string searchText = null,
         int pageIndex = 0, int pageSize = int.MaxValue)
     {
-        // The search matches the colour name or the colour code exactly, not as a substring. A
+        // The search matches the name exactly, not as a substring. A
         // null or empty text returns every finishing, unordered.
         if(!string.IsNullOrEmpty(searchText))
-            return await _elevFinishingRepository.GetAllPagedAsync(query => query.Where(a => a.ColorName == searchText || ( a.ColorCode == searchText)), pageIndex, pageSize);
+            return await _elevFinishingRepository.GetAllPagedAsync(query => query.Where(a => a.Name == searchText), pageIndex, pageSize);
         else
             return await _elevFinishingRepository.GetAllPagedAsync(query => query, pageIndex, pageSize);
     }

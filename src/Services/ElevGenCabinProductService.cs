@@ -46,7 +46,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // cabin has no products, an empty list is passed on.
             var elevGenCabinProducts = await _elevGenCabinProductRepository.GetAllAsync(query =>
             {
-                return query.Where(p => p.elev_gen_cabin_id == elevGenCabin);
+                return query.Where(p => p.ElevGenCabinId == elevGenCabin);
             });
             await _elevGenCabinProductRepository.DeleteAsync(elevGenCabinProducts);
         }
@@ -70,7 +70,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // Sorted by id so callers get rows in insertion-key order rather than whatever order
             // the database returns.
             var query = from elevGenCabinProduct in _elevGenCabinProductRepository.Table
-                orderby elevGenCabinProduct.id
+                orderby elevGenCabinProduct.Id
                 select elevGenCabinProduct;
             // ToList is synchronous, so the query runs on a thread-pool thread and the caller's
             // thread is not blocked while it executes.
@@ -86,8 +86,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // Same id ordering as the full list, limited to one cabin; an unknown cabin id gives
             // an empty list.
             var query = from elevGenCabinProduct in _elevGenCabinProductRepository.Table
-                        orderby elevGenCabinProduct.id
-                        where elevGenCabinProduct.elev_gen_cabin_id == elevGenCabinId
+                        orderby elevGenCabinProduct.Id
+                        where elevGenCabinProduct.ElevGenCabinId == elevGenCabinId
                         select elevGenCabinProduct;
             // The synchronous ToList again runs on a thread-pool thread.
             return await Task.Run(() => query.ToList());

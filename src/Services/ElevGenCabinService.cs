@@ -85,15 +85,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             int pageIndex = 0,
             int pageSize = int.MaxValue)
         {
-            // Hidden cabins (is_visible false) are always left out. A manufacturer id of 0 means
+            // A manufacturer id of 0 means
             // any manufacturer, and a null searchText means no text filter. The search ignores
             // case and surrounding spaces on both sides. For example, " Glass " matches a cabin
-            // whose text is "glass wall" or whose description contains "GLASS".
+            // whose name is "glass wall" or whose description contains "GLASS".
             var query = from elevGenCabin in _elevGenCabinRepository.Table
-                        orderby elevGenCabin.text
-                        where elevGenCabin.is_visible &&
-                        (elevManufactureOfId == 0 || (elevGenCabin.elev_manufacture_of_id == elevManufactureOfId)) &&
-                        (searchText == null || elevGenCabin.text.ToLower().Trim().Contains(searchText.ToLower().Trim()) || elevGenCabin.description.ToLower().Trim().Contains(searchText.ToLower().Trim()))
+                        orderby elevGenCabin.Name
+                        where (elevManufactureOfId == 0 || (elevGenCabin.ElevManufactureOfId == elevManufactureOfId)) &&
+                        (searchText == null || elevGenCabin.Name.ToLower().Trim().Contains(searchText.ToLower().Trim()) || elevGenCabin.Description.ToLower().Trim().Contains(searchText.ToLower().Trim()))
                         select elevGenCabin;
             // pageIndex is zero-based. The default pageSize of int.MaxValue returns every match on
             // a single page.
@@ -109,8 +108,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // Reads the product repository directly rather than going through the product service.
             // It returns the same id-ordered rows for one cabin.
             var query = from elevGenCabinProduct in _elevGenCabinProductRepository.Table
-                        orderby elevGenCabinProduct.id
-                        where elevGenCabinProduct.elev_gen_cabin_id == elevGenCabinId
+                        orderby elevGenCabinProduct.Id
+                        where elevGenCabinProduct.ElevGenCabinId == elevGenCabinId
                         select elevGenCabinProduct;
             // The synchronous ToList is moved onto a thread-pool thread.
             return await Task.Run(() => query.ToList());

@@ -77,9 +77,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         }
         public virtual async Task<IList<elev_gen_emergency_security_product>> GetAllElevGenEmergencySecurityDProductsAsync(int elevGenEmergencySecurityId)
         {
-            // Only product rows whose elev_gen_emergency_security_id equals the given identifier
+            // Only product rows whose ElevGenEmergencySecurityId equals the given identifier
             // are returned; an identifier with no linked rows gives an empty list.
-            var query = await _elev_gen_emergency_security_productRepository.GetByColumnAsync(_elev_gen_emergency_security_productRepository.Table, p => p.elev_gen_emergency_security_id, elevGenEmergencySecurityId);
+            var query = _elev_gen_emergency_security_productRepository.Table.Where(p => p.ElevGenEmergencySecurityId == elevGenEmergencySecurityId);
 
             // The result is materialised here so callers get a list that no longer depends on the
             // repository query.

@@ -74,10 +74,9 @@ public class ElevGenGuidsAndHookProductService : IElevGenGuidsAndHookProductServ
     {
         var elevGenGuidsAndHookProducts = await _elevGenGuidsAndHookProductRepository.GetAllAsync(query =>
         {
-            // Ascending sort_order, then newest Id first on ties: links with sort_order 1, 1, 2
-            // and Ids 5, 9, 3 come back as 9, 5, 3.
+            // Newest Id first: links with Ids 5, 9, 3 come back as 9, 5, 3.
             return from elevGenGuidsAndHookProductss in query
-                   orderby elevGenGuidsAndHookProductss.sort_order, elevGenGuidsAndHookProductss.Id descending
+                   orderby elevGenGuidsAndHookProductss.Id descending
                    select elevGenGuidsAndHookProductss;
         });
 
@@ -86,11 +85,11 @@ public class ElevGenGuidsAndHookProductService : IElevGenGuidsAndHookProductServ
 
     /// <summary>
     /// Returns the links of one set in database order, with no sort applied, unlike the list
-    /// methods that order by sort_order; an unknown identifier gives an empty list.
+    /// methods that order by Id; an unknown identifier gives an empty list.
     /// </summary>
     public virtual async Task<IList<elev_gen_guids_and_hook_product>> GetElevGenGuidsAndHookProductsByElevGenGuidsAndHookIdAsync(int elevGenGuidsAndHookId)
     {
-        var query = _elevGenGuidsAndHookProductRepository.Table.Where(x=>x.elev_gen_guids_and_hook_id == elevGenGuidsAndHookId);
+        var query = _elevGenGuidsAndHookProductRepository.Table.Where(x=>x.ElevGenGuidsAndHookId == elevGenGuidsAndHookId);
         var elevGenGuidsAndHookProducts = await query.ToListAsync();
 
         return elevGenGuidsAndHookProducts;

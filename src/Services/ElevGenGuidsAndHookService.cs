@@ -57,13 +57,13 @@ public class ElevGenGuidsAndHookService : IElevGenGuidsAndHookService
     /// <returns>ElevGenGuidsAndHookProducts</returns>
     public virtual async Task<IList<elev_gen_guids_and_hook_product>> GetAllElevGenGuidsAndHookDProductsAsync(int elevGenGuidsAndHookId)
     {
-        // Same order as the product service's full list: sort_order ascending, then Id descending,
+        // Same order as the product service's full list: Id descending,
         // but filtered to one set.
         var elevGenGuidsAndHookProducts = await _elevGenGuidsAndHookProductRepository.GetAllAsync(query =>
         {
          return from elevGenGuidsAndHookProductss in query
-                where elevGenGuidsAndHookProductss.elev_gen_guids_and_hook_id  == elevGenGuidsAndHookId
-                   orderby elevGenGuidsAndHookProductss.sort_order, elevGenGuidsAndHookProductss.Id descending
+                where elevGenGuidsAndHookProductss.ElevGenGuidsAndHookId  == elevGenGuidsAndHookId
+                   orderby elevGenGuidsAndHookProductss.Id descending
                    select elevGenGuidsAndHookProductss;
         });
         

@@ -55,7 +55,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         }
 
         /// <summary>
-        /// Lists manufacturers newest first by created_on_utc. The default pageSize of int.MaxValue
+        /// Lists manufacturers newest first by Id. The default pageSize of int.MaxValue
         /// returns every row in a single page.
         /// </summary>
         public virtual async Task<IPagedList<Domain.elev_manufacture_of>> GetAllElevManufactureOfsAsync(string searchText = null,
@@ -66,11 +66,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                          select c);
 
             // A null, empty or whitespace search returns all manufacturers. Otherwise it filters
-            // on title containing the text, evaluated in the database.
+            // on name containing the text, evaluated in the database.
             if (!string.IsNullOrWhiteSpace(searchText))
-                query = query.Where(c => c.title.Contains(searchText));
+                query = query.Where(c => c.Name.Contains(searchText));
             // Ordering must come before ToPagedListAsync so that each page is a consistent slice.
-            return await query.OrderByDescending(c => c.created_on_utc).ToPagedListAsync(pageIndex, pageSize);
+            return await query.OrderByDescending(c => c.Id).ToPagedListAsync(pageIndex, pageSize);
         }
 
 

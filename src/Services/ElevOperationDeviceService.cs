@@ -52,10 +52,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                         orderby tempElevOperationDevice.Id
                         select tempElevOperationDevice;
 
-            // Null or empty text returns every device; otherwise only devices whose note contains
+            // Null or empty text returns every device; otherwise only devices whose name contains
             // the text.
             if (!string.IsNullOrEmpty(searchText))
-                query = query.Where(e => e.Note.Contains(searchText));
+                query = query.Where(e => e.Name.Contains(searchText));
             // The descending order overrides the ascending one above, putting the newest device
             // first; all matches load before paging.
             var elevOperationDevices = await query.OrderByDescending(e => e.Id).ToListAsync();

@@ -34,12 +34,15 @@ public partial class ElevOperationMethodService : IElevOperationMethodService
     }
 
     /// <summary>
-    /// Search text and paging values are accepted but not used, and the result is always null.
+    /// Null or empty text returns every method; otherwise only methods whose name contains the
+    /// text, newest first, one page of them.
     /// </summary>
     public virtual async Task<IPagedList<elev_operation_method>> GetAllElevOperationMethodsAsync(
         string searchText = null, int pageIndex = 0, int pageSize = int.MaxValue)
     {
-        return null;
+        return await _elevOperationMethodRepository.GetAllPagedAsync(query =>
+            string.IsNullOrEmpty(searchText) ? query.OrderByDescending(e => e.Id)
+                : query.Where(e => e.Name.Contains(searchText)).OrderByDescending(e => e.Id), pageIndex, pageSize);
     }
 
     public virtual async Task<elev_operation_method> GetElevOperationMethodByIdAsync(int elevOperationMethodId)

@@ -49,19 +49,15 @@ public partial class ElevResumeReasonService : IElevResumeReasonService
         int pageIndex = 0, 
         int pageSize = int.MaxValue)
     {
-        // The filter is built on the repository query and paged by the repository, so searching,
-        // the soft-delete filter and the ordering all run before paging; with the default page
+        // The filter is built on the repository query and paged by the repository, so searching
+        // and the ordering both run before paging; with the default page
         // size of int.MaxValue every match comes back in one page.
         return await _elevResumeReasonRepository.GetAllPagedAsync(query =>
         {
             // A null, empty or whitespace-only search text applies no name filter, so every reason
-            // not marked deleted is listed.
+            // is listed.
             if (!string.IsNullOrWhiteSpace(searchText))
                 query = query.Where(c => c.Name.Contains(searchText));
-            
-            // Reasons flagged as deleted are hidden from this list only; fetching by id below
-            // applies no such filter and can still return them.
-            query = query.Where(c => c.Deleted == false);
 
             // Ordering by name keeps page boundaries stable, so the same page index returns the
             // same rows between calls.

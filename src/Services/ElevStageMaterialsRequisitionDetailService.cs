@@ -119,16 +119,14 @@ public partial class ElevStageMaterialsRequisitionDetailService : IElevStageMate
     /// </summary>
     public virtual bool IsProductForMaterialsRequisitionParentFound(int elevStageMaterialsRequisitionId, int productId)
     {
-        // Only lines whose IsProductChild is false count, so a product present in this requisition
-        // only as a child line is reported as not found.
+        // Every line of this requisition counts.
         var product = from p in _elevStageMaterialsRequisitionDetailRepository.Table
                       where p.ElevStageMaterialsRequisitionId.Equals(elevStageMaterialsRequisitionId)
-                      where p.IsProductChild.Equals(false)
                       where p.ProductId.Equals(productId)
                       select p;
 
         // Any stops at the first matching row, and the call runs synchronously, blocking the
-        // caller until the database answers; true means the product is already a top-level line of
+        // caller until the database answers; true means the product is already a line of
         // this requisition.
         return product.Any();
     }

@@ -14,14 +14,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     {
         #region Fields
 
-        private readonly IRepository<elev_stage_type> _repository;
+        private readonly IRepository<elev_stage_materials_requisition> _repository;
         private readonly IRepository<elev_stage_materials_requisition_detail> _repositoryDetail;
 
         #endregion
 
         #region Ctor
 
-        public ElevStageMaterialsRequisitionService(IRepository<elev_stage_type> repository,
+        public ElevStageMaterialsRequisitionService(IRepository<elev_stage_materials_requisition> repository,
                                                     IRepository<elev_stage_materials_requisition_detail> repositoryDetail)
         {
             _repository = repository;
@@ -76,34 +76,33 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         {
             // Filters are added one at a time onto the same query, so nothing reaches the database
             // until the paged list is built at the end.
-            var query = await _repository.GetQueryAsync();
+            var query = _repository.Table;
 
-            // The corporation filter is applied unconditionally, unlike the other filters, so the
-            // default of zero matches only rows whose corporation_id is zero rather than every
-            // company.
-            query = query.Where(s => s.corporation_id == corporationId);
+            // Zero or a negative value means "any corporation", as for the other filters.
+            if (corporationId > 0)
+                query = query.Where(s => s.CorporationId == corporationId);
 
             // Zero or a negative value means "any stage", so callers can leave it at the default
             // to skip the filter.
             if (stageId > 0)
-                query = query.Where(s => s.stage_id == stageId);
+                query = query.Where(s => s.StageId == stageId);
 
             if (contractId > 0)
-                query = query.Where(s => s.contract_id == contractId);
+                query = query.Where(s => s.ContractId == contractId);
 
-            // The elevator identifier is compared against elev_stage_id, not a separate elevator
-            // column; a value of zero or less skips this filter.
+            // The elevator identifier is compared against ElevGenElevatorId; a value of zero or
+            // less skips this filter.
             if (elevatorId > 0)
-                query = query.Where(s => s.elev_stage_id == elevatorId);
+                query = query.Where(s => s.ElevGenElevatorId == elevatorId);
 
             // Both date bounds are inclusive: a row created exactly at startRangeUtc or
             // endRangeUtc is kept. Values are compared as given, so callers pass UTC to match
-            // created_on_utc.
+            // CreatedOnUtc.
             if (startRangeUtc.HasValue)
-                query = query.Where(d => startRangeUtc.Value <= d.created_on_utc);
+                query = query.Where(d => startRangeUtc.Value <= d.CreatedOnUtc);
 
             if (endRangeUtc.HasValue)
-                query = query.Where(d => endRangeUtc.Value >= d.created_on_utc);
+                query = query.Where(d => endRangeUtc.Value >= d.CreatedOnUtc);
 
             // With the default page size of int.MaxValue every matching row comes back as one
             // page; pageIndex 0 is the first page. The searchText parameter does not take part in

@@ -56,26 +56,26 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             DateTime? createdToUtc = null,
             int pageIndex = 0, int pageSize = int.MaxValue)
         {
-            var query = await _repository.GetQueryAsync();
+            var query = _repository.Table;
 
             // Zero or a negative identifier means "any", so the default arguments return every
             // resume record with no filtering at all.
             if (stageDetailId > 0)
-                query = query.Where(s => s.stage_detail_id == stageDetailId);
+                query = query.Where(s => s.StageId == stageDetailId);
 
             // Same rule as the stage detail filter: only positive reason identifiers narrow the
             // result.
             if (resumeReasonId > 0)
-                query = query.Where(d => d.resume_reason_id == resumeReasonId);
+                query = query.Where(d => d.ResumeReasonId == resumeReasonId);
 
             // Both date bounds are inclusive and either may be left null to leave that side of the
             // range open; for example, only createdToUtc set returns everything up to and
             // including that moment.
             if (createdFromUtc.HasValue)
-                query = query.Where(d => createdFromUtc.Value <= d.created_on_utc);
+                query = query.Where(d => createdFromUtc.Value <= d.ResumeDateUtc);
 
             if (createdToUtc.HasValue)
-                query = query.Where(d => createdToUtc.Value >= d.created_on_utc);
+                query = query.Where(d => createdToUtc.Value >= d.ResumeDateUtc);
 
             // The default page size of int.MaxValue loads every matching row into a single page.
             return await query.ToPagedListAsync(pageIndex, pageSize);

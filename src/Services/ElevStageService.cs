@@ -1,5 +1,6 @@
 using AutoMapper;
 using Nop.Core;
+using Nop.Core.Caching;
 using Nop.Data;
 using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Plugin.FenriNia.Eevator.Domain;
@@ -61,7 +62,7 @@ public partial class ElevStageService : IElevStageService
         var elevStages = await _elevStageRepository.GetAllAsync(query =>
         {
             return from sc in query
-                    where sc.deleted == false 
+                    where sc.Deleted == false 
                     select sc;
         }, cache => default);
 
@@ -70,18 +71,17 @@ public partial class ElevStageService : IElevStageService
 
     public virtual IList<StageDto> GetAllElevStagesProjected()
     {
-        // Selecting only four columns into StageDto keeps the query light. Callers get no other
+        // Selecting only the id and name into StageDto keeps the query light. Callers get no other
         // stage fields, and nothing is cached.
-        var elevStages = _elevStageRepository.GetAllProjectedOnly(query =>
+        var elevStages = GetAllProjectedOnly(_elevStageRepository, query =>
         {
             return from sc in query
-                    where sc.deleted == false
+                    where sc.Deleted == false
                     select new StageDto
                     {
-                        Id = sc.id,
-                        Counter = sc.counter,
-                        ElevatorNumber = sc.elevator_number,
-                        MonitorNumber = sc.monitor_number
+                        Id = sc.Id,
+                        Name = sc.Name,
+                        ElevStageId = sc.Id
                     };
         }, cache => default);
 
@@ -89,24 +89,19 @@ public partial class ElevStageService : IElevStageService
     }
 
     /// <summary>
-    /// Only undeleted details of this stage are returned. An unknown or zero stageId gives an empty
+    /// The details of this stage are returned. An unknown or zero stageId gives an empty
     /// list, not null.
     /// </summary>
     public virtual IList<StageDetailDto> GetAllElevStageDetailsProjected(int stageId)
     {
-        var elevStageDetails = _elevStageDetailRepository.GetAllProjectedOnly(query =>
+        var elevStageDetails = GetAllProjectedOnly(_elevStageDetailRepository, query =>
         {
             return from sd in query
-                    where sd.deleted == false && sd.stage_id == stageId
+                    where sd.ElevStageId == stageId
                     select new StageDetailDto
                     {
-                        Id = sd.id,
-                        Start = sd.start,
-                        End = sd.end,
-                        TravelTime = sd.travel_time,
-                        ObjectionTimeStart = sd.objection_time_start,
-                        ObjectionTimeEnd = sd.objection_time_end,
-                        StageId = sd.stage_id
+                        id = sd.Id,
+                        name = sd.StageNote
                     };
         }, cache => default);
 
@@ -131,34 +126,34 @@ public partial class ElevStageService : IElevStageService
         var elevStages = await _elevStageRepository.GetAllPagedAsync(query =>
         {
             if (isWorking.HasValue)
-                query = query.Where(p => p.is_working == isWorking.Value);
+                query = query.Where(p => p.IsWorking == isWorking.Value);
 
             if(isFinished.HasValue)
-                query = query.Where(p => p.is_finished == isFinished.Value);
+                query = query.Where(p => p.IsFinished == isFinished.Value);
 
             // Zero or a negative contractId means any contract, so a real contract id must be
             // positive.
             if (contractId > 0)
-                query = query.Where(p => p.contract_id == contractId);
+                query = query.Where(p => p.ContractId == contractId);
 
             // The lower bound is inclusive: a stage starting exactly at startRangeUtc is kept.
             if (startRangeUtc.HasValue)
-                query = query.Where(p => startRangeUtc.Value <= p.date_start_utc);
+                query = query.Where(p => startRangeUtc.Value <= p.StartDateUtc);
 
             // Stages with no finish date are always kept here, so stages still running fall inside
             // any end range. The bound is inclusive for finished ones.
             if (endRangeUtc.HasValue)
-                query = query.Where(p => p.date_finish_utc == null || endRangeUtc.Value >= p.date_finish_utc);
+                query = query.Where(p => p.EndDateUtc == null || endRangeUtc.Value >= p.EndDateUtc);
 
             // A whitespace-only search is ignored. Otherwise the text is a substring match on
-            // either the monitor number or the elevator number.
+            // the stage name.
             if (!string.IsNullOrWhiteSpace(searchText))
-                query = query.Where(p => p.monitor_number.Contains(searchText) || p.elevator_number.Contains(searchText));
+                query = query.Where(p => p.Name.Contains(searchText));
 
             // The deleted filter is applied after all optional filters, so none of them can let a
             // deleted stage through. Ordering by the unique id, highest first, keeps page
             // boundaries stable between requests.
-            return query.Where(p => p.deleted == false).OrderByDescending(p => p.id);
+            return query.Where(p => p.Deleted == false).OrderByDescending(p => p.Id);
         }, pageIndex, pageSize);
 
         return elevStages;
@@ -176,7 +171,7 @@ public partial class ElevStageService : IElevStageService
 
         // A soft-deleted stage is reported as not found, the same as a missing id. Callers see
         // null in both cases.
-        if(elevStage != null && elevStage.deleted)
+        if(elevStage != null && elevStage.Deleted)
         {
             return null;
         }
@@ -187,12 +182,6 @@ public partial class ElevStageService : IElevStageService
     public virtual async Task<elev_stage_detail> GetElevStageDetailByIdAsync(int elevStageDetailId)
     {
         var elevStageDetail = await _elevStageDetailRepository.GetByIdAsync(elevStageDetailId, cache => default);
-
-        // Soft-deleted details are hidden the same way as stages.
-        if (elevStageDetail != null && elevStageDetail.deleted)
-        {
-            return null;
-        }
 
         return elevStageDetail;
     }
@@ -225,5 +214,15 @@ public partial class ElevStageService : IElevStageService
     public virtual async Task UpdateElevStageDetailAsync(elev_stage_detail elevStageDetail)
     {
         await _elevStageDetailRepository.UpdateAsync(elevStageDetail);
+    }
+
+    /// <summary>
+    /// Runs a projecting query over the repository's table and returns its rows; nothing is cached
+    /// </summary>
+    private static IList<TResult> GetAllProjectedOnly<TEntity, TResult>(IRepository<TEntity> repository,
+        Func<IQueryable<TEntity>, IQueryable<TResult>> func, Func<IStaticCacheManager, CacheKey> getCacheKey = null)
+        where TEntity : BaseEntity
+    {
+        return func(repository.Table).ToList();
     }
 }

@@ -45,24 +45,24 @@ public partial class ElevStageStopService : IElevStageStopService
         {
             // Zero means any stage detail. Only positive ids filter.
             if (stageDetailId > 0)
-                query = query.Where(q => q.stage_detail_id == stageDetailId);
+                query = query.Where(q => q.StageId == stageDetailId);
 
             // Zero means any stop reason.
             if (stopReasonId > 0)
-                query = query.Where(q => q.stop_reason_id == stopReasonId);
+                query = query.Where(q => q.StopReasonId == stopReasonId);
 
             // The lower bound is inclusive and the upper bound below is exclusive, so the ranges
             // are half-open. Querying midnight to the next midnight, then that midnight onward,
             // counts a stop starting exactly at midnight once.
             if (createdFromUtc.HasValue)
-                query = query.Where(q => createdFromUtc.Value <= q.start_timeutc);
+                query = query.Where(q => createdFromUtc.Value <= q.StopDateUtc);
 
             if (createdToUtc.HasValue)
-                query = query.Where(q => createdToUtc.Value > q.start_timeutc);
+                query = query.Where(q => createdToUtc.Value > q.StopDateUtc);
 
             // Newest stops come first. Stops sharing a start time have no fixed order, so paging
             // among them can shift between calls.
-            return query.Where(q => q.deleted == false).OrderByDescending(q => q.start_timeutc);
+            return query.OrderByDescending(q => q.StopDateUtc);
         }, pageIndex, pageSize);
 
         return elevStageStops;
@@ -76,12 +76,6 @@ public partial class ElevStageStopService : IElevStageStopService
     public virtual async Task<elev_stage_stop> GetElevStageStopByIdAsync(int elevStageStopId)
     {
         var elevStageStop = await _elevStageStopRepository.GetByIdAsync(elevStageStopId, cache => default);
-
-        // A soft-deleted stop is returned as null, indistinguishable from an unknown id.
-        if (elevStageStop != null && elevStageStop.deleted)
-        {
-            return null;
-        }
 
         return elevStageStop;
     }

@@ -43,7 +43,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             int pageIndex = 0,
             int pageSize = int.MaxValue)
         {
-            // Same paging contract as the report search. With no text, every live reason is
+            // Same paging contract as the report search. With no text, every reason is
             // returned in one page by default.
             var all = await _elevStopResonRepository.GetAllPagedAsync(query =>
             {
@@ -51,21 +51,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                 // text.
                 if (searchText?.Trim()?.Length > 0)
                 {
-                    // A null text column does not match. The "== true" turns null into false so
-                    // the condition is still a plain boolean when translated.
+                    // A null text column does not match. The null check keeps
+                    // the condition a plain boolean when translated.
                     query = query.Where(s =>
-                         (s.reason_ara? .Contains(searchText) == true) ||
-                         (s.reason_ara? .Contains(searchText) == true) ||
-                         (s.reason_eng?.Contains(searchText) == true));
+                         (s.Name != null && s.Name.Contains(searchText)) ||
+                         (s.Name != null && s.Name.Contains(searchText)) ||
+                         (s.FullDesription != null && s.FullDesription.Contains(searchText)));
                 }
 
-                //load only live
-                query = query.Where(c => c.isdeleted == false);
-
               
-                // Sorted by the reason_ara text. Rows where reason_ara is null sort wherever the
+                // Sorted by the Name text. Rows where Name is null sort wherever the
                 // database puts nulls.
-                return query.OrderBy(d => d.reason_ara);
+                return query.OrderBy(d => d.Name);
             }, pageIndex, pageSize);
 
             return all;

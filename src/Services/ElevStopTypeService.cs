@@ -41,7 +41,7 @@ public partial class ElevStopTypeService : IElevStopTypeService
     {
         // A null stop type id is mapped to 0, so it is looked up like any other id; the default
         // page size of int.MaxValue means every linked product id is returned in a single page.
-        return (await GetProductElevStopTypesByElevStopTypeIdAsync(elevStopTypeId ?? 0)).Select(p => p.product_id).ToList();
+        return (await GetProductElevStopTypesByElevStopTypeIdAsync(elevStopTypeId ?? 0)).Select(p => p.ProductId).ToList();
     }
 
     /// <summary>
@@ -53,8 +53,8 @@ public partial class ElevStopTypeService : IElevStopTypeService
         // Ordering by id keeps the links of a product in insertion order, so callers see a stable
         // sequence across calls.
         var query = from pc in _productStopTypeRepository.Table
-                    where pc.product_id == productId
-                    orderby pc.id
+                    where pc.ProductId == productId
+                    orderby pc.Id
                     select pc;
 
         return await query.ToListAsync();
@@ -73,8 +73,8 @@ public partial class ElevStopTypeService : IElevStopTypeService
         // The orderby on id is needed for paging: without a fixed order, consecutive pages could
         // repeat or skip records.
         var query = from pc in _productStopTypeRepository.Table
-                    where pc.elev_stop_type_id == elevStopTypeId
-                    orderby pc.id
+                    where pc.ElevStopTypeId == elevStopTypeId
+                    orderby pc.Id
                     select pc;
 
         // With the default pageSize of int.MaxValue all matching links come back as one page; an
@@ -123,7 +123,7 @@ public partial class ElevStopTypeService : IElevStopTypeService
         // match in list order, so when a pair is duplicated the later copies are never returned.
         foreach (var productStopType in source)
         {
-            if (productStopType.product_id == productId && productStopType.elev_stop_type_id == elevStopTypeId)
+            if (productStopType.ProductId == productId && productStopType.ElevStopTypeId == elevStopTypeId)
             {
                 return productStopType;
             }
@@ -169,11 +169,11 @@ public partial class ElevStopTypeService : IElevStopTypeService
             // Blank or whitespace-only search text applies no filter, so every stop type is
             // listed.
             if (!string.IsNullOrWhiteSpace(searchText))
-                query = query.Where(elevStopType => elevStopType.name.Contains(searchText) || elevStopType.description.Contains(searchText));
+                query = query.Where(elevStopType => elevStopType.Name.Contains(searchText) || elevStopType.FullDescription.Contains(searchText));
 
             // Sorting by name is applied after the filter and before paging, so page boundaries
             // follow name order.
-            query = query.OrderBy(elevStopType => elevStopType.name);
+            query = query.OrderBy(elevStopType => elevStopType.Name);
 
             return query;
         }, pageIndex, pageSize);

@@ -54,11 +54,11 @@ public partial class ElevTypeService : IElevTypeService
 		{
 			// Whitespace-only text is treated as no search, so every elevator type is returned.
 			if (!string.IsNullOrWhiteSpace(searchText))
-				query = query.Where(elevType => elevType.name.Contains(searchText) || elevType.description.Contains(searchText));
+				query = query.Where(elevType => elevType.Name.Contains(searchText) || elevType.FullDescription.Contains(searchText));
 
 			// The name ordering happens before paging, which keeps each page consistent across
 			// requests.
-			query = query.OrderBy(elevType => elevType.name);
+			query = query.OrderBy(elevType => elevType.Name);
 
 			return query;
 		}, pageIndex, pageSize);
