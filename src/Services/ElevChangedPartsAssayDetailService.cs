@@ -72,7 +72,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         {
             // Ordered by detail id ascending so the full list is stable between calls.
             var query = (from c in _elevChangedPartsAssayDetailRepository.Table
-                         orderby c.id_elev_changed_parts_assay_detail
+                         orderby c.Id
                          select c);
             return await query.ToListAsync();
         }
@@ -82,8 +82,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // Descending id puts the most recently inserted lines of one assay first; an unknown
             // assay id yields an empty list.
             var query = (from c in _elevChangedPartsAssayDetailRepository.Table
-                         where c.id_elev_changed_parts_assay == elevChangedPartsAssayId
-                         orderby c.id_elev_changed_parts_assay_detail descending
+                         where c.ElevChangedPartsAssayId == elevChangedPartsAssayId
+                         orderby c.Id descending
                          select c);
 
             return await query.ToListAsync();

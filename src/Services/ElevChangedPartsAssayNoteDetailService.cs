@@ -76,7 +76,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         {
             // Ascending detail id keeps the full list in a stable order.
             var query = (from c in _elevChangedPartsAssayDetailRepository.Table
-                         orderby c.id_elev_changed_parts_assay_note_detail
+                         orderby c.Id
                          select c);
             return await query.ToListAsync();
         }
@@ -86,8 +86,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // Descending id lists the newest lines of one note first; an unknown note id gives an
             // empty list.
             var query = (from c in _elevChangedPartsAssayDetailRepository.Table
-                         where c.id_elev_changed_parts_assay_note == elevChangedPartsAssayNoteId
-                         orderby c.id_elev_changed_parts_assay_note_detail descending
+                         where c.ElevChangedPartsAssayNoteId == elevChangedPartsAssayNoteId
+                         orderby c.Id descending
                          select c);
 
             return await query.ToListAsync();

@@ -45,7 +45,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// <summary>
         /// Gets all elevChangedPartsAssayNotes
         /// </summary>
-        /// <param name="searchText">Search text searches across repairAreaSurvey, lineBondingWireMachine, moreLowerLimit and consumablesUsage</param>
+        /// <param name="searchText">Search text searches the note text</param>
         public virtual async Task<IPagedList<elev_changed_parts_assay_note>> GetAllElevChangedPartsAssayNotesAsync(string searchText = null, int pageIndex = 0, int pageSize = int.MaxValue)
         {
             var query = _elevChangedPartsAssayNoteRepository.Table;
@@ -53,10 +53,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // A null or empty searchText skips filtering, so every note is listed. A text of only
             // spaces still filters, because it is not empty.
             if (!string.IsNullOrEmpty(searchText))
-                query = query.Where(x => (x.repairAreaSurvey != null && x.repairAreaSurvey.Contains(searchText)) ||
-                                         (x.lineBondingWireMachine != null && x.lineBondingWireMachine.Contains(searchText)) ||
-                                         (x.moreLowerLimit != null && x.moreLowerLimit.Contains(searchText)) ||
-                                         (x.consumablesUsage != null && x.consumablesUsage.Contains(searchText))
+                query = query.Where(x => (x.Note != null && x.Note.Contains(searchText))
                 );
 
             // The sort must come before paging. Otherwise the rows on each page would follow no

@@ -47,7 +47,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// <summary>
         /// Gets all elevChangedPartsAssays
         /// </summary>
-        /// <param name="searchText">Search text searches across elevFactoryNum, buildingLocation, buildingName, plotNumber and elevatorNum</param>
+        /// <param name="searchText">Search text searches across Region and ElevatorNum</param>
         public virtual async Task<IPagedList<elev_changed_parts_assay>> GetAllElevChangedPartsAssaysAsync(bool customerApproved = false, string elevatorNum = null,
             DateTime? createdFromUtc = null, DateTime? createdToUtc = null, string searchText = null, int pageIndex = 0, int pageSize = int.MaxValue)
         {
@@ -56,11 +56,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // A null or empty searchText leaves the query unfiltered, so every assessment is
             // returned. Only this text narrows the results here.
             if (!string.IsNullOrEmpty(searchText))
-                query = query.Where(x => (x.elevFactoryNum != null && x.elevFactoryNum.Contains(searchText)) ||
-                                         (x.buildingLocation != null && x.buildingLocation.Contains(searchText)) ||
-                                         (x.buildingName != null && x.buildingName.Contains(searchText)) ||
-                                         (x.plotNumber != null && x.plotNumber.Contains(searchText)) ||
-                                         (x.elevatorNum != null && x.elevatorNum.Contains(searchText))
+                query = query.Where(x => (x.Region != null && x.Region.Contains(searchText)) ||
+                                         (x.ElevatorNum != null && x.ElevatorNum.Contains(searchText))
                 );
 
             // Ordering by Id descending gives newest-first results. This must happen before

@@ -80,7 +80,7 @@ public partial class ElevDismissalNoticeDetailService : IElevDismissalNoticeDeta
         return await _repositoryElevDismissalNoticeDetail.GetAllAsync(async query =>
         {
             // Ordering by id gives a stable list in insertion order of the keys.
-            return query.OrderBy(elevDismissalNoticeDetail => elevDismissalNoticeDetail.id);
+            return query.OrderBy(elevDismissalNoticeDetail => elevDismissalNoticeDetail.Id);
         }, cache => default);
     }
 
@@ -94,7 +94,7 @@ public partial class ElevDismissalNoticeDetailService : IElevDismissalNoticeDeta
         // This query matches only on the notice id and adds no ordering, so rows come back in
         // whatever order the database returns them.
         var query = from elevDismissalNoticeDetail in _repositoryElevDismissalNoticeDetail.Table
-                    where elevDismissalNoticeDetail.elev_dismissal_notice_id == elevDismissalNoticeId
+                    where elevDismissalNoticeDetail.ElevDismissalNoticeId == elevDismissalNoticeId
                     select elevDismissalNoticeDetail;
 
         // Returns an empty list, not null, when the notice has no details.

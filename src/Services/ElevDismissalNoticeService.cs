@@ -42,7 +42,7 @@ public partial class ElevDismissalNoticeService : IElevDismissalNoticeService
     public virtual async Task DeleteElevDismissalNoticeAsync(elev_dismissal_notice elevDismissalNotice)
     {
         //delete elev dismissal notice details
-        await _elevDismissalNoticeDetailService.DeleteElevDismissalNoticeDetailsAsync(elevDismissalNotice.id);
+        await _elevDismissalNoticeDetailService.DeleteElevDismissalNoticeDetailsAsync(elevDismissalNotice.Id);
 
         // The details are removed before the notice so that no detail row is left pointing at a
         // notice that no longer exists.
@@ -54,9 +54,9 @@ public partial class ElevDismissalNoticeService : IElevDismissalNoticeService
     /// </summary>
     /// <param name="corporationId">Filter by corporation</param>
     /// <param name="fromMaintenanceDepartment">Filter by maintenance department origin; null to load all items</param>
-    /// <param name="createdFromUtc">Filter items by created date; null to load all items</param>
-    /// <param name="createdToUtc">Filter items by created date; null to load all items</param>
-    /// <param name="searchText">Filter by e-mail text</param>
+    /// <param name="createdFromUtc">Filter items by notice date; null to load all items</param>
+    /// <param name="createdToUtc">Filter items by notice date; null to load all items</param>
+    /// <param name="searchText">Filter by title or notice number text</param>
     /// <param name="pageIndex">Page index</param>
     /// <param name="pageSize">Page size</param>
     /// <returns>Elev dismissal notices</returns>
@@ -69,41 +69,39 @@ public partial class ElevDismissalNoticeService : IElevDismissalNoticeService
 
         //Filter elev dismissal notice by corporation
         if (corporationId > 0)
-            query = query.Where(elevDismissalNotice => elevDismissalNotice.corporation_id == corporationId);
+            query = query.Where(elevDismissalNotice => elevDismissalNotice.CorporationId == corporationId);
 
-        //Filter elev dismissal notice by creation date
+        //Filter elev dismissal notice by notice date
         if (createdFromUtc.HasValue)
-            query = query.Where(elevDismissalNotice => elevDismissalNotice.created_on >= createdFromUtc.Value);
+            query = query.Where(elevDismissalNotice => elevDismissalNotice.NoticeDate >= createdFromUtc.Value);
 
         // Both date bounds are inclusive. A bound of 2024-05-10 00:00 as createdToUtc keeps a
-        // notice created at 00:00 that day but drops one created at 09:30. Callers wanting a whole
+        // notice dated 00:00 that day but drops one dated 09:30. Callers wanting a whole
         // day must pass the end of that day or the start of the next.
         if (createdToUtc.HasValue)
-            query = query.Where(elevDismissalNotice => elevDismissalNotice.created_on <= createdToUtc.Value);
+            query = query.Where(elevDismissalNotice => elevDismissalNotice.NoticeDate <= createdToUtc.Value);
 
         //Filter elev dismissal notice by maintenance department
         if (fromMaintenanceDepartment.HasValue)
-            query = query.Where(elevDismissalNotice => elevDismissalNotice.from_maintenance_department == fromMaintenanceDepartment);
+            query = query.Where(elevDismissalNotice => elevDismissalNotice.FromMaintenanceDeparment == fromMaintenanceDepartment);
 
-        // Null, empty or whitespace-only text applies no e-mail filter, so all notices that pass
+        // Null, empty or whitespace-only text applies no text filter, so all notices that pass
         // the other filters are returned.
         if (!string.IsNullOrWhiteSpace(searchText))
         {
-            // A notice matches when any one of the three e-mail columns contains the text.
+            // A notice matches when its title or its number contains the text.
             // LinqToDB turns Contains into a SQL LIKE, so case sensitivity follows the database
             // collation.
             query = from c in query
                     where
-                        c.regional_manager_email.Contains(searchText)
+                        c.Title.Contains(searchText)
                         ||
-                        c.salesman_email.Contains(searchText)
-                        ||
-                        c.handle_email.Contains(searchText)
+                        c.DismissalNoticeNum.Contains(searchText)
                     select c;
         }
 
         //Order date
-        query = query.OrderByDescending(elevDismissalNotice => elevDismissalNotice.created_on);
+        query = query.OrderByDescending(elevDismissalNotice => elevDismissalNotice.NoticeDate);
 
         // pageIndex is zero-based. The int.MaxValue default page size returns every match as one
         // page, for example 35 matches with pageSize 10 and pageIndex 3 gives the last 5.

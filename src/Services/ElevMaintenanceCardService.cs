@@ -20,16 +20,22 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 
         private readonly IRepository<elev_maintenance_card> _elevMaintenanceCardRepository;
         private readonly IRepository<elev_maintenance_card_visits> _elevMaintenanceCardVisitsRepository;
+        private readonly IRepository<elev_maintenance_contract> _elevMaintenanceContractRepository;
+        private readonly IRepository<elev_contract> _elevContractRepository;
 
         #endregion
 
         #region Ctor
 
         public ElevMaintenanceCardService(IRepository<elev_maintenance_card> elevMaintenanceCardRepository,
-                                          IRepository<elev_maintenance_card_visits> elevMaintenanceCardVisitsRepository)
+                                          IRepository<elev_maintenance_card_visits> elevMaintenanceCardVisitsRepository,
+                                          IRepository<elev_maintenance_contract> elevMaintenanceContractRepository,
+                                          IRepository<elev_contract> elevContractRepository)
         {
             _elevMaintenanceCardRepository = elevMaintenanceCardRepository;
             _elevMaintenanceCardVisitsRepository = elevMaintenanceCardVisitsRepository;
+            _elevMaintenanceContractRepository = elevMaintenanceContractRepository;
+            _elevContractRepository = elevContractRepository;
         }
 
         #endregion
@@ -42,16 +48,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 
         public virtual async Task DeleteElevMaintenanceCardVisitsAsync(elev_maintenance_card_visits elevMaintenanceCardVisits)
         {
-            // This removes the row through the repository. The visit lists above hide only rows
-            // whose deleted flag is true.
+            // This removes the row through the repository.
             await _elevMaintenanceCardVisitsRepository.DeleteAsync(elevMaintenanceCardVisits);
         }
 
         public virtual async Task<IList<elev_maintenance_card_visits>> GetElevMaintenanceCardVisitsByMaintenanceCardIdAsync(int elevMaintenanceCardId)
         {
             var query = _elevMaintenanceCardVisitsRepository.Table;
-            // Rows flagged as deleted are hidden from this list.
-            var visits = query.Where(q => q.elevator_maintenance_card_id == elevMaintenanceCardId && q.deleted == false).ToList();
+            var visits = query.Where(q => q.ElevMaintenanceCardId == elevMaintenanceCardId).ToList();
 
             return visits;
         }
@@ -59,10 +63,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         public virtual async Task<IList<elev_maintenance_card_visits>> GetAllElevMaintenanceCardVisitsNotSignedByCustomerAsync(int elevMaintenanceCardId)
         {
             var query = _elevMaintenanceCardVisitsRepository.Table;
-            // A visit is unsigned when it has no customer signature. A null
-            // visits_signing_not_required is treated the same as false.
-            var visits = query.Where(q => q.elevator_maintenance_card_id == elevMaintenanceCardId && q.signature_customer == null
-                               && q.deleted == false && (!q.visits_signing_not_required.HasValue || q.visits_signing_not_required == false)).ToList();
+            // A visit is unsigned when it has no customer signature.
+            var visits = query.Where(q => q.ElevMaintenanceCardId == elevMaintenanceCardId && q.CustomerSignature != true).ToList();
 
             return visits;
         }
@@ -87,48 +89,48 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             if (freeMaintenance == false || paidMaintenance == false || quickMaintenance == false)
             {
                 if (freeMaintenance == true)
-                    query = query.Where(q => q.free_maintenance == freeMaintenance);
+                    query = query.Where(q => q.FreeMaintenanceType == freeMaintenance);
                 if (paidMaintenance == true)
-                    query = query.Where(q => q.paid_maintenance == paidMaintenance);
+                    query = query.Where(q => q.PaidMaintenanceType == paidMaintenance);
                 
                 if (quickMaintenance == true)
-                    query = query.Where(q => q.quick_maintenance == quickMaintenance);
+                    query = query.Where(q => q.QuickMaintenanceType == quickMaintenance);
             }
 
             // This defaults to false, so callers get only cards whose maintenance has not ended
-            // unless they pass null to include every card.
+            // unless they pass null to include every card. No end state recorded counts as not ended.
             if (maintenanceEnded.HasValue)
-                query = query.Where(q => q.maintenance_ended == maintenanceEnded);
+                query = query.Where(q => (q.MaintenanceEnded ?? false) == maintenanceEnded);
 
             if (!string.IsNullOrEmpty(elevatorNum))
-                query = query.Where(q => q.elevator_num == elevatorNum);
+                query = query.Where(q => q.ElevatorNum == elevatorNum);
 
             if (customerId > 0)
-                query = query.Where(q => q.customer_id == customerId);
+                query = query.Where(q => q.CustomerId == customerId);
 
             if(maintenanceContractId > 0)
-                query = query.Where(q => q.maintenance_contract_id == maintenanceContractId);
+                query = query.Where(q => q.MaintenanceContractId == maintenanceContractId);
 
             if (installContractId > 0)
-                query = query.Where(q => q.install_contract_id == installContractId);
+                query = query.Where(q => q.InstallContractId == installContractId);
 
             // Both date bounds apply to the maintenance contract's creation time, not the card's,
             // and both are inclusive.
             if(startRangeUtc.HasValue)
-                query = query.Where(q => q.maintenance_contract.created_on_utc >= startRangeUtc);
+                query = query.Where(q => _elevMaintenanceContractRepository.Table.Any(c => c.Id == q.MaintenanceContractId && c.CreatedOnUtc >= startRangeUtc));
 
             if (endRangeUtc.HasValue)
-                query = query.Where(q => q.maintenance_contract.created_on_utc <= endRangeUtc);
+                query = query.Where(q => _elevMaintenanceContractRepository.Table.Any(c => c.Id == q.MaintenanceContractId && c.CreatedOnUtc <= endRangeUtc));
 
             // The elevator number must match exactly, while contract numbers match on any
             // substring.
             if (!string.IsNullOrEmpty(searchText))
-                query = query.Where(q => q.elevator_num == searchText ||
-                    q.maintenance_contract.contract_num.Contains(searchText) ||
-                    q.install_contract.contract_num.Contains(searchText));
+                query = query.Where(q => q.ElevatorNum == searchText ||
+                    _elevMaintenanceContractRepository.Table.Any(c => c.Id == q.MaintenanceContractId && c.MaintenanceContractNum.Contains(searchText)) ||
+                    _elevContractRepository.Table.Any(c => c.Id == q.InstallContractId && c.ContractNum.Contains(searchText)));
 
             // Ordering comes before paging so that pages are stable, with the newest cards first.
-            query = query.OrderByDescending(q => q.created_on_utc);
+            query = query.OrderByDescending(q => q.CreatedOnUtc);
 
             return await query.ToPagedListAsync(pageIndex, pageSize);
         }
@@ -142,12 +144,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         public virtual async Task<elev_maintenance_card_visits> GetReadyVisitToSignByCustomerIdAsync(int customerId)
         {
             var query = _elevMaintenanceCardVisitsRepository.Table;
-            // Only finished visits that still need the customer's signature are selected. A null
-            // visits_signing_not_required counts as signing required.
-            var visits = query.Where(q => q.signature_customer == null && q.visit_finished_time.HasValue && q.deleted == false
-                               && (!q.visits_signing_not_required.HasValue || q.visits_signing_not_required == false)).ToList();
+            // Only visits already made that still need the customer's signature are selected.
+            var visits = query.Where(q => q.CustomerSignature != true && q.VisitDateUtc.HasValue).ToList();
             // The customer match is applied to the list already loaded, through each visit's card.
-            visits = visits.Where(q => q.elevator_maintenance_card.customer_id == customerId).ToList();
+            visits = visits.Where(q => _elevMaintenanceCardRepository.Table.Any(c => c.Id == q.ElevMaintenanceCardId && c.CustomerId == customerId)).ToList();
             // No ordering is applied, so which visit comes back depends on row order. This returns
             // null when nothing is ready to sign.
             var visit = visits.FirstOrDefault();

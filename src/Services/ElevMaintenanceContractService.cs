@@ -53,7 +53,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // Returns all conditions for the contract with no paging or ordering; an unknown id
             // gives an empty list, not null.
             var query = from h in _elevMaintenanceContractConditionRepository.Table
-                        where h.elev_maintenance_contract_id == elevMaintenanceContractId
+                        where h.ElevMaintenanceContractId == elevMaintenanceContractId
                         select h;
 
             return await query.ToListAsync();
@@ -217,43 +217,43 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         {
             // Ordering by id descending comes first so every filter below keeps newest-first
             // order, which FirstOrDefault callers rely on to get the latest contract.
-            var query = from h in _elevMaintenanceContractRepository.Table
-                        orderby h.id descending
+            IQueryable<elev_maintenance_contract> query = from h in _elevMaintenanceContractRepository.Table
+                        orderby h.Id descending
                         select h;
 
-            // searchText is a substring match on contract_num only; blank or whitespace text adds
+            // searchText is a substring match on the contract number only; blank or whitespace text adds
             // no filter.
             if (!string.IsNullOrWhiteSpace(searchText))
-                query = query.Where(h => h.contract_num.Contains(searchText));
+                query = query.Where(h => h.MaintenanceContractNum.Contains(searchText));
 
             // Zero or negative ids mean "any customer"; the same convention holds for
             // elevatorTypeId.
             if (customerId > 0)
-                query = query.Where(c => c.customer_id == customerId);
+                query = query.Where(c => c.CustomerId == customerId);
 
             // contractNum is an exact match and, unlike searchText, whitespace-only input still
             // filters.
             if (!string.IsNullOrEmpty(contractNum))
-                query = query.Where(c => c.contract_num == contractNum);
+                query = query.Where(c => c.MaintenanceContractNum == contractNum);
 
             if (elevatorTypeId > 0)
-                query = query.Where(c => c.elevator_type_id == elevatorTypeId);
+                query = query.Where(c => c.ElevTypeId == elevatorTypeId);
 
-            // Both range ends compare against start_date_utc and are inclusive; passing only one
+            // Both range ends compare against the contract's start date and are inclusive; passing only one
             // gives an open-ended range, and a start after the end yields an empty list.
             if (startRangeUtc.HasValue)
-                query = query.Where(p => startRangeUtc.Value <= p.start_date_utc);
+                query = query.Where(p => startRangeUtc.Value <= p.MaintenanceContractStartDateUtc);
 
             if (endRangeUtc.HasValue)
-                query = query.Where(p => endRangeUtc.Value >= p.start_date_utc);
+                query = query.Where(p => endRangeUtc.Value >= p.MaintenanceContractStartDateUtc);
 
             // A null flag means no filter; true or false keeps only contracts whose flag matches
             // exactly.
             if (overrideApprovedByCustomer.HasValue)
-                query = query.Where(p => overrideApprovedByCustomer == p.signed_contract_uploaded_by_customer);
+                query = query.Where(p => overrideApprovedByCustomer == p.ApprovedByCustomer);
 
             if (overrideApprovedByOwner.HasValue)
-                query = query.Where(p => overrideApprovedByOwner == p.signed_confirmed_by_owner);
+                query = query.Where(p => overrideApprovedByOwner == p.ApprovedByOwner);
 
             // pageIndex is zero based; the default pageSize returns all matches as one page.
             return await query.ToPagedListAsync(pageIndex, pageSize);
@@ -297,10 +297,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         public virtual async Task<elev_maintenance_contract> GetElevMaintenanceContractByMaintenanceContractValueIdAsync(int contractValueId)
         {
             var contractValue = await GetElevMaintenanceContractValueByIdAsync(contractValueId);
-            // The value row links to its contract by contract_num, not by id, so the lookup fails
-            // (returns null) if the value's number is empty or no longer matches any contract; an
-            // empty number would instead match the newest contract.
-            var contract = contractValue != null ? await GetMaintenanceContractByContractNumAsync(contractValue.contract_num) : null;
+            // The contract links to its value row by the value's id; the lookup returns null when
+            // no contract holds that value.
+            var contract = contractValue != null ? await _elevMaintenanceContractRepository.Table.FirstOrDefaultAsync(c => c.ElevMaintenanceContractValueId == contractValue.Id) : null;
 
             return contract;
         }

@@ -82,7 +82,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         public virtual async Task<IList<elev_maintenance_contract_value_detail>> GetElevMaintenanceContractValueDetailsByElevMaintenanceContractValueIdAsync(int elevMaintenanceContractValueId)
         {
             var query = from b in await _elevMaintenanceContractValueDetailRepository.GetAllAsync()
-                        where b.elev_maintenance_contract_value_id == elevMaintenanceContractValueId
+                        where b.ElevMaintenanceContractValueId == elevMaintenanceContractValueId
                         select b;
             return query.ToList();
         }

@@ -7,6 +7,7 @@ using Nop.Core;
 using Nop.Data;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Domain.DTO;
+using Nop.Services.Customers;
 using Nop.Services.Security;
 using Nop.Services.Seo;
 
@@ -21,16 +22,22 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 
         private readonly IRepository<elev_maintenance_contract_value_detail> _elevMaintenanceContractValueDetailRepository;
         private readonly IRepository<elev_maintenance_contract_value> _elevMaintenanceContractValueRepository;
+        private readonly IRepository<elev_maintenance_contract> _elevMaintenanceContractRepository;
+        private readonly ICustomerService _customerService;
 
         #endregion
 
         #region Ctor
 
         public ElevMaintenanceContractValueService(IRepository<elev_maintenance_contract_value_detail> elevMaintenanceContractValueDetailRepository,
-                                                   IRepository<elev_maintenance_contract_value> elevMaintenanceContractValueRepository)
+                                                   IRepository<elev_maintenance_contract_value> elevMaintenanceContractValueRepository,
+                                                   IRepository<elev_maintenance_contract> elevMaintenanceContractRepository,
+                                                   ICustomerService customerService)
         {
             _elevMaintenanceContractValueDetailRepository = elevMaintenanceContractValueDetailRepository;
             _elevMaintenanceContractValueRepository = elevMaintenanceContractValueRepository;
+            _elevMaintenanceContractRepository = elevMaintenanceContractRepository;
+            _customerService = customerService;
         }
 
         #endregion
@@ -62,7 +69,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         }
 
         /// <summary>
-        /// Returns contract values newest first by created_on_utc. The default pageSize of
+        /// Returns contract values newest first (by id). The default pageSize of
         /// int.MaxValue returns every row in a single page.
         /// </summary>
         public virtual async Task<IPagedList<Domain.elev_maintenance_contract_value>> GetAllElevMaintenanceContractValuesAsync(string searchText = null,
@@ -73,12 +80,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                          select c);
 
             // A null, empty or whitespace search returns all rows. Otherwise it keeps rows whose
-            // invoice_no contains the text, as evaluated by the database.
+            // name contains the text, as evaluated by the database.
             if (!string.IsNullOrWhiteSpace(searchText))
-                query = query.Where(c => c.invoice_no.Contains(searchText));
+                query = query.Where(c => c.Name.Contains(searchText));
 
             // The sort is applied before paging so that page boundaries stay stable between calls.
-            return await query.OrderByDescending(c => c.created_on_utc).ToPagedListAsync(pageIndex, pageSize);
+            return await query.OrderByDescending(c => c.Id).ToPagedListAsync(pageIndex, pageSize);
         }
 
 
@@ -139,8 +146,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// <returns>A task that represents the asynchronous operation</returns>
         public virtual async Task InsertElevMaintenanceContractValueDetailAsync(Domain.elev_maintenance_contract_value_detail elevMaintenanceContractValueDetail)
         {
-            // The parent contract value and the customer id must be set by the caller, because the
-            // per-customer and per-contract queries filter on them.
+            // The parent contract value must be set by the caller, because the per-customer (through
+            // the contract holding the value) and per-contract queries filter on it.
             await _elevMaintenanceContractValueDetailRepository.InsertAsync(elevMaintenanceContractValueDetail);
         }
 
@@ -152,7 +159,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// <returns>A task that represents the asynchronous operation</returns>
         public virtual async Task UpdateElevMaintenanceContractValueDetailAsync(Domain.elev_maintenance_contract_value_detail elevMaintenanceContractValueDetail)
         {
-            // Changing payment_status here moves the line into or out of the pending lists.
+            // Changing PaidOff here moves the line into or out of the pending lists.
             await _elevMaintenanceContractValueDetailRepository.UpdateAsync(elevMaintenanceContractValueDetail);
         }
 
@@ -166,7 +173,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // Returns every detail line of the contract value, whatever its payment status. The
             // result is empty when the id is unknown or has no lines.
             var query = from em in _elevMaintenanceContractValueDetailRepository.Table
-                        where  em.elev_maintenance_contract_value_id == elevMaintenanceContractValueId
+                        where  em.ElevMaintenanceContractValueId == elevMaintenanceContractValueId
                         select em;
 
             var list = await query.ToListAsync();
@@ -184,10 +191,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         {
             // The inner join drops detail lines whose parent contract value row does not exist. It
             // also restricts the result to Pending lines only, so an empty list means nothing is
-            // outstanding.
+            // outstanding. The customer is the one of the maintenance contract holding the value.
             var query = from em in _elevMaintenanceContractValueDetailRepository.Table
-                        join emc in _elevMaintenanceContractValueRepository.Table on em.elev_maintenance_contract_value_id equals emc.id
-                        where em.customer_id == customerId && em.payment_status == MaintenancePaymentStatusEnum.Pending
+                        join emc in _elevMaintenanceContractValueRepository.Table on em.ElevMaintenanceContractValueId equals emc.Id
+                        join mc in _elevMaintenanceContractRepository.Table on emc.Id equals mc.ElevMaintenanceContractValueId
+                        where mc.CustomerId == customerId && !em.PaidOff
                         select em;
 
             // The query executes here, and an empty list is returned when nothing matches.
@@ -202,20 +210,23 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// <returns>A task that represents the asynchronous operation</returns>
         public virtual async Task<IList<Domain.DTO.InformCustomerMaintenancePaymentDueDateDto>> InformCustomerMaintenancePaymentDueDate()
         {
-            // Groups every detail line by customer, whatever its payment_status, so paid lines
+            // Groups every detail line by the customer of its contract, whatever PaidOff says, so paid lines
             // also count toward the minimum. Customers with no detail lines do not appear in the
             // result.
             var query = from em in _elevMaintenanceContractValueDetailRepository.Table
-                        group em by em.customer_id into g
-                        select new Domain.DTO.InformCustomerMaintenancePaymentDueDateDto
+                        join mc in _elevMaintenanceContractRepository.Table on em.ElevMaintenanceContractValueId equals mc.ElevMaintenanceContractValueId
+                        group em by mc.CustomerId into g
+                        select new
                         {
-                            // PaymentDate is the earliest payment_date in the group. For example,
+                            // PaymentDate is the earliest due date in the group. For example,
                             // lines dated the 5th and the 20th give the 5th.
                             CustomerId = g.Key,
-                            PaymentDate = g.Min(em=>em.payment_date)
+                            PaymentDate = g.Min(em=>em.DueDate)
                         };
-            // The grouping and Min run in the database, and the rows arrive already as DTOs.
-            var list = await query.ToListAsync();
+            // The grouping and Min run in the database; each row then becomes a DTO with its customer.
+            var list = new List<Domain.DTO.InformCustomerMaintenancePaymentDueDateDto>();
+            foreach (var row in await query.ToListAsync())
+                list.Add(new Domain.DTO.InformCustomerMaintenancePaymentDueDateDto { Customer = await _customerService.GetCustomerByIdAsync(row.CustomerId), DueDate = row.PaymentDate });
             return list;
         }
 
@@ -226,14 +237,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// <returns>A task that represents the asynchronous operation</returns>
         public virtual async Task<Domain.elev_maintenance_contract_value_detail> GetReadyToPaidMaintenanceContractValueDetailByCustomerIdAsync(int customerId)
         {
-            // Only pending lines are considered, and they are ordered by the creation time of the
-            // parent contract value, not by the line's own payment_date. When one contract value
+            // Only unpaid lines are considered, and they are ordered by the creation order (id) of the
+            // parent contract value, not by the line's own due date. When one contract value
             // has several pending lines, the order among them is not fixed. Returns null when the
             // customer has no pending line.
             var query = from em in _elevMaintenanceContractValueDetailRepository.Table
-                        join emc in _elevMaintenanceContractValueRepository.Table on em.elev_maintenance_contract_value_id equals emc.id
-                        where em.customer_id == customerId && em.payment_status == MaintenancePaymentStatusEnum.Pending
-                        orderby emc.created_on_utc
+                        join emc in _elevMaintenanceContractValueRepository.Table on em.ElevMaintenanceContractValueId equals emc.Id
+                        join mc in _elevMaintenanceContractRepository.Table on emc.Id equals mc.ElevMaintenanceContractValueId
+                        where mc.CustomerId == customerId && !em.PaidOff
+                        orderby emc.Id
                         select em;
 
             return await query.FirstOrDefaultAsync();

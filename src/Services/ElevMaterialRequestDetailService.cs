@@ -88,9 +88,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// <returns>elev_material_request_detail</returns>
         public virtual async Task<IList<elev_material_request_detail>> GetElevMaterialRequestDetailsByElevMaterialRequestIdAsync(int elevMaterialRequestId)
         {
-            // Only lines whose ElevMaterialRequest_Id equals the given id are returned; an id with
+            // Only lines whose ElevMaterialRequestId equals the given id are returned; an id with
             // no lines yields an empty list, never null.
-            var result = await _elevMaterialRequestDetailRepository.Table.Where(x => x.ElevMaterialRequest_Id == elevMaterialRequestId).ToListAsync();
+            var result = await _elevMaterialRequestDetailRepository.Table.Where(x => x.ElevMaterialRequestId == elevMaterialRequestId).ToListAsync();
             return result;
         }
 

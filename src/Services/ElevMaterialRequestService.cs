@@ -65,18 +65,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // Both date bounds are inclusive: a request dated exactly at startRangeUtc or
             // endRangeUtc is kept.
             IQueryable<elev_material_request> query = from tempElevMaterialRequest in _elevMaterialRequestRepository.Table
-                        where (startRangeUtc == null || tempElevMaterialRequest.DateRequested >= startRangeUtc) &&
-                        (endRangeUtc == null || tempElevMaterialRequest.DateRequested <= endRangeUtc) &&
-                        (stageId == 0 || tempElevMaterialRequest.Stage_Id == stageId) &&
-                        (contractId == 0 || tempElevMaterialRequest.Contract_Id == contractId) &&
-                        (elevatorId == 0 || tempElevMaterialRequest.Elevator_Id == elevatorId)
+                        where (startRangeUtc == null || tempElevMaterialRequest.RequestDateUtc >= startRangeUtc) &&
+                        (endRangeUtc == null || tempElevMaterialRequest.RequestDateUtc <= endRangeUtc) &&
+                        (stageId == 0 || tempElevMaterialRequest.StageId == stageId) &&
+                        (contractId == 0 || tempElevMaterialRequest.ContractId == contractId) &&
+                        (elevatorId == 0 || tempElevMaterialRequest.ElevGenElevatorId == elevatorId)
                         orderby tempElevMaterialRequest.Id
                         select tempElevMaterialRequest;
 
-            // Null or empty text skips the note filter; otherwise the note must contain the text
+            // Null or empty text skips the description filter; otherwise the description must contain the text
             // as a substring.
             if (!string.IsNullOrEmpty(searchText))
-                query = query.Where(e => e.Note.Contains(searchText));
+                query = query.Where(e => e.Description.Contains(searchText));
             // This later descending order replaces the ascending one above, so the newest id comes
             // first; all matching rows are loaded before paging.
             var elevMaterialRequests = await query.OrderByDescending(e => e.Id).ToListAsync();

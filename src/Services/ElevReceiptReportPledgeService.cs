@@ -85,10 +85,10 @@ public partial class ElevReceiptReportPledgeService : IElevReceiptReportPledgeSe
     /// <returns>elev receipt report pledges</returns>
     public virtual async Task<IList<elev_receipt_report_pledge>> GetElevReceiptReportPledgesByElevReceiptReportIdAsync(int elevReceiptReportId)
     {
-        // Filters on ElevReceiptId, the column that ties a line to its parent report, and orders
+        // Filters on ElevReceiptReportId, the column that ties a line to its parent report, and orders
         // by descending id so the most recently inserted lines come first.
         var query = from erp in _elevReceiptReportPledgeRepository.Table
-                    where erp.ElevReceiptId == elevReceiptReportId
+                    where erp.ElevReceiptReportId == elevReceiptReportId
                     orderby erp.Id descending
                     select erp;
         var elevReceiptReportPledges = await query.ToListAsync();

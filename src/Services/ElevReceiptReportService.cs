@@ -79,12 +79,12 @@ public partial class ElevReceiptReportService : IElevReceiptReportService
         // Reports flagged Deleted are always left out. A zero customerId or contractId means no
         // filter on that field, and an empty or null reportNumber skips the number filter. The
         // number match is a case-insensitive substring test, so "ab1" matches "XAB12". The
-        // customer filter is on ShippedToId. startRangeUtc, endRangeUtc and searchText are
+        // customer filter is on CustomerId. startRangeUtc, endRangeUtc and searchText are
         // accepted but play no part in the query.
         var query = from erw in _elevReceiptReportRepository.Table
                     where !erw.Deleted
-                    && (contractId == 0 || erw.ElevContractId == contractId)
-                    && (customerId == 0 || erw.ShippedToId == customerId)
+                    && (contractId == 0 || erw.ContractId == contractId)
+                    && (customerId == 0 || erw.CustomerId == customerId)
                     && (string.IsNullOrEmpty(reportNumber) || erw.ReportNumber.ToLower().Contains(reportNumber.ToLower())
                     )
                     select erw;
@@ -113,10 +113,10 @@ public partial class ElevReceiptReportService : IElevReceiptReportService
     /// <returns>elev receipt report</returns>
     public virtual async Task<elev_receipt_report?> GetReadyToSignReceiptReportByCustomerIdAsync(int customerId)
     {
-        // A report counts as waiting to be signed while ProcessedOnUtc is still null. Only the
-        // first match is returned, with no ordering, so if a customer has several unprocessed
+        // A report counts as waiting to be signed while the customer has not approved it. Only the
+        // first match is returned, with no ordering, so if a customer has several unapproved
         // reports which one comes back is not fixed; the Deleted flag is not checked here.
-        var receiptReport = await _elevReceiptReportRepository.Table.Where(x => (x.ShippedToId == customerId) && x.ProcessedOnUtc == null).FirstOrDefaultAsync();
+        var receiptReport = await _elevReceiptReportRepository.Table.Where(x => (x.CustomerId == customerId) && !x.ApprovedByCustomer).FirstOrDefaultAsync();
 
         return receiptReport;
     }

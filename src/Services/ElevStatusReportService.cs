@@ -16,6 +16,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 
         private readonly IRepository<elev_status_report> _elevStatusReportRepository;
         private readonly IRepository<elev_status_report_changed_item> _elevStatusReportChangedItemRepository;
+        private readonly IRepository<elev_contract> _elevContractRepository;
 
         #endregion
 
@@ -26,10 +27,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// <param name="elevStatusReportRepository">Elevator Status Report repository</param>
         /// <param name="elevStatusReportChangedItemRepository">Elevator Status Report Changed Item repository</param>
         public ElevStatusReportService(IRepository<elev_status_report> elevStatusReportRepository,
-            IRepository<elev_status_report_changed_item> elevStatusReportChangedItemRepository)
+            IRepository<elev_status_report_changed_item> elevStatusReportChangedItemRepository,
+            IRepository<elev_contract> elevContractRepository)
         {
             _elevStatusReportRepository = elevStatusReportRepository;
             _elevStatusReportChangedItemRepository = elevStatusReportChangedItemRepository;
+            _elevContractRepository = elevContractRepository;
         }
 
         #endregion
@@ -62,8 +65,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             bool? isNewElevator = null
             )
         {
-            // Builds one paged query: the filters below are applied in order, then ordered by stop
-            // time, newest first, and paged by the repository.
+            // Builds one paged query: the filters below are applied in order, then ordered by status
+            // date, newest first, and paged by the repository.
             var all = await _elevStatusReportRepository.GetAllPagedAsync(query =>
             {
                 // Whitespace-only text does not filter. The match uses the untrimmed text, so
@@ -71,33 +74,29 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                 if (searchText?.Trim()?.Length > 0)
                 {
                     query = query.Where(s =>
-                         s.contract.name.Contains(searchText) ||
-                         s.customer.name.Contains(searchText) ||
-                         s.contract.address.Contains(searchText) ||
-                         s.machine.name.Contains(searchText));
+                         _elevContractRepository.Table.Any(c => c.Id == s.ContractId && c.Title.Contains(searchText)) ||
+                         s.CustomerName.Contains(searchText) ||
+                         s.ElevatorNum.Contains(searchText));
                 }
 
                 //load only live
-                query = query.Where(c => c.isdeleted == false);
+                query = query.Where(c => c.Deleted == false);
 
-                // A row passes if either its registration month or its registration year is on or
-                // after the start. Rows with no value in both are read through .Value inside the
-                // query.
+                // A row passes if its status date is on or after the start.
                 if (startRangeUtc.HasValue)
-                    query = query.Where(d => startRangeUtc.Value <= d.RegistrationMonth.Value || startRangeUtc.Value <= d.RegistrationYear.Value);
+                    query = query.Where(d => startRangeUtc.Value <= d.StatusDateUtc);
 
-                // Same either-or rule as the start bound, so a row can pass the end check on its
-                // year alone.
+                // Same rule for the end bound, inclusive.
                 if (endRangeUtc.HasValue)
-                    query = query.Where(d => d.RegistrationMonth.Value <= endRangeUtc.Value || d.RegistrationYear.Value <= endRangeUtc.Value);
+                    query = query.Where(d => d.StatusDateUtc <= endRangeUtc.Value);
 
                 // Zero or a negative id means no contract filter. The same holds for the customer
                 // id below.
                 if (contractId > 0)
-                    query = query.Where(d => contractId == d.contractid);
+                    query = query.Where(d => contractId == d.ContractId);
 
                 if (customerId > 0)
-                    query = query.Where(d => customerId == d.customerid);
+                    query = query.Where(d => customerId == d.CustomerId);
 
 
                 // Stays null while no elevator kind flag is given. Each non-null flag creates the
@@ -134,13 +133,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                 }
 
                 // Kinds are ORed. For example, New = true and Warranty = true returns reports of
-                // either kind. The list is translated into an IN over the elevator type id.
+                // either kind. Each kind in the list matches the report's flag for that kind.
                 if (machineIds is not null && machineIds.Any())
-                    query = query.Where(d => machineIds.Contains(d.elevatortypeid));
+                    query = query.Where(d => (machineIds.Contains((int)Services.ElevatorTypeNames.New) && d.IsNewElevator == true)
+                        || (machineIds.Contains((int)Services.ElevatorTypeNames.Contract) && d.IsMaintenanceElevator == true)
+                        || (machineIds.Contains((int)Services.ElevatorTypeNames.Warranty) && d.IsWarrentyElevator == true));
 
                 // The repository needs an ordered query for stable paging. The default pageSize of
                 // int.MaxValue returns everything in one page.
-                return query.OrderByDescending(d => d.Stoptimeutc);
+                return query.OrderByDescending(d => d.StatusDateUtc);
             }, pageIndex, pageSize);
 
             return all;
@@ -203,11 +204,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // list, not null.
             var elevStatusReports = await _elevStatusReportChangedItemRepository.GetAllAsync(query =>
             {
-                //load only live
-                query = query.Where(c => c.isdeleted == false);
 
                 return from item in query
-                       where item.elevstatusreportid == elevStatusReportId
+                       where item.ElevStatusReportId == elevStatusReportId
                        select item;
             });
 
