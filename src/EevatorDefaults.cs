@@ -243,7 +243,7 @@ namespace Nop.Plugin.FenriNia.Eevator
         /// <summary>
         /// Gets task type of task to inform customer before instalment due date
         /// </summary>
-        public static string InformCustomerBeforeInstalmentDueDateTaskType => "ElevContract.InformCustomerBeforeInstalmentDueDateTask";
+        public static string InformCustomerBeforeInstalmentDueDateTaskType => "Nop.Plugin.FenriNia.Eevator.ScheduleTasks.InformCustomerPaymentDueDate, Nop.Plugin.FenriNia.Eevator";
         /// <summary>
         /// Gets name of task to inform customer before instalment due date
         /// </summary>
@@ -253,7 +253,7 @@ namespace Nop.Plugin.FenriNia.Eevator
         /// <summary>
         /// Gets task type of task to inform customer before maintenance instalment due date
         /// </summary>
-        public static string InformCustomerBeforeMaintenanceInstalmentDueDateTaskType => "ElevContract.InformCustomerBeforeMaintenanceInstalmentDueDateTask";
+        public static string InformCustomerBeforeMaintenanceInstalmentDueDateTaskType => "Nop.Plugin.FenriNia.Eevator.ScheduleTasks.InformCustomerMaintenancePaymentDueDate, Nop.Plugin.FenriNia.Eevator";
         /// <summary>
         /// Gets name of task to inform customer before maintenance instalment due date
         /// </summary>
@@ -501,7 +501,7 @@ namespace Nop.Plugin.FenriNia.Eevator
         /// <summary>
         /// Gets task type of task to delete old support requests
         /// </summary>
-        public static string DeleteSupportRequestsTaskType => "Nop.FenriNia.Eevator.TaskType";
+        public static string DeleteSupportRequestsTaskType => "Nop.Plugin.FenriNia.Eevator.ScheduleTasks.DeleteSupportRequestsTask, Nop.Plugin.FenriNia.Eevator";
         /// <summary>
         /// Gets name of task to delete old support requests
         /// </summary>

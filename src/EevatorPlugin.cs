@@ -164,6 +164,16 @@ namespace Nop.Plugin.FenriNia.Eevator
                     await _customerService.InsertCustomerRoleAsync(new CustomerRole { Name = roleName, SystemName = roleName, Active = true, IsSystemRole = true });
             }
 
+            //schedule tasks
+            foreach (var (taskName, taskType) in new[] {
+                (EevatorDefaults.InformCustomerBeforeInstalmentDueDateTaskName, EevatorDefaults.InformCustomerBeforeInstalmentDueDateTaskType),
+                (EevatorDefaults.InformCustomerBeforeMaintenanceInstalmentDueDateTaskName, EevatorDefaults.InformCustomerBeforeMaintenanceInstalmentDueDateTaskType),
+                (EevatorDefaults.DeleteSupportRequestsTaskName, EevatorDefaults.DeleteSupportRequestsTaskType) })
+            {
+                if (await _scheduleTaskService.GetTaskByTypeAsync(taskType) == null)
+                    await _scheduleTaskService.InsertTaskAsync(new ScheduleTask { Name = taskName, Type = taskType, Seconds = 24 * 60 * 60, Enabled = true, LastEnabledUtc = DateTime.UtcNow });
+            }
+
             //message templates
             var emailAccountId = (await _settingService.LoadSettingAsync<EmailAccountSettings>()).DefaultEmailAccountId;
             foreach (var field in typeof(EevatorDefaults).GetFields().Where(f => f.IsLiteral && (f.Name.Contains("TEMPLATE") || f.Name.StartsWith("SEND_NOTIFY"))))
@@ -417,9 +427,12 @@ namespace Nop.Plugin.FenriNia.Eevator
             }
 
             //Task
-            ScheduleTask lockoutTask = await _scheduleTaskService.GetTaskByTypeAsync(EevatorDefaults.DeleteSupportRequestsTaskType);
-            if (lockoutTask != null)
-                await _scheduleTaskService.DeleteTaskAsync(lockoutTask);
+            foreach (var taskType in new[] { EevatorDefaults.DeleteSupportRequestsTaskType, EevatorDefaults.InformCustomerBeforeInstalmentDueDateTaskType, EevatorDefaults.InformCustomerBeforeMaintenanceInstalmentDueDateTaskType })
+            {
+                ScheduleTask lockoutTask = await _scheduleTaskService.GetTaskByTypeAsync(taskType);
+                if (lockoutTask != null)
+                    await _scheduleTaskService.DeleteTaskAsync(lockoutTask);
+            }
 
             await base.UninstallAsync();
         }
@@ -439,6 +452,94 @@ namespace Nop.Plugin.FenriNia.Eevator
         }
         #endregion
         /// <summary>
+        /// Adds a node under the plugin's root node for each screen of the plugin, grouped, where the
+        /// current customer holds the group's permission
+        /// </summary>
+        /// <param name="tableGrid">The plugin's root node</param>
+        protected virtual async Task AddScreenNodesAsync(SiteMapNode tableGrid)
+        {
+            var groups = new (string SystemName, PermissionRecord Permission, (string SystemName, string Controller)[] Screens)[]
+            {
+                (EevatorDefaults.INITIAL_DATA_MENUITEM, SupportRequestsPermissionProvider.ManageGeneralEnteries, new[]
+                {
+                    (EevatorDefaults.INITIAL_DATA_CORPORATION_MENUITEM, "ElevCorporation"), (EevatorDefaults.INITIAL_DATA_BANK_MENUITEM, "ElevBank"),
+                    (EevatorDefaults.INITIAL_DATA_MACHINEPOSISION_MENUITEM, "ElevMachinePosition"), (EevatorDefaults.INITIAL_DATA_MACHINEROOM_SITE_MENUITEM, "ElevMachineRoomSite"),
+                    (EevatorDefaults.INITIAL_DATA_OPERATION_DEVICE_SITE_MENUITEM, "ElevOperationDevice"), (EevatorDefaults.INITIAL_DATA_OPERATION_METHOD_MENUITEM, "ElevOperationMethod"),
+                    (EevatorDefaults.INITIAL_DATA_BUILD_TYPE_MENUITEM, "ElevBuildType"), (EevatorDefaults.INITIAL_DATA_MACHINE_TYPE_MENUITEM, "ElevMachineType"),
+                    (EevatorDefaults.INITIAL_DATA_DOOR_TYPE_MENUITEM, "ElevDoorType"), (EevatorDefaults.INITIAL_DATA_ELEV_TYPE_MENUITEM, "ElevType"),
+                    (EevatorDefaults.INITIAL_DATA_STOP_REASON_MENUITEM, "ElevStopReson"), (EevatorDefaults.INITIAL_DATA_FINISHING_MENUITEM, "ElevFinishing"),
+                    (EevatorDefaults.INITIAL_ELEVSTAGETYPE_MENUITEM, "ElevStageType"), (EevatorDefaults.INITIAL_ELEVSTAGESTOPTYPE_MENUITEM, "ElevStopType")
+                }),
+                (EevatorDefaults.CONTRACT_ARTICLES_GROUP_MENUITEM, SupportRequestsPermissionProvider.ManageGeneralEnteries, new[]
+                {
+                    (EevatorDefaults.CONTRACT_ARTICLE_ELEVARTINTRODUCTION_MENUITEM, "ElevArtIntroDuction"), (EevatorDefaults.CONTRACT_ARTICLE_ELEVARTPURPOSEOFCONTRACT_MENUITEM, "ElevArtPurposeOfContract"),
+                    (EevatorDefaults.CONTRACT_ARTICLE_ELEVARTOPENING_MENUITEM, "ElevArtOpening"), (EevatorDefaults.CONTRACT_ARTICLE_ELEVARTSUPPLY_MENUITEM, "ElevArtSupply"),
+                    (EevatorDefaults.CONTRACT_ARTICLE_ELEVARTINSTALL_MENUITEM, "ElevArtInstall"), (EevatorDefaults.CONTRACT_ARTICLE_ELEVARTPREPARATIONWORK_MENUITEM, "ElevArtPreparationWork"),
+                    (EevatorDefaults.CONTRACT_ARTICLE_ELEVARTWARRENTY_MENUITEM, "ElevArtWarrenty"), (EevatorDefaults.CONTRACT_ARTICLE_ELEVARTMAINTENANCE_MENUITEM, "ElevArtMaintenance"),
+                    (EevatorDefaults.CONTRACT_ARTICLE_ELEVARTGENERALCONDITION_MENUITEM, "ElevArtGeneralCondition"), (EevatorDefaults.CONTRACT_ARTICLE_ELEVARTCONTRACTCOPY_MENUITEM, "ElevArtContractCopy")
+                }),
+                (EevatorDefaults.ELEVATOR_MENUITEM, SupportRequestsPermissionProvider.ManageGeneralEnteries, new[]
+                {
+                    (EevatorDefaults.INITIAL_ELEVGENELEVATOR_MENUITEM, "ElevGenElevator"), (EevatorDefaults.INITIAL_ELEVGENCABIN_MENUITEM, "ElevGenCabin"),
+                    (EevatorDefaults.INITIAL_ELEVGENEMERGENCYSECURITY_MENUITEM, "ElevGenEmergencySecurity"), (EevatorDefaults.INITIAL_ELEVGENEXTERNALDOOR_MENUITEM, "ElevGenExternalDoor"),
+                    (EevatorDefaults.INITIAL_ELEVGENEXTERNALPLATE_MENUITEM, "ElevGenExternalPlate"), (EevatorDefaults.INITIAL_ELEVGENGUIDSANDHOOK_MENUITEM, "ElevGenGuidsAndHook"),
+                    (EevatorDefaults.INITIAL_ELEVGENINTERNALPLATE_MENUITEM, "ElevGenInternalPlate")
+                }),
+                (EevatorDefaults.MANAGE_QUOTES_CONTRACTS_DEPARTMENT, SupportRequestsPermissionProvider.ManageQuotesContracts, new[]
+                {
+                    (EevatorDefaults.QUOTES_MENUITEM, "ElevQuote"), (EevatorDefaults.INITIAL_ELEVCONTRACT_MENUITEM, "ElevContract"),
+                    (EevatorDefaults.INITIAL_ELEVARTCONTRACTVALUE_MENUITEM, "ElevArtContractValue"), (EevatorDefaults.INITIAL_ELEVCONTRACTEXTENSION_MENUITEM, "ElevContractExtension"),
+                    (EevatorDefaults.INITIAL_ELEVCONTRACTEXTENSIONVALUE_MENUITEM, "ElevContractExtensionValue")
+                }),
+                (EevatorDefaults.ELEVMAINTENANCE_CONTRACT_MENUITEM_GROUP, SupportRequestsPermissionProvider.ManageMaintenance, new[]
+                {
+                    (EevatorDefaults.INITIAL_ELEVMAINTENANCECARD_MENUITEM, "ElevMaintenanceCard"), (EevatorDefaults.ELEVMAINTENANCE_CONTRACT_MENUITEM, "ElevMaintenanceContract"),
+                    (EevatorDefaults.ELEVMAINTENANCE_CONTRACT_VALUE_MENUITEM, "ElevMaintenanceContractValue"), (EevatorDefaults.WARRANTYMAINTENANCECERTIFICATE_CONTRACT_MENUITEM, "ElevWarrantyMaintenanceCertificate"),
+                    (EevatorDefaults.INITIAL_ELEVCHANGEDPARTSASSAY_MENUITEM, "ElevChangedPartsAssay"), (EevatorDefaults.INITIAL_ELEVCHANGEDPARTSASSAYNOTE_MENUITEM, "ElevChangedPartsAssayNote"),
+                    (EevatorDefaults.INITIAL_ELEVSTATUSREPORT_MENUITEM, "ElevStatusReport"), (EevatorDefaults.INITIAL_ELEVDISMISSALNOTICE_MENUITEM, "ElevDismissalNotice")
+                }),
+                (EevatorDefaults.ELEVATOR_BUILD_MENUITEM, SupportRequestsPermissionProvider.ManageInstallations, new[]
+                {
+                    (EevatorDefaults.INITIAL_ELEVSTAGE_MENUITEM, "ElevStage"), (EevatorDefaults.INITIAL_ELEVSTAGESTOP_MENUITEM, "ElevStageStop"),
+                    (EevatorDefaults.INITIAL_ELEVSTAGERESUME_MENUITEM, "ElevStageResume"), (EevatorDefaults.INITIAL_ELEVSTAGEMATERIALSREQUISITION_MENUITEM, "ElevStageMaterialsRequisition"),
+                    (EevatorDefaults.INITIAL_ELEVRECEIPTREPORT_MENUITEM, "ElevReceiptReport"), (EevatorDefaults.INITIAL_ELEVADDITIONALWORK_MENUITEM, "ElevAdditionalWork")
+                }),
+                (EevatorDefaults.INITIAL_ELEVMATERIALREQUEST_MENUITEM, SupportRequestsPermissionProvider.ManagePurchaeses, new[]
+                {
+                    (EevatorDefaults.INITIAL_ELEVMATERIALREQUEST_MENUITEM + ".list", "ElevMaterialRequest")
+                })
+            };
+
+            foreach (var (systemName, permission, screens) in groups)
+            {
+                if (!await _permissionService.AuthorizeAsync(permission))
+                    continue;
+
+                var group = new SiteMapNode { SystemName = systemName, Title = await _localizationService.GetResourceAsync($"Plugins.FenriNia.Eevator.Menu.{systemName}"), IconClass = "far fa-dot-circle", Visible = true };
+                foreach (var (screenSystemName, controller) in screens)
+                    group.ChildNodes.Add(new SiteMapNode
+                    {
+                        SystemName = screenSystemName,
+                        Title = await _localizationService.GetResourceAsync($"Plugins.FenriNia.Eevator.Menu.{screenSystemName}"),
+                        ControllerName = controller,
+                        ActionName = "List",
+                        IconClass = "far fa-circle",
+                        Visible = true,
+                        RouteValues = new RouteValueDictionary() { { "area", AreaNames.ADMIN } }
+                    });
+                tableGrid.ChildNodes.Add(group);
+            }
+
+            if (await _permissionService.AuthorizeAsync(StandardPermission.Configuration.MANAGE_SETTINGS))
+            {
+                var settings = new SiteMapNode { SystemName = EevatorDefaults.SETTINGS_MENUITEM, Title = await _localizationService.GetResourceAsync($"Plugins.FenriNia.Eevator.Menu.{EevatorDefaults.SETTINGS_MENUITEM}"), IconClass = "fas fa-cogs", Visible = true };
+                settings.ChildNodes.Add(new SiteMapNode { SystemName = EevatorDefaults.SETTINGS_CONFIGURATION_MENUITEM, Title = await _localizationService.GetResourceAsync("Admin.Configuration.Settings"), ControllerName = "Eevator", ActionName = "Configure", Visible = true, RouteValues = new RouteValueDictionary() { { "area", AreaNames.ADMIN } } });
+                settings.ChildNodes.Add(new SiteMapNode { SystemName = EevatorDefaults.ImportCustomersAdminMenuItemSystemName, Title = await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ImportCustomers"), ControllerName = "Eevator", ActionName = "ImportCustomers", Visible = true, RouteValues = new RouteValueDictionary() { { "area", AreaNames.ADMIN } } });
+                tableGrid.ChildNodes.Add(settings);
+            }
+        }
+
+        /// <summary>
         /// Manage site map
         /// </summary>
         /// <param name="rootNode">Root node</param>
@@ -449,6 +550,8 @@ namespace Nop.Plugin.FenriNia.Eevator
 
             if (tableGrid != null)
             {
+                await AddScreenNodesAsync(tableGrid);
+
                 // System Settings
                 if (await _permissionService.AuthorizeAsync(StandardPermission.Configuration.MANAGE_SETTINGS))
                 {

@@ -91,6 +91,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
             services.AddScoped<IElevWarrantyCardService, ElevWarrantyCardService>();
             services.AddScoped<IElevWarrantyMaintenanceCertificateService, ElevWarrantyMaintenanceCertificateService>();
             services.AddScoped<SqlQueryBuilder>();
+            services.AddScoped<SupportRequestsMessageTokenProvider>();
 
             services.AddScoped<IElevAdminModelFactory, ElevAdminModelFactory>();
             services.AddScoped<IElevBankModelFactory, ElevBankModelFactory>();

@@ -6,7 +6,7 @@ using Nop.Services.ScheduleTasks;
 namespace Nop.Plugin.FenriNia.Eevator.ScheduleTasks
 {
     /// <summary>
-    /// Scheduled task over support requests. Its run body is empty, so a run changes no data.
+    /// Scheduled task over support requests: deletes those not updated for a year.
     /// </summary>
     public class DeleteSupportRequestsTask : IScheduleTask
     {
@@ -23,7 +23,10 @@ namespace Nop.Plugin.FenriNia.Eevator.ScheduleTasks
         }
         public virtual async Task ExecuteAsync()
         {
+            var olderThan = DateTime.UtcNow.AddYears(-1);
+            var deleted = await _repository.DeleteAsync(request => (request.UpdatedOnUtc ?? request.CreatedOnUtc) < olderThan);
 
+            await _logger.InformationAsync($"{deleted} support requests deleted");
         }
     }
 }

@@ -13,7 +13,33 @@ namespace Nop.Plugin.FenriNia.Eevator.ScheduleTasks
     public class InformCustomerPaymentDueDate : IScheduleTask
     {
 
+        #region Fields
+
+        private readonly IElevArtContractValueService _elevArtContractValueService;
+        private readonly IEmailAccountService _emailAccountService;
+        private readonly ILogger _logger;
+        private readonly IMessageTemplateService _messageTemplateService;
+        private readonly SupportRequestsMessageTokenProvider _messageTokenProvider;
+        private readonly IWorkflowMessageService _workflowMessageService;
+
+        #endregion
+
         #region Ctor
+
+        public InformCustomerPaymentDueDate(IElevArtContractValueService elevArtContractValueService,
+            IEmailAccountService emailAccountService,
+            ILogger logger,
+            IMessageTemplateService messageTemplateService,
+            SupportRequestsMessageTokenProvider messageTokenProvider,
+            IWorkflowMessageService workflowMessageService)
+        {
+            _elevArtContractValueService = elevArtContractValueService;
+            _emailAccountService = emailAccountService;
+            _logger = logger;
+            _messageTemplateService = messageTemplateService;
+            _messageTokenProvider = messageTokenProvider;
+            _workflowMessageService = workflowMessageService;
+        }
 
         #endregion
 
@@ -24,6 +50,22 @@ namespace Nop.Plugin.FenriNia.Eevator.ScheduleTasks
         /// </summary>
         public virtual async Task ExecuteAsync()
         {
+            var messageTemplate = (await _messageTemplateService.GetMessageTemplatesByNameAsync(EevatorDefaults.NOTIFY_CUSTOMER_TO_PAY_DUEDATED_INSTALMENT_TEMPLATE)).FirstOrDefault(t => t.IsActive);
+            if (messageTemplate == null)
+                return;
+
+            var emailAccount = await _emailAccountService.GetEmailAccountByIdAsync(messageTemplate.EmailAccountId);
+            foreach (var due in await _elevArtContractValueService.InformCustomerPaymentDueDate())
+            {
+                if (string.IsNullOrEmpty(due.Customer?.Email))
+                    continue;
+
+                var tokens = new List<Token>();
+                await _messageTokenProvider.AddContractValueDetailDueDateExpirTokensAsync(tokens, due.ContractValueDetail, due.ContractNum);
+                await _workflowMessageService.SendNotificationAsync(messageTemplate, emailAccount, due.Customer.LanguageId ?? 0, tokens, due.Customer.Email, $"{due.Customer.FirstName} {due.Customer.LastName}");
+            }
+
+            await _logger.InformationAsync($"{nameof(InformCustomerPaymentDueDate)} ran");
         }
         #endregion
     }

@@ -57,6 +57,7 @@ namespace Nop.Web.Host
 
         public void ConfigureServices(IServiceCollection services)
         {
+            services.AddSingleton(this);
             services.AddHttpContextAccessor();
             services.AddControllersWithViews()
                 .AddApplicationPart(PluginAssembly)
@@ -183,11 +184,13 @@ namespace Nop.Web.Host
 
             RunMigrations(MigrationProcessType.Installation);
 
-            var pluginType = PluginAssembly.GetTypes().First(t => typeof(BasePlugin).IsAssignableFrom(t) && !t.IsAbstract);
-            var plugin = (BasePlugin)ActivatorUtilities.CreateInstance(scope.ServiceProvider, pluginType);
-            await plugin.InstallAsync();
+            await CreatePlugin(scope.ServiceProvider).InstallAsync();
             await settingService.SetSettingAsync(marker, true);
         }
+
+        /// <summary>Makes the plug-in's instance (its BasePlugin class) with the services of a scope.</summary>
+        public BasePlugin CreatePlugin(IServiceProvider services) =>
+            (BasePlugin)ActivatorUtilities.CreateInstance(services, PluginAssembly.GetTypes().First(t => typeof(BasePlugin).IsAssignableFrom(t) && !t.IsAbstract));
 
         /// <summary>Applies the plug-in's migrations meant for the given process (and those meant for any).</summary>
         public void RunMigrations(MigrationProcessType processType)

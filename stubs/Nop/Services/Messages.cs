@@ -112,3 +112,45 @@ namespace Nop.Services.Messages
         }
     }
 }
+
+namespace Nop.Services.Messages
+{
+    public static partial class TokenGroupNames
+    {
+        public static string StoreTokens => "Store tokens";
+        public static string CustomerTokens => "Customer tokens";
+        /// <summary>Member of the forked host core that the plug-in was written for.</summary>
+        public static string SupportRequestToken => "Support request tokens";
+    }
+
+    public partial interface IMessageTokenProvider
+    {
+        Task AddCustomerTokensAsync(IList<Token> tokens, Core.Domain.Customers.Customer customer);
+        IEnumerable<string> GetTokenGroups(MessageTemplate messageTemplate);
+    }
+
+    /// <summary>The host's tokens of a customer (name, e-mail); plug-ins add their own on top.</summary>
+    public partial class MessageTokenProvider : IMessageTokenProvider
+    {
+        protected readonly Customers.ICustomerService _customerService;
+
+        public MessageTokenProvider(Customers.ICustomerService customerService)
+        {
+            _customerService = customerService;
+        }
+
+        public virtual async Task AddCustomerTokensAsync(IList<Token> tokens, Core.Domain.Customers.Customer customer)
+        {
+            if (customer == null)
+                return;
+            tokens.Add(new Token("Customer.Email", customer.Email));
+            tokens.Add(new Token("Customer.Username", customer.Username));
+            tokens.Add(new Token("Customer.FullName", await _customerService.GetCustomerFullNameAsync(customer)));
+            tokens.Add(new Token("Customer.FirstName", customer.FirstName));
+            tokens.Add(new Token("Customer.LastName", customer.LastName));
+        }
+
+        public virtual IEnumerable<string> GetTokenGroups(MessageTemplate messageTemplate) =>
+            new[] { TokenGroupNames.StoreTokens, TokenGroupNames.CustomerTokens };
+    }
+}

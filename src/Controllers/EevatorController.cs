@@ -1,0 +1,89 @@
+using Microsoft.AspNetCore.Mvc;
+using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Services.Configuration;
+using Nop.Services.Localization;
+using Nop.Services.Messages;
+using Nop.Services.Security;
+using Nop.Web.Areas.Admin.Controllers;
+
+namespace Nop.Plugin.FenriNia.Eevator.Controllers
+{
+    /// <summary>
+    /// The plugin's configure page (its configuration page URL is Admin/Eevator/Configure)
+    /// </summary>
+    public partial class EevatorController : BaseAdminController
+    {
+        #region Fields
+
+        private readonly ILocalizationService _localizationService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly ISettingService _settingService;
+
+        #endregion
+
+        #region Ctor
+
+        public EevatorController(ILocalizationService localizationService,
+            INotificationService notificationService,
+            IPermissionService permissionService,
+            ISettingService settingService)
+        {
+            _localizationService = localizationService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _settingService = settingService;
+        }
+
+        #endregion
+
+        #region Methods
+
+        public virtual async Task<IActionResult> Configure()
+        {
+            if (!await _permissionService.AuthorizeAsync(StandardPermission.Configuration.MANAGE_SETTINGS))
+                return AccessDeniedView();
+
+            var settings = await _settingService.LoadSettingAsync<EevatorSettings>();
+            var model = new ConfigurationModel
+            {
+                ShowCreateSupportRequestLink = settings.ShowCreateSupportRequestLink,
+                QuoteAutomaticNumbering = settings.QuoteAutomaticNumbering,
+                QuoteStartNumber = settings.QuoteStartNumber,
+                InstallContractAutomaticNumbering = settings.InstallContractAutomaticNumbering,
+                InstallContractStartNumber = settings.InstallContractStartNumber,
+                MaintenanceContractAutomaticNumbering = settings.MaintenanceContractAutomaticNumbering,
+                MaintenanceContractStartNumber = settings.MaintenanceContractStartNumber
+            };
+
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/Eevator/Configure.cshtml", model);
+        }
+
+        [HttpPost]
+        public virtual async Task<IActionResult> Configure(ConfigurationModel model)
+        {
+            if (!await _permissionService.AuthorizeAsync(StandardPermission.Configuration.MANAGE_SETTINGS))
+                return AccessDeniedView();
+
+            if (!ModelState.IsValid)
+                return View("~/Plugins/FenriNia.Eevator/Views/Admin/Eevator/Configure.cshtml", model);
+
+            await _settingService.SaveSettingAsync(new EevatorSettings
+            {
+                ShowCreateSupportRequestLink = model.ShowCreateSupportRequestLink,
+                QuoteAutomaticNumbering = model.QuoteAutomaticNumbering,
+                QuoteStartNumber = model.QuoteStartNumber,
+                InstallContractAutomaticNumbering = model.InstallContractAutomaticNumbering,
+                InstallContractStartNumber = model.InstallContractStartNumber,
+                MaintenanceContractAutomaticNumbering = model.MaintenanceContractAutomaticNumbering,
+                MaintenanceContractStartNumber = model.MaintenanceContractStartNumber
+            });
+
+            _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Plugins.Saved"));
+
+            return RedirectToAction("Configure");
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,91 @@
+using System.Net;
+using Nop.Core.Domain.Configuration;
+using Nop.Core.Domain.Customers;
+using Nop.Core.Domain.Messages;
+using Nop.Core.Domain.ScheduleTasks;
+using Nop.Plugin.FenriNia.Eevator.Domain;
+using static Nop.Plugin.FenriNia.Eevator.Tests.HostFactory;
+
+namespace Nop.Plugin.FenriNia.Eevator.Tests;
+
+public class PluginJobsTests
+{
+    private static async Task RunTaskAsync(HostFactory host, HttpClient client, string type)
+    {
+        var task = (await host.RowsAsync<ScheduleTask>()).Single(t => t.Type == type);
+        Assert.Equal(HttpStatusCode.Redirect, (await client.PostAsync($"/Admin/ScheduleTask/RunNow/{task.Id}", null)).StatusCode);
+    }
+
+    [Fact]
+    public async Task TheMenuReachesThePluginsScreensAndTheConfigurePage()
+    {
+        using var host = new HostFactory();
+        var page = await host.Client().GetStringAsync("/Admin/Menu/Index");
+        Assert.Contains("href=\"/Admin/ElevBank/List\"", page);
+        Assert.Contains("href=\"/Admin/ElevQuote/List\"", page);
+        Assert.Contains("href=\"/Admin/ElevMaterialRequest/List\"", page);
+        Assert.Contains("href=\"/Admin/Eevator/Configure\"", page);
+    }
+
+    [Fact]
+    public async Task TheConfigurePageSavesTheSettings()
+    {
+        using var host = new HostFactory();
+        var client = host.Client();
+        Assert.Contains("QuoteStartNumber", await client.GetStringAsync("/Admin/Eevator/Configure"));
+        await PostFormAsync(client, "/Admin/Eevator/Configure", ("QuoteAutomaticNumbering", "true"), ("QuoteStartNumber", "Q-100"), ("save", ""));
+        var settings = await host.RowsAsync<Setting>();
+        Assert.Equal("Q-100", settings.Single(s => s.Name == "eevatorsettings.quotestartnumber").Value);
+        Assert.Equal("True", settings.Single(s => s.Name == "eevatorsettings.quoteautomaticnumbering").Value);
+    }
+
+    [Fact]
+    public async Task TheInstalmentReminderQueuesAnEmailForEachUnpaidInstalmentFallingDue()
+    {
+        using var host = new HostFactory();
+        var client = host.Client();
+        var customer = await host.InsertAsync(new Customer { Email = "buyer@example.com", FirstName = "Sam", Active = true, CreatedOnUtc = DateTime.UtcNow });
+        var value = await host.InsertAsync(new elev_art_contract_value { Name = "Price" });
+        await host.InsertAsync(new elev_contract { ContractNum = "C-1", CustomerId = customer.Id, ElevArtContractValueId = value.Id, ContractDateUtc = DateTime.UtcNow });
+        await host.InsertAsync(new elev_art_contract_value_detail { ElevArtContractValueId = value.Id, Payment = 500, DueDate = DateTime.UtcNow });
+        await host.InsertAsync(new elev_art_contract_value_detail { ElevArtContractValueId = value.Id, Payment = 500, DueDate = DateTime.UtcNow, PaidOff = true });
+        await host.InsertAsync(new elev_art_contract_value_detail { ElevArtContractValueId = value.Id, Payment = 500, DueDate = DateTime.UtcNow.AddDays(30) });
+
+        await RunTaskAsync(host, client, EevatorDefaults.InformCustomerBeforeInstalmentDueDateTaskType);
+
+        var email = Assert.Single(await host.RowsAsync<QueuedEmail>());
+        Assert.Equal("buyer@example.com", email.To);
+    }
+
+    [Fact]
+    public async Task TheMaintenanceReminderSkipsCustomersWhoPaidEverything()
+    {
+        using var host = new HostFactory();
+        var client = host.Client();
+        var payer = await host.InsertAsync(new Customer { Email = "payer@example.com", Active = true, CreatedOnUtc = DateTime.UtcNow });
+        var debtor = await host.InsertAsync(new Customer { Email = "debtor@example.com", Active = true, CreatedOnUtc = DateTime.UtcNow });
+        foreach (var (customer, paid) in new[] { (payer, true), (debtor, false) })
+        {
+            var value = await host.InsertAsync(new elev_maintenance_contract_value { Name = "Maintenance" });
+            await host.InsertAsync(new elev_maintenance_contract { CustomerId = customer.Id, ElevMaintenanceContractValueId = value.Id, MaintenanceContractNum = $"M-{customer.Id}" });
+            await host.InsertAsync(new elev_maintenance_contract_value_detail { ElevMaintenanceContractValueId = value.Id, DueDate = DateTime.UtcNow.AddDays(-1), PaidOff = paid });
+        }
+
+        await RunTaskAsync(host, client, EevatorDefaults.InformCustomerBeforeMaintenanceInstalmentDueDateTaskType);
+
+        Assert.Equal(new[] { "debtor@example.com" }, (await host.RowsAsync<QueuedEmail>()).Select(e => e.To));
+    }
+
+    [Fact]
+    public async Task TheSupportRequestTaskDeletesOnlyRequestsIdleForAYear()
+    {
+        using var host = new HostFactory();
+        var client = host.Client();
+        await host.InsertAsync(new support_request { MessageText = "old", CreatedOnUtc = DateTime.UtcNow.AddYears(-2) });
+        await host.InsertAsync(new support_request { MessageText = "answered lately", CreatedOnUtc = DateTime.UtcNow.AddYears(-2), UpdatedOnUtc = DateTime.UtcNow });
+
+        await RunTaskAsync(host, client, EevatorDefaults.DeleteSupportRequestsTaskType);
+
+        Assert.Equal(new[] { "answered lately" }, (await host.RowsAsync<support_request>()).Select(r => r.MessageText));
+    }
+}
