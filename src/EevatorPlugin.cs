@@ -342,7 +342,7 @@ namespace Nop.Plugin.FenriNia.Eevator
                 }
                 #endregion
 
-                if (currentVersion == "2.70.4" || currentVersion == "2.71" || currentVersion == "2.71.2")
+                if (currentVersion == "2.70.4" || currentVersion == "2.71" || currentVersion == "2.71.1" || currentVersion == "2.71.2")
                 {
                     if (currentVersion == "2.71.1" || currentVersion == "2.71.2")
                     {

@@ -19,7 +19,7 @@ namespace Nop.Plugin.FenriNia.Eevator.TagHelpers
             {
                 for(int i=5; i>=1; i--)
                 {
-                    var star = Value.Substring(0, 1) == "5" ? "_" + Value.Substring(0,1) + "_star1" : "star" + i;
+                    var star = Value.Substring(0, 1) == "5" ? "_" + Value.Substring(0,1) + "_star" + i : "star" + i;
                     var icon = i > int.Parse(Value.Substring(0, 1)) ? "icon-star star-icon-rate" : "icon-star-full star-icon-rate-orange";
 
                     output.Content.AppendHtml("<input id=\"" + star + "\" type=\"radio\" name=\"rating\" value=\"" + i + "\" " + 

@@ -89,3 +89,36 @@ public class PluginJobsTests
         Assert.Equal(new[] { "answered lately" }, (await host.RowsAsync<support_request>()).Select(r => r.MessageText));
     }
 }
+
+public class PluginLifecycleTests
+{
+    [Fact]
+    public async Task UpdateFrom2711AddsTheTechnicianRolesAndTheSettingsLocales()
+    {
+        using var host = new HostFactory();
+        var client = host.Client();
+        await PostFormAsync(client, "/Admin/Plugin/Update", ("currentVersion", "2.71.1"), ("targetVersion", "2.72"));
+
+        var roles = (await host.RowsAsync<CustomerRole>()).Where(r => r.IsSystemRole).Select(r => r.SystemName).ToList();
+        Assert.Contains(Models.SerSupportConstError.ERECTOR_CUSTOMER_ROLE_NAME, roles);
+        Assert.Contains(Models.SerSupportConstError.LOADER_CUSTOMER_ROLE_NAME, roles);
+        Assert.Contains(await host.RowsAsync<Nop.Core.Domain.Localization.LocaleStringResource>(), r => r.ResourceName == "Plugins.FenriNia.SettingsObject.ShowCreateSupportRequestLink");
+    }
+
+    [Fact]
+    public async Task UninstallRemovesTheLocalesTasksAndTechnicianPermissionMappings()
+    {
+        using var host = new HostFactory();
+        var client = host.Client();
+        await PostFormAsync(client, "/Admin/Plugin/Update", ("currentVersion", "2.71"), ("targetVersion", "2.72"));
+        var loader = (await host.RowsAsync<CustomerRole>()).Single(r => r.SystemName == Models.SerSupportConstError.LOADER_CUSTOMER_ROLE_NAME);
+        var permission = (await host.RowsAsync<Nop.Core.Domain.Security.PermissionRecord>()).First();
+        await host.InsertAsync(new Nop.Core.Domain.Security.PermissionRecordCustomerRoleMapping { PermissionRecordId = permission.Id, CustomerRoleId = loader.Id });
+
+        await PostFormAsync(client, "/Admin/Plugin/Uninstall");
+
+        Assert.DoesNotContain(await host.RowsAsync<Nop.Core.Domain.Localization.LocaleStringResource>(), r => r.ResourceName.StartsWith("Plugins.Widgets.Eevator"));
+        Assert.Empty(await host.RowsAsync<ScheduleTask>());
+        Assert.DoesNotContain(await host.RowsAsync<Nop.Core.Domain.Security.PermissionRecordCustomerRoleMapping>(), m => m.CustomerRoleId == loader.Id);
+    }
+}

@@ -90,3 +90,32 @@ namespace Nop.Web.Host.Controllers
         }
     }
 }
+
+namespace Nop.Web.Host.Controllers
+{
+    /// <summary>The host's plug-in list actions: update (from a version) and uninstall.</summary>
+    [Area("Admin")]
+    public class PluginController : Controller
+    {
+        private readonly PluginHost _host;
+
+        public PluginController(PluginHost host)
+        {
+            _host = host;
+        }
+
+        [HttpPost]
+        public async Task<IActionResult> Update(string currentVersion, string targetVersion)
+        {
+            await _host.CreatePlugin(HttpContext.RequestServices).UpdateAsync(currentVersion, targetVersion);
+            return Content("updated");
+        }
+
+        [HttpPost]
+        public async Task<IActionResult> Uninstall()
+        {
+            await _host.CreatePlugin(HttpContext.RequestServices).UninstallAsync();
+            return Content("uninstalled");
+        }
+    }
+}
