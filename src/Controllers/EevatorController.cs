@@ -1,5 +1,8 @@
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
+using Nop.Plugin.FenriNia.Eevator.Models;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Services.Configuration;
 using Nop.Services.Localization;
 using Nop.Services.Messages;
@@ -15,6 +18,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
     {
         #region Fields
 
+        private readonly ICustomerImportService _customerImportService;
         private readonly ILocalizationService _localizationService;
         private readonly INotificationService _notificationService;
         private readonly IPermissionService _permissionService;
@@ -24,11 +28,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         #region Ctor
 
-        public EevatorController(ILocalizationService localizationService,
+        public EevatorController(ICustomerImportService customerImportService,
+            ILocalizationService localizationService,
             INotificationService notificationService,
             IPermissionService permissionService,
             ISettingService settingService)
         {
+            _customerImportService = customerImportService;
             _localizationService = localizationService;
             _notificationService = notificationService;
             _permissionService = permissionService;
@@ -82,6 +88,32 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Plugins.Saved"));
 
             return RedirectToAction("Configure");
+        }
+
+        public virtual async Task<IActionResult> ImportCustomers()
+        {
+            if (!await _permissionService.AuthorizeAsync(StandardPermission.Customers.CUSTOMERS_CREATE_EDIT_DELETE))
+                return AccessDeniedView();
+
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/Eevator/ImportCustomers.cshtml", new ImportSettingsModel());
+        }
+
+        [HttpPost]
+        public virtual async Task<IActionResult> ImportCustomers(IFormFile importcsvfile, ImportSettingsModel model)
+        {
+            if (!await _permissionService.AuthorizeAsync(StandardPermission.Customers.CUSTOMERS_CREATE_EDIT_DELETE))
+                return AccessDeniedView();
+
+            if (importcsvfile == null || importcsvfile.Length == 0)
+            {
+                _notificationService.ErrorNotification(await _localizationService.GetResourceAsync("Admin.Common.UploadFile"));
+                return RedirectToAction("ImportCustomers");
+            }
+
+            await _customerImportService.ImportCustomersAsync(importcsvfile, model);
+            _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ImportCustomers.Imported"));
+
+            return RedirectToAction("ImportCustomers");
         }
 
         #endregion

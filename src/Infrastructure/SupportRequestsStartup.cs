@@ -92,6 +92,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
             services.AddScoped<IElevWarrantyMaintenanceCertificateService, ElevWarrantyMaintenanceCertificateService>();
             services.AddScoped<SqlQueryBuilder>();
             services.AddScoped<SupportRequestsMessageTokenProvider>();
+            services.AddScoped<ICustomerImportService, CustomerImportService>();
 
             services.AddScoped<IElevAdminModelFactory, ElevAdminModelFactory>();
             services.AddScoped<IElevBankModelFactory, ElevBankModelFactory>();

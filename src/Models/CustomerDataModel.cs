@@ -32,4 +32,15 @@ public record CustomerDataModel : BaseNopEntityModel
     public string PhoneNumber { get; set; }
     public string FaxNumber { get; set; }
 
+    public string Gender { get; set; }
+
+    /// <summary>
+    /// Comma separated technician role names (SerSupportConstError)
+    /// </summary>
+    public string TechRole { get; set; }
+
+    public bool Admin { get; set; }
+
+    public int TypeAdmin { get; set; }
+
 }

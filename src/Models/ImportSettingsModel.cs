@@ -15,4 +15,11 @@ public record ImportSettingsModel : BaseNopEntityModel
     /// Maps source column names to model fields.
     /// </summary>
     public Dictionary<string, string> ColumnMappings { get; set; }
+
+    /// <summary>
+    /// E-mail of the imported customer who takes over the addresses of the customer CustomerId
+    /// </summary>
+    public string ExchangeToCustomer { get; set; }
+
+    public int CustomerId { get; set; }
 }

@@ -1,5 +1,8 @@
 using Microsoft.AspNetCore.Http;
+using Nop.Core;
 using Nop.Data;
+using Nop.Services.Common;
+using Nop.Services.Security;
 using Nop.Core.Domain.Common;
 using Nop.Core.Domain.Customers;
 using Nop.Plugin.FenriNia.Eevator.Models;
@@ -12,6 +15,33 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 {
     public partial class CustomerImportService : ICustomerImportService
     {
+        #region Fields
+
+        private readonly IAddressService _addressService;
+        private readonly ICustomerService _customerService;
+        private readonly CustomerSettings _customerSettings;
+        private readonly IEncryptionService _encryptionService;
+        private readonly IWebHelper _webHelper;
+
+        #endregion
+
+        #region Ctor
+
+        public CustomerImportService(IAddressService addressService,
+            ICustomerService customerService,
+            CustomerSettings customerSettings,
+            IEncryptionService encryptionService,
+            IWebHelper webHelper)
+        {
+            _addressService = addressService;
+            _customerService = customerService;
+            _customerSettings = customerSettings;
+            _encryptionService = encryptionService;
+            _webHelper = webHelper;
+        }
+
+        #endregion
+
         #region Methods
 
         public async Task ImportCustomersAsync(IFormFile file, ImportSettingsModel settings)
@@ -61,7 +91,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                 customer.ZipPostalCode = string.Empty;
                 customer.Phone = string.Empty;
                 customer.Fax = string.Empty;
-                customer.LastIpAddress = EvaporationCooling.NetworkHelper.GetCurrentIpAddress(_httpContextAccessor);
+                customer.LastIpAddress = _webHelper.GetCurrentIpAddress();
                 customer.IsSystemAccount = false;
                 customer.CreatedOnUtc = DateTime.UtcNow;
                 customer.LastLoginDateUtc = DateTime.UtcNow;

@@ -122,3 +122,27 @@ public class PluginLifecycleTests
         Assert.DoesNotContain(await host.RowsAsync<Nop.Core.Domain.Security.PermissionRecordCustomerRoleMapping>(), m => m.CustomerRoleId == loader.Id);
     }
 }
+
+public class CustomerImportTests
+{
+    [Fact]
+    public async Task TheImportCreatesTechniciansWithTheirRolesAndHashedPasswords()
+    {
+        using var host = new HostFactory();
+        var client = host.Client();
+        Assert.Contains("importcsvfile", await client.GetStringAsync("/Admin/Eevator/ImportCustomers"));
+        var csv = "Email;Password;FirstName;LastName;Gender;TechRole;Admin;TypeAdmin\n" +
+                  "tech@example.com;secret;Ali;Hassan;M;ServiceTec,Loader;false;2\n";
+        using var form = new MultipartFormDataContent { { new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes(csv)), "importcsvfile", "techs.csv" } };
+        Assert.Equal(HttpStatusCode.Redirect, (await client.PostAsync("/Admin/Eevator/ImportCustomers", form)).StatusCode);
+
+        var customer = (await host.RowsAsync<Customer>()).Single(c => c.Email == "tech@example.com");
+        Assert.Equal(("Ali", 2), (customer.FirstName, customer.SeTipoAdmin));
+        var roleIds = (await host.RowsAsync<CustomerCustomerRoleMapping>()).Where(m => m.CustomerId == customer.Id).Select(m => m.CustomerRoleId).ToList();
+        var roles = (await host.RowsAsync<CustomerRole>()).Where(r => roleIds.Contains(r.Id)).Select(r => r.SystemName).OrderBy(n => n).ToList();
+        Assert.Equal(new[] { "Guests", "Loader", "ServiceTec" }, roles);
+        var password = Assert.Single(await host.RowsAsync<CustomerPassword>(), p => p.CustomerId == customer.Id);
+        Assert.NotEqual("secret", password.Password);
+        Assert.Single(await host.RowsAsync<CustomerAddressMapping>(), m => m.CustomerId == customer.Id);
+    }
+}

@@ -85,6 +85,8 @@ namespace Nop.Web.Host
             services.AddScoped<IQueuedEmailService, QueuedEmailService>();
             services.AddScoped<IScheduleTaskService, ScheduleTaskService>();
             services.AddScoped<ITokenizer, Tokenizer>();
+            services.AddScoped<IEncryptionService, EncryptionService>();
+            services.AddScoped(sp => sp.GetRequiredService<ISettingService>().LoadSettingAsync<CustomerSettings>().GetAwaiter().GetResult());
             services.AddScoped<IEmailAccountService, EmailAccountService>();
             services.AddScoped<IWorkflowMessageService, WorkflowMessageService>();
             services.AddScoped<Nop.Services.Helpers.IDateTimeHelper, Nop.Services.Helpers.DateTimeHelper>();

@@ -44,10 +44,15 @@ namespace Nop.Services.Customers
         private readonly IRepository<CustomerRole> _customerRoleRepository;
         private readonly IRepository<CustomerCustomerRoleMapping> _roleMappingRepository;
         private readonly IRepository<CustomerAddressMapping> _addressMappingRepository;
+        private readonly IRepository<CustomerPassword> _customerPasswordRepository;
+        private readonly IRepository<Nop.Core.Domain.Common.Address> _addressRepository;
 
         public CustomerService(IRepository<Customer> customerRepository, IRepository<CustomerRole> customerRoleRepository,
-            IRepository<CustomerCustomerRoleMapping> roleMappingRepository, IRepository<CustomerAddressMapping> addressMappingRepository)
+            IRepository<CustomerCustomerRoleMapping> roleMappingRepository, IRepository<CustomerAddressMapping> addressMappingRepository,
+            IRepository<CustomerPassword> customerPasswordRepository, IRepository<Nop.Core.Domain.Common.Address> addressRepository)
         {
+            _customerPasswordRepository = customerPasswordRepository;
+            _addressRepository = addressRepository;
             _customerRepository = customerRepository;
             _customerRoleRepository = customerRoleRepository;
             _roleMappingRepository = roleMappingRepository;
