@@ -41,9 +41,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                 {
                     model = new ElevAddressExtentionModel();
                     model.AddressId = address.Id;
-                    model.Latitude = await _genericAttributeService.GetAttributeAsync<string>(address, ElevConstants.AddressLatitude);
-                    model.Logitude = await _genericAttributeService.GetAttributeAsync<string>(address, ElevConstants.AddressLogitude);
-                    model.Picture = await _genericAttributeService.GetAttributeAsync<string>(address, ElevConstants.AddressPicture);
+                    model.Latitude = await _genericAttributeService.GetAttributeAsync<string>(address, EevatorDefaults.AddressLatitudeAttribute);
+                    model.Logitude = await _genericAttributeService.GetAttributeAsync<string>(address, EevatorDefaults.AddressLongitudeAttribute);
+                    model.Picture = await _genericAttributeService.GetAttributeAsync<string>(address, EevatorDefaults.AddressHomeEnterancePichAttribute);
 
                     if (additionalData is AddressModel)
                     {
@@ -54,11 +54,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                             switch (model.AddressId)
                             {
                                 case 0:
-                                    var latitude = Request.Form[ElevConstants.AddressLatitude];
+                                    var latitude = Request.Form[EevatorDefaults.AddressLatitudeAttribute];
                                     model.Latitude = string.IsNullOrEmpty(latitude.ToString()) ? string.Empty : latitude.ToString();
-                                    var logitude = Request.Form[ElevConstants.AddressLogitude];
+                                    var logitude = Request.Form[EevatorDefaults.AddressLongitudeAttribute];
                                     model.Logitude = string.IsNullOrEmpty(logitude.ToString()) ? string.Empty : logitude.ToString();
-                                    var picture = Request.Form[ElevConstants.AddressPicture];
+                                    var picture = Request.Form[EevatorDefaults.AddressHomeEnterancePichAttribute];
                                     model.Picture = string.IsNullOrEmpty(picture.ToString()) ? string.Empty : picture.ToString();
                                     break;
                                 default:
@@ -66,14 +66,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                                     {
                                         if (widgetZone == AdminWidgetZones.AddressDetailsBottom)
                                         {
-                                            var latitude1 = Request.Form[ElevConstants.AddressLatitude];
+                                            var latitude1 = Request.Form[EevatorDefaults.AddressLatitudeAttribute];
                                             model.Latitude = string.IsNullOrEmpty(latitude1.ToString()) ? string.Empty : latitude1.ToString();
-                                            var logitude1 = Request.Form[ElevConstants.AddressLogitude];
+                                            var logitude1 = Request.Form[EevatorDefaults.AddressLongitudeAttribute];
                                             model.Logitude = string.IsNullOrEmpty(logitude1.ToString()) ? string.Empty : logitude1.ToString();
                                         }
                                         else if (widgetZone == AdminWidgetZones.AddressViewDetailsTop)
                                         {
-                                            var picture1 = Request.Form[ElevConstants.AddressPicture];
+                                            var picture1 = Request.Form[EevatorDefaults.AddressHomeEnterancePichAttribute];
                                             var file = Request.Form.Files.Count > 0 ? Request.Form.Files[0] : null;
                                             model.Picture = string.IsNullOrEmpty(picture1.ToString()) && file != null ? UploadFile(file) : "/ElevatorImages/" + picture1.ToString();
                                         }
@@ -86,14 +86,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                     {
                         if (widgetZone == AdminWidgetZones.AddressDetailsBottom)
                         {
-                            var latitude1 = Request.Form[ElevConstants.AddressLatitude];
+                            var latitude1 = Request.Form[EevatorDefaults.AddressLatitudeAttribute];
                             model.Latitude = string.IsNullOrEmpty(latitude1.ToString()) ? string.Empty : latitude1.ToString();
-                            var logitude1 = Request.Form[ElevConstants.AddressLogitude];
+                            var logitude1 = Request.Form[EevatorDefaults.AddressLongitudeAttribute];
                             model.Logitude = string.IsNullOrEmpty(logitude1.ToString()) ? string.Empty : logitude1.ToString();
                         }
                         else if (widgetZone == AdminWidgetZones.AddressViewDetailsTop)
                         {
-                            var picture1 = Request.Form[ElevConstants.AddressPicture];
+                            var picture1 = Request.Form[EevatorDefaults.AddressHomeEnterancePichAttribute];
                             var file = Request.Form.Files.Count > 0 ? Request.Form.Files[0] : null;
                             model.Picture = string.IsNullOrEmpty(picture1.ToString()) && file != null ? UploadFile(file) : "/ElevatorImages/" + picture1.ToString();
                         }

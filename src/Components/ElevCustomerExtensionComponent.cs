@@ -44,7 +44,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
             {
                 extentionModel = new ElevCustomerExtentionModel();
                 extentionModel.Id = model.Id;
-                extentionModel.eevator_id = await _genericAttributeService.GetAttributeAsync<string>(customer, ElevConstants.IdAttribute);
+                extentionModel.eevator_id = await _genericAttributeService.GetAttributeAsync<string>(customer, EevatorDefaults.CustomerIDAttribute);
 
                 var employeesAvailable = await _elevAdminModelFactory.GetEmployeesOnlyAsync();
 
@@ -57,7 +57,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                 {
                     foreach (var s in employeesAvailable)
                     {
-                        string salesmanExtensionId = await _genericAttributeService.GetAttributeAsync<string>(s, ElevConstants.IdAttribute);
+                        string salesmanExtensionId = await _genericAttributeService.GetAttributeAsync<string>(s, EevatorDefaults.CustomerIDAttribute);
                         string fullName = await _customerService.GetCustomerFullNameAsync(s);
 
                         extentionModel.Salesmans.Add(new SelectListItem
@@ -77,10 +77,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                     extentionModel.Salesmans.Insert(0, listCategory);
                 }
 
-                string isEmployeeStr = ((await _genericAttributeService.GetAttributeAsync<string>(customer, ElevConstants.IsEmployeeAttribute)) ?? "0");
+                string isEmployeeStr = ((await _genericAttributeService.GetAttributeAsync<string>(customer, EevatorDefaults.CustomerIsEmployeeAttribute)) ?? "0");
                 extentionModel.IsEmployee = isEmployeeStr == "0" ? false : isEmployeeStr == "1" ? true : false;
                 extentionModel.IsUser = await _genericAttributeService.GetAttributeAsync<int>(customer, ElevConstants.IsTUserViewProducts);
-                string managerId = ((await _genericAttributeService.GetAttributeAsync<string>(customer, ElevConstants.ManagerIdAttribute)) ?? "0");
+                string managerId = ((await _genericAttributeService.GetAttributeAsync<string>(customer, EevatorDefaults.CustomerManagerIdAttribute)) ?? "0");
                 extentionModel.ManagerId = managerId == "0" ? false : true;
             }
 
