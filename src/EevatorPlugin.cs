@@ -87,7 +87,13 @@ namespace Nop.Plugin.FenriNia.Eevator
         {
             return Task.FromResult<IList<string>>(new List<string>
             {
-                PublicWidgetZones.HomepageTop
+                PublicWidgetZones.HomepageTop,
+                PublicWidgetZones.HomepageBottom,
+                AdminWidgetZones.AddressDetailsBottom,
+                AdminWidgetZones.AddressViewDetailsTop,
+                AdminWidgetZones.CustomerDetailsBlock,
+                AdminWidgetZones.ProductDetailsBlock,
+                AdminWidgetZones.CustomerRoleDetailsTop
             });
         }
 
@@ -110,6 +116,17 @@ namespace Nop.Plugin.FenriNia.Eevator
         /// <returns>View component name</returns>
         public string GetWidgetViewComponentName(string widgetZone)
         {
+            if (widgetZone == PublicWidgetZones.HomepageTop)
+                return EevatorDefaults.PUBLIC_SIGN_QUOTE_CONTRACT_PAY_INSTALMENT_VIEW_COMPONENT_NAME;
+            if (widgetZone == AdminWidgetZones.AddressDetailsBottom || widgetZone == AdminWidgetZones.AddressViewDetailsTop)
+                return EevatorDefaults.ADMIN_ADDRESS_ADD_LATITUDE_LOGITUDE_PICTURE_VIEW_COMPONENT_NAME;
+            if (widgetZone == AdminWidgetZones.CustomerDetailsBlock)
+                return EevatorDefaults.ADMIN_CUSTOMER_ADD_ID_EMPID_ISEMPLOYYE_MANAGERID_VIEW_COMPONENT_NAME;
+            if (widgetZone == AdminWidgetZones.ProductDetailsBlock)
+                return EevatorDefaults.ADMIN_WIDGET_PRODUCT_VIEW_COMPONENT_NAME;
+            if (widgetZone == AdminWidgetZones.CustomerRoleDetailsTop)
+                return EevatorDefaults.ADMIN_WIDGET_VIEW_COMPONENT_NAME;
+
             return EevatorDefaults.PUBLIC_WIDGET_VIEW_COMPONENT_NAME;
         }
 

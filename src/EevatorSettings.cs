@@ -9,6 +9,11 @@ namespace Nop.Plugin.FenriNia.Eevator
     {
         public bool ShowCreateSupportRequestLink { get; set; }
 
+        /// <summary>
+        /// How many product views a customer may have before the support link gives way to the contact notice
+        /// </summary>
+        public int PublicViewProductsRequestsSupport { get; set; }
+
         public bool QuoteAutomaticNumbering { get; set; }
 
         public string QuoteStartNumber { get; set; }

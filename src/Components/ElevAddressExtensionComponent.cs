@@ -1,3 +1,5 @@
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Nop.Core;
 using Nop.Core.Domain.Common;
@@ -16,6 +18,46 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
     [ViewComponent(Name = "admin_address_add_latitude_logitude_picture_view_component_name")]
     public partial class ElevAddressExtensionComponent : NopViewComponent
     {
+        #region Fields
+
+        private readonly IAddressService _addressService;
+        private readonly IGenericAttributeService _genericAttributeService;
+        private readonly IWebHostEnvironment _webHostEnvironment;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevAddressExtensionComponent(IAddressService addressService,
+                                             IGenericAttributeService genericAttributeService,
+                                             IWebHostEnvironment webHostEnvironment)
+        {
+            _addressService = addressService;
+            _genericAttributeService = genericAttributeService;
+            _webHostEnvironment = webHostEnvironment;
+        }
+
+        #endregion
+
+        #region Utilities
+
+        /// <summary>
+        /// Stores an uploaded home entrance picture under the web root's ElevatorImages folder
+        /// </summary>
+        /// <returns>The picture's path under the web root</returns>
+        protected virtual string UploadFile(IFormFile file)
+        {
+            var folder = Path.Combine(_webHostEnvironment.WebRootPath ?? Path.Combine(_webHostEnvironment.ContentRootPath, "wwwroot"), "ElevatorImages");
+            Directory.CreateDirectory(folder);
+            var fileName = $"{Guid.NewGuid():N}{Path.GetExtension(file.FileName)}";
+            using (var stream = File.Create(Path.Combine(folder, fileName)))
+                file.CopyTo(stream);
+
+            return "/ElevatorImages/" + fileName;
+        }
+
+        #endregion
+
         public async Task<IViewComponentResult> InvokeAsync(string widgetZone, object additionalData)
         {
             var model = additionalData as ElevAddressExtentionModel;
@@ -62,7 +104,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                                     model.Picture = string.IsNullOrEmpty(picture.ToString()) ? string.Empty : picture.ToString();
                                     break;
                                 default:
-                                    if (Request.Form.Count > 0)
+                                    if (Request.HasFormContentType && Request.Form.Count > 0)
                                     {
                                         if (widgetZone == AdminWidgetZones.AddressDetailsBottom)
                                         {

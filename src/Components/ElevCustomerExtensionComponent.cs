@@ -8,6 +8,8 @@ using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Web.Framework.Components;
 using Nop.Web.Framework.Models;
 using Nop.Services.Localization;
+using Nop.Services.Common;
+using Nop.Services.Customers;
 
 namespace Nop.Plugin.FenriNia.Eevator.Components
 {
@@ -17,6 +19,33 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
     [ViewComponent(Name = "admin_customer_add_id_empid_isemployye_managerid_view_component_name")]
     public partial class ElevCustomerExtensionComponent : NopViewComponent
     {
+        #region Fields
+
+        private readonly ICustomerService _customerService;
+        private readonly IElevAdminModelFactory _elevAdminModelFactory;
+        private readonly IGenericAttributeService _genericAttributeService;
+        private readonly ILocalizationService _localizationService;
+        private readonly IWorkContext _workContext;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevCustomerExtensionComponent(ICustomerService customerService,
+                                              IElevAdminModelFactory elevAdminModelFactory,
+                                              IGenericAttributeService genericAttributeService,
+                                              ILocalizationService localizationService,
+                                              IWorkContext workContext)
+        {
+            _customerService = customerService;
+            _elevAdminModelFactory = elevAdminModelFactory;
+            _genericAttributeService = genericAttributeService;
+            _localizationService = localizationService;
+            _workContext = workContext;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>
@@ -42,9 +71,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
 
             if (customer != null)
             {
-                extentionModel = new ElevCustomerExtentionModel();
+                extentionModel = new ElevCustomerExtentionModel { AvailableManagers = new List<SelectListItem>() };
                 extentionModel.Id = model.Id;
-                extentionModel.eevator_id = await _genericAttributeService.GetAttributeAsync<string>(customer, EevatorDefaults.CustomerIDAttribute);
+                extentionModel.CustomerID = await _genericAttributeService.GetAttributeAsync<int>(customer, EevatorDefaults.CustomerIDAttribute);
 
                 var employeesAvailable = await _elevAdminModelFactory.GetEmployeesOnlyAsync();
 
@@ -60,11 +89,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                         string salesmanExtensionId = await _genericAttributeService.GetAttributeAsync<string>(s, EevatorDefaults.CustomerIDAttribute);
                         string fullName = await _customerService.GetCustomerFullNameAsync(s);
 
-                        extentionModel.Salesmans.Add(new SelectListItem
+                        extentionModel.AvailableManagers.Add(new SelectListItem
                         {
                             Value = (salesmanExtensionId == null || salesmanExtensionId == string.Empty ||
                             salesmanExtensionId == "0" ||
-                            string.IsNullOrEmpty(fullName) == true) ? customer.Id.ToString() : salesmanExtensionId.ToString(),
+                            string.IsNullOrEmpty(fullName) == true) ? s.Id.ToString() : salesmanExtensionId.ToString(),
                             Text = fullName,
                             Selected = (await _customerService.GetCustomerFullNameAsync(customer) == fullName),
                         });
@@ -74,7 +103,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                     listCategory.Value = "0";
                     listCategory.Text = await _localizationService.GetResourceAsync("Plugin.FenriNia.Eevator.Fields.None");
                     listCategory.Selected = true;
-                    extentionModel.Salesmans.Insert(0, listCategory);
+                    extentionModel.AvailableManagers.Insert(0, listCategory);
                 }
 
                 string isEmployeeStr = ((await _genericAttributeService.GetAttributeAsync<string>(customer, EevatorDefaults.CustomerIsEmployeeAttribute)) ?? "0");

@@ -8,6 +8,8 @@ using Nop.Web.Framework.Components;
 using Nop.Services.Localization;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Services.Catalog;
+using Nop.Services.Common;
+using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Services.Media;
 using Nop.Core;
 using Nop.Core.Infrastructure;
@@ -23,6 +25,36 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
     [ViewComponent(Name = "AddInstallFeeAndProductUseIn")]
     public partial class ElevProductAddsAdminComponent : NopViewComponent
     {
+        #region Fields
+
+        private readonly IElevAdminModelFactory _elevAdminModelFactory;
+        private readonly IElevDoorTypeService _elevDoorTypeService;
+        private readonly IElevStageTypeService _elevStageTypeService;
+        private readonly IElevStopTypeService _elevStopTypeService;
+        private readonly IGenericAttributeService _genericAttributeService;
+        private readonly IProductService _productService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevProductAddsAdminComponent(IElevAdminModelFactory elevAdminModelFactory,
+                                             IElevDoorTypeService elevDoorTypeService,
+                                             IElevStageTypeService elevStageTypeService,
+                                             IElevStopTypeService elevStopTypeService,
+                                             IGenericAttributeService genericAttributeService,
+                                             IProductService productService)
+        {
+            _elevAdminModelFactory = elevAdminModelFactory;
+            _elevDoorTypeService = elevDoorTypeService;
+            _elevStageTypeService = elevStageTypeService;
+            _elevStopTypeService = elevStopTypeService;
+            _genericAttributeService = genericAttributeService;
+            _productService = productService;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>
@@ -53,37 +85,30 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
 
                 if (product != null)
                 {
-                    model = new ElevProductExtentionModel();
+                    model = new ElevProductExtentionModel { AvailableStages = new List<SelectListItem>(), AvailableStops = new List<SelectListItem>(), AvailableDoorTypes = new List<SelectListItem>() };
                     model.Id = product.Id;
-                    model.IntroductionId = product.introduction_id;
-                    model.StagesTypeId = product.elev_stages_type.Id;
-                    model.StopsTypeId = product.elev_stops_type.Id;
-                    model.DoorsTypeId = product.elev_doors_type.Id;
-                    model.InstallationFees = product.installation_fees;
+                    model.SelectedStageIds = (await _elevStageTypeService.GetProductElevStageTypesByProductIdAsync(product.Id)).Select(p => p.ElevStageTypeId).ToList();
+                    model.SelectedStopsIds = (await _elevStopTypeService.GetProductElevStopTypesByProductIdAsync(product.Id)).Select(p => p.ElevStopTypeId).ToList();
+                    model.SelectedDoorTypesIds = (await _elevDoorTypeService.GetProductElevDoorTypesByProductIdAsync(product.Id)).Select(p => p.ElevDoorTypeId).ToList();
+                    model.ProductInstallPrice = await _genericAttributeService.GetAttributeAsync<decimal>(product, EevatorDefaults.ProductInstallPriceAttribute);
 
-                    await _elevAdminModelFactory.PrepareIntroDuctionsAsync(model.IntroDuctions, false);
-                    await _elevAdminModelFactory.PrepareElevStageTypesAsync(model.elev_product_stage_type, false);
-                    await _elevAdminModelFactory.PrepareElevStopTypesAsync(model.elev_product_stop_type, false);
-                    await _elevAdminModelFactory.PrepareElevDoorTypesAsync(model.elev_product_door_type, false);
+                    await _elevAdminModelFactory.PrepareElevStageTypesAsync(model.AvailableStages, false);
+                    await _elevAdminModelFactory.PrepareElevStopTypesAsync(model.AvailableStops, false);
+                    await _elevAdminModelFactory.PrepareElevDoorTypesAsync(model.AvailableDoorTypes, false);
 
-                    foreach (var s in model.IntroDuctions)
+                    foreach (var s in model.AvailableStages)
                     {
-                        s.Selected = s.Value == product.introduction_id.ToString();
+                        s.Selected = model.SelectedStageIds.Contains(int.Parse(s.Value));
                     }
 
-                    foreach (var s in model.elev_product_stage_type)
+                    foreach (var s in model.AvailableStops)
                     {
-                        s.Selected = s.Value == product.elev_stages_type.Id.ToString();
+                        s.Selected = model.SelectedStopsIds.Contains(int.Parse(s.Value));
                     }
 
-                    foreach (var s in model.elev_product_stop_type)
+                    foreach (var s in model.AvailableDoorTypes)
                     {
-                        s.Selected = s.Value == product.elev_stops_type.Id.ToString();
-                    }
-
-                    foreach (var s in model.elev_product_door_type)
-                    {
-                        s.Selected = s.Value == product.elev_doors_type.Id.ToString();
+                        s.Selected = model.SelectedDoorTypesIds.Contains(int.Parse(s.Value));
                     }
                 }
             }

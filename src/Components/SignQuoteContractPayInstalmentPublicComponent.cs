@@ -23,6 +23,7 @@ using Nop.Services.Media;
 using Nop.Web.Framework.Models.Extensions;
 using Nop.Services.Helpers;
 using Nop.Services.Vendors;
+using Nop.Services.Localization;
 #pragma warning disable CS8600
 #pragma warning disable CS8602
 #pragma warning disable CS8604
@@ -33,9 +34,51 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
     [ViewComponent(Name = "SignQuoteContractPayInstalmentModel")]
     public partial class SignQuoteContractPayInstalmentPublicComponent : NopViewComponent
     {
+        #region Fields
+
+        private readonly IElevContractService _elevArtContractServices;
+        private readonly IElevArtContractValueService _elevArtContractValueDetailServices;
+        private readonly IElevMaintenanceCardService _elevMaintenanceCardVisitServices;
+        private readonly IElevMaintenanceContractService _elevMaintenanceContractServices;
+        private readonly IElevMaintenanceContractValueService _elevMaintenanceContractValueDetailServices;
+        private readonly IElevQuoteService _elevQuoteServices;
+        private readonly IElevReceiptReportService _elevReceiptReportServices;
+        private readonly IGenericAttributeService _genericAttributeService;
+        private readonly ILocalizationService _localizationService;
+        private readonly IWorkContext _workContext;
+
+        #endregion
+
+        #region Ctor
+
+        public SignQuoteContractPayInstalmentPublicComponent(IElevContractService elevArtContractServices,
+                                                             IElevArtContractValueService elevArtContractValueDetailServices,
+                                                             IElevMaintenanceCardService elevMaintenanceCardVisitServices,
+                                                             IElevMaintenanceContractService elevMaintenanceContractServices,
+                                                             IElevMaintenanceContractValueService elevMaintenanceContractValueDetailServices,
+                                                             IElevQuoteService elevQuoteServices,
+                                                             IElevReceiptReportService elevReceiptReportServices,
+                                                             IGenericAttributeService genericAttributeService,
+                                                             ILocalizationService localizationService,
+                                                             IWorkContext workContext)
+        {
+            _elevArtContractServices = elevArtContractServices;
+            _elevArtContractValueDetailServices = elevArtContractValueDetailServices;
+            _elevMaintenanceCardVisitServices = elevMaintenanceCardVisitServices;
+            _elevMaintenanceContractServices = elevMaintenanceContractServices;
+            _elevMaintenanceContractValueDetailServices = elevMaintenanceContractValueDetailServices;
+            _elevQuoteServices = elevQuoteServices;
+            _elevReceiptReportServices = elevReceiptReportServices;
+            _genericAttributeService = genericAttributeService;
+            _localizationService = localizationService;
+            _workContext = workContext;
+        }
+
+        #endregion
+
         public async Task<IViewComponentResult> InvokeAsync(string widgetZone, object additionalData)
         {
-            if (_workContext.GetCurrentCustomerAsync().Result is null)
+            if (await _workContext.GetCurrentCustomerAsync() is null)
             {
                 return Content(string.Empty);
             }
@@ -78,17 +121,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                         InstalmentMaintenanceContract =
                             await _elevMaintenanceContractServices.GetElevMaintenanceContractByIdAsync((int)pendingPlanContractInstalmentAttribute);
                         InstalmentContract =
-                            await _elevArtContractServices.GetElevArtContractByIdAsync((int)pendingPlanInstalmentAttribute);
+                            await _elevArtContractServices.GetElevContractByIdAsync((int)pendingPlanInstalmentAttribute);
 
-                        InstalmentQuote = await _elevQuoteServices.GetElevQuoteByElevAdditionalWorkIdAsync((int)pendingPlanContractInstalmentAttribute);
+                        InstalmentQuote = await _elevQuoteServices.GetLatestQuoteReadyForSignByCustomerIdAsync(customer.Id);
 
-                        InstalmentContractValueDetail = await _elevArtContractValueDetailServices.GetElevArtContractValueDetailByElevContractIdAsync((int)pendingPlanInstalmentAttribute);
+                        InstalmentContractValueDetail = await _elevArtContractValueDetailServices.GetReadyToPaidContractValueDetailByCustomerIdAsync(customer.Id);
 
-                        InstalmentMaintenanceContractValueDetail = await _elevMaintenanceContractValueDetailServices.GetElevMaintenanceContractValueDetailByElevContractIdAsync((int)pendingPlanContractInstalmentAttribute);
+                        InstalmentMaintenanceContractValueDetail = await _elevMaintenanceContractValueDetailServices.GetReadyToPaidMaintenanceContractValueDetailByCustomerIdAsync(customer.Id);
 
-                        InstalmentReceiptReport = await _elevReceiptReportServices.GetElevReceiptReportByElevContractExtensionIdAsync((int)pendingPlanInstalmentAttribute);
+                        InstalmentReceiptReport = await _elevReceiptReportServices.GetReadyToSignReceiptReportByCustomerIdAsync(customer.Id);
 
-                        InstalmentMaintenanceCardVisits = await _elevMaintenanceCardVisitServices.GetElevMaintenanceCardVisitByIdAsync(pendingPlanContractInstalmentAttribute);
+                        InstalmentMaintenanceCardVisits = await _elevMaintenanceCardVisitServices.GetElevMaintenanceCardVisitsByIdAsync(pendingPlanContractInstalmentAttribute);
 
                         if (InstalmentReceiptReport != null && InstalmentMaintenanceCardVisits != null && InstalmentReceiptReport.invoice == true && InstalmentMaintenanceCardVisits.fridays >= 1 && (InstalmentMaintenanceCardVisits.Id > 0 && InstalmentQuote != null && InstalmentContract != null && InstalmentContractValueDetail != null && InstalmentMaintenanceContract != null && InstalmentMaintenanceContractValueDetail != null))
                         {
@@ -96,7 +139,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                             {
                                 Id = customer.Id,
 
-                                RadioLink = await LocalizationService.GetResourceAsync("Plugin.FenriNia.Eevator.SignQuoteContractPayInstalmentModel.RadioLink"),
+                                RadioLink = await _localizationService.GetResourceAsync("Plugin.FenriNia.Eevator.SignQuoteContractPayInstalmentModel.RadioLink"),
 
                                 ElevMaintenanceContractId = InstalmentMaintenanceContract.Id,
 
@@ -173,10 +216,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                     else if (statusId == approvedDesignChangesId)
                     {
                         InstalmentContract =
-                            await _elevArtContractServices.GetElevArtContractByIdAsync(approvedDesignChangesBuyerSignContractInstalmentAttribute);
+                            await _elevArtContractServices.GetElevContractByIdAsync(approvedDesignChangesBuyerSignContractInstalmentAttribute);
 
                         InstalmentContractValueDetail =
-                            await _elevArtContractValueDetailServices.GetElevArtContractValueDetailByElevContractIdAsync(approvedDesignChangesVendorSignContractInstalmentAttribute);
+                            await _elevArtContractValueDetailServices.GetReadyToPaidContractValueDetailByCustomerIdAsync(customer.Id);
 
                         if (InstalmentContract != null && InstalmentContractValueDetail != null)
                         {
@@ -184,7 +227,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                             {
                                 Id = customer.Id,
 
-                                RadioLink = await LocalizationService.GetResourceAsync("Plugin.FenriNia.Eevator.SignQuoteContractPayInstalmentModel.RadioLink"),
+                                RadioLink = await _localizationService.GetResourceAsync("Plugin.FenriNia.Eevator.SignQuoteContractPayInstalmentModel.RadioLink"),
 
                                 ElevContractId = InstalmentContract.Id,
 
@@ -228,17 +271,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                         InstalmentMaintenanceContract =
                             await _elevMaintenanceContractServices.GetElevMaintenanceContractByIdAsync((int)pendingPlanContractInstalmentAttribute);
                         InstalmentContract =
-                            await _elevArtContractServices.GetElevArtContractByIdAsync((int)pendingPlanInstalmentAttribute);
+                            await _elevArtContractServices.GetElevContractByIdAsync((int)pendingPlanInstalmentAttribute);
 
-                        InstalmentQuote = await _elevQuoteServices.GetElevQuoteByElevAdditionalWorkIdAsync((int)pendingPlanContractInstalmentAttribute);
+                        InstalmentQuote = await _elevQuoteServices.GetLatestQuoteReadyForSignByCustomerIdAsync(customer.Id);
 
-                        InstalmentContractValueDetail = await _elevArtContractValueDetailServices.GetElevArtContractValueDetailByElevContractIdAsync((int)pendingPlanInstalmentAttribute);
+                        InstalmentContractValueDetail = await _elevArtContractValueDetailServices.GetReadyToPaidContractValueDetailByCustomerIdAsync(customer.Id);
 
-                        InstalmentMaintenanceContractValueDetail = await _elevMaintenanceContractValueDetailServices.GetElevMaintenanceContractValueDetailByElevContractIdAsync((int)pendingPlanContractInstalmentAttribute);
+                        InstalmentMaintenanceContractValueDetail = await _elevMaintenanceContractValueDetailServices.GetReadyToPaidMaintenanceContractValueDetailByCustomerIdAsync(customer.Id);
 
-                        InstalmentReceiptReport = await _elevReceiptReportServices.GetElevReceiptReportByElevContractExtensionIdAsync((int)pendingPlanInstalmentAttribute);
+                        InstalmentReceiptReport = await _elevReceiptReportServices.GetReadyToSignReceiptReportByCustomerIdAsync(customer.Id);
 
-                        InstalmentMaintenanceCardVisits = await _elevMaintenanceCardVisitServices.GetElevMaintenanceCardVisitByIdAsync(pendingPlanContractInstalmentAttribute);
+                        InstalmentMaintenanceCardVisits = await _elevMaintenanceCardVisitServices.GetElevMaintenanceCardVisitsByIdAsync(pendingPlanContractInstalmentAttribute);
 
                         if (InstalmentReceiptReport != null && InstalmentMaintenanceCardVisits != null && InstalmentReceiptReport.invoice == true && InstalmentMaintenanceCardVisits.fridays >= 1 && (InstalmentMaintenanceCardVisits.Id > 0 && InstalmentQuote != null && InstalmentContract != null && InstalmentContractValueDetail != null && InstalmentMaintenanceContract != null && InstalmentMaintenanceContractValueDetail != null))
                         {
@@ -246,7 +289,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                             {
                                 Id = customer.Id,
 
-                                RadioLink = await LocalizationService.GetResourceAsync("Plugin.FenriNia.Eevator.SignQuoteContractPayInstalmentModel.RadioLink"),
+                                RadioLink = await _localizationService.GetResourceAsync("Plugin.FenriNia.Eevator.SignQuoteContractPayInstalmentModel.RadioLink"),
 
                                 ElevMaintenanceContractId = InstalmentMaintenanceContract.Id,
 
@@ -324,17 +367,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                         InstalmentMaintenanceContract =
                             await _elevMaintenanceContractServices.GetElevMaintenanceContractByIdAsync((int)pendingPlanContractInstalmentAttribute);
                         InstalmentContract =
-                            await _elevArtContractServices.GetElevArtContractByIdAsync((int)pendingPlanInstalmentAttribute);
+                            await _elevArtContractServices.GetElevContractByIdAsync((int)pendingPlanInstalmentAttribute);
 
-                        InstalmentQuote = await _elevQuoteServices.GetElevQuoteByElevAdditionalWorkIdAsync((int)pendingPlanContractInstalmentAttribute);
+                        InstalmentQuote = await _elevQuoteServices.GetLatestQuoteReadyForSignByCustomerIdAsync(customer.Id);
 
-                        InstalmentContractValueDetail = await _elevArtContractValueDetailServices.GetElevArtContractValueDetailByElevContractIdAsync((int)pendingPlanInstalmentAttribute);
+                        InstalmentContractValueDetail = await _elevArtContractValueDetailServices.GetReadyToPaidContractValueDetailByCustomerIdAsync(customer.Id);
 
-                        InstalmentMaintenanceContractValueDetail = await _elevMaintenanceContractValueDetailServices.GetElevMaintenanceContractValueDetailByElevContractIdAsync((int)pendingPlanContractInstalmentAttribute);
+                        InstalmentMaintenanceContractValueDetail = await _elevMaintenanceContractValueDetailServices.GetReadyToPaidMaintenanceContractValueDetailByCustomerIdAsync(customer.Id);
 
-                        InstalmentReceiptReport = await _elevReceiptReportServices.GetElevReceiptReportByElevContractExtensionIdAsync((int)pendingPlanInstalmentAttribute);
+                        InstalmentReceiptReport = await _elevReceiptReportServices.GetReadyToSignReceiptReportByCustomerIdAsync(customer.Id);
 
-                        InstalmentMaintenanceCardVisits = await _elevMaintenanceCardVisitServices.GetElevMaintenanceCardVisitByIdAsync(pendingPlanContractInstalmentAttribute);
+                        InstalmentMaintenanceCardVisits = await _elevMaintenanceCardVisitServices.GetElevMaintenanceCardVisitsByIdAsync(pendingPlanContractInstalmentAttribute);
 
                         if (InstalmentReceiptReport != null && InstalmentMaintenanceCardVisits != null && InstalmentReceiptReport.invoice == true && InstalmentMaintenanceCardVisits.fridays >= 1 && (InstalmentMaintenanceCardVisits.Id > 0 && InstalmentQuote != null && InstalmentContract != null && InstalmentContractValueDetail != null && InstalmentMaintenanceContract != null && InstalmentMaintenanceContractValueDetail != null))
                         {
@@ -342,7 +385,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                             {
                                 Id = customer.Id,
 
-                                RadioLink = await LocalizationService.GetResourceAsync("Plugin.FenriNia.Eevator.SignQuoteContractPayInstalmentModel.RadioLink"),
+                                RadioLink = await _localizationService.GetResourceAsync("Plugin.FenriNia.Eevator.SignQuoteContractPayInstalmentModel.RadioLink"),
 
                                 ElevMaintenanceContractId = InstalmentMaintenanceContract.Id,
 
@@ -418,9 +461,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                     else if (statusId == collectionStatusId)
                     {
                         InstalmentContract =
-                            await _elevArtContractServices.GetElevArtContractByIdAsync((int)pendingPlanInstalmentAttribute);
+                            await _elevArtContractServices.GetElevContractByIdAsync((int)pendingPlanInstalmentAttribute);
 
-                        InstalmentContractValueDetail = await _elevArtContractValueDetailServices.GetElevArtContractValueDetailByElevContractIdAsync((int)pendingPlanInstalmentAttribute);
+                        InstalmentContractValueDetail = await _elevArtContractValueDetailServices.GetReadyToPaidContractValueDetailByCustomerIdAsync(customer.Id);
 
                         if (InstalmentContract != null && InstalmentContractValueDetail != null)
                         {
@@ -428,7 +471,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                             {
                                 Id = customer.Id,
 
-                                RadioLink = await LocalizationService.GetResourceAsync("Plugin.FenriNia.Eevator.SignQuoteContractPayInstalmentModel.RadioLink"),
+                                RadioLink = await _localizationService.GetResourceAsync("Plugin.FenriNia.Eevator.SignQuoteContractPayInstalmentModel.RadioLink"),
 
                                 ElevContractId = InstalmentContract.Id,
 
@@ -473,17 +516,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                         InstalmentMaintenanceContract =
                             await _elevMaintenanceContractServices.GetElevMaintenanceContractByIdAsync((int)pendingPlanContractInstalmentAttribute);
                         InstalmentContract =
-                            await _elevArtContractServices.GetElevArtContractByIdAsync((int)pendingPlanInstalmentAttribute);
+                            await _elevArtContractServices.GetElevContractByIdAsync((int)pendingPlanInstalmentAttribute);
 
-                        InstalmentQuote = await _elevQuoteServices.GetElevQuoteByElevAdditionalWorkIdAsync((int)pendingPlanContractInstalmentAttribute);
+                        InstalmentQuote = await _elevQuoteServices.GetLatestQuoteReadyForSignByCustomerIdAsync(customer.Id);
 
-                        InstalmentContractValueDetail = await _elevArtContractValueDetailServices.GetElevArtContractValueDetailByElevContractIdAsync((int)pendingPlanInstalmentAttribute);
+                        InstalmentContractValueDetail = await _elevArtContractValueDetailServices.GetReadyToPaidContractValueDetailByCustomerIdAsync(customer.Id);
 
-                        InstalmentMaintenanceContractValueDetail = await _elevMaintenanceContractValueDetailServices.GetElevMaintenanceContractValueDetailByElevContractIdAsync((int)pendingPlanContractInstalmentAttribute);
+                        InstalmentMaintenanceContractValueDetail = await _elevMaintenanceContractValueDetailServices.GetReadyToPaidMaintenanceContractValueDetailByCustomerIdAsync(customer.Id);
 
-                        InstalmentReceiptReport = await _elevReceiptReportServices.GetElevReceiptReportByElevContractExtensionIdAsync((int)pendingPlanInstalmentAttribute);
+                        InstalmentReceiptReport = await _elevReceiptReportServices.GetReadyToSignReceiptReportByCustomerIdAsync(customer.Id);
 
-                        InstalmentMaintenanceCardVisits = await _elevMaintenanceCardVisitServices.GetElevMaintenanceCardVisitByIdAsync(pendingPlanContractInstalmentAttribute);
+                        InstalmentMaintenanceCardVisits = await _elevMaintenanceCardVisitServices.GetElevMaintenanceCardVisitsByIdAsync(pendingPlanContractInstalmentAttribute);
 
                         if (InstalmentReceiptReport != null && InstalmentMaintenanceCardVisits != null && InstalmentReceiptReport.invoice == true && InstalmentMaintenanceCardVisits.fridays >= 1 && (InstalmentMaintenanceCardVisits.Id > 0 && InstalmentQuote != null && InstalmentContract != null && InstalmentContractValueDetail != null && InstalmentMaintenanceContract != null && InstalmentMaintenanceContractValueDetail != null))
                         {
@@ -491,7 +534,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                             {
                                 Id = customer.Id,
 
-                                RadioLink = await LocalizationService.GetResourceAsync("Plugin.FenriNia.Eevator.SignQuoteContractPayInstalmentModel.RadioLink"),
+                                RadioLink = await _localizationService.GetResourceAsync("Plugin.FenriNia.Eevator.SignQuoteContractPayInstalmentModel.RadioLink"),
 
                                 ElevMaintenanceContractId = InstalmentMaintenanceContract.Id,
 

@@ -4,6 +4,9 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Nop.Plugin.FenriNia.Eevator.Models.Public;
 using Nop.Web.Framework.Components;
+using Nop.Core;
+using Nop.Services.Common;
+using Nop.Services.Configuration;
 #pragma warning disable CS8600
 #pragma warning disable CS8602
 #pragma warning disable CS8604
@@ -16,9 +19,30 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
     [ViewComponent(Name = "SupportRequestsCreateLink")]
     public partial class SupportRequestsPublicComponent : NopViewComponent
     {
+        #region Fields
+
+        private readonly IGenericAttributeService _genericAttributeService;
+        private readonly ISettingService _settingService;
+        private readonly IWorkContext _workContext;
+
+        #endregion
+
+        #region Ctor
+
+        public SupportRequestsPublicComponent(IGenericAttributeService genericAttributeService,
+                                              ISettingService settingService,
+                                              IWorkContext workContext)
+        {
+            _genericAttributeService = genericAttributeService;
+            _settingService = settingService;
+            _workContext = workContext;
+        }
+
+        #endregion
+
         public async Task<IViewComponentResult> InvokeAsync(string widgetZone, object additionalData)
         {
-            if (await _genericAttributeService.GetAttributeAsync<int>(await _workContext.GetCurrentCustomerAsync(), ElevConstants.CurrentCustomerIsTuser) == 0)
+            if (!(await _settingService.LoadSettingAsync<EevatorSettings>(0)).ShowCreateSupportRequestLink || await _genericAttributeService.GetAttributeAsync<int>(await _workContext.GetCurrentCustomerAsync(), ElevConstants.CurrentCustomerIsTuser) == 0)
             {
                 return Content(string.Empty);
             }

@@ -54,6 +54,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             var model = new ConfigurationModel
             {
                 ShowCreateSupportRequestLink = settings.ShowCreateSupportRequestLink,
+                PublicViewProductsRequestsSupport = settings.PublicViewProductsRequestsSupport,
                 QuoteAutomaticNumbering = settings.QuoteAutomaticNumbering,
                 QuoteStartNumber = settings.QuoteStartNumber,
                 InstallContractAutomaticNumbering = settings.InstallContractAutomaticNumbering,
@@ -77,6 +78,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             await _settingService.SaveSettingAsync(new EevatorSettings
             {
                 ShowCreateSupportRequestLink = model.ShowCreateSupportRequestLink,
+                PublicViewProductsRequestsSupport = model.PublicViewProductsRequestsSupport,
                 QuoteAutomaticNumbering = model.QuoteAutomaticNumbering,
                 QuoteStartNumber = model.QuoteStartNumber,
                 InstallContractAutomaticNumbering = model.InstallContractAutomaticNumbering,

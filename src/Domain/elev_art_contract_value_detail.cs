@@ -85,5 +85,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         /// </summary>
         ///<example>654</example>
         public int PictureId { get; set; }
+
+        public decimal AmountAfterDeductions { get; set; }
+
+        public decimal FirstInstalment { get; set; }
     }
 }

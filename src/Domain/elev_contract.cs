@@ -46,4 +46,18 @@ public partial class elev_contract : BaseEntity, ILocalizedEntity, ISlugSupporte
     /// Nullable, unlike ContractDateUtc, so older rows may hold no creation time.
     /// </summary>
     public DateTime? CreatedOnUtc { get; set; }
+
+    public string ArtContractType { get; set; }
+
+    public bool? InitialSecurityDeposit { get; set; }
+
+    public decimal DepositPaymentAsPercentage { get; set; }
+
+    public DateTime? CollectionDueDate { get; set; }
+
+    public int MonthlyInstalmentCount { get; set; }
+
+    public bool ThePaymentIsDoneByTransferAccount { get; set; }
+
+    public bool ThePaymentIsByMonthPostDatedCheque { get; set; }
 }

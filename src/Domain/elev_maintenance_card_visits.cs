@@ -24,5 +24,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         public string Notes { get; set; }
         public string CustomerNotes { get; set; }
         public int ElevMaintenanceCardId { get; set; }
+
+        public int fridays { get; set; }
     }
 }

@@ -50,6 +50,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         /// When true, the ACL settings decide who may see the contract.
         /// </summary>
         public bool SubjectToAcl { get; set; }        
-        public DateTime CreatedOnUtc { get; set; }        
+        public DateTime CreatedOnUtc { get; set; }
+
+        public string MaintenanceType { get; set; }
+
+        public string OperationalCapacity { get; set; }
+
+        public int TheNumberOfYears { get; set; }
+
+        public bool affirmative_quote { get; set; }
+
+        public DateTime? affirmative_quote_date { get; set; }
     }
 }

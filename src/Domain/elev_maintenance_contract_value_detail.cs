@@ -29,6 +29,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         /// <summary>
         /// Non-nullable; zero is the default when no picture is attached.
         /// </summary>
-        public int PictureId { get; set; } 
+        public int PictureId { get; set; }
+
+        public decimal AmountAfterDeductions { get; set; }
     }
 }

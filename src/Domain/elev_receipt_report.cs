@@ -33,5 +33,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         public int ContractId { get; set; }
         public int EnterpriseRepresentativeId { get; set; }
         public int CustomerRepresentativeId { get; set; }
+
+        public bool invoice { get; set; }
+
+        public decimal main_recipe { get; set; }
     }
 }

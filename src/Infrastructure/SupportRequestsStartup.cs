@@ -93,6 +93,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
             services.AddScoped<SqlQueryBuilder>();
             services.AddScoped<SupportRequestsMessageTokenProvider>();
             services.AddScoped<ICustomerImportService, CustomerImportService>();
+            services.AddScoped<Nop.Services.Events.IConsumer<Nop.Web.Framework.Events.ModelReceivedEvent<Nop.Web.Framework.Models.BaseNopModel>>, WidgetModelReceivedConsumer>();
 
             services.AddScoped<IElevAdminModelFactory, ElevAdminModelFactory>();
             services.AddScoped<IElevBankModelFactory, ElevBankModelFactory>();

@@ -13,6 +13,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         [NopResourceDisplayName("Plugins.FenriNia.SettingsObject.ShowCreateSupportRequestLink")]
         public bool ShowCreateSupportRequestLink { get; set; }
 
+        [NopResourceDisplayName("Plugins.FenriNia.SettingsObject.PublicViewProductsRequestsSupport")]
+        public int PublicViewProductsRequestsSupport { get; set; }
+
         [NopResourceDisplayName("Plugins.FenriNia.SettingsObject.QuoteAutomaticNumbering")]
         public bool QuoteAutomaticNumbering { get; set; }
 

@@ -46,6 +46,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.CustomerExtension.EmployeeManagerId")]
         public int EmployeeManagerId { get; set; }
         public IList<SelectListItem>  AvailableManagers { get; set; }
+
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.CustomerExtension.IsUser")]
+        public int IsUser { get; set; }
+
+        /// <summary>
+        /// Whether the customer has a manager
+        /// </summary>
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.CustomerExtension.ManagerId")]
+        public bool ManagerId { get; set; }
     }    
     #endregion
 }

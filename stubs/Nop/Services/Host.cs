@@ -403,3 +403,17 @@ namespace Nop.Services.Common
         public Task<IList<Address>> GetAllAddressesAsync() => _addressRepository.GetAllAsync(q => q.OrderBy(a => a.Id));
     }
 }
+
+namespace Nop.Services.Common
+{
+    public partial interface IGenericAttributeService
+    {
+        Task<TPropType> GetAttributeAsync<TPropType>(BaseEntity entity, string key, int storeId = 0, TPropType defaultValue = default);
+    }
+
+    public partial class GenericAttributeService
+    {
+        public Task<TPropType> GetAttributeAsync<TPropType>(BaseEntity entity, string key, int storeId = 0, TPropType defaultValue = default) =>
+            GetAttributeAsync<BaseEntity, TPropType>(entity, key, storeId, defaultValue);
+    }
+}

@@ -139,3 +139,48 @@ namespace Nop.Web.Areas.Admin.Factories
         }
     }
 }
+
+namespace Nop.Web.Framework.Infrastructure
+{
+    public static partial class AdminWidgetZones
+    {
+        /// <summary>Zones of the forked host core that the plug-in was written for.</summary>
+        public static string AddressDetailsBottom => "admin_address_details_bottom";
+        public static string AddressViewDetailsTop => "admin_address_view_details_top";
+    }
+}
+
+namespace Nop.Web.Framework.Events
+{
+    /// <summary>Published by the host when an admin page posts its model, so plug-ins can save their widgets' fields.</summary>
+    public partial class ModelReceivedEvent<T>
+    {
+        public ModelReceivedEvent(T model, Microsoft.AspNetCore.Mvc.ModelBinding.ModelStateDictionary modelState)
+        {
+            Model = model;
+            ModelState = modelState;
+        }
+
+        public T Model { get; }
+        public Microsoft.AspNetCore.Mvc.ModelBinding.ModelStateDictionary ModelState { get; }
+    }
+}
+
+namespace Nop.Web.Areas.Admin.Models.Customers
+{
+    public partial record CustomerRoleModel : BaseNopEntityModel
+    {
+        public string Name { get; set; }
+        public string SystemName { get; set; }
+    }
+}
+
+namespace Nop.Core.Domain.Customers
+{
+    public static partial class NopCustomerDefaults
+    {
+        public static string ImpersonatedCustomerIdAttribute => "ImpersonatedCustomerId";
+        /// <summary>Member of the forked host core that the plug-in was written for.</summary>
+        public static string ModeratorsRoleName => "Moderators";
+    }
+}

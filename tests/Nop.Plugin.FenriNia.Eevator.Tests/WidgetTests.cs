@@ -1,0 +1,77 @@
+using Nop.Core.Domain.Catalog;
+using Nop.Core.Domain.Common;
+using Nop.Core.Domain.Customers;
+using Nop.Plugin.FenriNia.Eevator.Domain;
+using static Nop.Plugin.FenriNia.Eevator.Tests.HostFactory;
+
+namespace Nop.Plugin.FenriNia.Eevator.Tests;
+
+public class WidgetTests
+{
+    private static Task<GenericAttribute> AttributeAsync(HostFactory host, string keyGroup, int entityId, string key, string value) =>
+        host.InsertAsync(new GenericAttribute { KeyGroup = keyGroup, EntityId = entityId, Key = key, Value = value });
+
+    private static string AttributeValue(IEnumerable<GenericAttribute> attributes, string keyGroup, int entityId, string key) =>
+        attributes.SingleOrDefault(a => a.KeyGroup == keyGroup && a.EntityId == entityId && a.Key == key)?.Value;
+
+    [Fact]
+    public async Task TheHomePageShowsTheSupportLinkOnlyWhenTheSettingIsOn()
+    {
+        using var host = new HostFactory();
+        var client = host.Client();
+        await AttributeAsync(host, nameof(Customer), 1, ElevConstants.CurrentCustomerIsTuser, "1");
+        Assert.DoesNotContain("support-requests-link", await client.GetStringAsync("/"));
+
+        await PostFormAsync(client, "/Admin/Eevator/Configure", ("ShowCreateSupportRequestLink", "true"), ("PublicViewProductsRequestsSupport", "5"), ("save", ""));
+        Assert.Contains("support-requests-link", await client.GetStringAsync("/"));
+
+        await AttributeAsync(host, nameof(Customer), 1, ElevConstants.CurrentCustomerViewsProductsEtc, "5");
+        Assert.Contains("support-requests-error", await client.GetStringAsync("/"));
+    }
+
+    [Fact]
+    public async Task TheHomePageOffersTheContractToSignAndTheInstalmentToPay()
+    {
+        using var host = new HostFactory();
+        var client = host.Client();
+        var value = await host.InsertAsync(new elev_art_contract_value { Name = "Price" });
+        var contract = await host.InsertAsync(new elev_contract { ContractNum = "C-7", CustomerId = 1, ElevArtContractValueId = value.Id, ThePaymentIsDoneByTransferAccount = true });
+        await host.InsertAsync(new elev_art_contract_value_detail { ElevArtContractValueId = value.Id, Payment = 100, FirstInstalment = 100, DueDate = DateTime.UtcNow });
+        await AttributeAsync(host, nameof(Customer), 1, ElevConstants.StatusId, "3");
+        await AttributeAsync(host, nameof(Customer), 1, ElevConstants.ApprovedDesignChangesId, "3");
+        await AttributeAsync(host, nameof(Customer), 1, ElevConstants.PendingPlanId, "1");
+        await AttributeAsync(host, nameof(Customer), 1, ElevConstants.ApprovedDesignChangesBuyerSignContractInstalmentAttribute, contract.Id.ToString());
+
+        var page = System.Net.WebUtility.HtmlDecode(await client.GetStringAsync("/"));
+        Assert.Contains($"/Admin/ElevContract/EditForCustomer/{contract.Id}", page);
+        Assert.Contains("تحويل حساب", page);
+    }
+
+    [Fact]
+    public async Task TheAdminWidgetsShowAndSaveTheirFieldsWithTheirHostPages()
+    {
+        using var host = new HostFactory();
+        var client = host.Client();
+        var address = await host.InsertAsync(new Address { City = "Amman", CreatedOnUtc = DateTime.UtcNow });
+        var product = await host.InsertAsync(new Product { Name = "Door motor", CreatedOnUtc = DateTime.UtcNow, UpdatedOnUtc = DateTime.UtcNow });
+        var stageType = await host.InsertAsync(new elev_stage_type { Name = "Rails" });
+        var role = (await host.RowsAsync<CustomerRole>()).First(r => r.SystemName == "Registered");
+
+        Assert.Contains("name=\"Lat\"", await client.GetStringAsync($"/Admin/Address/Edit/{address.Id}"));
+        await PostFormAsync(client, $"/Admin/Address/Edit/{address.Id}", ("Lat", "31.95"), ("Lon", "35.91"), ("HomeEnterancePich", ""));
+        await PostFormAsync(client, $"/Admin/Product/Edit/{product.Id}", ("ProductInstallPrice", "250"), ("SelectedStageIds", stageType.Id.ToString()));
+        await PostFormAsync(client, $"/Admin/CustomerRole/Edit/{role.Id}", ("SupportRequestHightPriority", "true"), ("SupportRequestHightPriority", "false"));
+        await PostFormAsync(client, "/Admin/Customer/Edit/1", ("CustomerID", "77"), ("IsEmployee", "true"), ("IsEmployee", "false"), ("IsUser", "1"));
+
+        var attributes = await host.RowsAsync<GenericAttribute>();
+        Assert.Equal("31.95", AttributeValue(attributes, nameof(Address), address.Id, EevatorDefaults.AddressLatitudeAttribute));
+        Assert.Equal("250", AttributeValue(attributes, nameof(Product), product.Id, EevatorDefaults.ProductInstallPriceAttribute));
+        Assert.Equal("True", AttributeValue(attributes, nameof(CustomerRole), role.Id, EevatorDefaults.HightPriorityAttribute));
+        Assert.Equal("1", AttributeValue(attributes, nameof(Customer), 1, EevatorDefaults.CustomerIsEmployeeAttribute));
+        Assert.Single(await host.RowsAsync<elev_product_stage_type>(), l => l.ProductId == product.Id && l.ElevStageTypeId == stageType.Id);
+
+        Assert.Contains("value=\"250\"", await client.GetStringAsync($"/Admin/Product/Edit/{product.Id}"));
+        Assert.Contains("checked", await client.GetStringAsync($"/Admin/CustomerRole/Edit/{role.Id}"));
+        Assert.Contains("value=\"77\"", await client.GetStringAsync("/Admin/Customer/Edit/1"));
+    }
+}
