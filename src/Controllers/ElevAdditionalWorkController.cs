@@ -6,6 +6,7 @@ using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Plugin.FenriNia.Eevator.Factories;
 using Nop.Services.Catalog;
 using Nop.Services.ExportImport;
 using Nop.Services.Logging;
@@ -18,11 +19,48 @@ using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Extensions;
 using Nop.Web.Framework.Mvc;
 using Nop.Web.Framework.Mvc.Filters;
+using Nop.Services.Localization;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevAdditionalWorkController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevAdditionalWorkDetailService _elevAdditionalWorkDetailService;
+        private readonly IElevAdditionalWorkModelFactory _elevAdditionalWorkModelFactory;
+        private readonly IElevAdditionalWorkService _elevAdditionalWorkService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevAdditionalWorkController(ICustomerActivityService customerActivityService,
+                                            IElevAdditionalWorkDetailService elevAdditionalWorkDetailService,
+                                            IElevAdditionalWorkModelFactory elevAdditionalWorkModelFactory,
+                                            IElevAdditionalWorkService elevAdditionalWorkService,
+                                            ILocalizationService localizationService,
+                                            ILocalizedEntityService localizedEntityService,
+                                            INotificationService notificationService,
+                                            IPermissionService permissionService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevAdditionalWorkDetailService = elevAdditionalWorkDetailService;
+            _elevAdditionalWorkModelFactory = elevAdditionalWorkModelFactory;
+            _elevAdditionalWorkService = elevAdditionalWorkService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+        }
+
+        #endregion
+
         #region Methods
 
         protected virtual async Task UpdateAttributeLocalesAsync(elev_additional_work elevAdditionalWork, ElevAdditionalWorkModel model)
@@ -30,28 +68,23 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             foreach (var localized in model.Locales)
             {
                 await _localizedEntityService.SaveLocalizedValueAsync(elevAdditionalWork,
-                    x => x.shipping_company,
-                    localized.shipping_company,
+                    x => x.Name,
+                    localized.Name,
                     localized.LanguageId);
 
                 await _localizedEntityService.SaveLocalizedValueAsync(elevAdditionalWork,
-                    x => x.tracking_no,
-                    localized.tracking_no,
+                    x => x.Description,
+                    localized.Description,
                     localized.LanguageId);
 
                 await _localizedEntityService.SaveLocalizedValueAsync(elevAdditionalWork,
-                    x => x.invoice_id,
-                    localized.invoice_id,
+                    x => x.FullDescription,
+                    localized.FullDescription,
                     localized.LanguageId);
 
                 await _localizedEntityService.SaveLocalizedValueAsync(elevAdditionalWork,
-                    x => x.Warranty_No,
-                    localized.Warranty_No,
-                    localized.LanguageId);
-
-                await _localizedEntityService.SaveLocalizedValueAsync(elevAdditionalWork,
-                    x => x.MaxSelectionLength,
-                    localized.MaxSelectionLength,
+                    x => x.PaymentCondition,
+                    localized.PaymentCondition,
                     localized.LanguageId);
             }
         }
@@ -66,8 +99,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     localized.LanguageId);
 
                 await _localizedEntityService.SaveLocalizedValueAsync(elevAdditionalWorkDetail,
-                    x => x.TextPrompt,
-                    localized.TextPrompt,
+                    x => x.Description,
+                    localized.Description,
                     localized.LanguageId);
             }
         }
@@ -84,20 +117,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> List()
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageSelectHotline))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //prepare model
             var model = new ElevAdditionalWorkSearchModel();
             var additionalWorkSearchModel = await _elevAdditionalWorkModelFactory.PrepareElevAdditionalWorkSearchModelAsync(model);
 
-            return View("~/Plugins/Nop.Plugin.FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/List.cshtml", additionalWorkSearchModel);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/List.cshtml", additionalWorkSearchModel);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> ElevAdditionalWorkList(ElevAdditionalWorkSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageSelectHotline))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
@@ -108,20 +141,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageSelectHotline))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //prepare model
             var model = await _elevAdditionalWorkModelFactory.PrepareElevAdditionalWorkModelAsync(new ElevAdditionalWorkModel(), null);
 
-            return View("~/Plugins/Nop.Plugin.FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/Create.cshtml", model);
         }
 
         [HttpPost]
         [ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevAdditionalWorkModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageSelectHotline))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             if (ModelState.IsValid)
@@ -133,7 +166,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevAdditionalWork",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevAdditionalWork"), elevAdditionalWork.Note), elevAdditionalWork);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevAdditionalWork"), elevAdditionalWork.Name), elevAdditionalWork);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.SelectHotline.SelectHotline.ElevAdditionalWork.Added"));
 
@@ -142,19 +175,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     return RedirectToAction("List");
                 }
 
-                return RedirectToAction("Edit", new { id = elevAdditionalWork.id });
+                return RedirectToAction("Edit", new { id = elevAdditionalWork.Id });
             }
 
             //prepare model
             model = await _elevAdditionalWorkModelFactory.PrepareElevAdditionalWorkModelAsync(model, null, true);
 
             //if we got this far, something failed, redisplay form
-            return View("~/Plugins/Nop.Plugin.FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/Create.cshtml", model);
         }
 
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageSelectHotline))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get an additional work with the specified id
@@ -165,18 +198,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevAdditionalWorkModelFactory.PrepareElevAdditionalWorkModelAsync(null, elevAdditionalWork);
 
-            return View("~/Plugins/Nop.Plugin.FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/Edit.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/Edit.cshtml", model);
         }
 
         [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevAdditionalWorkModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageSelectHotline))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get an additional work with the specified id
-            var elevAdditionalWork = await _elevAdditionalWorkService.GetElevAdditionalWorkByIdAsync(model.id);
+            var elevAdditionalWork = await _elevAdditionalWorkService.GetElevAdditionalWorkByIdAsync(model.Id);
             if (elevAdditionalWork == null)
                 return RedirectToAction("List");
            
@@ -189,7 +222,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevAdditionalWork",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevAdditionalWork"), elevAdditionalWork.Note), elevAdditionalWork);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevAdditionalWork"), elevAdditionalWork.Name), elevAdditionalWork);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.SelectHotline.SelectHotline.ElevAdditionalWork.Updated"));
 
@@ -198,20 +231,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     return RedirectToAction("List");
                 }
 
-                return RedirectToAction("Edit", new { id = elevAdditionalWork.id });
+                return RedirectToAction("Edit", new { id = elevAdditionalWork.Id });
             }
 
             //prepare model
             model = await _elevAdditionalWorkModelFactory.PrepareElevAdditionalWorkModelAsync(model, elevAdditionalWork, true);
 
             //if we got this far, something failed, redisplay form
-            return View("~/Plugins/Nop.Plugin.FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/Edit.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/Edit.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageSelectHotline))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get an additional work with the specified id
@@ -225,7 +258,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("DeleteElevAdditionalWork",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevAdditionalWork"), elevAdditionalWork.Note), elevAdditionalWork);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevAdditionalWork"), elevAdditionalWork.Name), elevAdditionalWork);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.SelectHotline.SelectHotline.ElevAdditionalWork.Deleted"));
 
@@ -234,7 +267,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             catch (Exception exc)
             {
                 _notificationService.ErrorNotification(exc);
-                return RedirectToAction("Edit", new { id = elevAdditionalWork.id });
+                return RedirectToAction("Edit", new { id = elevAdditionalWork.Id });
             }
         }
 
@@ -243,7 +276,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevAdditionalWorkDetails(ElevAdditionalWorkDetailSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageSelectHotline))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return await AccessDeniedDataTablesJson();
 
             var elevAdditionalWork = await _elevAdditionalWorkService.GetElevAdditionalWorkByIdAsync(searchModel.ElevAdditionalWorkId);
@@ -256,21 +289,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> ElevAdditionalWorkDetailCreatePopup(int elevAdditionalWorkId)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageSelectHotline))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             var elevAdditionalWork = await _elevAdditionalWorkService.GetElevAdditionalWorkByIdAsync(elevAdditionalWorkId);
 
             //prepare model
-            var model = await _elevAdditionalWorkModelFactory.PrepareElevAdditionalWorkDetailModelAsync(new ElevAdditionalWorkDetailModel(), elevAdditionalWork);
+            var model = await _elevAdditionalWorkModelFactory.PrepareElevAdditionalWorkDetailModelAsync(new ElevAdditionalWorkDetailModel { ElevAdditionalWorkId = elevAdditionalWorkId }, elevAdditionalWork);
 
-            return View("~/Plugins/Nop.Plugin.FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/ElevAdditionalWorkDetailCreate.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/ElevAdditionalWorkDetailCreate.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> ElevAdditionalWorkDetailCreatePopup(ElevAdditionalWorkDetailModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageSelectHotline))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             var elevAdditionalWork = await _elevAdditionalWorkService.GetElevAdditionalWorkByIdAsync(model.ElevAdditionalWorkId);
@@ -278,7 +311,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (ModelState.IsValid)
             {
                 var elevAdditionalWorkDetail = model.ToEntity<elev_additionalwork_detail>();
-                await _elevAdditionalWorkService.InsertElevAdditionalWorkDetailAsync(elevAdditionalWorkDetail);
+                await _elevAdditionalWorkDetailService.InsertElevAdditionalWorkDetailAsync(elevAdditionalWorkDetail);
 
                 await UpdateLocalesAsync(elevAdditionalWorkDetail, model);
 
@@ -288,48 +321,48 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 ViewBag.RefreshPage = true;
 
-                return View("~/Plugins/Nop.Plugin.FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/ElevAdditionalWorkDetailCreate.cshtml", model);
+                return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/ElevAdditionalWorkDetailCreate.cshtml", model);
             }
 
             //prepare model
-            model = await _elevAdditionalWorkModelFactory.PrepareElevAdditionalWorkDetailModelAsync(new ElevAdditionalWorkDetailModel(), elevAdditionalWork);
+            model = await _elevAdditionalWorkModelFactory.PrepareElevAdditionalWorkDetailModelAsync(model, elevAdditionalWork);
 
             //if we got this far, something failed, redisplay form
-            return View("~/Plugins/Nop.Plugin.FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/ElevAdditionalWorkDetailCreate.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/ElevAdditionalWorkDetailCreate.cshtml", model);
         }
 
         public virtual async Task<IActionResult> ElevAdditionalWorkDetailEditPopup(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageSelectHotline))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a detail with the specified id
-            var elevAdditionalWorkDetail = await _elevAdditionalWorkService.GetElevAdditionalWorkDetailByIdAsync(id);
+            var elevAdditionalWorkDetail = await _elevAdditionalWorkDetailService.GetElevAdditionalWorkDetailByIdAsync(id);
             if (elevAdditionalWorkDetail == null)
                 return RedirectToAction("Index", "Home", new { area = AreaNames.Admin });
 
-            var elevAdditionalWork = await _elevAdditionalWorkService.GetElevAdditionalWorkByIdAsync(elevAdditionalWorkDetail.elev_additionalworkid);
+            var elevAdditionalWork = await _elevAdditionalWorkService.GetElevAdditionalWorkByIdAsync(elevAdditionalWorkDetail.ElevAdditionalWorkId);
             if (elevAdditionalWork == null)
                 return RedirectToAction("Index", "Home", new { area = AreaNames.Admin });
 
             //prepare model
             var model = await _elevAdditionalWorkModelFactory.PrepareElevAdditionalWorkDetailModelAsync(null, elevAdditionalWork, elevAdditionalWorkDetail);
 
-            return View("~/Plugins/Nop.Plugin.FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/ElevAdditionalWorkDetailEdit.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/ElevAdditionalWorkDetailEdit.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> ElevAdditionalWorkDetailEditPopup(ElevAdditionalWorkDetailModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageSelectHotline))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a detail with the specified id
-            var elevAdditionalWorkDetail = await _elevAdditionalWorkService.GetElevAdditionalWorkDetailByIdAsync(model.id);
+            var elevAdditionalWorkDetail = await _elevAdditionalWorkDetailService.GetElevAdditionalWorkDetailByIdAsync(model.Id);
             if (elevAdditionalWorkDetail == null)
                 return RedirectToAction("Index", "Home", new { area = AreaNames.Admin });
 
-            var elevAdditionalWork = await _elevAdditionalWorkService.GetElevAdditionalWorkByIdAsync(elevAdditionalWorkDetail.elev_additionalworkid);
+            var elevAdditionalWork = await _elevAdditionalWorkService.GetElevAdditionalWorkByIdAsync(elevAdditionalWorkDetail.ElevAdditionalWorkId);
             if (elevAdditionalWork == null)
                 return RedirectToAction("Index", "Home", new { area = AreaNames.Admin });
 
@@ -337,7 +370,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 //fill entity from model
                 elevAdditionalWorkDetail = model.ToEntity(elevAdditionalWorkDetail);                
-                await _elevAdditionalWorkService.UpdateElevAdditionalWorkDetailAsync(elevAdditionalWorkDetail);
+                await _elevAdditionalWorkDetailService.UpdateElevAdditionalWorkDetailAsync(elevAdditionalWorkDetail);
 
                 await UpdateLocalesAsync(elevAdditionalWorkDetail, model);
 
@@ -347,28 +380,28 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 ViewBag.RefreshPage = true;
 
-                return View("~/Plugins/Nop.Plugin.FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/ElevAdditionalWorkDetailEdit.cshtml", model);
+                return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/ElevAdditionalWorkDetailEdit.cshtml", model);
             }
 
             //prepare model
             model = await _elevAdditionalWorkModelFactory.PrepareElevAdditionalWorkDetailModelAsync(model, elevAdditionalWork, elevAdditionalWorkDetail, true);
 
             //if we got this far, something failed, redisplay form
-            return View("~/Plugins/Nop.Plugin.FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/ElevAdditionalWorkDetailEdit.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevAdditionalWorkModel/ElevAdditionalWorkDetailEdit.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> ElevAdditionalWorkDetailDelete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageSelectHotline))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a detail with the specified id
-            var elevAdditionalWorkDetail = await _elevAdditionalWorkService.GetElevAdditionalWorkDetailByIdAsync(id);
+            var elevAdditionalWorkDetail = await _elevAdditionalWorkDetailService.GetElevAdditionalWorkDetailByIdAsync(id);
             if (elevAdditionalWorkDetail == null)
                 return RedirectToAction("Index", "Home", new { area = AreaNames.Admin });
 
-            await _elevAdditionalWorkService.DeleteElevAdditionalWorkDetailAsync(elevAdditionalWorkDetail);
+            await _elevAdditionalWorkDetailService.DeleteElevAdditionalWorkDetailAsync(elevAdditionalWorkDetail);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevAdditionalWorkDetail",
@@ -388,18 +421,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return Json(new[] { new { id = 0, name = await _localizationService.GetResourceAsync("Admin.Common.Options.NoneAvailable") } });
             var elevAdditionalWork = await _elevAdditionalWorkService.GetElevAdditionalWorkByIdAsync(Convert.ToInt32(elevAdditionalWorkId));
 
-            var elevAdditionalWorkDetail = await _elevAdditionalWorkService.GetElevAdditionalWorkDetailsByElevAdditionalWorkIdAsync(1, int.MaxValue, elevAdditionalWork.id);
+            var elevAdditionalWorkDetail = await _elevAdditionalWorkDetailService.GetElevAdditionalWorkDetailsByElevAdditionalWorkIdAsync(elevAdditionalWork.Id);
 
             var result = elevAdditionalWorkDetail.Select(item => new
             {
-                id = item.id,
-                name = item.Name + (addAsterisk == true && item.NumberOfSelections > 0 ? "**" : "")
+                id = item.Id,
+                name = item.Name + (addAsterisk == true ? "**" : "")
             }).ToList();
             if (addSelectStateItem.HasValue && addSelectStateItem.Value)
             {
-                var label = !string.IsNullOrEmpty(elevAdditionalWork.Prompt)
-                    ? elevAdditionalWork.Prompt
-                    : await _localizationService.GetResourceAsync("Admin.Common.Select.only.one");
+                var label = await _localizationService.GetResourceAsync("Admin.Common.Select.only.one");
                 result.Insert(0, new { id = 0, name = label });
             }
 

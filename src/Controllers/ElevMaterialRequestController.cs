@@ -29,16 +29,56 @@ using System.Collections.Generic;
 using Nop.Web.Framework.Mvc;
 using System.Linq;
 using System.Threading.Tasks;
-using DevExpress.AspNetCore.Reporting;
-using DevExpress.XtraReports.UI;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Services.Discounts;
 using System.Runtime.Intrinsics.X86;
 using Nop.Core.Domain.Directory;
+using Nop.Services.Configuration;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevMaterialRequestController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevMaterialRequestDetailService _elevMaterialRequestDetailService;
+        private readonly IElevMaterialRequestModelFactory _elevMaterialRequestModelFactory;
+        private readonly IElevMaterialRequestService _elevMaterialRequestService;
+        private readonly ILocalizationService _localizationService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IProductService _productService;
+        private readonly ISettingService _settingService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevMaterialRequestController(ICustomerActivityService customerActivityService,
+                                             IElevMaterialRequestDetailService elevMaterialRequestDetailService,
+                                             IElevMaterialRequestModelFactory elevMaterialRequestModelFactory,
+                                             IElevMaterialRequestService elevMaterialRequestService,
+                                             ILocalizationService localizationService,
+                                             INotificationService notificationService,
+                                             IPermissionService permissionService,
+                                             IProductService productService,
+                                             ISettingService settingService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevMaterialRequestDetailService = elevMaterialRequestDetailService;
+            _elevMaterialRequestModelFactory = elevMaterialRequestModelFactory;
+            _elevMaterialRequestService = elevMaterialRequestService;
+            _localizationService = localizationService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _productService = productService;
+            _settingService = settingService;
+        }
+
+        #endregion
+
         #region Methods
 
         #region Create / Edit / Delete
@@ -55,7 +95,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> List()
         {
-            if (!await _permissionService.AuthorizeAsync(Data.StandardPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManagePurchaeses))
                 return AccessDeniedView();
 
             //prepare model
@@ -71,7 +111,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public virtual async Task<IActionResult> ElevMaterialRequestList(ElevMaterialRequestSearchModel searchModel)
         {
             // Grid requests get a data-table style access-denied JSON instead of a page.
-            if (!await _permissionService.AuthorizeAsync(Data.StandardPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManagePurchaeses))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
@@ -82,11 +122,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(Data.StandardPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManagePurchaeses))
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _elevMaterialRequestModelFactory.PrepareElevMaterialRequestGeneralModelAsync(new ElevMaterialRequestModel(), true);
+            var model = await _elevMaterialRequestModelFactory.PrepareElevMaterialRequestModelAsync(new ElevMaterialRequestModel(), null, true);
 
             return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevMaterialRequest/Create.cshtml", model);
         }
@@ -94,7 +134,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevMaterialRequestModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(Data.StandardPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManagePurchaeses))
                 return AccessDeniedView();
 
             // On invalid input nothing is saved and the form is rebuilt from the posted values.
@@ -103,18 +143,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 //fill entity from product
                 var elevMaterialRequest = model.ToEntity<elev_material_request>();
 
-                // A new request always starts with every status flag cleared, whatever the posted
-                // model holds.
+                // A new request is stamped now; the request date is today unless one was posted.
                 elevMaterialRequest.CreatedOnUtc = DateTime.UtcNow;
-                elevMaterialRequest.UpdatedOnUtc = DateTime.UtcNow;
-                elevMaterialRequest.IsRequestPlaced = false;
-                elevMaterialRequest.IsUserAccepted = false;
-                elevMaterialRequest.IsAdminAccepted = false;
-                elevMaterialRequest.IsComplete = false;
-                elevMaterialRequest.IsConverted = false;
-                // The request date uses local server time while the audit timestamps use UTC.
-                elevMaterialRequest.RequestDate = DateTime.Now;                
-                elevMaterialRequest.IsTransitionDone = false;
+                elevMaterialRequest.RequestDateUtc ??= DateTime.UtcNow;
                 
                 //save the new material request
                 await _elevMaterialRequestService.InsertElevMaterialRequestAsync(elevMaterialRequest);
@@ -142,7 +173,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(Data.StandardPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManagePurchaeses))
                 return AccessDeniedView();
 
             //try to get a product with the specified id
@@ -164,7 +195,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevMaterialRequestModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(Data.StandardPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManagePurchaeses))
                 return AccessDeniedView();
 
             //try to get a product with the specified id
@@ -178,10 +209,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 //fill entity from model
                 elevMaterialRequest = model.ToEntity(elevMaterialRequest);
-                // Only the update timestamp is set here; creation time and status flags come from
-                // the model mapping.
-                elevMaterialRequest.UpdatedOnUtc = DateTime.UtcNow;
-
                 await _elevMaterialRequestService.UpdateElevMaterialRequestAsync(elevMaterialRequest);
 
                 //activity log
@@ -205,7 +232,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(Data.StandardPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManagePurchaeses))
                 return AccessDeniedView();
 
             //try to get a material request with the specified id
@@ -232,7 +259,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         public virtual async Task<IActionResult> ElevMaterialRequestDetailUpdate(ElevMaterialRequestDetailModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(Data.StandardPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManagePurchaeses))
                 return AccessDeniedView();
 
             //try to get a material request detail entity with the specified id
@@ -242,7 +269,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //fill entity from model
             elevMaterialRequestDetail = model.ToEntity(elevMaterialRequestDetail);
-            elevMaterialRequestDetail.UpdatedOnUtc = DateTime.UtcNow;
 
             await _elevMaterialRequestDetailService.UpdateElevMaterialRequestDetailAsync(elevMaterialRequestDetail);
 
@@ -259,11 +285,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         public virtual async Task<IActionResult> ProductAddPopup(int elevMaterialRequestId)
         {
-            if (!await _permissionService.AuthorizeAsync(Data.StandardPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManagePurchaeses))
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _elevMaterialRequestModelFactory.PrepareAddProductSearchModelAsync(new () { elevMaterialRequestId = elevMaterialRequestId });
+            var model = await _elevMaterialRequestModelFactory.PrepareAddProductSearchModelAsync(new () { ElevMaterialRequestId = elevMaterialRequestId });
 
             return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevMaterialRequest/PopupProductAdd.cshtml", model);
         }
@@ -274,7 +300,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ProductAddPopupList(AddProductSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(Data.StandardPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManagePurchaeses))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
@@ -290,7 +316,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save")]
         public virtual async Task<IActionResult> ProductAddPopup(AddProductModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(Data.StandardPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManagePurchaeses))
                 return AccessDeniedView();
 
             //get selected products
@@ -309,18 +335,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 // lines saved.
                 foreach (var product in selectedProducts)
                 {
-                    // Each selected product becomes one new line with one unit requested and
-                    // nothing yet taken from stock or ordered; the description is the product name
-                    // in bold followed by its full description as HTML.
+                    // Each selected product becomes one new line with one unit requested.
                     var elevMaterialRequestDetail = new elev_material_request_detail()
                     {                                                
-                        QuantityRequested = 1,
-                        QuantityFromStock = 0,
-                        QuantityOrdered = 0,                        
+                        Quantity = 1,
                         ProductId = product.Id,
-                        Description = "<strong>" + product.Name + " </strong>" + "<br>" + product.FullDescription,
-                        Sequence = seqIncrement,
-                        ElevMaterialRequestId = model.elevMaterialRequestId
+                        DisplayOrder = seqIncrement,
+                        ElevMaterialRequestId = model.ElevMaterialRequestId
                     };
 
                     await _elevMaterialRequestDetailService.InsertElevMaterialRequestDetailAsync(elevMaterialRequestDetail);
@@ -334,20 +355,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             };
             
             // Tells the popup view to refresh the opener so the new lines show in the request's
-            // grid; the popup itself gets an empty model.
+            // grid; the popup itself gets an empty search model.
             ViewBag.RefreshPage = true;
 
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevMaterialRequestDetail/PopupProductAdd.cshtml", new AddProductModel());
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevMaterialRequest/PopupProductAdd.cshtml", new AddProductSearchModel());
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> ElevMaterialRequestDetails(ElevMaterialRequestDetailSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(Data.StandardPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManagePurchaeses))
                 return await AccessDeniedDataTablesJson();
 
             //try to get a elev material request with the specified id
-            var elevMaterialRequest = await _elevMaterialRequestService.GetElevMaterialRequestByIdAsync(searchModel.elevMaterialRequestId)
+            var elevMaterialRequest = await _elevMaterialRequestService.GetElevMaterialRequestByIdAsync(searchModel.ElevMaterialRequestId)
                 ?? throw new ArgumentException("No elev material request found with the specified id");
 
             //prepare model
@@ -359,7 +380,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevMaterialRequestDetailDelete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(Data.StandardPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManagePurchaeses))
                 return AccessDeniedView();
 
             //try to get a material request detail with the specified id
@@ -367,11 +388,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 ?? throw new ArgumentException("No material request detail found with the specified id");
 
             // The line is deleted through the request service, not the detail service.
-            await _elevMaterialRequestService.DeleteMaterialRequestDetailAsync(elevMaterialRequestDetail);
+            await _elevMaterialRequestService.DeleteElevMaterialRequestDetailAsync(elevMaterialRequestDetail);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteMaterialRequestDetailLine",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevMaterialRequestDetail", 30), elevMaterialRequestDetail.Id), elevMaterialRequestDetail);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevMaterialRequestDetail"), elevMaterialRequestDetail.Id), elevMaterialRequestDetail);
 
             return new NullJsonResult();
         }

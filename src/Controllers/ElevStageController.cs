@@ -11,6 +11,8 @@ using Nop.Services.Logging;
 using Nop.Services.Messages;
 using Nop.Services.Security;
 using Nop.Web.Areas.Admin.Controllers;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Plugin.FenriNia.Eevator.Factories;
 using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc.Filters;
 
@@ -19,9 +21,42 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevStageController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevStageModelFactory _elevStageModelFactory;
+        private readonly IElevStageService _elevStageService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevStageController(ICustomerActivityService customerActivityService,
+                                   IElevStageModelFactory elevStageModelFactory,
+                                   IElevStageService elevStageService,
+                                   ILocalizationService localizationService,
+                                   ILocalizedEntityService localizedEntityService,
+                                   INotificationService notificationService,
+                                   IPermissionService permissionService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevStageModelFactory = elevStageModelFactory;
+            _elevStageService = elevStageService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+        }
+
+        #endregion
+
         #region Methods
         /// <summary>
-        /// Only stage_name is localized; one value is saved per language in model.Locales, and an
+        /// Only Name is localized; one value is saved per language in model.Locales, and an
         /// empty Locales list saves nothing.
         /// </summary>
         protected virtual async Task UpdateAttributeLocalesAsync(elev_stage elevStage, ElevStageModel model)
@@ -31,8 +66,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             foreach (var localized in model.Locales)
             {
                 await _localizedEntityService.SaveLocalizedValueAsync(elevStage,
-                    x => x.stage_name,
-                    localized.stage_name,
+                    x => x.Name,
+                    localized.Name,
                     localized.LanguageId);
 
             }
@@ -42,7 +77,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         #region Methods ElevStageDetail
         /// <summary>
-        /// Only the description is localized for details; other fields are saved through the entity
+        /// Only the note is localized for details; other fields are saved through the entity
         /// update.
         /// </summary>
         protected virtual async Task UpdateLocalesAsync(elev_stage_detail elevStageDetail, ElevStageDetailModel model)
@@ -50,8 +85,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             foreach (var localized in model.Locales)
             {
                 await _localizedEntityService.SaveLocalizedValueAsync(elevStageDetail,
-                    x => x.description,
-                    localized.description,
+                    x => x.StageNote,
+                    localized.StageNote,
                     localized.LanguageId);
             }
         }
@@ -69,15 +104,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         // GET: ElevStageController/List
         public virtual async Task<IActionResult> List()
         {
-            // Every action checks the same MANAGE_ELEV_STAGES permission, covering details as well
+            // Every action checks the same ManageInstallations permission, covering details as well
             // as stages.
-            if (!await _permissionService.AuthorizeAsync(SustainablePermissionProvider.MANAGE_ELEV_STAGES))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //prepare model
             var model = await _elevStageModelFactory.PrepareElevStageSearchModelAsync(new ElevStageSearchModel());
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStage/List.cshtml", model);
         }
 
         [HttpPost]
@@ -85,7 +120,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             // Data-table calls answer with access-denied JSON rather than a view, because the grid
             // reads the response as JSON.
-            if (!await _permissionService.AuthorizeAsync(SustainablePermissionProvider.MANAGE_ELEV_STAGES))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return await AccessDeniedDataTablesJson();
 
             ElevStageListModel model = await _elevStageModelFactory.PrepareElevStageListModelAsync(searchModel);
@@ -97,12 +132,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         // GET: ElevStageController/Create
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(SustainablePermissionProvider.MANAGE_ELEV_STAGES))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //prepare model
             var model = await _elevStageModelFactory.PrepareElevStageModelAsync(new ElevStageModel(), null);
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStage/Create.cshtml", model);
         }
 
         // POST: ElevStageController/Create
@@ -110,7 +145,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevStageModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(SustainablePermissionProvider.MANAGE_ELEV_STAGES))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             // On invalid input nothing is saved or logged, and the posted model is prepared again
@@ -121,14 +156,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 var elevStage = model.ToEntity<elev_stage>();
 
                 // The stage is inserted before its locales and the activity entry are written,
-                // because both refer to elevStage.id, which is only set once the row exists.
+                // because both refer to elevStage.Id, which is only set once the row exists.
                 await _elevStageService.InsertElevStageAsync(elevStage);
                 //locales
                 await UpdateAttributeLocalesAsync(elevStage, model);
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevStage",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevStage"), elevStage.id), elevStage);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevStage"), elevStage.Id), elevStage);
 
 
 
@@ -139,20 +174,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 if (!continueEditing)
                     return RedirectToAction("List");
 
-                return RedirectToAction("Edit", new { id = elevStage.id });
+                return RedirectToAction("Edit", new { id = elevStage.Id });
             }
 
             //prepare model
             model = await _elevStageModelFactory.PrepareElevStageModelAsync(model, null);
 
             //if we got this far, something failed, redisplay form
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStage/Create.cshtml", model);
         }
 
         // GET: ElevStageController/Edit/5
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(SustainablePermissionProvider.MANAGE_ELEV_STAGES))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a elevStage with the specified id
@@ -164,7 +199,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevStageModelFactory.PrepareElevStageModelAsync(null, elevStage);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStage/Edit.cshtml", model);
         }
 
         // POST: ElevStageController/Edit/5
@@ -172,7 +207,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevStageModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(SustainablePermissionProvider.MANAGE_ELEV_STAGES))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a elevStage with the specified id
@@ -203,20 +238,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevStage",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevStage"), elevStage.id), elevStage);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevStage"), elevStage.Id), elevStage);
 
 
                 if (!continueEditing)
                     return RedirectToAction("List");
 
-                return RedirectToAction("Edit", new { id = elevStage.id });
+                return RedirectToAction("Edit", new { id = elevStage.Id });
 
             }
             //prepare model
             model = await _elevStageModelFactory.PrepareElevStageModelAsync(model, elevStage);
 
             //if we got this far, something failed, redisplay form
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStage/Edit.cshtml", model);
         }
 
 
@@ -225,7 +260,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(SustainablePermissionProvider.MANAGE_ELEV_STAGES))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a elevStage with the specified id
@@ -238,7 +273,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             await _elevStageService.DeleteElevStageAsync(elevStage);
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevStage",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevStage"), elevStage.id), elevStage);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevStage"), elevStage.Id), elevStage);
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.ElevStage.Deleted"));
 
@@ -253,7 +288,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevStageDetails(ElevStageDetailSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(SustainablePermissionProvider.MANAGE_ELEV_STAGES))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return await AccessDeniedDataTablesJson();
 
             // Details are only listed under a stage that exists; searchModel.ElevStageId selects
@@ -271,7 +306,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> ElevStageDetailCreatePopup(int elevStageId)
         {
-            if (!await _permissionService.AuthorizeAsync(SustainablePermissionProvider.MANAGE_ELEV_STAGES))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a elevStage with the specified id
@@ -281,14 +316,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (elevStage == null)
                 return RedirectToAction("List");
 
-            ElevStageDetailModel model = await _elevStageModelFactory.PrepareElevStageDetailModelAsync(null, elevStage, null);
-            return View(model);
+            ElevStageDetailModel model = await _elevStageModelFactory.PrepareElevStageDetailModelAsync(new ElevStageDetailModel(), elevStage, null);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStage/ElevStageDetailCreatePopup.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> ElevStageDetailCreatePopup(ElevStageDetailModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(SustainablePermissionProvider.MANAGE_ELEV_STAGES))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a elevStage with the specified id
@@ -312,22 +347,23 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevStageDetail",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevStageDetail"), elevStageDetail.id), elevStageDetail);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevStageDetail"), elevStageDetail.Id), elevStageDetail);
 
-               // Unlike stages, detail changes show no success notification and always redirect to
-               // the list, even though the form is a popup.
-               return RedirectToAction("List");
+               // Unlike stages, detail changes show no success notification; the popup tells its
+               // opener to refresh.
+               ViewBag.RefreshPage = true;
+               return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStage/ElevStageDetailCreatePopup.cshtml", model);
             }
 
             //prepare model          
             model = await _elevStageModelFactory.PrepareElevStageDetailModelAsync(model, elevStage, null);
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStage/ElevStageDetailCreatePopup.cshtml", model);
         }
 
         // GET: ElevStageDetailController/Edit/5
         public virtual async Task<IActionResult> ElevStageDetailEditPopup(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(SustainablePermissionProvider.MANAGE_ELEV_STAGES))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a elevStageDetail with the specified id
@@ -337,19 +373,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (elevStageDetail == null)
                 return RedirectToAction("List");
 
-            var elevStage = await _elevStageService.GetElevStageByIdAsync(elevStageDetail.elev_stage_id);
+            var elevStage = await _elevStageService.GetElevStageByIdAsync(elevStageDetail.ElevStageId);
             if (elevStage == null)
                 return RedirectToAction("List");
 
             ElevStageDetailModel model = await _elevStageModelFactory.PrepareElevStageDetailModelAsync(null, elevStage, elevStageDetail);
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStage/ElevStageDetailEditPopup.cshtml", model);
         }
 
         // POST: ElevStageDetailController/Edit/5
         [HttpPost]
         public virtual async Task<IActionResult> ElevStageDetailEditPopup(ElevStageDetailModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(SustainablePermissionProvider.MANAGE_ELEV_STAGES))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a elevStageDetail with the specified id
@@ -360,7 +396,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             // The parent stage is loaded from the stored detail's elev_stage_id rather than from
             // the posted model, so the redisplayed form is prepared against the stage the detail
             // belongs to.
-            var elevStage = await _elevStageService.GetElevStageByIdAsync(elevStageDetail.elev_stage_id);
+            var elevStage = await _elevStageService.GetElevStageByIdAsync(elevStageDetail.ElevStageId);
             if (elevStage == null)
                 return RedirectToAction("List");
 
@@ -376,23 +412,24 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevStageDetail",
-                   string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevStageDetail"), elevStageDetail.id), elevStageDetail);
+                   string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevStageDetail"), elevStageDetail.Id), elevStageDetail);
 
-                return RedirectToAction("List");
+                ViewBag.RefreshPage = true;
+                return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStage/ElevStageDetailEditPopup.cshtml", model);
       }
 
             //prepare model
             model = await _elevStageModelFactory.PrepareElevStageDetailModelAsync(model, elevStage, elevStageDetail);
 
             //if we got this far, something failed, redisplay form
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStage/ElevStageDetailEditPopup.cshtml", model);
         }
 
         // POST: ElevStageDetailController/Delete/5
         [HttpPost]
         public virtual async Task<IActionResult> ElevStageDetailDelete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(SustainablePermissionProvider.MANAGE_ELEV_STAGES))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a elevStageDetail with the specified id
@@ -406,7 +443,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("DeleteElevStageDetail",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevStageDetail"), elevStageDetail.id), elevStageDetail);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevStageDetail"), elevStageDetail.Id), elevStageDetail);
 
             }
 

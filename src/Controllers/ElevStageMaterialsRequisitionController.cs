@@ -23,11 +23,62 @@ using Nop.Core.Domain.Catalog;
 using System;
 using System.Linq;
 using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Framework.Kendoui;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevStageMaterialsRequisitionController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevDoorTypeService _elevDoorTypeService;
+        private readonly IElevStageDetailService _elevStageDetailService;
+        private readonly IElevStageMaterialsRequisitionModelFactory _elevStageMaterialsRequisitionModelFactory;
+        private readonly IElevStageMaterialsRequisitionService _elevStageMaterialsRequisitionService;
+        private readonly IElevStageService _elevStageService;
+        private readonly IElevStageTypeService _elevStageTypeService;
+        private readonly IElevStopTypeService _elevStopTypeService;
+        private readonly ILocalizationService _localizationService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IProductService _productService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevStageMaterialsRequisitionController(ICustomerActivityService customerActivityService,
+                                                       IElevDoorTypeService elevDoorTypeService,
+                                                       IElevStageDetailService elevStageDetailService,
+                                                       IElevStageMaterialsRequisitionModelFactory elevStageMaterialsRequisitionModelFactory,
+                                                       IElevStageMaterialsRequisitionService elevStageMaterialsRequisitionService,
+                                                       IElevStageService elevStageService,
+                                                       IElevStageTypeService elevStageTypeService,
+                                                       IElevStopTypeService elevStopTypeService,
+                                                       ILocalizationService localizationService,
+                                                       INotificationService notificationService,
+                                                       IPermissionService permissionService,
+                                                       IProductService productService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevDoorTypeService = elevDoorTypeService;
+            _elevStageDetailService = elevStageDetailService;
+            _elevStageMaterialsRequisitionModelFactory = elevStageMaterialsRequisitionModelFactory;
+            _elevStageMaterialsRequisitionService = elevStageMaterialsRequisitionService;
+            _elevStageService = elevStageService;
+            _elevStageTypeService = elevStageTypeService;
+            _elevStopTypeService = elevStopTypeService;
+            _localizationService = localizationService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _productService = productService;
+        }
+
+        #endregion
+
         #region Methods
 
         protected virtual async Task UpdateAttributeLocalesAsync(elev_stage_materials_requisition elevStageMaterialsRequisition, ElevStageMaterialsRequisitionModel model)
@@ -160,39 +211,23 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             return commonElements;
         }
 
-        protected virtual async void StoreElevStageMaterialsRequisitionDetail(elev_stage_materials_requisition elevStageMaterialsRequisition)
+        protected virtual async Task StoreElevStageMaterialsRequisitionDetail(elev_stage_materials_requisition elevStageMaterialsRequisition)
         {
-            var elevStageDetail = await _elevStageDetailService.GetElevStageDetailByIdAsync(elevStageMaterialsRequisition.sequip_id);
+            // The planned products are those linked to the chosen stage detail's stage type, stop
+            // type and door type, each product once.
+            var elevStageDetail = await _elevStageDetailService.GetElevStageDetailByIdAsync(elevStageMaterialsRequisition.StageId);
             IList<int> plannedProducts = new List<int>();
-            if (elevStageDetail.sequip_id == 1)
+            if (elevStageDetail != null)
             {
-                plannedProducts = await _productService.GetPlatformStructureProductsIdsAsync();
+                plannedProducts = await _elevStageTypeService.GetProductsOfElevStageTypeAsync(elevStageDetail.ElevStageTypeId);
             }
-            else if (elevStageDetail.sequip_id == 2)
+            if (elevStageDetail?.ElevStopTypeId > 0)
             {
-                plannedProducts = await _productService.GetAutomaticDoorsProductsIdsAsync();
+                plannedProducts = plannedProducts.Union(await _elevStopTypeService.GetProductsOfElevStopTypeAsync(elevStageDetail.ElevStopTypeId)).ToList();
             }
-            else if (elevStageDetail.sequip_id == 3)
+            if (elevStageDetail?.ElevDoorTypeId > 0)
             {
-                plannedProducts = await _productService.GetTelescopingDoorsProductsIdsAsync();
-            }
-            else if (elevStageDetail.sequip_id == 8)
-            {
-                plannedProducts = await _productService.GetIntegrationProductsIdsAsync();
-            }
-
-            IList<int> EWFirmProducts = await _productService.GetProductIdsByVendorIdAsync(5);
-
-            IList<int> found;
-
-            found = GetUnionOfThreeArrays(plannedProducts, EWFirmProducts, plannedProducts);
-
-            if (found.Count != 0)
-            {
-                foreach (var item in found)
-                {
-                    plannedProducts.RemoveAt(plannedProducts.IndexOf(item));
-                }
+                plannedProducts = plannedProducts.Union(await _elevDoorTypeService.GetProductsOfElevDoorTypeAsync(elevStageDetail.ElevDoorTypeId)).ToList();
             }
 
             if (plannedProducts != null)
@@ -201,11 +236,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 {
                     var elevStageMaterialsRequisitionDetail = new elev_stage_materials_requisition_detail
                     {
-                        selevstagemr_id = elevStageMaterialsRequisition.selevstagemr_id,
-                        sproduct_id = Convert.ToInt32(id),
-                        Planned = true,
-                        Status = false,
-                        CreatedOnUtc = DateTime.UtcNow
+                        ElevStageMaterialsRequisitionId = elevStageMaterialsRequisition.Id,
+                        ProductId = Convert.ToInt32(id)
                     };
                     await _elevStageMaterialsRequisitionService.InsertElevStageMaterialsRequisitionDetailAsync(elevStageMaterialsRequisitionDetail);
                 }
@@ -224,30 +256,30 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual IActionResult GetAllElevStagesProjected()
         {
-            var elevators = _elevStageDetailService.GetAllElevStagesProjected();
+            var elevators = _elevStageService.GetAllElevStagesProjected();
             return Json(elevators);
         }
 
         public virtual IActionResult GetAllElevStageDetailsProjected(int stageId)
         {
-            var elevators = _elevStageDetailService.GetAllElevStageDetailsProjected(stageId);
+            var elevators = _elevStageService.GetAllElevStageDetailsProjected(stageId);
             return Json(elevators);
         }
 
         public virtual async Task<IActionResult> List()
         {
-            if (!await _permissionService.AuthorizeAsync(CapsDynmicsPermissionProvider.ManageElevStageMaterialsRequisitions))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
             //prepare model
             var model = await _elevStageMaterialsRequisitionModelFactory.PrepareElevStageMaterialsRequisitionSearchModelAsync(new ElevStageMaterialsRequisitionSearchModel());
 
-            return View("~/Plugins/Nop.Plugin.FenriNia.Eevator/Views/ElevStageMaterialsRequisition/List.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevStageMaterialsRequisition/List.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> ElevStageMaterialsRequisitionList(ElevStageMaterialsRequisitionSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(CapsDynmicsPermissionProvider.ManageElevStageMaterialsRequisitions))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
@@ -258,20 +290,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(CapsDynmicsPermissionProvider.ManageElevStageMaterialsRequisitions))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //prepare model
             var model = await _elevStageMaterialsRequisitionModelFactory.PrepareElevStageMaterialsRequisitionModelAsync(new ElevStageMaterialsRequisitionModel(), null);
 
-            return View("~/Plugins/Nop.Plugin.FenriNia.Eevator/Views/ElevStageMaterialsRequisition/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevStageMaterialsRequisition/Create.cshtml", model);
         }
 
         [HttpPost]
         [ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevStageMaterialsRequisitionModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(CapsDynmicsPermissionProvider.ManageElevStageMaterialsRequisitions))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             if (ModelState.IsValid)
@@ -279,29 +311,29 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 //fill entity from model
                 var elevstageMaterialsRequisition = model.ToEntity<elev_stage_materials_requisition>();
                 await _elevStageMaterialsRequisitionService.InsertElevStageMaterialsRequisitionAsync(elevstageMaterialsRequisition);
-                StoreElevStageMaterialsRequisitionDetail(elevstageMaterialsRequisition);
+                await StoreElevStageMaterialsRequisitionDetail(elevstageMaterialsRequisition);
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevStageMaterialsRequisition",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevStageMaterialsRequisition"), " test"), elevstageMaterialsRequisition);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevStageMaterialsRequisition"), elevstageMaterialsRequisition.Id), elevstageMaterialsRequisition);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Plugins.CapsDynamics.ElevStageMaterialsRequisition.Added"));
 
                 if (!continueEditing)
                     return RedirectToAction("List");
 
-                return RedirectToAction("Edit", new { id = elevstageMaterialsRequisition.selevstagemr_id });
+                return RedirectToAction("Edit", new { id = elevstageMaterialsRequisition.Id });
             }
 
             //prepare model
             model = await _elevStageMaterialsRequisitionModelFactory.PrepareElevStageMaterialsRequisitionModelAsync(model, null, true);
 
             //if we got this far, something failed, redisplay form
-            return View("~/Plugins/Nop.Plugin.FenriNia.Eevator/Views/ElevStageMaterialsRequisition/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevStageMaterialsRequisition/Create.cshtml", model);
         }
 
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(CapsDynmicsPermissionProvider.ManageElevStageMaterialsRequisitions))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a elevStageMaterialsRequisition with the specified id
@@ -312,7 +344,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevStageMaterialsRequisitionModelFactory.PrepareElevStageMaterialsRequisitionModelAsync(null, elevStageMaterialsRequisition);
 
-            return View("~/Plugins/Nop.Plugin.FenriNia.Eevator/Views/ElevStageMaterialsRequisition/Edit.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevStageMaterialsRequisition/Edit.cshtml", model);
         }
 
         [HttpPost]
@@ -320,11 +352,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevStageMaterialsRequisitionModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(CapsDynmicsPermissionProvider.ManageElevStageMaterialsRequisitions))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a elevStageMaterialsRequisition with the specified id
-            var elevStageMaterialsRequisition = await _elevStageMaterialsRequisitionService.GetElevStageMaterialsRequisitionByIdAsync(model.selevstagemr_id);
+            var elevStageMaterialsRequisition = await _elevStageMaterialsRequisitionService.GetElevStageMaterialsRequisitionByIdAsync(model.Id);
             if (elevStageMaterialsRequisition == null)
                 return RedirectToAction("List");
 
@@ -335,27 +367,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevStageMaterialsRequisition",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevStageMaterialsRequisition"), elevStageMaterialsRequisition.selevstagemr_id), elevStageMaterialsRequisition);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevStageMaterialsRequisition"), elevStageMaterialsRequisition.Id), elevStageMaterialsRequisition);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Plugins.CapsDynamics.ElevStageMaterialsRequisition.Updated"));
 
                 if (!continueEditing)
                     return RedirectToAction("List");
 
-                return RedirectToAction("Edit", new { id = elevStageMaterialsRequisition.selevstagemr_id, showtour = model.ShowTour });
+                return RedirectToAction("Edit", new { id = elevStageMaterialsRequisition.Id });
             }
 
             //prepare model
             model = await _elevStageMaterialsRequisitionModelFactory.PrepareElevStageMaterialsRequisitionModelAsync(model, elevStageMaterialsRequisition, true);
 
             //if we got this far, something failed, redisplay form
-            return View("~/Plugins/Nop.Plugin.FenriNia.Eevator/Views/ElevStageMaterialsRequisition/Edit.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevStageMaterialsRequisition/Edit.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(CapsDynmicsPermissionProvider.ManageElevStageMaterialsRequisitions))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a elevStageMaterialsRequisition with the specified id
@@ -367,7 +399,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevStageMaterialsRequisition",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevStageMaterialsRequisition"), elevStageMaterialsRequisition.selevstagemr_id), elevStageMaterialsRequisition);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevStageMaterialsRequisition"), elevStageMaterialsRequisition.Id), elevStageMaterialsRequisition);
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Plugins.CapsDynamics.ElevStageMaterialsRequisition.Deleted"));
 
@@ -376,20 +408,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> ElevStageMaterialsRequisitionDetailUpdate(ElevStageMaterialsRequisitionDetailModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(CapsDynmicsPermissionProvider.ManageElevStageMaterialsRequisitions))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
-            //try to get an aggregate with the specified id
-            var elevatorAggregate = await _capsDynamicsAggregate.GetCapsDynamicsAggregateByIdAsync(
-                id: model.sisEevatorAggregateId);
+            //try to get a requisition line with the specified id
+            var elevatorAggregate = await _elevStageMaterialsRequisitionService.GetElevStageMaterialsRequisitionDetailByIdAsync(
+                model.Id);
             if (elevatorAggregate == null)
                 return RedirectToAction("List");
             //fill entity from model
-            elevatorAggregate.sEstimatedQty = model.sEstimatedQty;
+            elevatorAggregate.Quantity = model.Quantity;
 
-            elevatorAggregate.sEstimatedAmount =
-                decimal.Parse(Convert.ToString(model.sUnitCost)) * Convert.ToInt32(model.sEstimatedQty);
-            await _elevatorService.UpdateElevatorAggregateAsync(elevatorAggregate);
+            elevatorAggregate.Total =
+                decimal.Parse(Convert.ToString(model.UnitPrice ?? elevatorAggregate.UnitPrice)) * Convert.ToInt32(model.Quantity);
+            await _elevStageMaterialsRequisitionService.UpdateElevStageMaterialsRequisitionDetailAsync(elevatorAggregate);
             return Json(new { Result = true });
         }
 
@@ -399,19 +431,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> ProductAddPopup(int elevStageMaterialsRequisitionId)
         {
-            if (!await _permissionService.AuthorizeAsync(CapsDynmicsPermissionProvider.ManageElevStageMaterialsRequisitions))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _elevStageMaterialsRequisitionModelFactory.PrepareAddProductSearchModelAsync(new AddProductSearchModel());
+            var model = await _elevStageMaterialsRequisitionModelFactory.PrepareAddProductSearchModelAsync(new AddProductSearchModel { ElevStageMaterialsRequisitionId = elevStageMaterialsRequisitionId });
 
-            return View("~/Plugins/Nop.Plugin.FenriNia.Eevator/Views/ElevStageMaterialsRequisition/AddProductPopup.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevStageMaterialsRequisition/AddProductPopup.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> ProductAddPopupList(AddProductSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(CapsDynmicsPermissionProvider.ManageElevStageMaterialsRequisitions))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
@@ -424,7 +456,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save")]
         public virtual async Task<IActionResult> ProductAddPopup(AddProductModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(CapsDynmicsPermissionProvider.ManageElevStageMaterialsRequisitions))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             if (model.SelectedProductIds != null)
@@ -434,13 +466,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 {
                     var elevStageMaterialsRequisitionDetail = new elev_stage_materials_requisition_detail
                     {
-                        selevstagemr_id = model.selevstagemr_id,
-                        sproduct_id = Convert.ToInt32(product.Id),
-                        Planned = false,
-                        Status = false,
-                        CreatedOnUtc = DateTime.UtcNow
+                        ElevStageMaterialsRequisitionId = model.ElevStageMaterialsRequisitionId,
+                        ProductId = Convert.ToInt32(product.Id)
                     };
-                    await _capsDynamicsAggregate.InsertElevatorAggregateAsync(elevStageMaterialsRequisitionDetail);
+                    await _elevStageMaterialsRequisitionService.InsertElevStageMaterialsRequisitionDetailAsync(elevStageMaterialsRequisitionDetail);
                 }
             }
             return Json(new { Result = true });
@@ -452,9 +481,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevStageMaterialsRequisitionDetails(ElevStageMaterialsRequisitionDetailSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(CapsDynmicsPermissionProvider.ManageElevStageMaterialsRequisitions))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return await AccessDeniedDataTablesJson();
-            var elevStageMaterialsRequisition = await _elevStageMaterialsRequisitionService.GetElevStageMaterialsRequisitionByIdAsync(searchModel.selevstagemr_id);
+            var elevStageMaterialsRequisition = await _elevStageMaterialsRequisitionService.GetElevStageMaterialsRequisitionByIdAsync(searchModel.ElevStageMaterialsRequisitionId);
             if (elevStageMaterialsRequisition == null)
                 return Json(new DataSourceResult
                 {
@@ -470,7 +499,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevStageMaterialsRequisitionDetailDelete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(CapsDynmicsPermissionProvider.ManageElevStageMaterialsRequisitions))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return await AccessDeniedDataTablesJson();
 
             var elevStageMaterialsRequisitionDetail = await _elevStageMaterialsRequisitionService.GetElevStageMaterialsRequisitionDetailByIdAsync(id);
@@ -479,7 +508,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
 
             await _customerActivityService.InsertActivityAsync("DeleteElevStageMaterialsRequisitionDetail",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevStageMaterialsRequisitionDetail"), elevStageMaterialsRequisitionDetail.selevstagemr_id), elevStageMaterialsRequisitionDetail);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevStageMaterialsRequisitionDetail"), elevStageMaterialsRequisitionDetail.ElevStageMaterialsRequisitionId), elevStageMaterialsRequisitionDetail);
 
             return new NullJsonResult();
         }

@@ -16,27 +16,61 @@ using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc;
 using Nop.Web.Framework.Mvc.Filters;
-using Nop.Plugin.FenriNia.Eevator.Models;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Plugin.FenriNia.Eevator.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevStageStopController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevStageStopModelFactory _elevationInfoModelFactory;
+        private readonly IElevStageStopService _elevationInfoService;
+        private readonly IElevStageDetailService _elevStageDetailService;
+        private readonly ILocalizationService _localizationService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevStageStopController(ICustomerActivityService customerActivityService,
+                                       IElevStageStopModelFactory elevationInfoModelFactory,
+                                       IElevStageStopService elevationInfoService,
+                                       IElevStageDetailService elevStageDetailService,
+                                       ILocalizationService localizationService,
+                                       INotificationService notificationService,
+                                       IPermissionService permissionService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevationInfoModelFactory = elevationInfoModelFactory;
+            _elevationInfoService = elevationInfoService;
+            _elevStageDetailService = elevStageDetailService;
+            _localizationService = localizationService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>
-        /// Admin list page for manual stop entries. The same ManageMethods permission guards every
+        /// Admin list page for manual stop entries. The same ManageInstallations permission guards every
         /// action.
         /// </summary>
         public async virtual Task<IActionResult> List()
         {
-            if (!await _permissionService.AuthorizeAsync(Permissions.Config.ManageMethods))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //prepare model
             var model = await _elevationInfoModelFactory.PrepareElevStageStopSearchModelAsync(new ElevStageStopSearchModel());
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageStop/List.cshtml", model);
         }
 
         /// <summary>
@@ -45,7 +79,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public async virtual Task<IActionResult> List(ElevStageStopSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(Permissions.Config.ManageMethods))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
@@ -56,13 +90,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(Permissions.Config.ManageMethods))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //prepare model
             var model = await _elevationInfoModelFactory.PrepareElevStageStopModelAsync(new ElevStageStopModel(), null);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageStop/Create.cshtml", model);
         }
 
         /// <summary>
@@ -72,36 +106,32 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevStageStopModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(Permissions.Config.ManageMethods))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             if (ModelState.IsValid)
             {
                 //fill entity from model
                 var elevStageStop = model.ToEntity<elev_stage_stop>();
-                // The stamp is now in the user's time zone converted to UTC, replacing any posted
-                // date_time.
-                elevStageStop.date_time = _dateTimeHelper.ConvertToUtcTime(DateTime.Now, await _dateTimeHelper.GetCurrentTimeZoneAsync());
-                // The stage detail is matched by rider name only. When no detail exists, the stop
-                // is still saved with no timing update.
-                elev_stage_detail stage_detail = await _elevationInfoService.GetElevStageDetailByRiderNameAsync(elevStageStop.rider_name);
+                // The stage detail is the one the stop names. When no detail exists, the stop
+                // is still saved with no update of the detail.
+                elev_stage_detail stage_detail = await _elevStageDetailService.GetElevStageDetailByIdAsync(elevStageStop.StageId);
                 if (stage_detail != null)
                 {
-                    // The rider's end time becomes this entry's exit_time, marked as set manually
-                    // from the web. Stop entries compute no one-hour mark. The detail is updated
-                    // before the stop insert.
-                    stage_detail.end_time_source = "Web Manual";
-                    stage_detail.end_time_result = elevStageStop.exit_time;
-                    await _elevationInfoService.UpdateElevStageDetailAsync(stage_detail);
+                    // The detail's end date becomes this entry's stop date and the detail is marked
+                    // stopped. The detail is updated before the stop insert.
+                    stage_detail.IsWorking = false;
+                    stage_detail.StageEndDateUtc = elevStageStop.StopDateUtc;
+                    await _elevStageDetailService.UpdateElevStageDetailAsync(stage_detail);
                 }
                 await _elevationInfoService.InsertElevStageStopAsync(elevStageStop);
 
                 //activity log elevStageStop
                 await _customerActivityService.InsertActivityAsync("AddNewElevStageStop",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevStageStop"), elevStageStop.num_no + " - " + elevStageStop.rider_name), elevStageStop);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevStageStop"), elevStageStop.Id), elevStageStop);
 
                 //notifications
-                _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.ConfigurationPlugins.FenriNia.Eevator.UserAgents.Added"));
+                _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Configuration.ElevStageStop.Added"));
 
                 // Save returns to the list. Save-and-continue keeps the selected tab and opens the
                 // new entry.
@@ -111,58 +141,56 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 //selected tab
                 await SaveSelectedTabNameAsync();
 
-                return RedirectToAction("Edit", new { id = elevStageStop.id });
+                return RedirectToAction("Edit", new { id = elevStageStop.Id });
             }
 
             //prepare model
             model = await _elevationInfoModelFactory.PrepareElevStageStopModelAsync(model, null);
 
             //if we got this far, something failed, redisplay form
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageStop/Create.cshtml", model);
         }
 
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(Permissions.Config.ManageMethods))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a elevStageStop with the specified id
             var elevStageStop = await _elevationInfoService.GetElevStageStopByIdAsync(id);
-            // Missing or soft-deleted entries redirect to the list.
-            if (elevStageStop == null || elevStageStop.deleted)
+            // Missing entries redirect to the list.
+            if (elevStageStop == null)
                 return RedirectToAction("List");
 
             //prepare model
             var model = await _elevationInfoModelFactory.PrepareElevStageStopModelAsync(null, elevStageStop);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageStop/Edit.cshtml", model);
         }
 
         [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevStageStopModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(Permissions.Config.ManageMethods))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a elevStageStop with the specified id
             var elevStageStop = await _elevationInfoService.GetElevStageStopByIdAsync(model.Id);
-            if (elevStageStop == null || elevStageStop.deleted)
+            if (elevStageStop == null)
                 return RedirectToAction("List");
 
-            // Edit leaves the rider's stage detail untouched, so changing exit_time here does not
-            // alter end_time_result.
+            // Edit leaves the stage detail untouched, so changing the stop date here does not
+            // alter the detail's end date.
             if (ModelState.IsValid)
             {
                 //fill entity from model
-                elevStageStop = Nop.Plugin.FenriNia.Eevator.Models.ElevStageStopModelExtensions.ToEntity<elev_stage_stop>(model, elevStageStop);
-                // date_time is reset to the current UTC time on every save.
-                elevStageStop.date_time = _dateTimeHelper.ConvertToUtcTime(DateTime.Now, await _dateTimeHelper.GetCurrentTimeZoneAsync());
+                elevStageStop = model.ToEntity(elevStageStop);
                 await _elevationInfoService.UpdateElevStageStopAsync(elevStageStop);
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevStageStop",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevStageStop"), elevStageStop.num_no+" - "+elevStageStop.rider_name), elevStageStop);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevStageStop"), elevStageStop.Id), elevStageStop);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Configuration.ElevStageStop.Updated"));
 
@@ -172,33 +200,33 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 //selected tab
                 await SaveSelectedTabNameAsync();
 
-                return RedirectToAction("Edit", new { id = elevStageStop.id });
+                return RedirectToAction("Edit", new { id = elevStageStop.Id });
             }
 
             //prepare model
             model = await _elevationInfoModelFactory.PrepareElevStageStopModelAsync(model, elevStageStop, true);
 
             //if we got this far, something failed, redisplay form
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageStop/Edit.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(Permissions.Config.ManageMethods))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a elevStageStop with the specified id
             var elevStageStop = await _elevationInfoService.GetElevStageStopByIdAsync(id);
-            // Missing or already deleted entries are skipped.
-            if (elevStageStop == null || elevStageStop.deleted)
+            // Missing entries are skipped.
+            if (elevStageStop == null)
                 return RedirectToAction("List");
 
             await _elevationInfoService.DeleteElevStageStopAsync(elevStageStop);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevStageStop",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevStageStop"), elevStageStop.race_name), elevStageStop);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevStageStop"), elevStageStop.Id), elevStageStop);
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Configuration.ElevStageStop.Deleted"));
 

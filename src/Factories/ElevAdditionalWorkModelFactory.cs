@@ -5,20 +5,59 @@ using Nop.Services.Localization;
 using Nop.Services.Seo;
 using Nop.Web.Framework.Factories;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Plugin.FenriNia.Eevator.Services;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories;
 
 public partial class ElevAdditionalWorkModelFactory : IElevAdditionalWorkModelFactory {
+    #region Fields
+
+    private readonly IElevAdditionalWorkDetailService _elevAdditionalWorkDetailService;
+    private readonly ILocalizationService _localizationService;
+    private readonly ILocalizedModelFactory _localizedModelFactory;
+    private readonly IElevAdditionalWorkService _Service;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevAdditionalWorkModelFactory(IElevAdditionalWorkDetailService elevAdditionalWorkDetailService,
+                                          ILocalizationService localizationService,
+                                          ILocalizedModelFactory localizedModelFactory,
+                                          IElevAdditionalWorkService service)
+    {
+        _elevAdditionalWorkDetailService = elevAdditionalWorkDetailService;
+        _localizationService = localizationService;
+        _localizedModelFactory = localizedModelFactory;
+        _Service = service;
+    }
+
+    #endregion
+
+    /// <summary>
+    /// The list search has no filters to fill; only the grid page size is set.
+    /// </summary>
+    public virtual Task<ElevAdditionalWorkSearchModel> PrepareElevAdditionalWorkSearchModelAsync(ElevAdditionalWorkSearchModel searchModel) {
+        searchModel.SetGridPageSize();
+        return Task.FromResult(searchModel);
+    }
+
+    /// <summary>
+    /// The detail grid of an additional work lists only that work's lines.
+    /// </summary>
+    protected virtual ElevAdditionalWorkDetailSearchModel PrepareElevAdditionalWorkDetailSearchModel(ElevAdditionalWorkDetailSearchModel searchModel, elev_additional_work elevAdditionalWork) {
+        searchModel.ElevAdditionalWorkId = elevAdditionalWork.Id;
+        searchModel.SetGridPageSize();
+        return searchModel;
+    }
+
     /// <summary>
     /// Grid pages are 1-based while the service takes a 0-based page index, so page 1 maps to
     /// pageIndex 0.
     /// </summary>
     public virtual async Task<ElevAdditionalWorkListModel> PrepareElevAdditionalWorkListModelAsync(ElevAdditionalWorkSearchModel searchModel) {
-        var elevAdditionalWorks = await _Service.GetAllElevAdditionalWorksAsync(showHidden: true,
-            searchModel.Name,
-            searchModel.WorkType,
-            pageIndex: searchModel.Page - 1,
-            pageSize: searchModel.PageSize);
+        var elevAdditionalWorks = (await _Service.GetAllElevAdditionalWorksAsync()).ToPagedList(searchModel);
 
 
         // The projection runs lazily inside the grid helper, one model per entity on the current
@@ -49,9 +88,6 @@ public partial class ElevAdditionalWorkModelFactory : IElevAdditionalWorkModelFa
                 // fallback to the default language, so an untranslated name stays empty in the
                 // edit form.
                 locale.Name = await _localizationService.GetLocalizedAsync(elevAdditionalWork, entity => entity.Name, languageId, false, false);
-                // Same rule for the search-friendly name: only a URL record for this exact
-                // language is loaded.
-                locale.SEName = await _urlRecordService.GetSeNameAsync(elevAdditionalWork, languageId, false, false);
             };
         }
 
@@ -70,11 +106,8 @@ public partial class ElevAdditionalWorkModelFactory : IElevAdditionalWorkModelFa
     public virtual async Task<ElevAdditionalWorkDetailListModel> PrepareElevAdditionalWorkDetailListModelAsync(ElevAdditionalWorkDetailSearchModel searchModel, elev_additional_work elevAdditionalWork) {
         // With no parent record the service is asked for parent id 0, so the grid is built from
         // whatever that query returns rather than failing on null.
-        var elevAdditionalWorkDetails = await _Service.GetAdditionalWorkDetailsByElevAdditionalWorkIdAsync(
-            elevAdditionalWorkId: elevAdditionalWork?.Id ?? 0,
-            showHidden: true,
-            pageIndex: searchModel.Page - 1,
-            pageSize: searchModel.PageSize);
+        var elevAdditionalWorkDetails = (await _elevAdditionalWorkDetailService.GetElevAdditionalWorkDetailsByElevAdditionalWorkIdAsync(
+            elevAdditionalWork?.Id ?? 0)).ToPagedList(searchModel);
 
         var model = await new ElevAdditionalWorkDetailListModel().PrepareToGridAsync(searchModel, elevAdditionalWorkDetails,
             () => {
@@ -89,7 +122,7 @@ public partial class ElevAdditionalWorkModelFactory : IElevAdditionalWorkModelFa
     }
 
     public virtual async Task<ElevAdditionalWorkDetailModel> PrepareElevAdditionalWorkDetailModelAsync(ElevAdditionalWorkDetailModel model, elev_additional_work elevAdditionalWork,
-        elev_additionalwork_detail elevAdditionalWorkDetail, bool excludeProperties = false) {
+        elev_additionalwork_detail elevAdditionalWorkDetail = null, bool excludeProperties = false) {
         Func<ElevAdditionalWorkDetailLocalizedModel, int, Task> localizedModelConfiguration = null;
 
         // A model already passed in is kept as is, so values the user posted survive a redisplay

@@ -20,6 +20,11 @@ using Nop.Services.Stores;
 using Nop.Web.Framework.Extensions;
 using Nop.Web.Framework.Factories;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Areas.Admin.Models.Catalog;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Web.Areas.Admin.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories;
 
@@ -28,6 +33,57 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories;
 /// </summary>
 public partial class ElevMaterialRequestModelFactory : IElevMaterialRequestModelFactory
 {
+    #region Fields
+
+    private readonly IBaseAdminModelFactory _baseAdminModelFactory;
+    private readonly ICustomerService _customerService;
+    private readonly IDateTimeHelper _dateTimeHelper;
+    private readonly IElevAdminModelFactory _elevAdminModelFactory;
+    private readonly IElevContractService _elevContractService;
+    private readonly IElevGenElevatorService _elevGenElevatorService;
+    private readonly IElevMaterialRequestDetailService _elevMaterialRequestDetailService;
+    private readonly IElevMaterialRequestService _elevMaterialRequestService;
+    private readonly IElevStageDetailService _elevStageDetailService;
+    private readonly IElevStageTypeService _elevStageTypeService;
+    private readonly ILocalizedModelFactory _localizedModelFactory;
+    private readonly IProductService _productService;
+    private readonly IStoreContext _storeContext;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevMaterialRequestModelFactory(IBaseAdminModelFactory baseAdminModelFactory,
+                                           ICustomerService customerService,
+                                           IDateTimeHelper dateTimeHelper,
+                                           IElevAdminModelFactory elevAdminModelFactory,
+                                           IElevContractService elevContractService,
+                                           IElevGenElevatorService elevGenElevatorService,
+                                           IElevMaterialRequestDetailService elevMaterialRequestDetailService,
+                                           IElevMaterialRequestService elevMaterialRequestService,
+                                           IElevStageDetailService elevStageDetailService,
+                                           IElevStageTypeService elevStageTypeService,
+                                           ILocalizedModelFactory localizedModelFactory,
+                                           IProductService productService,
+                                           IStoreContext storeContext)
+    {
+        _baseAdminModelFactory = baseAdminModelFactory;
+        _customerService = customerService;
+        _dateTimeHelper = dateTimeHelper;
+        _elevAdminModelFactory = elevAdminModelFactory;
+        _elevContractService = elevContractService;
+        _elevGenElevatorService = elevGenElevatorService;
+        _elevMaterialRequestDetailService = elevMaterialRequestDetailService;
+        _elevMaterialRequestService = elevMaterialRequestService;
+        _elevStageDetailService = elevStageDetailService;
+        _elevStageTypeService = elevStageTypeService;
+        _localizedModelFactory = localizedModelFactory;
+        _productService = productService;
+        _storeContext = storeContext;
+    }
+
+    #endregion
+
     #region Methods
 
     /// <summary>
@@ -39,6 +95,8 @@ public partial class ElevMaterialRequestModelFactory : IElevMaterialRequestModel
     protected virtual ElevMaterialRequestDetailSearchModel PrepareElevMaterialRequestDetailSearchModel(ElevMaterialRequestDetailSearchModel searchModel,
         elev_material_request elevMaterialRequest)
     {
+        searchModel.ElevMaterialRequestId = elevMaterialRequest.Id;
+
         //prepare page parameters
         searchModel.SetGridPageSize();
 
@@ -58,17 +116,8 @@ public partial class ElevMaterialRequestModelFactory : IElevMaterialRequestModel
         if (productId == 0)
             return false;
 
-        // The product is passed on to the store mapping check without a null test, so an id with
-        // no product reaches GetStoresIdsWithAccess as null.
-        var product = await _productService.GetProductByIdAsync(productId);
-        // A product mapped to no store at all is treated as visible in every store, so it passes
-        // the check without comparing store ids.
-        if (_storeMappingService.GetStoresIdsWithAccess(product).Count == 0)
-            // продукт не привязан не к одному из магазинов
-            return true;
-        else
+        // The product must be in the active store scope.
         {
-            // продукт привязан к хотя бы одному магазину, проверяем, если наш магазин в списке магазинов, к которым привязан товар
             int productIdinStore = await _productService.GetProductIdByIdAndStoredAsync(productId, await _storeContext.GetActiveStoreScopeConfigurationAsync());
             // A nonzero id means the product is mapped to the active store scope; zero means it is
             // mapped only to other stores.
@@ -76,8 +125,7 @@ public partial class ElevMaterialRequestModelFactory : IElevMaterialRequestModel
                     return true;
         }
 
-        // Reached only when the product has store mappings and none of them match the active store
-        // scope.
+        // Reached when the product is not in the active store scope.
         return false;
     }
 
@@ -128,7 +176,7 @@ public partial class ElevMaterialRequestModelFactory : IElevMaterialRequestModel
             storeId: searchModel.SearchStoreId,
             vendorId: searchModel.SearchVendorId,
             productType: searchModel.SearchProductTypeId > 0 ? (ProductType?)searchModel.SearchProductTypeId : null,
-            keywords: searchModel.SearchShowProductKeyword ? searchModel.SearchProductKeyword : null,
+            keywords: searchModel.SearchProductName,
             pageIndex: searchModel.Page - 1,
             pageSize: searchModel.PageSize);
 
@@ -164,27 +212,20 @@ public partial class ElevMaterialRequestModelFactory : IElevMaterialRequestModel
         // The dropdown lists are filled in place, so a null model cannot be prepared.
         ArgumentNullException.ThrowIfNull(searchModel);
 
-        //prepare available stores
-        await _baseAdminModelFactory.PrepareStoresAsync(searchModel.AvailableStores);
-
         //prepare available elevGenElevator
-        await _baseAdminModelFactory.PrepareElevGenElevatorsAsync(searchModel.AvailableElevGenElevators);
+        await _elevAdminModelFactory.PrepareElevGenElevatorAsync(searchModel.AvailableElevGenElevators);
 
-        //prepare available elevBasMaterialTypeRequest
-        await _baseAdminModelFactory.PrepareElevBasMaterialTypeRequestsAsync(searchModel.AvailableElevBasMaterialTypeRequests);
+        //prepare available contracts
+        await _elevAdminModelFactory.PrepareElevContractAsync(searchModel.AvailableContracts);
 
-        //prepare available vendors
-        await _baseAdminModelFactory.PrepareVendorsAsync(searchModel.AvailableVendors);
-
-        //prepare available ord statuses
-        await _baseAdminModelFactory.PrepareMaterialRequestStatusAsync(searchModel.MaterialRequestStatusId);
+        //prepare available stage details
+        await _elevAdminModelFactory.PrepareElevStageDetailAsync(searchModel.AvailableStageDetails);
 
 
         //prepare page parameters
         searchModel.SetGridPageSize();
 
-        // The status list is built from MaterialRequestStatusId, and SetGridPageSize sets the
-        // default page size before the grid's first request.
+        // SetGridPageSize sets the default page size before the grid's first request.
         return searchModel;
     }
 
@@ -199,23 +240,26 @@ public partial class ElevMaterialRequestModelFactory : IElevMaterialRequestModel
         ArgumentNullException.ThrowIfNull(searchModel);
 
         //get parameters to filter elevMaterialRequestes
-        var startDateValue =  searchModel.StartDate.HasValue
-            ? (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.StartDate.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync())
+        var startDateValue =  searchModel.CreatedOnFrom.HasValue
+            ? (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnFrom.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync())
             : null;
 
         // One day is added to the end date, so a request made at any time on the chosen end day is
         // inside the range; an end of 5 March becomes midnight at the start of 6 March.
-        var endDateValue = searchModel.EndDate.HasValue
-            ? (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.EndDate.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync()).AddDays(1)
+        var endDateValue = searchModel.CreatedOnTo.HasValue
+            ? (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnTo.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync()).AddDays(1)
             : null;
 
         //get elevMaterialRequestes
-        var elevMaterialRequests = await _elevMaterialRequestService.SearchElevMaterialRequestsAsync(
-            storeId: searchModel.StoreId,
-            materialRequestStatusId: searchModel.MaterialRequestStatusId,
+        var elevMaterialRequests = await _elevMaterialRequestService.GetAllElevMaterialRequestsAsync(
+            stageId: searchModel.SearchStageDetailId,
+            contractId: searchModel.SearchContractId,
+            elevatorId: searchModel.SearchElevGenElevatorId,
+            startRangeUtc: startDateValue,
+            endRangeUtc: endDateValue,
+            searchText: searchModel.SearchTitle,
             pageIndex: searchModel.Page - 1,
-            pageSize: searchModel.PageSize,
-            getOnlyTotalCount: false);
+            pageSize: searchModel.PageSize);
 
         //prepare list model
         var model = await new ElevMaterialRequestListModel().PrepareToGridAsync(searchModel, elevMaterialRequests, () =>
@@ -226,47 +270,26 @@ public partial class ElevMaterialRequestModelFactory : IElevMaterialRequestModel
             return elevMaterialRequests.SelectAwait(async elevMaterialRequest =>
             {
                 //fill in model values from the entity
-                var elevMaterialRequestModel = new ElevMaterialRequestModel
-                {
-                    Id = elevMaterialRequest.Id,
-                    GenElevatorId = elevMaterialRequest.GenElevatorId,
-                    ExecutionStageId = (await _elevMaterialRequestService.GetStageByIdAsync(elevMaterialRequest.StageId))?.ExecutionStageId ?? 0,
-                    StageDetailId = elevMaterialRequest.StageId,
-                    StageTypeId = (await _elevMaterialRequestService.GetStageDetailByIdAsync(elevMaterialRequest.StageId))?.StageTypeId ?? 1,
-                    ContractId = elevMaterialRequest.ContractId,
-                    MaterialTypeId = elevMaterialRequest.MaterialTypeId,
-                    RequestDate = elevMaterialRequest.RequestDate,
-                    ClientId = elevMaterialRequest.ClientId,
-                    StoreId = elevMaterialRequest.StoreId,
-                    PaymentStatusId = elevMaterialRequest.PaymentStatusId,
-                    MaterialRequestStatusId = elevMaterialRequest.MaterialRequestStatusId,
-                    Active = elevMaterialRequest.Active,
-                    CompanyOrganisationName = !string.IsNullOrWhiteSpace(elevMaterialRequest.CompanyOrganisationName) ? elevMaterialRequest.CompanyOrganisationName : null,
-                    IsDebt = elevMaterialRequest.IsDebt
-                };
+                var elevMaterialRequestModel = elevMaterialRequest.ToModel<ElevMaterialRequestModel>();
 
                 // The elevator is shown by its id with a "№ " prefix, for example "№ 42"; when no
                 // elevator is found the name is empty.
-                var elevGenElevator = await _elevMaterialRequestService.GetGenElevatorByIdAsync(elevMaterialRequest.GenElevatorId);
-                elevMaterialRequestModel.GenElevatorName = elevGenElevator?.Id != null ? $"№ {elevGenElevator.Id}" ?? "" : "";
+                var elevGenElevator = await _elevGenElevatorService.GetElevGenElevatorByIdAsync(elevMaterialRequest.ElevGenElevatorId ?? 0);
+                elevMaterialRequestModel.ElevGenElevatorName = elevGenElevator?.Id != null ? $"№ {elevGenElevator.Id}" ?? "" : "";
 
-                var elevExecutionStage = await _elevMaterialRequestService.GetStageByIdAsync(elevMaterialRequest.StageId);
-                elevMaterialRequestModel.ExecutionStageName = elevExecutionStage?.Name ?? "";
-
-                // The stage detail is looked up with the request's StageId, the same key used for
-                // the stage itself.
-                var elevStageDetail= await _elevMaterialRequestService.GetStageDetailByIdAsync(elevMaterialRequest.StageId);
+                // The stage detail is looked up with the request's StageId.
+                var elevStageDetail= await _elevStageDetailService.GetElevStageDetailByIdAsync(elevMaterialRequest.StageId);
                 // When there is no stage detail, id 0 is passed for the stage type, so the stage
-                // type name stays empty.
-                var elevStageType = await _elevMaterialRequestService.GetStageTypeByIdAsync(elevStageDetail?.StageTypeId ?? 0);
-                elevMaterialRequestModel.StageTypeName = elevStageType?.Name ?? "";
+                // name stays empty.
+                var elevStageType = await _elevStageTypeService.GetElevStageTypeByIdAsync(elevStageDetail?.ElevStageTypeId ?? 0);
+                elevMaterialRequestModel.StageName = elevStageType?.Name ?? "";
 
-                var elevSupContract = await _elevMaterialRequestService.GetContractByIdAsync(elevMaterialRequest.ContractId);
-                elevMaterialRequestModel.ContractNumber = elevSupContract?.ContractNum ?? "";
+                var elevSupContract = await _elevContractService.GetElevContractByIdAsync(elevMaterialRequest.ContractId);
+                elevMaterialRequestModel.ContractName = elevSupContract?.ContractNum ?? "";
 
-                // The client is shown by login name, with an empty string when no customer matches
-                // ClientId.
-                elevMaterialRequestModel.ClientName = (await _elevMaterialRequestService.GetCustomerByIdAsync(elevMaterialRequest.ClientId))?.Username ?? "";
+                // The requester is shown by login name, with an empty string when no customer matches
+                // RequesterId.
+                elevMaterialRequestModel.RequesterName = (await _customerService.GetCustomerByIdAsync(elevMaterialRequest.RequesterId))?.Username ?? "";
 
                 // Lookups that find nothing leave an empty string, not null, so the grid cells
                 // never show null.
@@ -294,49 +317,31 @@ public partial class ElevMaterialRequestModelFactory : IElevMaterialRequestModel
         if (elevMaterialRequest != null)
         {
             //fill in model values from the entity
-            model ??= new ElevMaterialRequestModel
-            {
-                Id = elevMaterialRequest.Id,
-                GenElevatorId = elevMaterialRequest.GenElevatorId,
-                StageDetailId = elevMaterialRequest.StageId,
-                ContractId = elevMaterialRequest.ContractId,
-                MaterialTypeId = elevMaterialRequest.MaterialTypeId,
-                RequestDate = elevMaterialRequest.RequestDate,
-                ClientId = elevMaterialRequest.ClientId,
-                StoreId = elevMaterialRequest.StoreId,
-                PaymentStatusId = elevMaterialRequest.PaymentStatusId,
-                MaterialRequestStatusId = elevMaterialRequest.MaterialRequestStatusId,
-                Active = elevMaterialRequest.Active,
-                CompanyOrganisationName = !string.IsNullOrWhiteSpace(elevMaterialRequest.CompanyOrganisationName) ? elevMaterialRequest.CompanyOrganisationName : null,
-                IsDebt = elevMaterialRequest.IsDebt
-            };
+            model ??= elevMaterialRequest.ToModel<ElevMaterialRequestModel>();
 
             //prepare nested search model
-            PrepareElevMaterialRequestDetailSearchModel(model.ElevMaterialRequestDetailSearchModel, elevMaterialRequest);
+            model.ElevMaterialRequestDetailSearchModel = PrepareElevMaterialRequestDetailSearchModel(new ElevMaterialRequestDetailSearchModel(), elevMaterialRequest);
         }
 
         //set default values for the new model
         if (elevMaterialRequest == null)
         {
-            // A new request gets its date from the service's local clock and payment status 10 by
-            // default. A null entity with a null model fails here, since only the entity branch
-            // creates a model.
-            model.RequestDate = await _elevMaterialRequestService.GetLocalTimeByDevAsync();
-            model.PaymentStatusId = 10;
+            // A new request gets today's date unless one was posted. A null entity with a null
+            // model fails here, since only the entity branch creates a model.
+            model.RequestDateUtc ??= DateTime.UtcNow;
         }
 
-        //prepare available stores
-        await _baseAdminModelFactory.PrepareStoresAsync(model.AvailableStores);
+        //prepare available requesters
+        await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableRequesters, false);
 
         //prepare available elevGenElevator
-        await _baseAdminModelFactory.PrepareElevGenElevatorsAsync(model.AvailableElevGenElevators);
+        await _elevAdminModelFactory.PrepareElevGenElevatorAsync(model.AvailableElevGenElevators, false);
 
-        //prepare available elevBasMaterialTypeRequest
-        await _baseAdminModelFactory.PrepareElevBasMaterialTypeRequestsAsync(model.AvailableElevBasMaterialTypeRequests);
+        //prepare available contracts
+        await _elevAdminModelFactory.PrepareElevContractAsync(model.AvailableContracts, false);
 
-        //materialRequestStatusId
-        if (elevMaterialRequest != null)
-            model.MaterialRequestStatusId = elevMaterialRequest.MaterialRequestStatusId;
+        //prepare available stage details
+        await _elevAdminModelFactory.PrepareElevStageDetailAsync(model.AvailableStageDetails, false);
 
         // Locales are filled only when the page is first built, not when a posted model is shown
         // again.
@@ -348,8 +353,6 @@ public partial class ElevMaterialRequestModelFactory : IElevMaterialRequestModel
             }
         }
 
-        // The status is set again from the entity above, so a posted model cannot override the
-        // stored status in the view.
         return model;
     }
 
@@ -369,7 +372,7 @@ public partial class ElevMaterialRequestModelFactory : IElevMaterialRequestModel
         ArgumentNullException.ThrowIfNull(elevMaterialRequest);
 
         //get elevMaterialRequest order products
-        var elevMaterialRequestDetails = (await _elevMaterialRequestDetailService.GetElevMaterialRequestDetailsByElevMaterialRequestIdAsync(elevMaterialRequest.Id)).OrderByDescending(s=>s.Id).ToPagedList(searchModel.Page-1,searchModel.PageSize);
+        var elevMaterialRequestDetails = (await _elevMaterialRequestDetailService.GetElevMaterialRequestDetailsByElevMaterialRequestIdAsync(elevMaterialRequest.Id)).OrderByDescending(s=>s.Id).ToList().ToPagedList(searchModel);
 
         //prepare list model
         var model = await new ElevMaterialRequestDetailListModel().PrepareToGridAsync(searchModel, elevMaterialRequestDetails, () =>
@@ -379,30 +382,15 @@ public partial class ElevMaterialRequestModelFactory : IElevMaterialRequestModel
             return elevMaterialRequestDetails.SelectAwait(async elevMaterialRequestDetail =>
             {
                 //fill in model values from the entity
-                var elevMaterialRequestDetailModel = new ElevMaterialRequestDetailModel
-                {
-                    Id = elevMaterialRequestDetail.Id,
-                    MaterialRequestId = elevMaterialRequestDetail.MaterialRequestId,
-                    ProductId = elevMaterialRequestDetail.ProductId,
-                    RequestedInProduct = elevMaterialRequestDetail.RequestedInProduct,
-                    RequestedByCustomer = elevMaterialRequestDetail.RequestedByCustomer,
-                    ApprovedQuantity = elevMaterialRequestDetail.ApprovedQuantity,
-                    QuantityInStock = elevMaterialRequestDetail.QuantityInStock,
-                    WaitingInProduct = elevMaterialRequestDetail.WaitingInProduct,
-                    RequestDate = elevMaterialRequestDetail.RequestDate,
-                    DateOfIssue = elevMaterialRequestDetail.DateOfIssue,
-                    MaterialRequestStatusId = elevMaterialRequestDetail.MaterialRequestStatusId,
-                    PaymentStatusId = elevMaterialRequestDetail.PaymentStatusId
-                };
+                var elevMaterialRequestDetailModel = elevMaterialRequestDetail.ToModel<ElevMaterialRequestDetailModel>();
                 // The product name falls back to empty when the product has been deleted.
-                var product = await _elevMaterialRequestService.GetProductByIdAsync(elevMaterialRequestDetail.ProductId);
+                var product = await _productService.GetProductByIdAsync(elevMaterialRequestDetail.ProductId ?? 0);
                 elevMaterialRequestDetailModel.ProductName = product?.Name ?? "";
 
-                // The store check result is not used; ExsistProductInStore is always set to true.
+                // The line shows whether its product is in the store.
                 var exsistsProduct = await CheckProductInStoreAsync(elevMaterialRequestDetailModel.ProductId);
-                    elevMaterialRequestDetailModel.ExsistProductInStore = true;
+                    elevMaterialRequestDetailModel.FromStore = exsistsProduct;
 
-                // Dates and statuses are copied from the line itself, not from the parent request.
                 return elevMaterialRequestDetailModel;
             });
         });

@@ -11,16 +11,88 @@ using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Services.Directory;
 using Nop.Services.Helpers;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Areas.Admin.Models.Catalog;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Catalog;
+using Nop.Services.Customers;
+using Nop.Services.Localization;
+using Nop.Web.Framework.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
     public partial class ElevStageMaterialsRequisitionModelFactory: IElevStageMaterialsRequisitionModelFactory
     {
+        #region Fields
+
+        private readonly IElevContractService _contractService;
+        private readonly IElevCorporationService _corporationService;
+        private readonly ICustomerService _customerService;
+        private readonly IElevAdminModelFactory _elevAdminModelFactory;
+        private readonly IElevGenElevatorService _genElevatorService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+        private readonly IElevStageMaterialsRequisitionDetailService _materialsRequisitionDetailService;
+        private readonly IElevStageMaterialsRequisitionService _materialsRequisitionService;
+        private readonly IProductService _productService;
+        private readonly IElevStageDetailService _stageDetailService;
+        private readonly IElevStageTypeService _stageTypeService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevStageMaterialsRequisitionModelFactory(IElevContractService contractService,
+                                                         IElevCorporationService corporationService,
+                                                         ICustomerService customerService,
+                                                         IElevAdminModelFactory elevAdminModelFactory,
+                                                         IElevGenElevatorService genElevatorService,
+                                                         ILocalizationService localizationService,
+                                                         ILocalizedModelFactory localizedModelFactory,
+                                                         IElevStageMaterialsRequisitionDetailService materialsRequisitionDetailService,
+                                                         IElevStageMaterialsRequisitionService materialsRequisitionService,
+                                                         IProductService productService,
+                                                         IElevStageDetailService stageDetailService,
+                                                         IElevStageTypeService stageTypeService)
+        {
+            _contractService = contractService;
+            _corporationService = corporationService;
+            _customerService = customerService;
+            _elevAdminModelFactory = elevAdminModelFactory;
+            _genElevatorService = genElevatorService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+            _materialsRequisitionDetailService = materialsRequisitionDetailService;
+            _materialsRequisitionService = materialsRequisitionService;
+            _productService = productService;
+            _stageDetailService = stageDetailService;
+            _stageTypeService = stageTypeService;
+        }
+
+        #endregion
+
         protected virtual ElevStageMaterialsRequisitionDetailSearchModel PrepareElevStageMaterialsRequisitionDetailSearchModel(
             ElevStageMaterialsRequisitionDetailSearchModel searchModel,
             elev_stage_materials_requisition elevStageMaterialsRequisition)
         {
+            searchModel.ElevStageMaterialsRequisitionId = elevStageMaterialsRequisition.Id;
+            searchModel.SetGridPageSize();
             return searchModel;
+        }
+
+        /// <summary>
+        /// Fills a requisition line model from its line: the product's name and whether it is in
+        /// stock.
+        /// </summary>
+        protected virtual async Task<ElevStageMaterialsRequisitionDetailModel> PrepareElevStageMaterialsRequisitionDetailModelAsync(
+            ElevStageMaterialsRequisitionDetailModel model,
+            elev_stage_materials_requisition_detail elevStageMaterialsRequisitionDetail)
+        {
+            model ??= elevStageMaterialsRequisitionDetail.ToModel<ElevStageMaterialsRequisitionDetailModel>();
+            model.ProductName = (await _productService.GetProductByIdAsync(elevStageMaterialsRequisitionDetail.ProductId))?.Name;
+            model.FromStore = await CheckProductInStoreAsync(elevStageMaterialsRequisitionDetail.ProductId);
+            return model;
         }
         /// <summary>
         /// True only when the product's total stock over its warehouses is above zero; zero or
@@ -44,9 +116,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 Text = "All",
                 Value = ""
             });
-            // The synchronous service call runs on a thread-pool thread, and it updates the same
-            // search model that is then returned.
-            await Task.Run(() => _materialsRequisitionService.GetAddProductSearchModel(searchModel));
+            // The popup grid pages like the host's other popups.
+            searchModel.SetPopupGridPageSize();
             return searchModel;
         }
         public virtual async Task<AddProductListModel> PrepareAddProductListModelAsync(AddProductSearchModel searchModel)
@@ -57,7 +128,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     categoryIds: new List<int> { searchModel.SearchCategoryId },
                     keywords: searchModel.SearchProductName,
                     overridePublished:null,
-                    storeId: _storeContext.GetCurrentStoregefromGenericAttributeId().FirstOrDefault(),
+                    storeId: searchModel.SearchStoreId,
                     vendorId: searchModel.SearchVendorId,
                     warehouseId: searchModel.SearchWarehouseId,
                     productType: searchModel.SearchProductTypeId > 0 ? (ProductType?)searchModel.SearchProductTypeId : null,
@@ -81,8 +152,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
         public virtual async Task<ElevStageMaterialsRequisitionSearchModel> PrepareElevStageMaterialsRequisitionSearchModelAsync(ElevStageMaterialsRequisitionSearchModel searchModel)
         {
-            await Task.Run(() => _materialsRequisitionService
-                .GetElevStageMaterialsRequisitionSearchModel(searchModel));
+            searchModel.SetGridPageSize();
             return searchModel;
         }
 
@@ -91,61 +161,38 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             //get materials requisitions
             var elevStageMaterialsRequisitions = await
             _materialsRequisitionService
-            .SearchElevStageMaterialsRequisition(
-                    invoiceNumber: searchModel.SearchInvoiceNumber,
-                    includeDeleted: searchModel.SearchIncludeDeleted,
-                    creatorOfRequestId: searchModel.SearchCreatorOfRequestId,
-                    customerId: _workContext.GetCurrentCustomerIdFromGenericAttributeId(),
-                    page: searchModel.Page - 1,
+            .GetAllElevStageMaterialsRequisitionsAsync(
+                    stageId: searchModel.SearchStageDetailId,
+                    contractId: searchModel.SearchContractId,
+                    elevatorId: searchModel.SearchElevGenElevatorId,
+                    corporationId: searchModel.SearchCorporationId,
+                    searchText: searchModel.SearchTitle,
+                    pageIndex: searchModel.Page - 1,
                     pageSize: searchModel.PageSize);
             // Grid paging follows searchModel.Page, which is one-based; the service is given Page
-            // - 1 because it pages from zero, so page 1 asks for index 0. Each row does six
+            // - 1 because it pages from zero, so page 1 asks for index 0. Each row does five
             // separate lookups, so the cost of a page grows with its page size.
             var model = await new ElevStageMaterialsRequisitionListModel().PrepareToGridAsync(searchModel, elevStageMaterialsRequisitions,
                 () => elevStageMaterialsRequisitions.SelectAwait(async elevStageMaterialsRequisition =>
                 {
                     //fill in model values from the entity
-                    var requisitionModel = new ElevStageMaterialsRequisitionModel
-                    {
-                        Id = elevStageMaterialsRequisition.Id,
-                        CorporationId = elevStageMaterialsRequisition.ElevCorporationId,
-                        GeneralId = elevStageMaterialsRequisition.ElevGeneralInfoId,
-                        ElevatorId = elevStageMaterialsRequisition.ElevGenElevatorId,
-                        StageDetailId = elevStageMaterialsRequisition.ElevStageDetailId,
-                        StageTypeId = elevStageMaterialsRequisition.ElevStageTypeId,
-                        ContractId = elevStageMaterialsRequisition.ElevContractId,
-                        CustomerId = elevStageMaterialsRequisition.CustomerOfRequestId,
-                        InvoiceNumber = elevStageMaterialsRequisition.InvoiceNumber,
-                        Address = elevStageMaterialsRequisition.Address,
-                        Longitude = elevStageMaterialsRequisition.Longitude,
-                        Latitude = elevStageMaterialsRequisition.Latitude,
-                        ActualDeliveryDate = await _dateTimeHelper.ConvertToUserTimeAsync(
-                            elevStageMaterialsRequisition.ActualDeliveryDate ?? default, DateTimeKind.Utc)
-                    };
-                    // The hour field is set from the date after it has been converted, so both
-                    // inputs show the same moment in the user's time zone.
-                    requisitionModel.ActualDeliveryDateHour = requisitionModel.ActualDeliveryDate;
+                    var requisitionModel = elevStageMaterialsRequisition.ToModel<ElevStageMaterialsRequisitionModel>();
 
-                    var corporation = await _corporationService.GetElevCorporationByIdAsync(elevStageMaterialsRequisition.ElevCorporationId);
+                    var corporation = await _corporationService.GetElevCorporationByIdAsync(elevStageMaterialsRequisition.CorporationId ?? 0);
                     var elevGenElevator = await _genElevatorService.GetElevGenElevatorByIdAsync(elevStageMaterialsRequisition.ElevGenElevatorId);
-                    var elevStageDetail = await _stageDetailService.GetElevStageDetailByIdAsync(elevStageMaterialsRequisition.ElevStageDetailId);
-                    var elevStageType = await _stageTypeService.GetElevStageTypeByIdAsync(elevStageMaterialsRequisition.ElevStageTypeId);
-                    var elevContract = await _contractService.GetElevContractByIdAsync(elevStageMaterialsRequisition.ElevContractId);
-                    var customer = await _customerService.GetCustomerByIdAsync(elevStageMaterialsRequisition.CustomerOfRequestId);
+                    var elevStageDetail = await _stageDetailService.GetElevStageDetailByIdAsync(elevStageMaterialsRequisition.StageId);
+                    var elevStageType = await _stageTypeService.GetElevStageTypeByIdAsync(elevStageDetail?.ElevStageTypeId ?? 0);
+                    var elevContract = await _contractService.GetElevContractByIdAsync(elevStageMaterialsRequisition.ContractId);
+                    var customer = await _customerService.GetCustomerByIdAsync(elevStageMaterialsRequisition.TechnicianId);
 
-                    requisitionModel.CorporationName = corporation?.Name;
-                    requisitionModel.ElevatorCode = elevGenElevator?.ElevatorCode;
-                    requisitionModel.StageName = elevStageDetail?.StageName;
-                    requisitionModel.Stage_work = elevStageDetail?.Stage_work;
-                    // The stage type text falls back to an empty string rather than null when the
-                    // stage type is not found, while the other display names stay null.
-                    requisitionModel.StageTypeText = elevStageType!=null?elevStageType.Title:"";
-                    requisitionModel.ContractText = elevContract?.Description;
-                    // Unlike the other lookups, this call is not guarded with ?., so a requisition
-                    // whose creator customer no longer exists depends on how this extension
-                    // handles a null customer.
-                    requisitionModel.Creator = customer.GetElevFullNamegFromCustomerContact();
-                    requisitionModel.CustomerText = requisitionModel.Creator;
+                    requisitionModel.CorporateName = corporation?.Name;
+                    requisitionModel.ElevGenElevatorName = elevGenElevator?.Name;
+                    // The stage text is the stage detail's type name, or an empty string rather
+                    // than null when the stage type is not found, while the other display names
+                    // stay null.
+                    requisitionModel.StageName = elevStageType!=null?elevStageType.Name:"";
+                    requisitionModel.ContractName = elevContract?.ContractNum;
+                    requisitionModel.TechnicianName = customer?.Email;
 
                     return requisitionModel;
                 }));
@@ -162,45 +209,22 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (elevStageMaterialsRequisition != null)
             {
                 //fill in model values from the entity
-                model ??= new ElevStageMaterialsRequisitionModel
-                {
-                    Id = elevStageMaterialsRequisition.Id,
-                    CorporationId = elevStageMaterialsRequisition.ElevCorporationId,
-                    GeneralId = elevStageMaterialsRequisition.ElevGeneralInfoId,
-                    ElevatorId = elevStageMaterialsRequisition.ElevGenElevatorId,
-                    StageDetailId = elevStageMaterialsRequisition.ElevStageDetailId,
-                    StageTypeId = elevStageMaterialsRequisition.ElevStageTypeId,
-                    ContractId = elevStageMaterialsRequisition.ElevContractId,
-                    CustomerId = elevStageMaterialsRequisition.CustomerOfRequestId,
-                };
-                // These fields are copied even when the caller supplied a model, so on a form post
-                // the stored address, coordinates, invoice number and delivery date replace what
-                // was posted.
-                model.ElevatorId = elevStageMaterialsRequisition.ElevGenElevatorId;
-                model.Address = elevStageMaterialsRequisition.Address;
-                model.Longitude = elevStageMaterialsRequisition.Longitude;
-                model.Latitude = elevStageMaterialsRequisition.Latitude;
-                model.InvoiceNumber = elevStageMaterialsRequisition.InvoiceNumber;
-                // A missing delivery date is passed on as DateTime's default value and converted
-                // as UTC, so the model never holds null here; the view gets the minimum date moved
-                // into the user's zone instead.
-                model.ActualDeliveryDate = await _dateTimeHelper.ConvertToUserTimeAsync(
-                    elevStageMaterialsRequisition.ActualDeliveryDate ?? default, DateTimeKind.Utc);
-                model.ActualDeliveryDateHour = model.ActualDeliveryDate;
+                model ??= elevStageMaterialsRequisition.ToModel<ElevStageMaterialsRequisitionModel>();
 
-                var elevStageDetail = await _stageDetailService.GetElevStageDetailByIdAsync(elevStageMaterialsRequisition.ElevStageDetailId);
-                model.StageName = elevStageDetail?.StageName;
-                model.Stage_work = elevStageDetail?.Stage_work;
+                var elevStageDetail = await _stageDetailService.GetElevStageDetailByIdAsync(elevStageMaterialsRequisition.StageId);
+                model.StageName = (await _stageTypeService.GetElevStageTypeByIdAsync(elevStageDetail?.ElevStageTypeId ?? 0))?.Name;
+
+                //prepare nested search model
+                model.ElevStageMaterialsRequisitionDetailSearchModel = PrepareElevStageMaterialsRequisitionDetailSearchModel(
+                    new ElevStageMaterialsRequisitionDetailSearchModel(), elevStageMaterialsRequisition);
 
                 //define localized model configuration action
                 localizedModelConfiguration = async (locale, languageId) =>
                 {
-                    // The invoice number is what fills the localized Name; both calls turn off the
-                    // fallback to the default language, so an untranslated language gets an empty
-                    // value instead of the base text.
-                    locale.Name = await _localizationService.GetLocalizedAsync(elevStageMaterialsRequisition, entity => entity.InvoiceNumber,
-                        languageId, false, false);
-                    locale.Description = await _localizationService.GetLocalizedAsync(elevStageMaterialsRequisition, entity => entity.ShortDescription,
+                    // The title fills the localized Title; the call turns off the fallback to the
+                    // default language, so an untranslated language gets an empty value instead of
+                    // the base text.
+                    locale.Title = await _localizationService.GetLocalizedAsync(elevStageMaterialsRequisition, entity => entity.Title,
                         languageId, false, false);
                 };
             }
@@ -208,6 +232,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             //prepare localized models
             if (!excludeProperties && model != null)
                 model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
+
+            //prepare available lists, also for a redisplayed form
+            if (model != null)
+            {
+                await _elevAdminModelFactory.PrepareElevCorporationAsync(model.AvailableCorporates = new List<SelectListItem>(), false);
+                await _elevAdminModelFactory.PrepareElevGenElevatorAsync(model.AvailableElevGenElevators = new List<SelectListItem>(), false);
+                await _elevAdminModelFactory.PrepareElevContractAsync(model.AvailableContracts = new List<SelectListItem>(), false);
+                await _elevAdminModelFactory.PrepareElevStageAsync(model.AvailableParentStages = new List<SelectListItem>(), false);
+                await _elevAdminModelFactory.PrepareElevStageDetailAsync(model.AvailableStageDetails = new List<SelectListItem>(), false);
+                await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableTechnicians = new List<SelectListItem>(), false);
+                await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableInstallationEngineers = new List<SelectListItem>(), false);
+                await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableStoreKeepers = new List<SelectListItem>(), false);
+                await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableAccountants = new List<SelectListItem>(), false);
+            }
 
             return model;
         }
@@ -220,7 +258,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             // size only limits what is mapped, not what is read. The id comes from the search
             // model, not from the entity parameter.
             var elevStageMaterialsRequisitionDetails = 
-                (await _materialsRequisitionService.GetElevStageMaterialsRequisitionDetailByElevStageMaterialsRequisitionIdAsync(
+                (await _materialsRequisitionDetailService.GetElevStageMaterialsRequisitionDetailsByElevStageMaterialsRequisitionIdAsync(
                     searchModel.ElevStageMaterialsRequisitionId)).ToPagedList(searchModel);
             //prepare grid model
             return await new ElevStageMaterialsRequisitionDetailListModel().PrepareToGridAsync(searchModel, elevStageMaterialsRequisitionDetails, () =>

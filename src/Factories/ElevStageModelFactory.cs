@@ -13,6 +13,10 @@ using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Services.Customers;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Framework.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
@@ -21,6 +25,51 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevStageModelFactory : IElevStageModelFactory
     {
+        #region Fields
+
+        private readonly ICustomerService _customerService;
+        private readonly IElevAdminModelFactory _elevAdminModelFactory;
+        private readonly IElevContractService _elevContractService;
+        private readonly IElevDoorTypeService _elevDoorTypeService;
+        private readonly IElevGenElevatorService _elevGenElevatorService;
+        private readonly IElevStageDetailService _elevStageDetailService;
+        private readonly IElevStageService _elevStageService;
+        private readonly IElevStageTypeService _elevStageTypeService;
+        private readonly IElevStopTypeService _elevStopTypeService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevStageModelFactory(ICustomerService customerService,
+                                     IElevAdminModelFactory elevAdminModelFactory,
+                                     IElevContractService elevContractService,
+                                     IElevDoorTypeService elevDoorTypeService,
+                                     IElevGenElevatorService elevGenElevatorService,
+                                     IElevStageDetailService elevStageDetailService,
+                                     IElevStageService elevStageService,
+                                     IElevStageTypeService elevStageTypeService,
+                                     IElevStopTypeService elevStopTypeService,
+                                     ILocalizationService localizationService,
+                                     ILocalizedModelFactory localizedModelFactory)
+        {
+            _customerService = customerService;
+            _elevAdminModelFactory = elevAdminModelFactory;
+            _elevContractService = elevContractService;
+            _elevDoorTypeService = elevDoorTypeService;
+            _elevGenElevatorService = elevGenElevatorService;
+            _elevStageDetailService = elevStageDetailService;
+            _elevStageService = elevStageService;
+            _elevStageTypeService = elevStageTypeService;
+            _elevStopTypeService = elevStopTypeService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+        }
+
+        #endregion
+
         #region Methods
   
         /// <summary>
@@ -61,19 +110,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 throw new ArgumentNullException(nameof(searchModel));
 
 
-            // The search is always pinned to this one stage-type name, whatever the caller passed
-            // in. The type id below is resolved from this name.
-            searchModel.StageNames = "Отправитель";
-            // Reset so the search model never carries over a selected stage id from an earlier
-            // request.
-            searchModel.Id = 0;
+            // The list shows the stages of every stage type; the contract filter offers every
+            // contract.
+            await _elevAdminModelFactory.PrepareElevContractAsync(searchModel.AvailableContracts = new List<SelectListItem>());
 
-                // The lookup is by name, so renaming that stage type in the data changes which
-                // stages the list shows.
-                var InstockStageType = await _elevStageTypeService.GetElevStageTypeByNameAsync(searchModel.StageNames);
-                // When no type has that name, 0 is used and becomes the only id in the
-                // stageTypeIds filter.
-                searchModel.StageType = InstockStageType?.Id ?? 0;
+            searchModel.SetGridPageSize();
 
             return searchModel;
         }
@@ -94,8 +135,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             var elevStages = await _elevStageService.GetAllElevStagesAsync(
                     pageIndex: searchModel.Page - 1,
                     pageSize: searchModel.PageSize,
-                    stageTypeIds: new List<int>() { searchModel.StageType },
-                    outstockContractNo: searchModel.OutstockContractNo // контракт
+                    contractId: searchModel.SearchContractId,
+                    searchText: searchModel.SearchText
                 );
 
             //prepare list model
@@ -110,26 +151,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                    var elevStageModel = await PrepareElevStageModelAsync
                    (model: null, elevStage: elevStage);
 
-                    // These assignments overwrite the values from PrepareElevStageModelAsync. The
-                    // contract name is set here directly instead of going through the Locales
-                    // built there.
+                    // The grid columns below are set on top of the values from
+                    // PrepareElevStageModelAsync.
                     elevStageModel.Id = elevStage.Id;
                     // The contract is looked up by id for its display name. A missing contract
                     // leaves the column null instead of throwing.
-                    elevStageModel.OutstockContractNo = (await _elevContractService.GetElevContractByIdAsync(elevStage.OutstockContractNoId))?.Name;
-                    elevStageModel.OutstockContractDate = elevStage.OutstockContractDate;
-                    elevStageModel.OutstockContractYear = elevStage.OutstockContractYear;
-                    elevStageModel.StageType = elevStage.StageType;
-                    // Email and Username come from two separate customer lookups by the same id.
-                    // Either one is null when the customer is not found.
-                    elevStageModel.Customer = (await _customerService.GetCustomerByIdAsync(elevStage.StageCustomerId))?.Email;
-                    elevStageModel.CustomerName = (await _customerService.GetCustomerByIdAsync(elevStage.StageCustomerId))?.Username;
-                    elevStageModel.CreateDate = elevStage.CreatedOnUtc;
-                    // The created and updated names come from the manager service, not the
-                    // customer service. An unknown id yields a null name.
-                    elevStageModel.CreatedBy = (await _elevAdminService.GetManagerByIdAsync(elevStage.CreatedById))?.UserName;
-                    elevStageModel.UpdateDate = elevStage.UpdatedOnUtc;
-                    elevStageModel.UpdatedBy = (await _elevAdminService.GetManagerByIdAsync(elevStage.UpdatedById))?.UserName;
+                    elevStageModel.ContractName = (await _elevContractService.GetElevContractByIdAsync(elevStage.ContractId))?.ContractNum;
+                    elevStageModel.ElevatorName = (await _elevGenElevatorService.GetElevGenElevatorByIdAsync(elevStage.ElevGenElevatorId))?.Name;
 
                     return elevStageModel;
                 });
@@ -157,47 +185,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (elevStage != null)
             {
                 //fill in model values from the entity
-                model ??= new ElevStageModel
-                {
-                    Id = elevStage.Id,
-                    OutstockContractNoId = elevStage.OutstockContractNoId,
-                    OutstockContractDate = elevStage.OutstockContractDate,
-                    OutstockContractYear = elevStage.OutstockContractYear,
-                    StageType = elevStage.StageType,
-                    From = (await _addressService.GetAddressByIdAsync(elevStage.FromId))?.FormatAddress(true, false, ", "),
-                    To = (await _addressService.GetAddressByIdAsync(elevStage.ToId))?.FormatAddress(true, false, ", "),
-                    Count = elevStage.Count,
-                    Confirmed = elevStage.Confirmed,
-                    ConfirmedById = elevStage.ConfirmedById,
-                    Customer = (await _customerService.GetCustomerByIdAsync(elevStage.StageCustomerId))?.Email,
-                    CustomerName = (await _customerService.GetCustomerByIdAsync(elevStage.StageCustomerId))?.Username,
-                    CreateDate = elevStage.CreatedOnUtc,
-                    CreatedById = elevStage.CreatedById,
-                    CreatedBy = (await _elevAdminService.GetManagerByIdAsync(elevStage.CreatedById))?.UserName,
-                    UpdateDate = elevStage.UpdatedOnUtc,
-                    UpdatedById = elevStage.UpdatedById,
-                    UpdatedBy = (await _elevAdminService.GetManagerByIdAsync(elevStage.UpdatedById))?.UserName,
-                };
+                model ??= elevStage.ToModel<ElevStageModel>();
 
 
-                // Every language receives the same contract name, because the contract name is not
-                // stored per language.
+                // Each language receives the name stored for it, with no fallback to the default
+                // language.
                 localizedModelConfiguration = async (locale, languageId) =>
                 {
-                    locale.OutstockContractNo = (await _elevContractService.GetElevContractByIdAsync(elevStage.OutstockContractNoId))?.Name;
+                    locale.Name = await _localizationService.GetLocalizedAsync(elevStage, entity => entity.Name, languageId, false, false);
                 };
+
+                //prepare nested search model
+                model.ElevStageDetailSearchModel = PrepareElevStageDetailSearchModel(new ElevStageDetailSearchModel(), elevStage);
             }
 
-            // With no entity this is an empty string, so the contract dropdown is prepared without
-            // a filter value.
-            model.OutstockContractNoSearchText = elevStage?.OutstockContractNoId.ToString() ?? "";
-
-            // This is a display text built from the contract id. For example, id 12 gives "Filter
-            // for 12 ".
-            model.FacilityOf = "Filter for " + model.OutstockContractNoSearchText + " "; 
-            // The contract list is filled on every call, including with excludeProperties, so
-            // redisplayed forms still have their dropdown options.
-            await _elevAdminModelFactory.PrepareStageContractNoAsync(model.ContractNoList, model.OutstockContractNoSearchText);
+            // The dropdown lists are filled on every call, including with excludeProperties, so
+            // redisplayed forms still have their options.
+            await _elevAdminModelFactory.PrepareElevContractAsync(model.AvailableContracts = new List<SelectListItem>(), false);
+            await _elevAdminModelFactory.PrepareElevGenElevatorAsync(model.AvailableElevGenElevators = new List<SelectListItem>(), false);
+            await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableTechnicalDepManagers = new List<SelectListItem>(), false);
+            await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableFinantialDepManagers = new List<SelectListItem>(), false);
+            await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableBranchManagers = new List<SelectListItem>(), false);
 
             // When properties are excluded, the method stops before the localized models are
             // built, and any Locales already on the model are kept.
@@ -273,56 +281,35 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             {
                 
                 //fill in model values from the entity
-                model ??= new ElevStageDetailModel
-                {
-                    Id = elevStageDetail.Id,
-                    ElevStageId = elevStageDetail.ElevStageId,
-                    StageDate = elevStageDetail.StageDate,
-                    CreateDate = elevStageDetail.CreatedOnUtc,
-                    CreatedById = elevStageDetail.CreatedById,
-                    CreatedBy = (await _elevAdminService.GetManagerByIdAsync(elevStageDetail.CreatedById))?.UserName,
-                    UpdateDate = elevStageDetail.UpdatedOnUtc,
-                    UpdatedById = elevStageDetail.UpdatedById,
-                    UpdatedBy = (await _elevAdminService.GetManagerByIdAsync(elevStageDetail.UpdatedById))?.UserName,
-                    ElevStatusChange = (await _elevStageTypeService.GetElevStageTypeByIdAsync(elevStageDetail.ElevStatusChangeId))?.Name,
-                    ElevStatusChangeId = elevStageDetail.ElevStatusChangeId,
-                    StageStatusChange = (await _elevStageTypeService.GetElevStageTypeByIdAsync(elevStageDetail.StageStatusChangeId))?.Name,
-                    StageStatusChangeId = elevStageDetail.StageStatusChangeId,
-                    ElevStopStatusChangeId = elevStageDetail.ElevStopStatusChangeId,
-                    ElevStopStatusChange = (await _elevStopTypeService.GetElevStopTypeByIdAsync(elevStageDetail.ElevStopStatusChangeId))?.Name,
-                    ElevDoorStatusChangeId = elevStageDetail.ElevDoorStatusChangeId,
-                    ElevDoorStatusChange = (await _elevDoorTypeService.GetElevDoorTypeByIdAsync(elevStageDetail.ElevDoorStatusChangeId))?.Name,
-                    Comments = elevStageDetail.Comments,
-                    StageName = elevStage?.Name,
+                model ??= elevStageDetail.ToModel<ElevStageDetailModel>();
+                model.ElevStageTypeName = (await _elevStageTypeService.GetElevStageTypeByIdAsync(elevStageDetail.ElevStageTypeId))?.Name;
+                model.ElevStopTypeName = (await _elevStopTypeService.GetElevStopTypeByIdAsync(elevStageDetail.ElevStopTypeId ?? 0))?.Name;
+                model.ElevDoorTypeName = (await _elevDoorTypeService.GetElevDoorTypeByIdAsync(elevStageDetail.ElevDoorTypeId ?? 0))?.Name;
+                model.TechnicianName = (await _customerService.GetCustomerByIdAsync(elevStageDetail.TechnicianId))?.Email;
 
-                };
-
-                // Every language gets the same comment text, because comments are not stored per
+                // Every language gets the same note text, because notes are not stored per
                 // language.
                 localizedModelConfiguration = async (locale, languageId) =>
                 {
-                    locale.Comments = elevStageDetail.Comments;
+                    locale.StageNote = elevStageDetail.StageNote;
                 };
             }
 
             //set default values for the new model
             if (elevStageDetail == null)
             {
-                // A new line defaults to the server's local time, not UTC, unlike the CreatedOnUtc
-                // values.
-                model.StageDate = DateTime.Now;
-                // The default status text depends only on whether the parent stage's StageType
-                // equals 1. With no parent stage, the second text is used.
-                model.ElevStatusChange = elevStage?.StageType == 1 ? "Проктировщик" : "Конструктор";
-          
-                // Without a parent stage the name stays null.
-                model.StageName = elevStage?.Name;
+                // A new line starts now unless a start date was posted.
+                model.StageStartDateUtc ??= DateTime.UtcNow;
+                // A new line belongs to the parent stage. Without a parent stage the id stays 0.
+                model.ElevStageId = elevStage?.Id ?? 0;
 
             }
 
-            // This prepares the nested stage search model, which always pins it to the fixed
-            // stage-type name and resets its Id to 0.
-            await _elevStageModelFactory.PrepareElevStageSearchModelAsync(model.ToElevStageSearchModel);
+            // The dropdown lists are filled on every call; stop and door types may be left empty.
+            await _elevAdminModelFactory.PrepareElevStageTypesAsync(model.AvailableElevStageTypes = new List<SelectListItem>(), false);
+            await _elevAdminModelFactory.PrepareElevStopTypesAsync(model.AvailableElevStopTypes = new List<SelectListItem>(), true, "-");
+            await _elevAdminModelFactory.PrepareElevDoorTypesAsync(model.AvailableElevDoorTypes = new List<SelectListItem>(), true, "-");
+            await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableTechnicians = new List<SelectListItem>(), false);
 
             // This returns before the localized models are built, in the same way as the stage
             // model.

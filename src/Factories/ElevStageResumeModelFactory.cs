@@ -10,6 +10,8 @@ using Nop.Web.Framework.Models.Extensions;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Plugin.FenriNia.Eevator.Services;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
@@ -18,6 +20,36 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevStageResumeModelFactory : IElevStageResumeModelFactory
     {
+        #region Fields
+
+        private readonly IDateTimeHelper _dateTimeHelper;
+        private readonly IElevAdminModelFactory _elevAdminModelFactory;
+        private readonly IElevResumeReasonService _elevResumeReasonService;
+        private readonly IElevStageDetailService _elevStageDetailService;
+        private readonly IElevStageResumeService _elevStageResumeService;
+        private readonly IElevStageTypeService _elevStageTypeService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevStageResumeModelFactory(IDateTimeHelper dateTimeHelper,
+                                           IElevAdminModelFactory elevAdminModelFactory,
+                                           IElevResumeReasonService elevResumeReasonService,
+                                           IElevStageDetailService elevStageDetailService,
+                                           IElevStageResumeService elevStageResumeService,
+                                           IElevStageTypeService elevStageTypeService)
+        {
+            _dateTimeHelper = dateTimeHelper;
+            _elevAdminModelFactory = elevAdminModelFactory;
+            _elevResumeReasonService = elevResumeReasonService;
+            _elevStageDetailService = elevStageDetailService;
+            _elevStageResumeService = elevStageResumeService;
+            _elevStageTypeService = elevStageTypeService;
+        }
+
+        #endregion
+
         #region Methods
 
 
@@ -33,8 +65,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
             // Both ids are reset to 0 so that the search starts without a selected stage or
             // summary.
-            searchModel.ElevlStageId = 0;
-            searchModel.ElevlStageResumeId = 0;
+            searchModel.StageDetailId = 0;
+            searchModel.ResumeReasonId = 0;
 
             return searchModel;
         }
@@ -52,18 +84,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
             // The user enters dates in their own time zone. They are converted to UTC here to
             // match the CreatedOnUtc values the service filters on.
-            DateTime? createdFromValue = searchModel.CreatedFrom.HasValue
-                ? _dateTimeHelper.ConvertToUtcTime(searchModel.CreatedFrom.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync())
+            DateTime? createdFromValue = searchModel.CreatedOnFrom.HasValue
+                ? _dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnFrom.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync())
                 : null;
 
             // One day is added so the "to" date includes the whole chosen day. For example, a To
             // date of the 5th becomes midnight UTC-converted on the 6th.
-            DateTime? createdToValue = searchModel.CreatedTo.HasValue
-                ? _dateTimeHelper.ConvertToUtcTime(searchModel.CreatedTo.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync()).AddDays(1)
+            DateTime? createdToValue = searchModel.CreatedOnTo.HasValue
+                ? _dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnTo.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync()).AddDays(1)
                 : null;
 
             //get elevStageResumees
-            var elevStageResumees = await _elevStageResumeService.GetAllElevStageResumesAsync(
+            var elevStageResumees = await _elevStageResumeService.GetAllElevStageResumeAsync(
                     pageIndex: searchModel.Page - 1,
                     pageSize: searchModel.PageSize,
                     createdFromUtc: createdFromValue,
@@ -107,72 +139,25 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 model ??= new ElevStageResumeModel
                 {
                     Id = elevStageResume.Id,
-                    ClicId = elevStageResume.ClicId,
-                    StageDate = elevStageResume.StageDate,
-                    Elev = (await _elevGenElevatorService.GetElevatorByIdAsync(elevStageResume.ElevId))?.ElevId,
-                    CurrAddressId = elevStageResume.CurrAddressId,
-                    CurrAdress = (await _addressService.GetAddressByIdAsync(elevStageResume.CurrAddressId))?.FormatAddress(true, false, ", "),
-                    BuildingType = elevStageResume.BuildingType,
-                    Confirmed = elevStageResume.Confirmed,
-                    ConfirmedById = elevStageResume.ConfirmedById,
-                    DiagnosticContractNoId = elevStageResume.DiagnosticContractNoId,
-                    DiagnosticContractNo = (await _elevContractService.GetElevContractByIdAsync(elevStageResume.DiagnosticContractNoId))?.Name,
-                    DiagnosticContractDate = elevStageResume.DiagnosticContractDate,
-                    DiagnosticContractYear = elevStageResume.DiagnosticContractYear,
-                    TechPassportYear = elevStageResume.TechPassportYear,
-                    BuildingAmortisation = elevStageResume.BuildingAmortisation,
-                    TrunkAmortisation = elevStageResume.TrunkAmortisation,
-                    NumberDocDiagnosticReport = elevStageResume.NumberDocDiagnosticReport,
-                    DiagnosticReportDate = elevStageResume.DiagnosticReportDate,
-                    IsExpertise = elevStageResume.IsExpertise,
-                    IsExpertiseAmortisation = elevStageResume.IsExpertiseAmortisation,
-                    IsDisconnectElectr = elevStageResume.IsDisconnectElectr,
-                    IsUsed = elevStageResume.IsUsed,
-                    ElevatorUsageType = (await _elevAdminService.GetElevatorUsageTypeByIdAsync(elevStageResume.ElevatorUsageTypeId))?.Name,
-                    ElevatorUsageTypeId = elevStageResume.ElevatorUsageTypeId,
-                    FactoryNum = elevStageResume.FactoryNum,
-                    ManufactureDate  = elevStageResume.ManufactureDate,
-                    Factory = elevStageResume.Factory,
-                    InventoryNo = (await _elevGenElevatorService.GetElevatorByIdAsync(elevStageResume.ElevId))?.InventNum,
-                    ObjectNum = elevStageResume.ObjectNum,
-                    CabinCapacity = elevStageResume.CabinCapacity,
-                    Objectname = (await _elevGenElevatorService.GetElevatorByIdAsync(elevStageResume.ElevId))?.ObjectName,
-                    BuildingPassportNo = (await _elevGenElevatorService.GetElevatorByIdAsync(elevStageResume.ElevId))?.BuildingPassportNo,
-                    Manufacturer = (await _cabinTypeService.GetCabinTypeByIdAsync(elevStageResume.CabinTypeId))?.Name,
-                    ManufactureYear = (await _manufacturerService.GetManufacturerByIdAsync(elevStageResume.ManufacturerId))?.Name,
-                    Customer = (await _customerService.GetCustomerByIdAsync(elevStageResume.StageCustomerId))?.Email,
-                    CustomerName = (await _customerService.GetCustomerByIdAsync(elevStageResume.StageCustomerId))?.Username,
-                    CreateDate = elevStageResume.CreatedOnUtc,
-                    CreatedById = elevStageResume.CreatedById,
-                    CreatedBy = (await _elevAdminService.GetManagerByIdAsync(elevStageResume.CreatedById))?.UserName,
-                    UpdateDate = elevStageResume.UpdatedOnUtc,
-                    UpdatedById = elevStageResume.UpdatedById,
-                    UpdatedBy = (await _elevAdminService.GetManagerByIdAsync(elevStageResume.UpdatedById))?.UserName,
+                    StageId = elevStageResume.StageId,
+                    StageName = (await _elevStageTypeService.GetElevStageTypeByIdAsync((await _elevStageDetailService.GetElevStageDetailByIdAsync(elevStageResume.StageId))?.ElevStageTypeId ?? 0))?.Name,
+                    ResumeReasonId = elevStageResume.ResumeReasonId,
+                    ResumeReasonName = (await _elevResumeReasonService.GetElevResumeReasonByIdAsync(elevStageResume.ResumeReasonId))?.Name,
+                    ResumeDateUtc = elevStageResume.ResumeDateUtc,
                 };
             }
 
             //set default values for the new model
             if (elevStageResume == null)
             {
-                // A new summary defaults to the server's local time and the current year as text.
-                model.StageDate = DateTime.Now;
-                model.ManufactureYear = DateTime.Today.Year.ToString();
+                // A new entry defaults to the current time unless a date was posted.
+                model.ResumeDateUtc ??= DateTime.UtcNow;
             }
 
-            // These two status texts are always set from fixed type ids, whether the model is new
-            // or existing, and they overwrite any posted values.
-            model.ElevStatusChange = (await _elevStageTypeService.GetElevStageTypeByIdAsync(2))?.Name;
-            model.StageStatusChange = (await _elevStageTypeService.GetElevStageTypeByIdAsync(1))?.Name;
-
-            // The nested search models are prepared on every call so that their popups and grids
-            // work on redisplayed forms too.
-            await _elevAdminModelFactory.PrepareElevatorUsageTypeSearchModelAsync(model.AddElevatorUsageTypeSearchModel);
-            await _elevGenModelFactory.PrepareElevSearchModelAsync(model.ElevSearchModel);
-            await _elevGenModelFactory.PrepareElevContractSearchModelAsync(model.DiagnosticContractNoSearchModel);
-            // The contract type must be set before the next call, because that call prepares the
-            // contract type data using this model.
-            model.DiagnosticContractNoSearchModel.StageType = "Диагностика";
-            await _elevAdminModelFactory.PrepareContractTypeSearchModelAsync(model.DiagnosticContractNoSearchModel);
+            // The dropdown lists are prepared on every call so that they work on redisplayed
+            // forms too.
+            await _elevAdminModelFactory.PrepareElevStageDetailAsync(model.AvailableStageDetailNames = new List<SelectListItem>(), false);
+            await _elevAdminModelFactory.PrepareElevResumeResonAsync(model.AvailableResumeReasons = new List<SelectListItem>(), false);
 
             return model;
         }

@@ -1,16 +1,46 @@
 using System.Linq;
 using System.Threading.Tasks;
+using Microsoft.AspNetCore.Mvc.Rendering;
 using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Services.Helpers;
 using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Plugin.FenriNia.Eevator.Services;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
     public partial class ElevStageStopModelFactory: IElevStageStopModelFactory
     {
+        #region Fields
+
+        private readonly IElevAdminModelFactory _elevAdminModelFactory;
+        private readonly IElevStageStopService _elevStageStopService;
+        private readonly IElevStageDetailService _stageDetailService;
+        private readonly IElevStageTypeService _stageTypeService;
+        private readonly IElevStopResonService _stopReasonService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevStageStopModelFactory(IElevAdminModelFactory elevAdminModelFactory,
+                                         IElevStageStopService elevStageStopService,
+                                         IElevStageDetailService stageDetailService,
+                                         IElevStageTypeService stageTypeService,
+                                         IElevStopResonService stopReasonService)
+        {
+            _elevAdminModelFactory = elevAdminModelFactory;
+            _elevStageStopService = elevStageStopService;
+            _stageDetailService = stageDetailService;
+            _stageTypeService = stageTypeService;
+            _stopReasonService = stopReasonService;
+        }
+
+        #endregion
+
         /// <summary>
         /// Returns the incoming model unchanged, with nothing filled in; a null model is passed
         /// straight back.
@@ -26,9 +56,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (searchModel == null)
                 throw new System.ArgumentNullException(nameof(searchModel));
 
-            // The grid source is an empty page with page size 1, so the list model always has zero
-            // rows and a total of 0.
-            var elevStageStopes = new PagedList<elev_stage_stop>(new System.Collections.Generic.List<elev_stage_stop>(), 0, 1);
+            // The grid source is the page of stops that match the search filters.
+            var elevStageStopes = await _elevStageStopService.GetAllElevStageStopAsync(searchModel.StageDetailId, searchModel.StopReasonId,
+                searchModel.CreatedOnFrom, searchModel.CreatedOnTo, searchModel.Page - 1, searchModel.PageSize);
 
             var model = await new ElevStageStopListModel().PrepareToGridAsync(searchModel, elevStageStopes, () =>
             {
@@ -36,9 +66,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 {
                     //fill in model values from the entity
                     var elevStageStopModel = elevStageStop.ToModel<ElevStageStopModel>();
-                    // StartTime is treated as UTC and shifted into the current user's time zone
-                    // before being shown.
-                    elevStageStopModel.StartTimeString = await _dateTimeHelper.ConvertToUserTimeAsync(elevStageStop.StartTime, System.DateTimeKind.Utc);
+                    // The row shows the names of the stage detail's type and of the stop reason.
+                    elevStageStopModel.StageName = (await _stageTypeService.GetElevStageTypeByIdAsync((await _stageDetailService.GetElevStageDetailByIdAsync(elevStageStop.StageId))?.ElevStageTypeId ?? 0))?.Name;
+                    elevStageStopModel.StopReasonName = (await _stopReasonService.GetElevStopResonByIdAsync(elevStageStop.StopReasonId))?.Name;
 
                     return elevStageStopModel;
                 });
@@ -49,18 +79,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
         public virtual async Task<ElevStageStopModel> PrepareElevStageStopModelAsync(ElevStageStopModel model, elev_stage_stop elevStageStop, bool excludeProperties = false)
         {
-            // With a null entity nothing is filled in, and the passed model is returned as is,
-            // even when it is null.
+            // With a null entity the passed model is kept and only its lists are filled.
             if (elevStageStop != null)
             {
                 model ??= elevStageStop.ToModel<ElevStageStopModel>();
-
-                // The three lookups are loaded in full on every call, and each item is keyed by
-                // its identifier as a string.
-                model.ElevStageDetailName = _elevAdminModelFactory.GetSelectListItem(await _stageDetailService.GetAllStageDetailsAsync(), m => m.Name, i => i.ElevStageDetailId.ToString());
-                model.ElevStageTypeName = _elevAdminModelFactory.GetSelectListItem(await _stageTypeService.GetAllStageTypesAsync(), m => m.Name, i => i.ElevStageTypeId.ToString());
-                model.ElevStopReasonName = _elevAdminModelFactory.GetSelectListItem(await _stopReasonService.GetAllStopReasonsAsync(), m => m.Name, i => i.ElevStopReasonId.ToString());
             }
+
+            // The two lookups are loaded in full on every call (a new model needs them too), and
+            // each item is keyed by its identifier as a string.
+            await _elevAdminModelFactory.PrepareElevStageDetailAsync(model.AvailableStageDetailNames = new List<SelectListItem>(), false);
+            await _elevAdminModelFactory.PrepareElevStopResonAsync(model.AvailableStopReasons = new List<SelectListItem>(), false);
 
             return model;
         }

@@ -17,6 +17,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         Task<ElevAdditionalWorkModel> PrepareElevAdditionalWorkModelAsync(ElevAdditionalWorkModel model, elev_additional_work elevAdditionalWork, bool excludeProperties = false);
 
         Task<ElevAdditionalWorkDetailListModel> PrepareElevAdditionalWorkDetailListModelAsync(ElevAdditionalWorkDetailSearchModel searchModel, elev_additional_work elevAdditionalWork);
-        Task<ElevAdditionalWorkDetailModel> PrepareElevAdditionalWorkDetailModelAsync(ElevAdditionalWorkDetailModel model, elev_additional_work elevAdditionalWork, elev_additionalwork_detail elevAdditionalWorkDetail, bool excludeProperties = false);
+        Task<ElevAdditionalWorkDetailModel> PrepareElevAdditionalWorkDetailModelAsync(ElevAdditionalWorkDetailModel model, elev_additional_work elevAdditionalWork, elev_additionalwork_detail elevAdditionalWorkDetail = null, bool excludeProperties = false);
     }
 }

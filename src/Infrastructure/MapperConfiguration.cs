@@ -16,6 +16,28 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
         {
             CreateMap<elev_bank, ElevBankModel>();
             CreateMap<ElevBankModel, elev_bank>();
+
+            // I12: installation stages, stage stops/resumes, materials requisitions, material requests, additional work
+            CreateMap<elev_stage, ElevStageModel>();
+            CreateMap<ElevStageModel, elev_stage>();
+            CreateMap<elev_stage_detail, ElevStageDetailModel>();
+            CreateMap<ElevStageDetailModel, elev_stage_detail>();
+            CreateMap<elev_stage_stop, ElevStageStopModel>();
+            CreateMap<ElevStageStopModel, elev_stage_stop>();
+            CreateMap<elev_stage_resume, ElevStageResumeModel>();
+            CreateMap<ElevStageResumeModel, elev_stage_resume>();
+            CreateMap<elev_stage_materials_requisition, ElevStageMaterialsRequisitionModel>();
+            CreateMap<ElevStageMaterialsRequisitionModel, elev_stage_materials_requisition>();
+            CreateMap<elev_stage_materials_requisition_detail, ElevStageMaterialsRequisitionDetailModel>();
+            CreateMap<ElevStageMaterialsRequisitionDetailModel, elev_stage_materials_requisition_detail>();
+            CreateMap<elev_material_request, ElevMaterialRequestModel>();
+            CreateMap<ElevMaterialRequestModel, elev_material_request>();
+            CreateMap<elev_material_request_detail, ElevMaterialRequestDetailModel>();
+            CreateMap<ElevMaterialRequestDetailModel, elev_material_request_detail>();
+            CreateMap<elev_additional_work, ElevAdditionalWorkModel>();
+            CreateMap<ElevAdditionalWorkModel, elev_additional_work>();
+            CreateMap<elev_additionalwork_detail, ElevAdditionalWorkDetailModel>();
+            CreateMap<ElevAdditionalWorkDetailModel, elev_additionalwork_detail>();
         }
 
         #endregion

@@ -94,6 +94,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
 
             services.AddScoped<IElevAdminModelFactory, ElevAdminModelFactory>();
             services.AddScoped<IElevBankModelFactory, ElevBankModelFactory>();
+            // I12: installation stages, stage stops/resumes, materials requisitions, material requests, additional work
+            services.AddScoped<IElevStageModelFactory, ElevStageModelFactory>();
+            services.AddScoped<IElevStageStopModelFactory, ElevStageStopModelFactory>();
+            services.AddScoped<IElevStageResumeModelFactory, ElevStageResumeModelFactory>();
+            services.AddScoped<IElevStageMaterialsRequisitionModelFactory, ElevStageMaterialsRequisitionModelFactory>();
+            services.AddScoped<IElevMaterialRequestModelFactory, ElevMaterialRequestModelFactory>();
+            services.AddScoped<IElevAdditionalWorkModelFactory, ElevAdditionalWorkModelFactory>();
         }
 
         /// <summary>

@@ -62,7 +62,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         public IList<SelectListItem> AvailableElevStageTypes { get; set; }
         public IList<SelectListItem> AvailableElevStopTypes { get; set; }
         public IList<SelectListItem> AvailableElevDoorTypes { get; set; }
-        public IList<ElevStageDetailLocalizedModel> Locales { get; set; }
+        public IList<ElevStageDetailLocalizedModel> Locales { get; set; } = new List<ElevStageDetailLocalizedModel>();
         #endregion
     }
     /// <summary>

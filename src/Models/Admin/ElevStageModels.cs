@@ -84,7 +84,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         /// </summary>
         public ElevStageDetailSearchModel ElevStageDetailSearchModel { get; set; }
 
-        public IList<ElevStageLocalizedModel> Locales { get; set; }
+        public IList<ElevStageLocalizedModel> Locales { get; set; } = new List<ElevStageLocalizedModel>();
 
         #endregion
     }
