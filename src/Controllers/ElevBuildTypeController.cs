@@ -6,6 +6,7 @@ using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Extensions;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Services.Customers;
 using Nop.Services.Localization;
 using Nop.Services.Logging;
@@ -16,11 +17,45 @@ using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Extensions;
 using Nop.Web.Framework.Mvc;
 using Nop.Web.Framework.Mvc.Filters;
+using Nop.Plugin.FenriNia.Eevator.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevBuildTypeController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevBuildTypeModelFactory _elevBuildTypeModelFactory;
+        private readonly IElevBuildTypeService _elevBuildTypeService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevBuildTypeController(ICustomerActivityService customerActivityService,
+                                       IElevBuildTypeModelFactory elevBuildTypeModelFactory,
+                                       IElevBuildTypeService elevBuildTypeService,
+                                       ILocalizationService localizationService,
+                                       ILocalizedEntityService localizedEntityService,
+                                       INotificationService notificationService,
+                                       IPermissionService permissionService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevBuildTypeModelFactory = elevBuildTypeModelFactory;
+            _elevBuildTypeService = elevBuildTypeService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+        }
+
+        #endregion
+
 
         /// <summary>
         /// Update locales
@@ -38,7 +73,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     x => x.Name,
                     localized.Name,
                     localized.LanguageId);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevBuildType,
+                    x => x.FullDescription,
+                    localized.FullDescription,
+                    localized.LanguageId);
             }
+        }
+
+        /// <summary>
+        /// Keeps the name of the table whose default filters the page shares, for the views to read
+        /// </summary>
+        /// <param name="tableName">Table name</param>
+        protected virtual void SetDefaultFilters(string tableName)
+        {
+            ViewData["DefaultFilters"] = tableName;
         }
 
         /// <summary>
@@ -46,7 +94,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         public virtual async Task<IActionResult> List()
         {
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageDeliveries))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
             // Every action sets the same default filter key before doing its work, so list,
             // create, edit and delete pages share one filter context.
@@ -55,7 +103,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevBuildTypeModelFactory.PrepareElevBuildTypeSearchModelAsync(new ElevBuildTypeSearchModel());
 
-            return View("~/Plugins/Misc.FenriNia.Eevator/Views/ElevBuildType/List.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevBuildType/List.cshtml", model);
         }
 
         [HttpPost]
@@ -63,7 +111,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             // This POST is called by the data table, so a denied request gets a JSON access-denied
             // response rather than the HTML view.
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageDeliveries))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return await AccessDeniedDataTablesJson();
             SetDefaultFilters("elev_build_type");
             //prepare model
@@ -74,20 +122,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageDeliveries))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
             SetDefaultFilters("elev_build_type");
             //prepare model
             var model = await _elevBuildTypeModelFactory.PrepareElevBuildTypeModelAsync(new ElevBuildTypeModel(), null);
 
-            return View("~/Plugins/Misc.FenriNia.Eevator/Views/ElevBuildType/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevBuildType/Create.cshtml", model);
         }
 
         [HttpPost]
         [ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevBuildTypeModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageDeliveries))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
             SetDefaultFilters("elev_build_type");
             // Invalid input skips all saving and falls through to re-prepare the posted model, so
@@ -98,7 +146,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 var elevationType = model.ToEntity<elev_build_type>();
 
                 //save entity
-                elevationType.is_active = true;
                 // Insert runs before the locales are saved because SaveLocalizedValueAsync keys
                 // each value by the entity's id, which is assigned only by the insert.
                 await _elevBuildTypeService.InsertElevBuildTypeAsync(elevationType);
@@ -118,13 +165,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 // The redirect uses the id produced by the insert, so it always points at the
                 // record just created.
-                return RedirectToAction("Edit", new { id = elevationType.id });
+                return RedirectToAction("Edit", new { id = elevationType.Id });
             }
             //prepare model
             model = await _elevBuildTypeModelFactory.PrepareElevBuildTypeModelAsync(model, null);
 
             //if we got this far, something failed, redisplay form
-            return View("~/Plugins/Misc.FenriNia.Eevator/Views/ElevBuildType/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevBuildType/Create.cshtml", model);
         }
 
         /// <summary>
@@ -132,20 +179,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageDeliveries))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
             SetDefaultFilters("elev_build_type");
             //try to get a elevation type with the specified id
             var elevBuildType = await _elevBuildTypeService.GetElevBuildTypeByIdAsync(id);
             // A missing record or one with id 0 is treated as not found and sends the user back to
             // the list instead of showing an empty edit form.
-            if (elevBuildType == null || elevBuildType.id == 0)
+            if (elevBuildType == null || elevBuildType.Id == 0)
                 return RedirectToAction("List");
 
             //prepare model
             var model = await _elevBuildTypeModelFactory.PrepareElevBuildTypeModelAsync(null, elevBuildType);
 
-            return View("~/Plugins/Misc.FenriNia.Eevator/Views/ElevBuildType/Edit.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevBuildType/Edit.cshtml", model);
         }
 
         [HttpPost]
@@ -153,14 +200,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevBuildTypeModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageDeliveries))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
             SetDefaultFilters("elev_build_type");
             //try to get a elevation type with the specified id
-            var elevBuildType = await _elevBuildTypeService.GetElevBuildTypeByIdAsync(model.id);
+            var elevBuildType = await _elevBuildTypeService.GetElevBuildTypeByIdAsync(model.Id);
             // The posted id comes from the form, so the entity is reloaded and checked here; an
             // unknown or zero id returns to the list without saving anything.
-            if (elevBuildType == null || elevBuildType.id == 0)
+            if (elevBuildType == null || elevBuildType.Id == 0)
                 return RedirectToAction("List");
 
             if (ModelState.IsValid)
@@ -184,30 +231,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             model = await _elevBuildTypeModelFactory.PrepareElevBuildTypeModelAsync(model, elevBuildType);
 
             //if we got this far, something failed, redisplay form
-            return View("~/Plugins/Misc.FenriNia.Eevator/Views/ElevBuildType/Edit.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevBuildType/Edit.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageDeliveries))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
             SetDefaultFilters("elev_build_type");
             //try to get a elevation type with the specified id
             var elevBuildType = await _elevBuildTypeService.GetElevBuildTypeByIdAsync(id);
-            if (elevBuildType == null || elevBuildType.id == 0)
+            if (elevBuildType == null || elevBuildType.Id == 0)
                 return RedirectToAction("List");
 
-            // Deleting only sets is_active to false and updates the row, so the record, its
-            // localized names and any references to it remain in storage.
-            elevBuildType.is_active = false;
-            await _elevBuildTypeService.UpdateElevBuildTypeAsync(elevBuildType);
+            // Deleting removes the row; its localized names stay in storage.
+            await _elevBuildTypeService.DeleteElevBuildTypeAsync(elevBuildType);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevationType",
                 string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevationType"), elevBuildType.Name), elevBuildType);
 
-            // The notice wording says deleted even though the record is only deactivated.
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Eevator.ElevBuildType.Deleted"));
 
             return RedirectToAction("List");

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc;
 using Nop.Plugin.FenriNia.Eevator.Domain;
+using Nop.Plugin.FenriNia.Eevator.Factories;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Services.Localization;
@@ -10,7 +11,6 @@ using Nop.Web.Areas.Admin.Controllers;
 using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Framework.Mvc.Filters;
 using Nop.Web.Framework.Controllers;
-using Microsoft.AspNetCore.Mvc.RazorPages;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Nop.Services.Common;
 using Nop.Core;
@@ -19,6 +19,7 @@ using Nop.Core.Domain.Messages;
 using Nop.Web.Framework;
 using Nop.Services.Stores;
 using Newtonsoft.Json;
+using Nop.Services.Security;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
@@ -27,6 +28,39 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
     /// </summary>
     public partial class ElevCorporationController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevCorporationModelFactory _elevCorporationModelFactory;
+        private readonly IElevCorporationService _elevCorporationService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevCorporationController(ICustomerActivityService customerActivityService,
+                                         IElevCorporationModelFactory elevCorporationModelFactory,
+                                         IElevCorporationService elevCorporationService,
+                                         ILocalizationService localizationService,
+                                         ILocalizedEntityService localizedEntityService,
+                                         INotificationService notificationService,
+                                         IPermissionService permissionService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevCorporationModelFactory = elevCorporationModelFactory;
+            _elevCorporationService = elevCorporationService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+        }
+
+        #endregion
+
         #region Utilities 
 
         /// <summary>
@@ -42,9 +76,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             // model.Locales keep their stored values.
             foreach (var localized in model.Locales)
             {
-                await _localizedEntityService.SaveLocalizedValueAsync(elevCorporation, x => x.corporationname, localized.corporationname, localized.LanguageId);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevCorporation, x => x.Name, localized.Name, localized.LanguageId);
 
-                await _localizedEntityService.SaveLocalizedValueAsync(elevCorporation, x => x.corporationaddress, localized.corporationaddress, localized.LanguageId);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevCorporation, x => x.FullDecription, localized.FullDecription, localized.LanguageId);
 
             }
 
@@ -61,11 +95,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             // Every action checks the module permission first; pages return the access-denied view
             // when it fails.
-            if (!await _permissionService.AuthorizeAsync(EEVModels.EevatorModulePermissionProvider.EEVModuleAccess))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             var model = await _elevCorporationModelFactory.PrepareElevCorporationSearchModelAsync(new ElevCorporationSearchModel());
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevCorporation/List.cshtml", model);
         }
 
         /// <summary>
@@ -75,7 +109,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> List(ElevCorporationSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(EEVModels.EevatorModulePermissionProvider.EEVModuleAccess))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return await AccessDeniedDataTablesJson();
 
             var model = await _elevCorporationModelFactory.PrepareElevCorporationListModelAsync(searchModel);
@@ -88,13 +122,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(EEVModels.EevatorModulePermissionProvider.EEVModuleAccess))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
             var model = await _elevCorporationModelFactory.PrepareElevCorporationModelAsync(new ElevCorporationModel(), null);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevCorporation/Create.cshtml", model);
         }
 
         /// <summary>
@@ -104,7 +138,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevCorporationModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(EEVModels.EevatorModulePermissionProvider.EEVModuleAccess))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             if (ModelState.IsValid)
@@ -121,34 +155,34 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 foreach (var locale in model.Locales)
                 {
                     await _localizedEntityService.SaveLocalizedValueAsync(elevCorporation,
-                              x => x.corporationname,
-                              locale.corporationname,
+                              x => x.Name,
+                              locale.Name,
                               locale.LanguageId);
 
                     await _localizedEntityService.SaveLocalizedValueAsync(elevCorporation,
-                              x => x.corporationaddress,
-                              locale.corporationaddress,
+                              x => x.FullDecription,
+                              locale.FullDecription,
                               locale.LanguageId);
 
                 }
 
                 //activity log
-                await _customerActivityService.InsertActivityAsync("EnvCenter.AddNewElevCorporations", string.Format(await _localizationService.GetResourceAsync("EnvCenter.AddNewElevCorporations"), elevCorporation.corporationname, elevCorporation.corporation_number), elevCorporation);
+                await _customerActivityService.InsertActivityAsync("EnvCenter.AddNewElevCorporations", string.Format(await _localizationService.GetResourceAsync("EnvCenter.AddNewElevCorporations"), elevCorporation.Name, elevCorporation.Id), elevCorporation);
 
                 // The notice reuses the activity resource text unformatted, so any placeholders in
                 // it appear as written.
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("EnvCenter.AddNewElevCorporations"));
 
-                // Redirects by corporation_number, the same key Edit(int) looks up by, so the new
+                // Redirects by Id, the same key Edit(int) looks up by, so the new
                 // record opens straight in its edit form. The continueEditing flag is not
                 // consulted here, so both save buttons land on the edit page.
-                return RedirectToAction("Edit", new { id = elevCorporation.corporation_number });
+                return RedirectToAction("Edit", new { id = elevCorporation.Id });
             }
 
             //prepare model
             model = await _elevCorporationModelFactory.PrepareElevCorporationModelAsync(model, null);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevCorporation/Create.cshtml", model);
         }
 
         /// <summary>
@@ -156,20 +190,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(EEVModels.EevatorModulePermissionProvider.EEVModuleAccess))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
-            //try to get a elevCorporation with the specified corporation number
-            var elevCorporation = await _elevCorporationService.GetElevCorporationByNoAsync(id);
-            // A corporation number that matches no record shows the generic error view rather than
+            //try to get a elevCorporation with the specified id
+            var elevCorporation = await _elevCorporationService.GetElevCorporationByIdAsync(id);
+            // An id that matches no record shows the generic error view rather than
             // a not-found result.
             if (elevCorporation == null)
-                return View("Error");
+                return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevCorporation/Error.cshtml");
 
             //prepare model
             var model = await _elevCorporationModelFactory.PrepareElevCorporationModelAsync(null, elevCorporation);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevCorporation/Edit.cshtml", model);
         }
 
         /// <summary>
@@ -179,15 +213,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevCorporationModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(EEVModels.EevatorModulePermissionProvider.EEVModuleAccess))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
-            //try to get a elevCorporation with the specified corporation number
-            var elevCorporation = await _elevCorporationService.GetElevCorporationByNoAsync(model.corporation_number);
-            // The record is looked up by the posted corporation_number before validation, so a
+            //try to get a elevCorporation with the specified id
+            var elevCorporation = await _elevCorporationService.GetElevCorporationByIdAsync(model.Id);
+            // The record is looked up by the posted Id before validation, so a
             // missing record shows the error view even when the form is otherwise invalid.
             if (elevCorporation == null)
-                return View("Error");
+                return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevCorporation/Error.cshtml");
 
             // When validation fails nothing is saved, but the view is still rebuilt from the
             // posted model so the user's input is shown again with its errors.
@@ -202,7 +236,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 await UpdateAttributeLocalesAsync(elevCorporation, model);
 
                 //activity log
-                await _customerActivityService.InsertActivityAsync("EnvCenter.EditElevators", string.Format(await _localizationService.GetResourceAsync("EnvCenter.EditElevators"), elevCorporation.corporationname, elevCorporation.corporation_number), elevCorporation);
+                await _customerActivityService.InsertActivityAsync("EnvCenter.EditElevators", string.Format(await _localizationService.GetResourceAsync("EnvCenter.EditElevators"), elevCorporation.Name, elevCorporation.Id), elevCorporation);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("EnvCenter.EditElevators"));
             }
@@ -210,7 +244,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             model = await _elevCorporationModelFactory.PrepareElevCorporationModelAsync(model, elevCorporation);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevCorporation/Edit.cshtml", model);
         }
 
         /// <summary>
@@ -219,20 +253,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(EEVModels.EevatorModulePermissionProvider.EEVModuleAccess))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
-            // Deletion is by corporation number; an unknown number shows the error view and writes
+            // Deletion is by id; an unknown id shows the error view and writes
             // no activity entry.
-            var elevCorporation = await _elevCorporationService.GetElevCorporationByNoAsync(id);
+            var elevCorporation = await _elevCorporationService.GetElevCorporationByIdAsync(id);
             if (elevCorporation == null)
-                return View("Error");
+                return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevCorporation/Error.cshtml");
 
-            // The entity stays in memory after deletion, so its name and number can still be
+            // The entity stays in memory after deletion, so its name and id can still be
             // written into the log message below.
             await _elevCorporationService.DeleteElevCorporationAsync(elevCorporation);
 
             //activity log
-            await _customerActivityService.InsertActivityAsync("EnvCenter.DeleteElevators", string.Format(await _localizationService.GetResourceAsync("EnvCenter.DeleteElevators"), elevCorporation.corporationname, elevCorporation.corporation_number), elevCorporation);
+            await _customerActivityService.InsertActivityAsync("EnvCenter.DeleteElevators", string.Format(await _localizationService.GetResourceAsync("EnvCenter.DeleteElevators"), elevCorporation.Name, elevCorporation.Id), elevCorporation);
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("EnvCenter.DeleteElevators"));
 

@@ -1,7 +1,9 @@
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc;
 using Nop.Plugin.FenriNia.Eevator.Domain;
+using Nop.Plugin.FenriNia.Eevator.Factories;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Services.Localization;
 using Nop.Services.Logging;
 using Nop.Services.Messages;
@@ -15,6 +17,36 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevFinishingController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevFinishingModelFactory _ElevFinishingModelFactory;
+        private readonly IElevFinishingService _elevfinishingservice;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevFinishingController(ICustomerActivityService customerActivityService,
+                                       IElevFinishingModelFactory elevFinishingModelFactory,
+                                       IElevFinishingService elevfinishingservice,
+                                       ILocalizationService localizationService,
+                                       ILocalizedEntityService localizedEntityService,
+                                       INotificationService notificationService)
+        {
+            _customerActivityService = customerActivityService;
+            _ElevFinishingModelFactory = elevFinishingModelFactory;
+            _elevfinishingservice = elevfinishingservice;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+        }
+
+        #endregion
+
         #region Utilities
 
         /// <summary>
@@ -30,8 +62,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 // Each value is keyed by entity, property and language.
                 await _localizedEntityService.SaveLocalizedValueAsync(elevFinishing,
-                    x => x.category_name,
-                    localized.category_name,
+                    x => x.Name,
+                    localized.Name,
+                    localized.LanguageId);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevFinishing,
+                    x => x.FullDescription,
+                    localized.FullDescription,
                     localized.LanguageId);
             }
         }
@@ -46,7 +82,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             //prepare model
             var model = await _ElevFinishingModelFactory.PrepareElevFinishingSearchModelAsync(new ElevFinishingSearchModel());
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevFinishing/List.cshtml", model);
         }
 
  
@@ -66,7 +102,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _ElevFinishingModelFactory.PrepareElevFinishingModelAsync(new ElevFinishingModel(), null);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevFinishing/Create.cshtml", model);
         }
 
         /// <summary>
@@ -82,7 +118,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (ModelState.IsValid)
             {
                 var elevFinishing = model.ToEntity<elev_finishing>();
-                await _elevfinishingservice.InsertSpecificationAttributeAsync(elevFinishing);
+                await _elevfinishingservice.InsertElevFinishingAsync(elevFinishing);
                 // Locales are saved only after the insert so the new row has its id; the localized
                 // values are stored against that id.
                 await UpdateAttributeLocalesAsync(elevFinishing, model);
@@ -90,7 +126,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 // The log text takes the category name as it was posted, since the entity was
                 // mapped from the model.
                 await _customerActivityService.InsertActivityAsync("Create.NewElevFinishCategory",
-                   string.Format(await _localizationService.GetResourceAsync("ActivityLog.Create.ElevFinishCategory"), elevFinishing.category_name), elevFinishing);
+                   string.Format(await _localizationService.GetResourceAsync("ActivityLog.Create.ElevFinishCategory"), elevFinishing.Name), elevFinishing);
 
                 //notify
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Elevfinishing.Added.Successfully"));
@@ -99,7 +135,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     return RedirectToAction("List");
 
                 // The id is read after the insert, so the redirect opens the row just stored.
-                return RedirectToAction("Edit", new { id = elevFinishing.id });
+                return RedirectToAction("Edit", new { id = elevFinishing.Id });
 
 
             }
@@ -107,7 +143,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             model = await _ElevFinishingModelFactory.PrepareElevFinishingModelAsync(model, null, true);
 
             //if we got this far, something failed, redisplay form
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevFinishing/Create.cshtml", model);
         }
 
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
@@ -122,7 +158,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _ElevFinishingModelFactory.PrepareElevFinishingModelAsync(null, elevFinishing);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevFinishing/Edit.cshtml", model);
         }
 
         /// <summary>
@@ -138,7 +174,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (ModelState.IsValid)
             {
                 //try to get a elev finishing with the specified id
-                var elevFinishing = await _elevfinishingservice.GetElevFinishingByIdAsync(model.id);
+                var elevFinishing = await _elevfinishingservice.GetElevFinishingByIdAsync(model.Id);
                 // A row deleted meanwhile sends the user back to the list with no notice, and
                 // nothing is written.
                 if (elevFinishing == null)
@@ -147,23 +183,23 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 // and the id is kept from the stored row.
                 elevFinishing = model.ToEntity(elevFinishing);
 
-                await _elevfinishingservice.UpdateSpecificationAttributeAsync(elevFinishing);
+                await _elevfinishingservice.UpdateElevFinishingAsync(elevFinishing);
                 await UpdateAttributeLocalesAsync(elevFinishing, model);
                 await _customerActivityService.InsertActivityAsync("Edit.NewElevFinishCategory",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.Edit.ElevFinishCategory"), elevFinishing.category_name), elevFinishing);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.Edit.ElevFinishCategory"), elevFinishing.Name), elevFinishing);
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("ElevFinish.updated.successfully"));
 
                 if (!continueEditing)
                     return RedirectToAction("List");
 
-                return RedirectToAction("Edit", new { id = elevFinishing.id });
+                return RedirectToAction("Edit", new { id = elevFinishing.Id });
             }
 
             //prepare model
             model = await _ElevFinishingModelFactory.PrepareElevFinishingModelAsync(model, null, true);
 
             //if we got this far, something failed, redisplay form
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevFinishing/Edit.cshtml", model);
         }
 
         [HttpPost]
@@ -177,11 +213,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (elevFinishing == null)
                 return RedirectToAction("List");
 
-            await _elevfinishingservice.DeleteSpecificationAttributeAsync(elevFinishing);
+            await _elevfinishingservice.DeleteElevFinishingAsync(elevFinishing);
             // The log entry is written after the delete but still names the removed row, using the
             // entity already in memory.
             await _customerActivityService.InsertActivityAsync("DeleteNewElevFinishCategory",
-                 string.Format(await _localizationService.GetResourceAsync("ActivityLog.Delete.ElevFinishCategory"), elevFinishing.category_name), elevFinishing);
+                 string.Format(await _localizationService.GetResourceAsync("ActivityLog.Delete.ElevFinishCategory"), elevFinishing.Name), elevFinishing);
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("ElevFinish.Delete.Successfully"));
 
             return RedirectToAction("List");

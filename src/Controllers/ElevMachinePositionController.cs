@@ -29,10 +29,43 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
     public partial class ElevMachinePositionController : BaseAdminController
 
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevMachinePositionModelFactory _elevMachinePositionModelFactory;
+        private readonly IElevMachinePositionService _elevMachinePositionService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevMachinePositionController(ICustomerActivityService customerActivityService,
+                                             IElevMachinePositionModelFactory elevMachinePositionModelFactory,
+                                             IElevMachinePositionService elevMachinePositionService,
+                                             ILocalizationService localizationService,
+                                             ILocalizedEntityService localizedEntityService,
+                                             INotificationService notificationService,
+                                             IPermissionService permissionService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevMachinePositionModelFactory = elevMachinePositionModelFactory;
+            _elevMachinePositionService = elevMachinePositionService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+        }
+
+        #endregion
+
         #region Methods
         /// <summary>
-        /// Copies the per-language Description values from the posted model onto the machine
-        /// position. A LanguageId that appears twice ends with its last value.
+        /// Copies the per-language Name and FullDescription values from the posted model onto the
+        /// machine position. A LanguageId that appears twice ends with its last value.
         /// </summary>
         protected virtual async Task UpdateAttributeLocalesAsync(elev_machine_position elevMachinePosition, ElevMachinePositionModel model)
         {
@@ -40,11 +73,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 foreach (var localized in model.Locales)
                 {
-                    // One Description value is stored per posted LanguageId. A null Locales
-                    // collection leaves the existing translations as they are.
+                    // One Name and one FullDescription value are stored per posted LanguageId. A null
+                    // Locales collection leaves the existing translations as they are.
                     await _localizedEntityService.SaveLocalizedValueAsync(elevMachinePosition,
-                        x => x.Description,
-                        localized.Description,
+                        x => x.Name,
+                        localized.Name,
+                        localized.LanguageId);
+                    await _localizedEntityService.SaveLocalizedValueAsync(elevMachinePosition,
+                        x => x.FullDescription,
+                        localized.FullDescription,
                         localized.LanguageId);
                 }
             }
@@ -56,12 +93,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public virtual async Task<IActionResult> List()
         {
             
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachinePositions))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             var searchModel = await _elevMachinePositionModelFactory.PrepareElevMachinePositionSearchModelAsync(new ElevMachinePositionSearchModel());
            
-            return View("~/Plugins/Eevator/Views/ElevMachinePosition/List.cshtml", searchModel);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevMachinePosition/List.cshtml", searchModel);
         }
 
 
@@ -71,7 +108,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             // The grid request expects JSON, so access is denied through the data-tables JSON
             // reply instead of a view.
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachinePositions))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return await AccessDeniedDataTablesJson();
 
             var model = await _elevMachinePositionModelFactory.PrepareElevMachinePositionListModelAsync(searchModel);
@@ -82,12 +119,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         #region Create / Edit / Delete
         public virtual async Task<IActionResult> Create()
         {
-            if (!await  _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachinePositions))
+            if (!await  _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
-            var model = await _elevMachinePositionModelFactory.PrepareElevMachinePositionModelAsync(null);
+            var model = await _elevMachinePositionModelFactory.PrepareElevMachinePositionModelAsync(new ElevMachinePositionModel(), null);
 
-            return View("~/Plugins/Eevator/Views/ElevMachinePosition/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevMachinePosition/Create.cshtml", model);
         }
 
         /// <summary>
@@ -97,7 +134,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevMachinePositionModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachinePositions))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             if (ModelState.IsValid)
@@ -113,25 +150,25 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.EVT.ElevMachinePosition.Added"));
 
                 // Continuing opens Edit using the identifier assigned by the insert.
-                return continueEditing ? RedirectToAction("Edit", new { id = elevMachinePosition.ElevMachinePositionId }) : RedirectToAction("List");
+                return continueEditing ? RedirectToAction("Edit", new { id = elevMachinePosition.Id }) : RedirectToAction("List");
             }
             // An invalid post shows the form again with the submitted values kept.
-            return View("~/Plugins/Eevator/Views/ElevMachinePosition/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevMachinePosition/Create.cshtml", model);
         }
 
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachinePositions))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
-            var elevMachinePosition = await _elevMachinePositionService.GetByElevMachinePositionIdAsync(id);
+            var elevMachinePosition = await _elevMachinePositionService.GetElevMachinePositionByIdAsync(id);
             // An unknown identifier redirects the user to the list.
             if (elevMachinePosition == null)
                 return RedirectToAction("List");
 
-            var model = await _elevMachinePositionModelFactory.PrepareElevMachinePositionModelAsync(null);
+            var model = await _elevMachinePositionModelFactory.PrepareElevMachinePositionModelAsync(null, elevMachinePosition);
 
-            return View("~/Plugins/Eevator/Views/ElevMachinePosition/Edit.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevMachinePosition/Edit.cshtml", model);
 
 
         }
@@ -142,11 +179,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing"), FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevMachinePositionModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachinePositions))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             // The target record comes from the posted model's identifier.
-            var elevMachinePosition = await _elevMachinePositionService.GetByElevMachinePositionIdAsync(model.ElevMachinePositionId);
+            var elevMachinePosition = await _elevMachinePositionService.GetElevMachinePositionByIdAsync(model.Id);
             if (elevMachinePosition == null)
                 return RedirectToAction("List");
 
@@ -154,20 +191,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 await UpdateAttributeLocalesAsync(elevMachinePosition, model);
 
                 //activity log
-                await _customerActivityService.InsertActivityAsync("EditElevMachinePosition", $"Edited Elev Machine Position '{elevMachinePosition.ElevMachinePositionId}'", elevMachinePosition);
+                await _customerActivityService.InsertActivityAsync("EditElevMachinePosition", $"Edited Elev Machine Position '{elevMachinePosition.Id}'", elevMachinePosition);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.EVT.ElevMachinePosition.Updated"));
 
-                return continueEditing ? RedirectToAction("Edit", new { id = elevMachinePosition.ElevMachinePositionId }) : RedirectToAction("List");
+                return continueEditing ? RedirectToAction("Edit", new { id = elevMachinePosition.Id }) : RedirectToAction("List");
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachinePositions))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
-            var elevMachinePosition = await _elevMachinePositionService.GetByElevMachinePositionIdAsync(id);
+            var elevMachinePosition = await _elevMachinePositionService.GetElevMachinePositionByIdAsync(id);
             // A missing record redirects without a notice or a log entry.
             if (elevMachinePosition == null)
                 return RedirectToAction("List");
@@ -177,7 +214,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             await _elevMachinePositionService.DeleteElevMachinePositionAsync(elevMachinePosition);
 
             //activity log
-            await _customerActivityService.InsertActivityAsync("DeleteElevMachinePosition", $"Deleted Elev Machine Position '{elevMachinePosition.ElevMachinePositionId}'", elevMachinePosition);
+            await _customerActivityService.InsertActivityAsync("DeleteElevMachinePosition", $"Deleted Elev Machine Position '{elevMachinePosition.Id}'", elevMachinePosition);
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.EVT.ElevMachinePosition.Deleted"));
 

@@ -6,15 +6,53 @@ using Microsoft.AspNetCore.Mvc;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Factories;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Web.Areas.Admin.Controllers;
 using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc.Filters;
+using Nop.Services.Localization;
+using Nop.Services.Logging;
+using Nop.Services.Messages;
+using Nop.Services.Security;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevMachineRoomSiteController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevMachineRoomSiteModelFactory _elevMachineRoomSiteModelFactory;
+        private readonly IElevMachineRoomSiteService _elevMachineRoomSiteService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevMachineRoomSiteController(ICustomerActivityService customerActivityService,
+                                             IElevMachineRoomSiteModelFactory elevMachineRoomSiteModelFactory,
+                                             IElevMachineRoomSiteService elevMachineRoomSiteService,
+                                             ILocalizationService localizationService,
+                                             ILocalizedEntityService localizedEntityService,
+                                             INotificationService notificationService,
+                                             IPermissionService permissionService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevMachineRoomSiteModelFactory = elevMachineRoomSiteModelFactory;
+            _elevMachineRoomSiteService = elevMachineRoomSiteService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+        }
+
+        #endregion
+
         #region Utilities
         /// <summary>
         /// Updates the locales async.
@@ -24,11 +62,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// <returns>Task.</returns>
         protected virtual async Task UpdateAttributeLocalesAsync(elev_machine_room_site elevMachineRoomSite, ElevMachineRoomSiteModel model)
         {
-            // Saves only the Name of each locale entry, keyed by its LanguageId; an empty Locales
-            // list stores nothing.
+            // Saves the Name and FullDescription of each locale entry, keyed by its LanguageId; an
+            // empty Locales list stores nothing.
             foreach (var localized in model.Locales)
             {
                 await _localizedEntityService.SaveLocalizedValueAsync(elevMachineRoomSite, x => x.Name, localized.Name, localized.LanguageId);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevMachineRoomSite, x => x.FullDescription, localized.FullDescription, localized.LanguageId);
             }
         }
         #endregion
@@ -43,11 +82,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             // The permission check comes first on every action, so an unauthorized caller never
             // reaches the database.
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachineRoomSite))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _customerAttributeModelFactory.PrepareCustomerAttributeSearchModelAsync(new ElevMachineRoomSiteSearchModel());
+            var model = await _elevMachineRoomSiteModelFactory.PrepareElevMachineRoomSiteSearchModelAsync(new ElevMachineRoomSiteSearchModel());
 
             return View("~/Plugins/FenriNia.Eevator/Views/IndexElevMachineRoomSite.cshtml", model);
         }
@@ -59,22 +98,22 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> List(ElevMachineRoomSiteSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachineRoomSite))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
-            var model = await _customerAttributeModelFactory.PrepareCustomerAttributeListModelAsync(searchModel);
+            var model = await _elevMachineRoomSiteModelFactory.PrepareElevMachineRoomSiteListModelAsync(searchModel);
 
             // Returns the prepared list model as JSON for the grid on the index view.
             return Json(model);
         }
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachineRoomSite))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _customerAttributeModelFactory.PrepareCustomerAttributeModelAsync(new ElevMachineRoomSiteModel(), null);
+            var model = await _elevMachineRoomSiteModelFactory.PrepareElevMachineRoomSiteModelAsync(new ElevMachineRoomSiteModel(), null);
 
             return View("~/Plugins/FenriNia.Eevator/Views/CreateElevMachineRoomSite.cshtml", model);
         }
@@ -83,7 +122,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevMachineRoomSiteModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachineRoomSite))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             // On invalid input nothing is inserted, logged or notified; the form is rebuilt with
@@ -94,7 +133,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 var elevMachineRoomSite = model.ToEntity<elev_machine_room_site>();
 
                 //save machine room site
-                await _elevMachineRoomSiteService.InsertAsync(elevMachineRoomSite);
+                await _elevMachineRoomSiteService.InsertElevMachineRoomSiteAsync(elevMachineRoomSite);
+                await UpdateAttributeLocalesAsync(elevMachineRoomSite, model);
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevMachineRoomSite",
@@ -108,7 +148,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             }
 
             //prepare model
-            model = await _customerAttributeModelFactory.PrepareCustomerAttributeModelAsync(model, null, true);
+            model = await _elevMachineRoomSiteModelFactory.PrepareElevMachineRoomSiteModelAsync(model, null, true);
 
             //if we got this far, something failed, redisplay form
             return View("~/Plugins/FenriNia.Eevator/Views/CreateElevMachineRoomSite.cshtml", model);
@@ -119,17 +159,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachineRoomSite))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a machine room site with the specified id
-            var elevMachineRoomSite = await _elevMachineRoomSiteService.GetByIdAsync(id);
+            var elevMachineRoomSite = await _elevMachineRoomSiteService.GetElevMachineRoomSiteByIdAsync(id);
             // An unknown or stale id goes back to the list instead of showing an empty form.
             if (elevMachineRoomSite == null)
                 return RedirectToAction("List");
 
             //prepare model
-            var model = await _customerAttributeModelFactory.PrepareCustomerAttributeModelAsync(null, elevMachineRoomSite);
+            var model = await _elevMachineRoomSiteModelFactory.PrepareElevMachineRoomSiteModelAsync(null, elevMachineRoomSite);
             return View("~/Plugins/FenriNia.Eevator/Views/EditElevMachineRoomSite.cshtml", model);
         }
 
@@ -142,11 +182,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevMachineRoomSiteModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachineRoomSite))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a machine room site with the specified id
-            var elevMachineRoomSite = await _elevMachineRoomSiteService.GetByIdAsync(model.Id);
+            var elevMachineRoomSite = await _elevMachineRoomSiteService.GetElevMachineRoomSiteByIdAsync(model.Id);
             // The record is loaded before validation, so a missing id redirects even when the
             // posted model is invalid.
             if (elevMachineRoomSite == null)
@@ -160,7 +200,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 elevMachineRoomSite = model.ToEntity(elevMachineRoomSite);
 
                 //save machine room site
-                await _elevMachineRoomSiteService.UpdateAsync(elevMachineRoomSite);
+                await _elevMachineRoomSiteService.UpdateElevMachineRoomSiteAsync(elevMachineRoomSite);
+                await UpdateAttributeLocalesAsync(elevMachineRoomSite, model);
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevMachineRoomSite",
@@ -174,7 +215,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             }
 
             //prepare model
-            model = await _customerAttributeModelFactory.PrepareCustomerAttributeModelAsync(model, elevMachineRoomSite, true);
+            model = await _elevMachineRoomSiteModelFactory.PrepareElevMachineRoomSiteModelAsync(model, elevMachineRoomSite, true);
 
             //if we got this far, something failed, redisplay form
             return View("~/Plugins/FenriNia.Eevator/Views/EditElevMachineRoomSite.cshtml", model);
@@ -186,17 +227,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachineRoomSite))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a machine room site with the specified id
-            var elevMachineRoomSite = await _elevMachineRoomSiteService.GetByIdAsync(id);
+            var elevMachineRoomSite = await _elevMachineRoomSiteService.GetElevMachineRoomSiteByIdAsync(id);
             // A missing id redirects without logging anything or showing a notice.
             if (elevMachineRoomSite == null)
                 return RedirectToAction("List");
 
             //delete machine room site
-            await _elevMachineRoomSiteService.DeleteAsync(elevMachineRoomSite);
+            await _elevMachineRoomSiteService.DeleteElevMachineRoomSiteAsync(elevMachineRoomSite);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevMachineRoomSite",

@@ -14,11 +14,51 @@ using System.Collections.Generic;
 using Nop.Core.Domain.Catalog;
 using Nop.Services.Catalog;
 using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Localization;
+using Nop.Services.Logging;
+using Nop.Services.Messages;
+using Nop.Services.Security;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevMachineTypeController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevMachineTypeModelFactory _elevMachineTypeModelFactory;
+        private readonly IElevMachineTypeService _elevMachineTypeService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IProductService _productService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevMachineTypeController(ICustomerActivityService customerActivityService,
+                                         IElevMachineTypeModelFactory elevMachineTypeModelFactory,
+                                         IElevMachineTypeService elevMachineTypeService,
+                                         ILocalizationService localizationService,
+                                         ILocalizedEntityService localizedEntityService,
+                                         INotificationService notificationService,
+                                         IPermissionService permissionService,
+                                         IProductService productService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevMachineTypeModelFactory = elevMachineTypeModelFactory;
+            _elevMachineTypeService = elevMachineTypeService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _productService = productService;
+        }
+
+        #endregion
+
         #region Utilities
         /// <summary>
         /// Updates the locales async.
@@ -28,11 +68,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// <returns>Task.</returns>
         protected virtual async Task UpdateAttributeLocalesAsync(elev_machine_type elevMachineType, ElevMachineTypeModel model)
         {
-            // Writes one localized Name per entry in model.Locales, using each entry's LanguageId;
-            // other localized fields are not saved here.
+            // Writes one localized Name and Description per entry in model.Locales, using each
+            // entry's LanguageId.
             foreach (var localized in model.Locales)
             {
                 await _localizedEntityService.SaveLocalizedValueAsync(elevMachineType, x => x.Name, localized.Name, localized.LanguageId);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevMachineType, x => x.Description, localized.Description, localized.LanguageId);
             }
         }
         #endregion
@@ -47,11 +88,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             // Every action checks ManageElevMachineType before doing anything else, so callers
             // without it get the access denied view.
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachineType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _customerAttributeModelFactory.PrepareCustomerAttributeSearchModelAsync(new ElevMachineTypeSearchModel());
+            var model = await _elevMachineTypeModelFactory.PrepareElevMachineTypeSearchModelAsync(new ElevMachineTypeSearchModel());
 
             return View("~/Plugins/FenriNia.Eevator/Views/IndexElevMachineType.cshtml", model);
         }
@@ -63,11 +104,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> List(ElevMachineTypeSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachineType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
-            var model = await _customerAttributeModelFactory.PrepareCustomerAttributeListModelAsync(searchModel);
+            var model = await _elevMachineTypeModelFactory.PrepareElevMachineTypeListModelAsync(searchModel);
 
             // The prepared list model is serialized straight back to the grid.
             return Json(model);
@@ -80,11 +121,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public virtual async Task<IActionResult> ProductLookupAddPopup(int elevGenCabinId)
         {
             // The popup uses the machine type permission, not a separate product permission.
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachineType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _customerAttributeModelFactory.PrepareCustomerAttributeSearchModelAsync(new AddProductSearchModel());
+            var model = await _elevMachineTypeModelFactory.PrepareAddProductSearchModelAsync(new AddProductSearchModel());
 
             // The search model is wrapped so the popup view receives both the search fields and
             // the selection in one model.
@@ -104,14 +145,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save")]
         public virtual async Task<IActionResult> ProductLookupAddPopup(AddProductModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachineType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             // Fetches the selected products by id; ToArray() needs SelectedProductIds to be
             // non-null.
             var products = await _productService.GetProductsByIdsAsync(model.SelectedProductIds.ToArray());
+            model.SelectedProductIds = products.Select(product => product.Id).ToList();
 
-            // The posted model is echoed back as JSON as it was received.
+            // The posted model goes back as JSON, holding only the ids of products that exist.
             return Json(model);
         }
 
@@ -121,11 +163,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachineType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _customerAttributeModelFactory.PrepareCustomerAttributeModelAsync(new ElevMachineTypeModel(), null);
+            var model = await _elevMachineTypeModelFactory.PrepareElevMachineTypeModelAsync(new ElevMachineTypeModel(), null);
 
             return View("~/Plugins/FenriNia.Eevator/Views/CreateElevMachineType.cshtml", model);
         }
@@ -134,7 +176,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevMachineTypeModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachineType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             // An invalid post skips insert, logging and notice, and shows the form again with the
@@ -145,7 +187,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 var elevMachineType = model.ToEntity<elev_machine_type>();
 
                 //save machine type
-                await _elevMachineTypeService.InsertAsync(elevMachineType);
+                await _elevMachineTypeService.InsertElevMachineTypeAsync(elevMachineType);
+                await UpdateAttributeLocalesAsync(elevMachineType, model);
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevMachineType",
@@ -161,7 +204,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             }
 
             //prepare model
-            model = await _customerAttributeModelFactory.PrepareCustomerAttributeModelAsync(model, null, true);
+            model = await _elevMachineTypeModelFactory.PrepareElevMachineTypeModelAsync(model, null, true);
 
             //if we got this far, something failed, redisplay form
             return View("~/Plugins/FenriNia.Eevator/Views/CreateElevMachineType.cshtml", model);
@@ -172,17 +215,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachineType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a machine type with the specified id
-            var elevMachineType = await _elevMachineTypeService.GetByIdAsync(id);
+            var elevMachineType = await _elevMachineTypeService.GetElevMachineTypeByIdAsync(id);
             // An unknown id goes back to the list instead of a not-found page.
             if (elevMachineType == null)
                 return RedirectToAction("List");
 
             //prepare model
-            var model = await _customerAttributeModelFactory.PrepareCustomerAttributeModelAsync(null, elevMachineType);
+            var model = await _elevMachineTypeModelFactory.PrepareElevMachineTypeModelAsync(null, elevMachineType);
 
             // The edit view gets a model built from the stored entity, since no model is passed
             // in.
@@ -198,11 +241,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevMachineTypeModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachineType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a machine type with the specified id
-            var elevMachineType = await _elevMachineTypeService.GetByIdAsync(model.Id);
+            var elevMachineType = await _elevMachineTypeService.GetElevMachineTypeByIdAsync(model.Id);
             // A missing record redirects before validation runs, so an invalid post for a deleted
             // id still lands on the list.
             if (elevMachineType == null)
@@ -215,7 +258,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 elevMachineType = model.ToEntity(elevMachineType);
 
                 //save machine type
-                await _elevMachineTypeService.UpdateAsync(elevMachineType);
+                await _elevMachineTypeService.UpdateElevMachineTypeAsync(elevMachineType);
+                await UpdateAttributeLocalesAsync(elevMachineType, model);
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevMachineType",
@@ -230,7 +274,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             }
 
             //prepare model
-            model = await _customerAttributeModelFactory.PrepareCustomerAttributeModelAsync(model, elevMachineType, true);
+            model = await _elevMachineTypeModelFactory.PrepareElevMachineTypeModelAsync(model, elevMachineType, true);
 
             //if we got this far, something failed, redisplay form
             return View("~/Plugins/FenriNia.Eevator/Views/EditElevMachineType.cshtml", model);
@@ -242,17 +286,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevMachineType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a machine type with the specified id
-            var elevMachineType = await _elevMachineTypeService.GetByIdAsync(id);
+            var elevMachineType = await _elevMachineTypeService.GetElevMachineTypeByIdAsync(id);
             // A missing id redirects without deleting, logging or showing a notice.
             if (elevMachineType == null)
                 return RedirectToAction("List");
 
             //delete machine type
-            await _elevMachineTypeService.DeleteAsync(elevMachineType);
+            await _elevMachineTypeService.DeleteElevMachineTypeAsync(elevMachineType);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevMachineType",

@@ -15,11 +15,46 @@ using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc.Filters;
 using Nop.Web.Framework.Validators;
 using Nop.Web.Areas.Admin.Controllers;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Plugin.FenriNia.Eevator.Services;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevOperationDeviceController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevOperationDeviceModelFactory _elevOperationDeviceModelFactory;
+        private readonly IElevOperationDeviceService _elevOperationDeviceService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevOperationDeviceController(ICustomerActivityService customerActivityService,
+                                             IElevOperationDeviceModelFactory elevOperationDeviceModelFactory,
+                                             IElevOperationDeviceService elevOperationDeviceService,
+                                             ILocalizationService localizationService,
+                                             ILocalizedEntityService localizedEntityService,
+                                             INotificationService notificationService,
+                                             IPermissionService permissionService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevOperationDeviceModelFactory = elevOperationDeviceModelFactory;
+            _elevOperationDeviceService = elevOperationDeviceService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+        }
+
+        #endregion
+
         /// <summary>
         /// Writes one localized Name per entry in model.Locales, keyed by LanguageId. The entity
         /// must already have its Id, so this runs only after insert or update. An empty Locales
@@ -35,6 +70,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     x => x.Name,
                     localized.Name,
                     localized.LanguageId);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevOperationDevice,
+                    x => x.FullDescription,
+                    localized.FullDescription,
+                    localized.LanguageId);
             }
         }
 
@@ -49,7 +88,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageAttributes))
                 return AccessDeniedView();
 
-            var searchModel = await _elevOperationDeviceModelFactory.PrepareElevOperationDeviceSearchModelAsync();
+            var searchModel = await _elevOperationDeviceModelFactory.PrepareElevOperationDeviceSearchModelAsync(new ElevOperationDeviceSearchModel());
 
             return View(viewName: "~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevOperationDevice/List.cshtml", searchModel);
         }
@@ -92,7 +131,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 // The insert has to come before the locale save and the log entry, because both
                 // use the Id assigned here.
-                await _elev_OperationDeviceService.InsertElevOperationDeviceAsync(elevOperationDevice);
+                await _elevOperationDeviceService.InsertElevOperationDeviceAsync(elevOperationDevice);
 
                 await UpdateAttributeLocalesAsync(elevOperationDevice, model);
 
@@ -123,7 +162,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a elevOperationDevice with the specified id
-            var elevOperationDevice = await _elev_OperationDeviceService.GetElevOperationDeviceByIdAsync(id);
+            var elevOperationDevice = await _elevOperationDeviceService.GetElevOperationDeviceByIdAsync(id);
             // An unknown id sends the user back to the list quietly instead of showing an error.
             if (elevOperationDevice == null)
                 return RedirectToAction("List");
@@ -147,7 +186,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a elevOperationDevice with the specified id
-            var elevOperationDevice = await _elev_OperationDeviceService.GetElevOperationDeviceByIdAsync(model.Id);
+            var elevOperationDevice = await _elevOperationDeviceService.GetElevOperationDeviceByIdAsync(model.Id);
             // The record is loaded before validation so that an id with no record redirects even
             // when the posted model is invalid.
             if (elevOperationDevice is null)
@@ -161,7 +200,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 elevOperationDevice = model.ToEntity(elevOperationDevice);
                 // The posted values are copied onto the tracked entity, so fields missing from the
                 // model keep their stored values.
-                await _elev_OperationDeviceService.UpdateElevOperationDeviceAsync(elevOperationDevice);
+                await _elevOperationDeviceService.UpdateElevOperationDeviceAsync(elevOperationDevice);
 
                 await UpdateAttributeLocalesAsync(elevOperationDevice, model);
 
@@ -194,12 +233,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a elevOperationDevice with the specified id
-            var elevOperationDevice = await _elev_OperationDeviceService.GetElevOperationDeviceByIdAsync(id)
+            var elevOperationDevice = await _elevOperationDeviceService.GetElevOperationDeviceByIdAsync(id)
                 ?? throw new ArgumentException("No elevOperationDevice found with the specified id", nameof(id));
 
             // The Id is still read from the entity object after the delete, for the activity log
             // message.
-            await _elev_OperationDeviceService.DeleteElevOperationDeviceAsync(elevOperationDevice);
+            await _elevOperationDeviceService.DeleteElevOperationDeviceAsync(elevOperationDevice);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevOperationDevice",

@@ -16,11 +16,46 @@ using Nop.Web.Areas.Admin.Controllers;
 using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc.Filters;
 using Nop.Web.Framework.Validators;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Plugin.FenriNia.Eevator.Services;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevOperationMethodController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevOperationMethodModelFactory _elevOperationMethodModelFactory;
+        private readonly IElevOperationMethodService _elevOperationMethodService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevOperationMethodController(ICustomerActivityService customerActivityService,
+                                             IElevOperationMethodModelFactory elevOperationMethodModelFactory,
+                                             IElevOperationMethodService elevOperationMethodService,
+                                             ILocalizationService localizationService,
+                                             ILocalizedEntityService localizedEntityService,
+                                             INotificationService notificationService,
+                                             IPermissionService permissionService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevOperationMethodModelFactory = elevOperationMethodModelFactory;
+            _elevOperationMethodService = elevOperationMethodService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+        }
+
+        #endregion
+
         /// <summary>
         /// Saves one localized Name per language in model.Locales. The entity needs its Id first,
         /// so this runs after insert or update. An empty Locales list saves nothing.
@@ -34,6 +69,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 await _localizedEntityService.SaveLocalizedValueAsync(elevOperationMethod,
                     x => x.Name,
                     localized.Name,
+                    localized.LanguageId);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevOperationMethod,
+                    x => x.FullDescription,
+                    localized.FullDescription,
                     localized.LanguageId);
             }
         }
@@ -49,7 +88,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageAttributes))
                 return AccessDeniedView();
 
-            var searchModel = await _elevOperationMethodModelFactory.PrepareElevOperationMethodSearchModelAsync();
+            var searchModel = await _elevOperationMethodModelFactory.PrepareElevOperationMethodSearchModelAsync(new ElevOperationMethodSearchModel());
 
             return View(viewName: "~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevOperationMethod/List.cshtml", searchModel);
         }

@@ -2,7 +2,10 @@ using Microsoft.AspNetCore.Mvc;
 using Nop.Core;
 using Nop.Data;
 using Nop.Plugin.FenriNia.Eevator.Domain;
+using Nop.Plugin.FenriNia.Eevator.Factories;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Services.Localization;
 using Nop.Services.Logging;
 using Nop.Services.Security;
@@ -17,23 +20,60 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers;
 
 public partial class ElevStopResonController : BaseAdminController
 {
+    #region Fields
+
+    private readonly ICustomerActivityService _customerActivityService;
+    private readonly IElevStopResonModelFactory _elevStopResonModelFactory;
+    private readonly IElevStopResonService _elevStopResonService;
+    private readonly ILocalizationService _localizationService;
+    private readonly ILocalizedEntityService _localizedEntityService;
+    private readonly INotificationService _notificationService;
+    private readonly IPermissionService _permissionService;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevStopResonController(ICustomerActivityService customerActivityService,
+                                   IElevStopResonModelFactory elevStopResonModelFactory,
+                                   IElevStopResonService elevStopResonService,
+                                   ILocalizationService localizationService,
+                                   ILocalizedEntityService localizedEntityService,
+                                   INotificationService notificationService,
+                                   IPermissionService permissionService)
+    {
+        _customerActivityService = customerActivityService;
+        _elevStopResonModelFactory = elevStopResonModelFactory;
+        _elevStopResonService = elevStopResonService;
+        _localizationService = localizationService;
+        _localizedEntityService = localizedEntityService;
+        _notificationService = notificationService;
+        _permissionService = permissionService;
+    }
+
+    #endregion
+
     /// <summary>
-    /// Writes one localized description per entry in model.Locales, keyed by LanguageId. An empty
+    /// Writes one localized name and description per entry in model.Locales, keyed by LanguageId. An empty
     /// Locales list writes nothing and leaves stored translations as they are.
     /// </summary>
     protected virtual async Task UpdateAttributeLocalesAsync(elev_stop_reason elevStopReson, ElevStopResonModel model)
     {
         foreach (var localized in model.Locales)
         {
-            await _tourLocalizedService.SaveLocalizedValueAsync(elevStopReson,
-                x => x.elev_stop_reason_description,
-                localized.elev_stop_reason_description,
+            await _localizedEntityService.SaveLocalizedValueAsync(elevStopReson,
+                x => x.Name,
+                localized.Name,
+                localized.LanguageId);
+            await _localizedEntityService.SaveLocalizedValueAsync(elevStopReson,
+                x => x.FullDesription,
+                localized.FullDesription,
                 localized.LanguageId);
         }
     }
     public virtual async Task<IActionResult> List()
     {
-        if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevator))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
             return AccessDeniedView();
         
         // A fresh search model is prepared here. The grid then fetches its rows through the POST
@@ -51,7 +91,7 @@ public partial class ElevStopResonController : BaseAdminController
     [HttpPost]
     public virtual async Task<IActionResult> List(ElevStopResonSearchModel searchModel)
     {
-        if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevator))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
             return await AccessDeniedDataTablesJson();
 
         var elevStopResonModels  = await _elevStopResonModelFactory.PrepareElevStopResonListModelAsync(searchModel);
@@ -66,7 +106,7 @@ public partial class ElevStopResonController : BaseAdminController
     public virtual async Task<IActionResult> Create()
     {
         //validate permission
-        if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevator))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
             return AccessDeniedView();
 
         //prepare model
@@ -83,7 +123,7 @@ public partial class ElevStopResonController : BaseAdminController
     public virtual async Task<IActionResult> Create(ElevStopResonModel model, bool continueEditing)
     {
         //validate permission
-        if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevator))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
             return AccessDeniedView();
 
         if (ModelState.IsValid)
@@ -94,6 +134,7 @@ public partial class ElevStopResonController : BaseAdminController
             // The activity log entry and the success notification below are written only after the
             // insert returns, so a failing insert records neither.
             await _elevStopResonService.InsertElevStopResonAsync(elevStopReson);
+            await UpdateAttributeLocalesAsync(elevStopReson, model);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("AddNewElevStopReson",
@@ -125,7 +166,7 @@ public partial class ElevStopResonController : BaseAdminController
     public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
     {
         //validate permission
-        if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevator))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
             return AccessDeniedView();
 
         //try to get a elevStopReson with the specified id
@@ -147,7 +188,7 @@ public partial class ElevStopResonController : BaseAdminController
     public virtual async Task<IActionResult> Edit(ElevStopResonModel model, bool continueEditing)
     {
         //validate permission
-        if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevator))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
             return AccessDeniedView();
 
         //try to get a elevStopReson with the specified id
@@ -163,6 +204,7 @@ public partial class ElevStopResonController : BaseAdminController
             // the row keeps its id and any fields the form does not carry.
             elevStopReson = model.ToEntity(elevStopReson);
             await _elevStopResonService.UpdateElevStopResonAsync(elevStopReson);
+            await UpdateAttributeLocalesAsync(elevStopReson, model);
 
 
 
@@ -189,7 +231,7 @@ public partial class ElevStopResonController : BaseAdminController
     public virtual async Task<IActionResult> Delete(int id)
     {
         //validate permission
-        if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevator))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
             return AccessDeniedView();
 
         //try to get a elevStopReson with the specified id
@@ -199,7 +241,7 @@ public partial class ElevStopResonController : BaseAdminController
 
         // The activity log below still receives the entity instance after the delete, so the log
         // can reference the removed record.
-        await _elevStopResonService.DeteleElevStopResonAsync(elevStopReson);
+        await _elevStopResonService.DeleteElevStopResonAsync(elevStopReson);
 
         //activity log
         await _customerActivityService.InsertActivityAsync("DeleteElevStopReson",

@@ -1,6 +1,8 @@
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc;
 using Nop.Core;
+using Nop.Data;
+using Nop.Plugin.FenriNia.Eevator.Factories;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Plugin.FenriNia.Eevator.Services;
@@ -18,6 +20,39 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers;
 
 public partial class ElevTypeController : BaseAdminController
 {
+    #region Fields
+
+    private readonly ICustomerActivityService _customerActivityService;
+    private readonly IRepository<elev_type> _elevType;
+    private readonly IElevTypeModelFactory _elevTypeModelFactory;
+    private readonly ILocalizationService _localizationService;
+    private readonly ILocalizedEntityService _localizedEntityService;
+    private readonly INotificationService _notificationService;
+    private readonly IPermissionService _permissionService;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevTypeController(ICustomerActivityService customerActivityService,
+                              IRepository<elev_type> elevType,
+                              IElevTypeModelFactory elevTypeModelFactory,
+                              ILocalizationService localizationService,
+                              ILocalizedEntityService localizedEntityService,
+                              INotificationService notificationService,
+                              IPermissionService permissionService)
+    {
+        _customerActivityService = customerActivityService;
+        _elevType = elevType;
+        _elevTypeModelFactory = elevTypeModelFactory;
+        _localizationService = localizationService;
+        _localizedEntityService = localizedEntityService;
+        _notificationService = notificationService;
+        _permissionService = permissionService;
+    }
+
+    #endregion
+
     /// <summary>
     /// Writes one translated type_desc per language entry in model.Locales. An empty Locales list
     /// saves nothing and leaves existing translations as they are.
@@ -27,8 +62,12 @@ public partial class ElevTypeController : BaseAdminController
         foreach (var localized in model.Locales)
         {
             await _localizedEntityService.SaveLocalizedValueAsync(elevType,
-                x => x.type_desc,
-                localized.type_desc,
+                x => x.Name,
+                localized.Name,
+                localized.LanguageId);
+            await _localizedEntityService.SaveLocalizedValueAsync(elevType,
+                x => x.FullDescription,
+                localized.FullDescription,
                 localized.LanguageId);
             
         }
@@ -45,7 +84,7 @@ public partial class ElevTypeController : BaseAdminController
         //prepare model
         var model = await _elevTypeModelFactory.PrepareElevTypeSearchModelAsync(new ElevTypeSearchModel());
 
-        return View(model);
+        return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevType/List.cshtml", model);
     }
 
     /// <summary>
@@ -72,7 +111,7 @@ public partial class ElevTypeController : BaseAdminController
         //prepare model
         var model = await _elevTypeModelFactory.PrepareElevTypeModelAsync(new ElevTypeModel(), null);
 
-        return View(model);
+        return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevType/Create.cshtml", model);
     }
 
     /// <summary>
@@ -90,20 +129,23 @@ public partial class ElevTypeController : BaseAdminController
         if (ModelState.IsValid)
         {
             //fill entity from model
-            var type_desc = model.type_desc;
+            var type_desc = model.Name;
 
             var elevType = new elev_type
             {
-                type_desc = type_desc
+                Name = type_desc,
+                FullDescription = model.FullDescription
             };
 
-            // f_id is read after the insert for the log text and the redirect, so it has to be
+            // Id is read after the insert for the log text and the redirect, so it has to be
             // filled by InsertAsync before those lines run.
             await _elevType.InsertAsync(elevType);
 
+            await UpdateAttributeLocalesAsync(elevType, model);
+
             //activity log
             await _customerActivityService.InsertActivityAsync("AddNewElevType", 
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevType"), elevType.f_id), elevType);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevType"), elevType.Id), elevType);
 
             // The confirmation is shown only after the insert and the activity log entry have both
             // completed.
@@ -113,14 +155,14 @@ public partial class ElevTypeController : BaseAdminController
                 return RedirectToAction("List");
 
             // Reopens the new record so the user can keep editing it.
-            return RedirectToAction("Edit", new  { id = elevType.f_id });
+            return RedirectToAction("Edit", new  { id = elevType.Id });
         }
 
         //prepare model
         model = await _elevTypeModelFactory.PrepareElevTypeModelAsync(model, null, true);
 
         //if we got this far, something failed, redisplay form
-        return View(model);
+        return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevType/Create.cshtml", model);
     }
 
     /// <summary>
@@ -133,15 +175,14 @@ public partial class ElevTypeController : BaseAdminController
 
         //try to get a elevType with the specified id
         var elevType = await _elevType.GetByIdAsync(id);
-        // A missing or soft-deleted type sends the user back to the list instead of showing an
-        // error.
-        if (elevType == null || elevType.Deleted)
+        // A missing type sends the user back to the list instead of showing an error.
+        if (elevType == null)
             return RedirectToAction("List");
 
         //prepare model
         var model = await _elevTypeModelFactory.PrepareElevTypeModelAsync(null, elevType);
 
-        return View(model);
+        return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevType/Edit.cshtml", model);
     }
 
     /// <summary>
@@ -156,46 +197,47 @@ public partial class ElevTypeController : BaseAdminController
             return AccessDeniedView();
 
         //try to get a elevType with the specified id
-        var elevType = await _elevType.GetByIdAsync(model.f_id);
+        var elevType = await _elevType.GetByIdAsync(model.Id);
         // The record is looked up again on post, so a type deleted since the form was opened is
         // not updated.
-        if (elevType == null || elevType.Deleted)
+        if (elevType == null)
             return RedirectToAction("List");
         
-        // The update writes a new object holding only f_id and type_desc, not the loaded one. Any
-        // other column on elev_type is saved with its default value.
+        // The update writes a new object holding the posted Id, Name and FullDescription, not the
+        // loaded one.
         if (ModelState.IsValid)
         {
             //fill entity from model
             elevType =
                 new elev_type
                 {
-                    f_id = model.f_id,
-                    type_desc = model.type_desc
+                    Id = model.Id,
+                    Name = model.Name,
+                    FullDescription = model.FullDescription
                 };
             await _elevType.UpdateAsync(elevType);
 
             // Translations are saved after the main row, against the object that carries the
-            // posted f_id.
+            // posted Id.
             await UpdateAttributeLocalesAsync(elevType, model);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("EditElevType",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevType"), elevType.f_id), elevType);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevType"), elevType.Id), elevType);
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Plugin.FenriNia.Eevator.Domain.elev_types.ElevType.Updated"));
 
             if (!continueEditing)
                 return RedirectToAction("List");
 
-            return RedirectToAction("Edit",new  {id = elevType.f_id});
+            return RedirectToAction("Edit",new  {id = elevType.Id});
         }
 
         //prepare model
         model = await _elevTypeModelFactory.PrepareElevTypeModelAsync(model, elevType, true);
 
         //if we got this far, something failed, redisplay form
-        return View(model);
+        return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevType/Edit.cshtml", model);
     }
 
     [HttpPost]
@@ -215,7 +257,7 @@ public partial class ElevTypeController : BaseAdminController
 
         //activity log
         await _customerActivityService.InsertActivityAsync("DeleteElevType",
-            string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevType"), elevType.f_id), elevType);
+            string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevType"), elevType.Id), elevType);
 
         _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Plugin.FenriNia.Eevator.Domain.elev_types.ElevType.Deleted"));
 

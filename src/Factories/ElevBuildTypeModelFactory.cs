@@ -5,6 +5,9 @@ using Nop.Core;
 using Nop.Core.Domain.Catalog;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Localization;
+using Nop.Web.Framework.Factories;
 using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Framework.Models.Extensions;
 
@@ -15,6 +18,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories;
 /// </summary>
 public partial class ElevBuildTypeModelFactory : IElevBuildTypeModelFactory
 {
+    #region Fields
+
+    private readonly IElevBuildTypeService _elevBuildTypeService;
+    private readonly ILocalizationService _localizationService;
+    private readonly ILocalizedModelFactory _localizedModelFactory;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevBuildTypeModelFactory(IElevBuildTypeService elevBuildTypeService,
+                                     ILocalizationService localizationService,
+                                     ILocalizedModelFactory localizedModelFactory)
+    {
+        _elevBuildTypeService = elevBuildTypeService;
+        _localizationService = localizationService;
+        _localizedModelFactory = localizedModelFactory;
+    }
+
+    #endregion
+
     #region Methods
 
     /// <summary>
@@ -46,7 +70,7 @@ public partial class ElevBuildTypeModelFactory : IElevBuildTypeModelFactory
         ArgumentNullException.ThrowIfNull(searchModel);
 
         //get ElevBuildTypees
-        var elevBuildTypees = await elevBuildTypeService.GetAllElevBuildTypesAsync(showHidden: true,
+        var elevBuildTypees = await _elevBuildTypeService.GetAllElevBuildTypesAsync(
             pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
         //prepare list model
@@ -80,17 +104,21 @@ public partial class ElevBuildTypeModelFactory : IElevBuildTypeModelFactory
     public virtual async Task<ElevBuildTypeModel> PrepareElevBuildTypeModelAsync(ElevBuildTypeModel model,
         elev_build_type elevBuildType, bool excludeProperties = false)
     {
-        // Only the entity is required; a null model is allowed and is built from the entity below.
-        ArgumentNullException.ThrowIfNull(elevBuildType);
-
+        // A new build type comes without an entity and keeps the model it is given.
         //fill in model values from the entity
-        model ??= elevBuildType.ToModel<ElevBuildTypeModel>();
+        if (elevBuildType != null)
+            model ??= elevBuildType.ToModel<ElevBuildTypeModel>();
 
         // When excludeProperties is set, existing locales are left as posted instead of being
         // reloaded from stored translations.
         if (!excludeProperties)
             model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevBuildTypeLocalizedModel>(async (locale, languageId) =>
-                locale.Type = await localizationService.GetLocalizedAsync(elevBuildType, x => x.Type, languageId, false, false));
+            {
+                if (elevBuildType == null)
+                    return;
+                locale.Name = await _localizationService.GetLocalizedAsync(elevBuildType, x => x.Name, languageId, false, false);
+                locale.FullDescription = await _localizationService.GetLocalizedAsync(elevBuildType, x => x.FullDescription, languageId, false, false);
+            });
 
         // Returns the same model instance that was passed in when one was given.
         return model;

@@ -1,6 +1,10 @@
+using Microsoft.AspNetCore.Mvc.Rendering;
 using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Framework.Factories;
 using Nop.Services.Customers;
 using Nop.Services.Localization;
 using Nop.Services.Media;
@@ -9,6 +13,7 @@ using Nop.Web.Framework.Models.Extensions;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Nop.Plugin.FenriNia.Eevator.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
@@ -17,6 +22,33 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevCorporationModelFactory : IElevCorporationModelFactory
     {
+        #region Fields
+
+        private readonly ICustomerService _customerService;
+        private readonly IElevAdminModelFactory _elevAdminModelFactory;
+        private readonly IElevCorporationService _elevCorporationService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevCorporationModelFactory(ICustomerService customerService,
+                                           IElevAdminModelFactory elevAdminModelFactory,
+                                           IElevCorporationService elevCorporationService,
+                                           ILocalizationService localizationService,
+                                           ILocalizedModelFactory localizedModelFactory)
+        {
+            _customerService = customerService;
+            _elevAdminModelFactory = elevAdminModelFactory;
+            _elevCorporationService = elevCorporationService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>
@@ -41,7 +73,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         public virtual async Task<ElevCorporationListModel> PrepareElevCorporationListModelAsync(ElevCorporationSearchModel searchModel)
         {
             //get corporationes
-            var elevCorporationes = await _elevCorporationService.SearchCorporationsAsync();
+            var elevCorporationes = await _elevCorporationService.GetAllElevCorporationsAsync(0, searchModel.SearchElevCorporationName, searchModel.Page - 1, searchModel.PageSize);
 
 
             //prepare list model
@@ -84,8 +116,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 {
                     // The lambda captures the corporation and runs only when the localized models
                     // are prepared at the end.
-                    locale.Name = await _localizationService.GetLocalizedAsync(elevCorporation, entity => entity.ShortName, languageId, false, false);
-                    locale.CeoCorporation = await _localizationService.GetLocalizedAsync(elevCorporation, entity => entity.CompleteName, languageId, false, false);
+                    locale.Name = await _localizationService.GetLocalizedAsync(elevCorporation, entity => entity.Name, languageId, false, false);
+                    locale.FullDecription = await _localizationService.GetLocalizedAsync(elevCorporation, entity => entity.FullDecription, languageId, false, false);
 
                 };
 
@@ -98,89 +130,30 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
 
                 }
-
-                //prepare category
-                var category = await _elevCategoryAdressService.GetCategoryAdressByIdAsync(elevCorporation.IdCategory);
-
-
-                if (category != null)
-                {
-                    // The city abbreviation is appended only when the category exists, e.g.
-                    // "Category = X city = Y".
-                    model.CategoryName = "Category"+ " = "+ category.Abbreviation;
-
-                    var categoryIdLocality = await _elevLocalitieService.GetLocalityByIdAsync(elevCorporation.IdLocality);
-
-                    if (categoryIdLocality != null)
-                    {
-                        model.CategoryName = model.CategoryName + " " +"city" + " = " + categoryIdLocality.Abbreviation;
-                    }
-
-                }
-
-               
-
-                // CategoryId is set even when the category record is missing.
-                model.CategoryId = elevCorporation.IdCategory;
-
-                //prepare adress
-
-                var adress = await _elevAdminModelFactory.PrepareLocalityCityAsync(selectedId: elevCorporation.IdLocalityAdress);
-
-
-                model.City = adress.ToList();
-
-
-                var adressStreet = await _elevAdminModelFactory.PrepareStreetAsync(selectedId: elevCorporation.IdStreet);
-
-
-                model.Street = adressStreet.ToList();
-
-
-                var adresMode  = await _elevAdminModelFactory.PrepareModAsync(selectedId: elevCorporation.ModeId);
-
-
-                model.Mode = adresMode.ToList();
-
-
-                //prepare sendVerification
-
-
-                var sendverification = await _elevAdminModelFactory.PrepareRegistrationOfficeAsync(selectedId: elevCorporation.IdSendVerification);
-
-
-                model.RegistrationOffice = sendverification.ToList();
-
-
-
-
-                var separtment = await _elevAdminModelFactory.PrepareDepartmentAsync(selectedId: elevCorporation.IdSendOffice);
-
-
-                model.Department = separtment.ToList();
-
-
-                var localities = await _elevAdminModelFactory.PrepareLocalityAsync(selectedId: elevCorporation.IdLocality);
-
-
-                model.TypeLocation = localities.ToList();
-
-                // The locality is looked up again to show its location type as text; a missing
-                // locality leaves it empty.
-                var locationId = await _elevLocalitieService.GetLocalityByIdAsync(elevCorporation.IdLocality);
-
-                if (locationId != null)
-                {
-                    model.TypeOfLocation = locationId.Locationtype.ToString();
-
-                }
             }
+
+            //prepare representative customers and addresses
+            model.AvailableCustomers = new List<SelectListItem>();
+            await _elevAdminModelFactory.PrepareCustomersAsync(model.AvailableCustomers);
+            model.AvailableAddresses = new List<SelectListItem>();
+            await _elevAdminModelFactory.PrepareElevAddressAsync(model.AvailableAddresses);
 
             //prepare localized models
             if (!excludeProperties)
                 model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
 
             return model;
+        }
+
+        /// <summary>
+        /// Copy the posted corporation model's values onto the corporation
+        /// </summary>
+        /// <param name="elevCorporation">Corporation</param>
+        /// <param name="model">Corporation model</param>
+        /// <returns>The corporation holding the posted values</returns>
+        public virtual Task<elev_corporation> PopulateModelAsync(elev_corporation elevCorporation, ElevCorporationModel model)
+        {
+            return Task.FromResult(model.ToEntity(elevCorporation));
         }
 
         #endregion

@@ -9,6 +9,9 @@ using Nop.Core.Domain.Media;
 using Nop.Plugin.FenriNia.Eevator;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Localization;
+using Nop.Web.Framework.Factories;
 using Nop.Services;
 using Nop.Web.Framework.Models.Extensions;
 
@@ -19,6 +22,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevFinishingModelFactory : IElevFinishingModelFactory
     {
+        #region Fields
+
+        private readonly IElevFinishingService _elevFinishingService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevFinishingModelFactory(IElevFinishingService elevFinishingService,
+                                         ILocalizationService localizationService,
+                                         ILocalizedModelFactory localizedModelFactory)
+        {
+            _elevFinishingService = elevFinishingService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+        }
+
+        #endregion
+
         #region Methods
 
         #region Elev finishing
@@ -48,7 +72,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             ArgumentNullException.ThrowIfNull(searchModel);
 
             //get elev finishings
-            var elevFinishings = await elevFinishingService.GetAllElevFinishingsAsync(
+            var elevFinishings = await _elevFinishingService.GetAllElevFinishingsAsync(
                 searchModel.SearchElevFinishingName);
 
             //prepare list model
@@ -82,25 +106,22 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 {
                     Id = elevFinishing.Id,
                     Name = elevFinishing.Name,
-                    Input = elevFinishing.Input,
-                    Price = elevFinishing.Price,
+                    FullDescription = elevFinishing.FullDescription,
                 };
-
-                // The summary is recomputed from the entity even when the caller supplied a model.
-                model.FormattedInput = FormattedInput(elevFinishing.Input);
 
                 //define localized model configuration action
                 localizedModelConfiguration = async (locale, languageId) =>
                 {
                     // No default and no fallback to the base name, so a missing translation
                     // appears as an empty field.
-                    locale.Name = await localizationService.GetLocalizedAsync(elevFinishing, entity => entity.Name, languageId, false, false);
+                    locale.Name = await _localizationService.GetLocalizedAsync(elevFinishing, entity => entity.Name, languageId, false, false);
+                    locale.FullDescription = await _localizationService.GetLocalizedAsync(elevFinishing, entity => entity.FullDescription, languageId, false, false);
                 };
             }
 
             //prepare localized models
             if (!excludeProperties)
-                model.Locales = await localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
+                model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
 
             return model;
         }

@@ -2,6 +2,9 @@ using System.Threading.Tasks;
 using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Framework.Factories;
 using Nop.Services.Localization;
 using Nop.Web.Framework.Models.Extensions;
 using Nop.Services.Catalog;
@@ -19,6 +22,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevMachinePositionModelFactory : IElevMachinePositionModelFactory
     {
+        #region Fields
+
+        private readonly IElevMachinePositionService _elevMachinePositionService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevMachinePositionModelFactory(IElevMachinePositionService elevMachinePositionService,
+                                               ILocalizationService localizationService,
+                                               ILocalizedModelFactory localizedModelFactory)
+        {
+            _elevMachinePositionService = elevMachinePositionService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+        }
+
+        #endregion
+
         /// <summary>
         /// Prepare elev_machine_position search model
         /// </summary>
@@ -26,8 +50,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         /// <returns>ElevMachinePosition search model</returns>
         public virtual Task<ElevMachinePositionSearchModel> PrepareElevMachinePositionSearchModelAsync(ElevMachinePositionSearchModel searchModel)
         {
-            // Search model preparation is handed to the position service.
-            return _elevMachinePositionService.PrepareElevMachinePositionSearchModelAsync(searchModel);
+            // Nothing to fill in for this search screen; the model goes back unchanged.
+            return Task.FromResult(searchModel);
         }
 
         /// <summary>
@@ -43,7 +67,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
             // The grid's page is one-based and the service index is zero-based, hence Page - 1. No
             // store filter is applied to positions.
-            var elevMachinePositiones = await _elevMachinePositionService.GetAllElevMachinePositionAsync(searchModel.Page - 1, searchModel.PageSize, false, false, searchModel.SearchLabelName);
+            var elevMachinePositiones = await _elevMachinePositionService.GetAllElevMachinePositionsAsync(0, searchModel.SearchLabelName, searchModel.Page - 1, searchModel.PageSize);
             //prepare list model
             var model = new ElevMachinePositionListModel().PrepareToGrid(searchModel, elevMachinePositiones, () =>
             {
@@ -79,17 +103,45 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 // from storage.
                 if (!excludeProperties)
                 {
-                    model.Locales = await elevMachinePosition.ToLocalizedModelAsync(async (locale, languageId) =>
+                    model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevMachinePositionLocalizedModel>(async (locale, languageId) =>
                     {
                         // With both fallback flags false, each language gets only its own stored
                         // name, left empty when there is no translation.
                         locale.Name = await _localizationService.GetLocalizedAsync(elevMachinePosition, entity => entity.Name, languageId, false, false);
+                        locale.FullDescription = await _localizationService.GetLocalizedAsync(elevMachinePosition, entity => entity.FullDescription, languageId, false, false);
                     });
                 }
             }
 
             //return model
             return model;
+        }
+
+        /// <summary>
+        /// Insert a machine position made from the posted model
+        /// </summary>
+        /// <param name="model">ElevMachinePosition model</param>
+        /// <returns>The inserted machine position</returns>
+        public virtual async Task<elev_machine_position> InsertElevMachinePositionModelAsync(ElevMachinePositionModel model)
+        {
+            var elevMachinePosition = model.ToEntity<elev_machine_position>();
+            await _elevMachinePositionService.InsertElevMachinePositionAsync(elevMachinePosition);
+
+            return elevMachinePosition;
+        }
+
+        /// <summary>
+        /// Update a machine position with the posted model's values
+        /// </summary>
+        /// <param name="elevMachinePosition">ElevMachinePosition</param>
+        /// <param name="model">ElevMachinePosition model</param>
+        /// <returns>The updated machine position</returns>
+        public virtual async Task<elev_machine_position> UpdateElevMachinePositionAsync(elev_machine_position elevMachinePosition, ElevMachinePositionModel model)
+        {
+            elevMachinePosition = model.ToEntity(elevMachinePosition);
+            await _elevMachinePositionService.UpdateElevMachinePositionAsync(elevMachinePosition);
+
+            return elevMachinePosition;
         }
     }
 }

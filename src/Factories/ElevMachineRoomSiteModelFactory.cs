@@ -2,6 +2,9 @@ using System.Threading.Tasks;
 using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Framework.Factories;
 using Nop.Services.Localization;
 using Nop.Web.Framework.Models.Extensions;
 using Nop.Services.Catalog;
@@ -19,6 +22,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevMachineRoomSiteModelFactory : IElevMachineRoomSiteModelFactory
     {
+        #region Fields
+
+        private readonly IElevMachineRoomSiteService _elevMachineRoomSiteService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevMachineRoomSiteModelFactory(IElevMachineRoomSiteService elevMachineRoomSiteService,
+                                               ILocalizationService localizationService,
+                                               ILocalizedModelFactory localizedModelFactory)
+        {
+            _elevMachineRoomSiteService = elevMachineRoomSiteService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+        }
+
+        #endregion
+
         /// <summary>
         /// Prepare elev_machine_room_site search model
         /// </summary>
@@ -26,8 +50,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         /// <returns>ElevMachineRoomSite search model</returns>
         public virtual Task<ElevMachineRoomSiteSearchModel> PrepareElevMachineRoomSiteSearchModelAsync(ElevMachineRoomSiteSearchModel searchModel)
         {
-            // Search model preparation is handed to the room site service.
-            return _elevMachineRoomSitePlateService.PrepareElevMachineRoomSiteSearchModelAsync(searchModel);
+            // Nothing to fill in for this search screen; the model goes back unchanged.
+            return Task.FromResult(searchModel);
         }
 
         /// <summary>
@@ -43,7 +67,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
             // The one-based grid page becomes a zero-based service index. Room sites are not
             // filtered by store.
-            var elevMachineRoomSitees = await _elevMachineRoomSitePlateService.GetAllElevMachineRoomSiteAsync(searchModel.Page - 1, searchModel.PageSize, false, false, searchModel.SearchLabelName);
+            var elevMachineRoomSitees = await _elevMachineRoomSiteService.GetAllElevMachineRoomSitesAsync(0, searchModel.SearchLabelName, searchModel.Page - 1, searchModel.PageSize);
             //prepare list model
             var model = new ElevMachineRoomSiteListModel().PrepareToGrid(searchModel, elevMachineRoomSitees, () =>
             {
@@ -80,11 +104,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 // validation errors.
                 if (!excludeProperties)
                 {
-                    model.Locales = await elevMachineRoomSite.ToLocalizedModelAsync(async (locale, languageId) =>
+                    model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevMachineRoomSiteLocalizedModel>(async (locale, languageId) =>
                     {
                         // No fallback to the default language, so the editor shows empty names
                         // where no translation exists.
                         locale.Name = await _localizationService.GetLocalizedAsync(elevMachineRoomSite, entity => entity.Name, languageId, false, false);
+                        locale.FullDescription = await _localizationService.GetLocalizedAsync(elevMachineRoomSite, entity => entity.FullDescription, languageId, false, false);
                     });
                 }
             }

@@ -2,6 +2,9 @@ using System.Threading.Tasks;
 using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Framework.Factories;
 using Nop.Services.Localization;
 using Nop.Web.Framework.Models.Extensions;
 using Nop.Services.Catalog;
@@ -12,6 +15,7 @@ using System.Linq;
 using Nop.Services.Helpers;
 using System;
 using System.IO;
+using Nop.Web.Areas.Admin.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
@@ -20,6 +24,33 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevMachineTypeModelFactory : IElevMachineTypeModelFactory
     {
+        #region Fields
+
+        private readonly IElevMachineTypeService _elevMachineTypeService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+        private readonly IBaseAdminModelFactory _productModelFactory;
+        private readonly IProductService _productService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevMachineTypeModelFactory(IElevMachineTypeService elevMachineTypeService,
+                                           ILocalizationService localizationService,
+                                           ILocalizedModelFactory localizedModelFactory,
+                                           IBaseAdminModelFactory productModelFactory,
+                                           IProductService productService)
+        {
+            _elevMachineTypeService = elevMachineTypeService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+            _productModelFactory = productModelFactory;
+            _productService = productService;
+        }
+
+        #endregion
+
         /// <summary>
         /// Prepare elev_machine_type search model
         /// </summary>
@@ -27,8 +58,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         /// <returns>ElevMachineType search model</returns>
         public virtual Task<ElevMachineTypeSearchModel> PrepareElevMachineTypeSearchModelAsync(ElevMachineTypeSearchModel searchModel)
         {
-            // Search model preparation is handed to the machine type service.
-            return _elevMachineTypeService.PrepareElevMachineTypeSearchModelAsync(searchModel);
+            // Nothing to fill in for this search screen; the model goes back unchanged.
+            return Task.FromResult(searchModel);
         }
 
         /// <summary>
@@ -43,9 +74,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             await _productModelFactory.PrepareCategoriesAsync(searchModel.AvailableCategories);
             await _productModelFactory.PrepareManufacturersAsync(searchModel.AvailableManufacturers);
             await _productModelFactory.PrepareVendorsAsync(searchModel.AvailableVendors);
-            // This fills the published-product search settings used by the add-product popup; the
-            // three calls before it only fill drop-downs.
-            await _productModelFactory.PreparePublishedProductSearchModelAsync(searchModel.ProductSearchModel);
             return searchModel;
         }
         /// <summary>
@@ -60,7 +88,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
             // Page - 1 turns the one-based grid page into the service's zero-based index. Unlike
             // internal plates, there is no store filter.
-            var elevMachineTypees = await _elevMachineTypeService.GetAllElevMachineTypeAsync(searchModel.Page - 1, searchModel.PageSize, false, false, searchModel.SearchLabelName);
+            var elevMachineTypees = await _elevMachineTypeService.GetAllElevMachineTypesAsync(searchModel.SearchTitle, searchModel.Page - 1, searchModel.PageSize);
             //prepare list model
             var model = await new ElevMachineTypeListModel().PrepareToGridAsync(searchModel, elevMachineTypees, () =>
             {
@@ -71,7 +99,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     //fill in model values from the entity
                     var elevMachineTypeModel = elevMachineType.ToModel<ElevMachineTypeModel>();
                     // A missing product yields a null display name instead of an exception.
-                    elevMachineTypeModel.ProductUrlAndName = (await _productService.GetProductByIdAsync(elevMachineType.ProductId))?.Name;
+                    elevMachineTypeModel.ProductName = (await _productService.GetProductByIdAsync(elevMachineType.ProductId))?.Name;
                     return elevMachineTypeModel;
                 });
             });
@@ -92,44 +120,30 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (elevMachineType != null)
             {
                 // The loaded product's name and description are overwritten in memory with the
-                // type's label and description; nothing here persists them.
+                // type's name and description; nothing here persists them.
                 var product = await _productService.GetProductByIdAsync(elevMachineType.ProductId);
                 if(product != null)
                 {
-                    product.Name = elevMachineType.Label;
+                    product.Name = elevMachineType.Name;
                     product.FullDescription = elevMachineType.Description;
                 }
                 //fill in model values from the entity
                 model ??= new ElevMachineTypeModel()
                 {
-                    Label = elevMachineType.Label,
+                    Id = elevMachineType.Id,
+                    Name = elevMachineType.Name,
                     Description = elevMachineType.Description,
                     ProductId= elevMachineType.ProductId,
-                    DisableTaxCalculation = elevMachineType.DisableTaxCalculation,
-                    OddNumber= elevMachineType.OddNumber,
-                    ProductUrlAndName = elevMachineType.ProductUrlAndName,
-                    ProductDisplayOrder= elevMachineType.ProductDisplayOrder,
-                    UploadSvgFile= elevMachineType.UploadSvgFile,
-                    Width= elevMachineType.Width,
-                    Height= elevMachineType.Height,
-                    X_Position= elevMachineType.X_Position,
-                    Y_Position= elevMachineType.Y_Position,
-                    RotateX= elevMachineType.RotateX,
-                    RotateY= elevMachineType.RotateY,
-                    RotateZ= elevMachineType.RotateZ,
-                    UploadSvgFileName = elevMachineType.UploadSvgFile != null ? Path.GetFileNameWithoutExtension(_urlRecordService.GetDownloadByIdAsync(Convert.ToInt32(elevMachineType.UploadSvgFile)).Result.Filename) : "",
-                    FileId = elevMachineType.UploadSvgFile,
-                    UploadSvgFileUrl = elevMachineType.UploadSvgFile != null ? GetElevMachineTypeImageUrl(Convert.ToInt32(elevMachineType.UploadSvgFile)).Result : ""
                 };
                 // Locales are rebuilt from storage only when properties are not excluded,
                 // preserving translations the user posted.
                 if (!excludeProperties)
                 {
-                    model.Locales = await elevMachineType.ToLocalizedModelAsync(async (locale, languageId) =>
+                    model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevMachineTypeLocalizedModel>(async (locale, languageId) =>
                     {
                         // Both fallback flags are false, so each language shows only its own
-                        // stored label and description.
-                        locale.Label = await _localizationService.GetLocalizedAsync(elevMachineType, entity => entity.Label, languageId, false, false);
+                        // stored name and description.
+                        locale.Name = await _localizationService.GetLocalizedAsync(elevMachineType, entity => entity.Name, languageId, false, false);
                         locale.Description = await _localizationService.GetLocalizedAsync(elevMachineType, entity => entity.Description, languageId, false, false);
                     });
                 }

@@ -7,6 +7,8 @@ using Nop.Core.Domain.Localization;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Localization;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Services.Helpers;
 using Nop.Web.Framework.Factories;
 using Nop.Web.Framework.Models.Extensions;
@@ -18,6 +20,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories;
 /// </summary>
 public partial class ElevOperationDeviceModelFactory : IElevOperationDeviceModelFactory
 {
+    #region Fields
+
+    private readonly IElevOperationDeviceService _elevOperationDeviceService;
+    private readonly ILocalizationService _localizationService;
+    private readonly ILocalizedModelFactory _localizedModelFactory;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevOperationDeviceModelFactory(IElevOperationDeviceService elevOperationDeviceService,
+                                           ILocalizationService localizationService,
+                                           ILocalizedModelFactory localizedModelFactory)
+    {
+        _elevOperationDeviceService = elevOperationDeviceService;
+        _localizationService = localizationService;
+        _localizedModelFactory = localizedModelFactory;
+    }
+
+    #endregion
+
     #region Methods
 
     /// <summary>
@@ -50,7 +73,7 @@ public partial class ElevOperationDeviceModelFactory : IElevOperationDeviceModel
             throw new ArgumentNullException(nameof(searchModel));
 
         //get elevOperationDevices
-        var elevOperationDevicees = await _elevOperationDeviceService.SearchElevOperationDevicesAsync(searchModel.SearchOperation, searchModel.Page - 1, searchModel.PageSize);
+        var elevOperationDevicees = await _elevOperationDeviceService.GetAllElevOperationDevicesAsync(0, searchModel.SearchOperation, searchModel.Page - 1, searchModel.PageSize);
 
         //prepare grid model
         var model = new ElevOperationDeviceListModel().PrepareToGrid(searchModel, elevOperationDevicees, () =>
@@ -84,11 +107,10 @@ public partial class ElevOperationDeviceModelFactory : IElevOperationDeviceModel
             //fill in model values from the entity
             if (model == null)
             {
-                // Id and Active are set again after mapping, so they always match the entity even
-                // if the mapping skips them.
+                // Id is set again after mapping, so it always matches the entity even if the
+                // mapping skips it.
                 model = elevOperationDevice.ToModel<ElevOperationDeviceModel>();
                 model.Id = elevOperationDevice.Id;
-                model.Active = elevOperationDevice.Active;
             
             }
 
@@ -96,9 +118,11 @@ public partial class ElevOperationDeviceModelFactory : IElevOperationDeviceModel
             Func<ElevOperationDeviceLocalizedModel, int, Task> localizedModelConfiguration = async (locale, languageId) =>
             {
                 // The last two false flags turn off the fallback to the default language and the
-                // fallback to the entity value, so an untranslated Address stays empty for that
+                // fallback to the entity value, so an untranslated Name stays empty for that
                 // language.
-                locale.Address = await _localizationService.GetLocalizedAsync(elevOperationDevice, entity => entity.Address
+                locale.Name = await _localizationService.GetLocalizedAsync(elevOperationDevice, entity => entity.Name
+                    , languageId, false, false);
+                locale.FullDescription = await _localizationService.GetLocalizedAsync(elevOperationDevice, entity => entity.FullDescription
                     , languageId, false, false);
             };
 

@@ -7,9 +7,11 @@ using Nop.Core.Domain.Localization;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Services.Helpers;
 using Nop.Web.Framework.Factories;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Services.Localization;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories;
 
@@ -18,6 +20,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories;
 /// </summary>
 public partial class ElevOperationMethodModelFactory : IElevOperationMethodModelFactory
 {
+    #region Fields
+
+    private readonly IElevOperationMethodService _elevOperationMethodService;
+    private readonly ILocalizationService _localizationService;
+    private readonly ILocalizedModelFactory _localizedModelFactory;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevOperationMethodModelFactory(IElevOperationMethodService elevOperationMethodService,
+                                           ILocalizationService localizationService,
+                                           ILocalizedModelFactory localizedModelFactory)
+    {
+        _elevOperationMethodService = elevOperationMethodService;
+        _localizationService = localizationService;
+        _localizedModelFactory = localizedModelFactory;
+    }
+
+    #endregion
+
     #region Methods
 
     /// <summary>
@@ -50,8 +73,8 @@ public partial class ElevOperationMethodModelFactory : IElevOperationMethodModel
             throw new ArgumentNullException(nameof(searchModel));
 
         //get elevOperationMethodes
-        var elevOperationMethodes = await _elevOperationMethodService.SearchElevOperationMethodesAsync(
-            operationName: searchModel.SearchOperation,
+        var elevOperationMethodes = await _elevOperationMethodService.GetAllElevOperationMethodsAsync(
+            searchText: searchModel.SearchOperation,
             pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
         //prepare grid model
@@ -89,9 +112,11 @@ public partial class ElevOperationMethodModelFactory : IElevOperationMethodModel
             //define localized model configuration action
             Func<ElevOperationMethodLocalizedModel, int, Task> localizedModelConfiguration = async (locale, languageId) =>
             {
-                // Fallbacks are turned off, so each language shows only its own stored Address, or
+                // Fallbacks are turned off, so each language shows only its own stored Name, or
                 // an empty one.
-                locale.Address = await _localizationService.GetLocalizedAsync(elevOperationMethod, entity => entity.Address
+                locale.Name = await _localizationService.GetLocalizedAsync(elevOperationMethod, entity => entity.Name
+                    , languageId, false, false);
+                locale.FullDescription = await _localizationService.GetLocalizedAsync(elevOperationMethod, entity => entity.FullDescription
                     , languageId, false, false);
             };
 

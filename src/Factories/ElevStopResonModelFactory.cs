@@ -3,6 +3,9 @@ using System.Threading.Tasks;
 using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Localization;
+using Nop.Web.Framework.Factories;
 using Nop.Services.Security;
 using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Framework.Models.Extensions;
@@ -14,6 +17,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevStopResonModelFactory : IElevStopResonModelFactory
     {
+        #region Fields
+
+        private readonly IElevStopResonService _elevStopResonService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevStopResonModelFactory(IElevStopResonService elevStopResonService,
+                                         ILocalizationService localizationService,
+                                         ILocalizedModelFactory localizedModelFactory)
+        {
+            _elevStopResonService = elevStopResonService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+        }
+
+        #endregion
+
         #region Methods
         /// <summary>
         /// Prepare elev stop reson search model
@@ -72,12 +96,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
             //prepare localized models
             if (!excludeProperties)
-                model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(async (locale, languageId) =>
+                model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevStopResonLocalizedModel>(async (locale, languageId) =>
                 {
                     // A new reason has no entity, so its localized names stay empty for every
                     // language. Names are read per language without falling back to the default.
-                    if (elevStopReson != null)
-                        locale.Name = await _localizationService.GetLocalizedAsync(elevStopReson, entity => entity.name, languageId, false, false);
+                    if (elevStopReson == null)
+                        return;
+                    locale.Name = await _localizationService.GetLocalizedAsync(elevStopReson, entity => entity.Name, languageId, false, false);
+                    locale.FullDesription = await _localizationService.GetLocalizedAsync(elevStopReson, entity => entity.FullDesription, languageId, false, false);
                 });
 
             return model;

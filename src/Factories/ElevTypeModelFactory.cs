@@ -1,6 +1,9 @@
 using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Framework.Factories;
 using Nop.Services.Localization;
 using Nop.Services.Media;
 using Nop.Services.Seo;
@@ -17,6 +20,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevTypeModelFactory : IElevTypeModelFactory
     {
+        #region Fields
+
+        private readonly IElevTypeService _elevTypeService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevTypeModelFactory(IElevTypeService elevTypeService,
+                                    ILocalizationService localizationService,
+                                    ILocalizedModelFactory localizedModelFactory)
+        {
+            _elevTypeService = elevTypeService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>
@@ -40,7 +64,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         public virtual async Task<ElevTypeListModel> PrepareElevTypeListModelAsync(ElevTypeSearchModel searchModel)
         {
             //get ElevTypees
-            var elevTypees = await _elevStopTypeService.GetAllElevTypeAsync();
+            var elevTypees = await _elevTypeService.GetAllElevTypesAsync(pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
             //prepare list model
             var model = new ElevTypeListModel().PrepareToGrid(searchModel, elevTypees, () =>
@@ -80,6 +104,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     // Only the stored translation for that language is read, with no fallback to
                     // the default name, so fields with no translation stay empty.
                     locale.Name = await _localizationService.GetLocalizedAsync(elevType, entity => entity.Name, languageId, false, false);
+                    locale.FullDescription = await _localizationService.GetLocalizedAsync(elevType, entity => entity.FullDescription, languageId, false, false);
                 };
             }
 

@@ -30,5 +30,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         /// <param name="address">elevCorporation</param>
         /// <returns>elevCorporation model</returns>
         Task<ElevCorporationModel> PrepareElevCorporationModelAsync(ElevCorporationModel model, elev_corporation address, bool excludeProperties = false);
+
+        /// <summary>
+        /// Copy the posted corporation model's values onto the corporation
+        /// </summary>
+        Task<elev_corporation> PopulateModelAsync(elev_corporation elevCorporation, ElevCorporationModel model);
     }
 }

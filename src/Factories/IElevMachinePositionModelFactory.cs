@@ -29,4 +29,14 @@ public interface IElevMachinePositionModelFactory
     /// <param name="excludeProperties">exclude properties</param>
     /// <returns>ElevMachinePosition model</returns>
     Task<ElevMachinePositionModel> PrepareElevMachinePositionModelAsync(ElevMachinePositionModel model, elev_machine_position address, bool excludeProperties = false);
+
+    /// <summary>
+    /// Insert a machine position made from the posted model
+    /// </summary>
+    Task<elev_machine_position> InsertElevMachinePositionModelAsync(ElevMachinePositionModel model);
+
+    /// <summary>
+    /// Update a machine position with the posted model's values
+    /// </summary>
+    Task<elev_machine_position> UpdateElevMachinePositionAsync(elev_machine_position elevMachinePosition, ElevMachinePositionModel model);
 }

@@ -94,6 +94,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
 
             services.AddScoped<IElevAdminModelFactory, ElevAdminModelFactory>();
             services.AddScoped<IElevBankModelFactory, ElevBankModelFactory>();
+            // I5: lookup lists (build type, machine position, machine room site, machine type, operation device, operation method, finishing, elevator type, stop reason, corporation)
+            services.AddScoped<IElevBuildTypeModelFactory, ElevBuildTypeModelFactory>();
+            services.AddScoped<IElevMachinePositionModelFactory, ElevMachinePositionModelFactory>();
+            services.AddScoped<IElevMachineRoomSiteModelFactory, ElevMachineRoomSiteModelFactory>();
+            services.AddScoped<IElevMachineTypeModelFactory, ElevMachineTypeModelFactory>();
+            services.AddScoped<IElevOperationDeviceModelFactory, ElevOperationDeviceModelFactory>();
+            services.AddScoped<IElevOperationMethodModelFactory, ElevOperationMethodModelFactory>();
+            services.AddScoped<IElevFinishingModelFactory, ElevFinishingModelFactory>();
+            services.AddScoped<IElevTypeModelFactory, ElevTypeModelFactory>();
+            services.AddScoped<IElevStopResonModelFactory, ElevStopResonModelFactory>();
+            services.AddScoped<IElevCorporationModelFactory, ElevCorporationModelFactory>();
         }
 
         /// <summary>

@@ -50,10 +50,12 @@ public class ElevMachinePositionService : IElevMachinePositionService
     /// <param name="pageSize">The page size</param>
     public virtual async Task<IPagedList<elev_machine_position>> GetAllElevMachinePositionsAsync(int customerId = 0, string searchText = null, int pageIndex = 0, int pageSize = int.MaxValue)
     {
-        // Takes all rows with no filter and no sort, so page contents depend on the order the
-        // database returns.
+        // Takes the rows whose name holds the search text (all rows without one), with no sort, so
+        // page contents depend on the order the database returns.
         var query = from emtp in _elevMachinePositionRepository.Table
             select emtp;
+        if (!string.IsNullOrEmpty(searchText))
+            query = query.Where(emtp => emtp.Name.Contains(searchText));
 
         // Page index is zero-based: pageIndex 1 with pageSize 25 skips 25 rows and returns rows 26
         // to 50. With the default int.MaxValue page size everything comes back in one page.

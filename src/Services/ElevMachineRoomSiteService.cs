@@ -61,10 +61,12 @@ public class ElevMachineRoomSiteService : IElevMachineRoomSiteService
     /// <param name="pageSize">The page size</param>
     public virtual async Task<IPagedList<elev_machine_room_site>> GetAllElevMachineRoomSitesAsync(int customerId = 0, string searchText = null, int pageIndex = 0, int pageSize = int.MaxValue)
     {
-        // Every site row is selected with no filter and no ordering, so paging follows the
-        // database's row order.
+        // The site rows whose name holds the search text (all rows without one) are selected with
+        // no ordering, so paging follows the database's row order.
         var query = from mrs in _elevMachineRoomSiteRepository.Table
             select mrs;
+        if (!string.IsNullOrEmpty(searchText))
+            query = query.Where(mrs => mrs.Name.Contains(searchText));
 
         // Page index is zero-based: pageIndex 3 with pageSize 10 skips 30 rows and returns rows 31
         // to 40. The int.MaxValue default returns the full table as a single page.

@@ -48,9 +48,12 @@ public class ElevMachineTypeService : IElevMachineTypeService
     /// <param name="pageSize">The page size</param>
     public virtual async Task<IPagedList<elev_machine_type>> GetAllElevMachineTypesAsync(string searchText = null, int pageIndex = 0, int pageSize = int.MaxValue)
     {
-        // Reads all rows unfiltered and unsorted, so page membership depends on database order.
+        // Reads the rows whose name holds the search text (all rows without one) unsorted, so page
+        // membership depends on database order.
         var query = from emt in _elevMachineTypeRepository.Table
             select emt;
+        if (!string.IsNullOrEmpty(searchText))
+            query = query.Where(emt => emt.Name.Contains(searchText));
         
         // Page index is zero-based: pageIndex 0 with pageSize 50 returns the first 50 rows. The
         // int.MaxValue default returns all rows in one page.

@@ -11,6 +11,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
     public record ElevBuildTypeModel : BaseNopEntityModel, ILocalizedModel<ElevBuildTypeLocalizedModel>
     {
         #region Ctor
+
+        public ElevBuildTypeModel()
+        {
+            Locales = new List<ElevBuildTypeLocalizedModel>();
+        }
+
         #endregion
 
         #region Properties

@@ -10,6 +10,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
     /// </summary>
     public partial record ElevCorporationModel : BaseNopEntityModel, ILocalizedModel<ElevCorporationLocalizedModel>
     {        
+        #region Ctor
+
+        public ElevCorporationModel()
+        {
+            Locales = new List<ElevCorporationLocalizedModel>();
+        }
+
+        #endregion
+
         #region Properties
         /// <summary>
         /// Name in the default language; per-language names live in Locales.
@@ -35,6 +44,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         /// together.
         /// </summary>
         public string CustomerName { get; set; }
+
+        public string CustomerEmail { get; set; }
 
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.TaxNumber")]
         public string TaxNumber { get; set; }

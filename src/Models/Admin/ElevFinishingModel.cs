@@ -10,6 +10,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
     /// </summary>
     public record ElevFinishingModel : BaseNopEntityModel, ILocalizedModel<ElevFinishingLocalizedModel>
     {
+        #region Ctor
+
+        public ElevFinishingModel()
+        {
+            Locales = new List<ElevFinishingLocalizedModel>();
+        }
+
+        #endregion
+
         #region Properties
 
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Name")]

@@ -1,4 +1,5 @@
 using Nop.Web.Framework.Models;
+using Nop.Web.Framework.Mvc.ModelBinding;
 
 namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
 {
@@ -7,5 +8,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
     /// </summary>
     public record ElevFinishingSearchModel : BaseSearchModel
     {
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Name")]
+        public string SearchElevFinishingName { get; set; }
     }
 }

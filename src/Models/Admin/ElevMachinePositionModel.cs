@@ -6,6 +6,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
 {
     public partial record ElevMachinePositionModel : BaseNopEntityModel, ILocalizedModel<ElevMachinePositionLocalizedModel>
     {
+        public ElevMachinePositionModel()
+        {
+            Locales = new List<ElevMachinePositionLocalizedModel>();
+        }
+
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Name")]
         public string Name { get; set; }
 

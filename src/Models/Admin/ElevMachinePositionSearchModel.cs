@@ -5,5 +5,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
 {
     public partial record ElevMachinePositionSearchModel : BaseSearchModel
     {
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Name")]
+        public string SearchLabelName { get; set; }
     }
 }

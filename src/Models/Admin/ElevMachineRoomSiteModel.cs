@@ -6,6 +6,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
 {
     public partial record ElevMachineRoomSiteModel : BaseNopEntityModel, ILocalizedModel<ElevMachineRoomSiteLocalizedModel>
     {
+        public ElevMachineRoomSiteModel()
+        {
+            Locales = new List<ElevMachineRoomSiteLocalizedModel>();
+        }
+
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Name")]
         public string Name { get; set; }
 

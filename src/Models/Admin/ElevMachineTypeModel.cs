@@ -9,6 +9,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin;
 /// </summary>
 public record ElevMachineTypeModel : BaseNopEntityModel, ILocalizedModel<ElevMachineTypeLocalizedModel>
 {
+    #region Ctor
+
+    public ElevMachineTypeModel()
+    {
+        Locales = new List<ElevMachineTypeLocalizedModel>();
+    }
+
+    #endregion
+
     #region Properties
 
     /// <summary>

@@ -9,6 +9,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin;
 /// </summary>
 public partial record ElevOperationDeviceModel : BaseNopEntityModel, ILocalizedModel<ElevOperationDeviceLocalizedModel>
 {
+    #region Ctor
+
+    public ElevOperationDeviceModel()
+    {
+        Locales = new List<ElevOperationDeviceLocalizedModel>();
+    }
+
+    #endregion
+
     #region Properties
 
     /// <summary>

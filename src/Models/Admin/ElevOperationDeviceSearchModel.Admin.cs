@@ -1,4 +1,5 @@
 using Nop.Web.Framework.Models;
+using Nop.Web.Framework.Mvc.ModelBinding;
 
 namespace Nop.Plugin.FenriNia.Eevator.Models.Admin;
 
@@ -7,4 +8,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin;
 /// </summary>
 public partial record ElevOperationDeviceSearchModel : BaseSearchModel
 {
+    [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Name")]
+    public string SearchOperation { get; set; }
 }

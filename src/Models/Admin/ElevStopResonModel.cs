@@ -9,6 +9,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
     /// </summary>
     public record ElevStopResonModel : BaseNopEntityModel, ILocalizedModel<ElevStopResonLocalizedModel>
     {
+        #region Ctor
+
+        public ElevStopResonModel()
+        {
+            Locales = new List<ElevStopResonLocalizedModel>();
+        }
+
+        #endregion
+
         #region Properties
         
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Name")]

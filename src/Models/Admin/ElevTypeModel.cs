@@ -5,6 +5,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin;
 
 public partial record ElevTypeModel : BaseNopEntityModel, ILocalizedModel<ElevTypeLocalizedModel>
 {
+    #region Ctor
+
+    public ElevTypeModel()
+    {
+        Locales = new List<ElevTypeLocalizedModel>();
+    }
+
+    #endregion
+
     #region Properties
 
     [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Name")]
