@@ -92,20 +92,11 @@ namespace Nop.Web.Areas.Admin.Factories
 {
     public partial interface IBaseAdminModelFactory
     {
-        Task PrepareVendorsAsync(IList<SelectListItem> items, bool withSpecialDefaultItem = true, string defaultItemText = null);
-
         Task PrepareProductTypesAsync(IList<SelectListItem> items, bool withSpecialDefaultItem = true, string defaultItemText = null);
     }
 
     public partial class BaseAdminModelFactory
     {
-        public async Task PrepareVendorsAsync(IList<SelectListItem> items, bool withSpecialDefaultItem = true, string defaultItemText = null)
-        {
-            foreach (var vendor in await EngineContext.Current.Resolve<IRepository<Vendor>>().GetAllAsync(q => q.OrderBy(v => v.Name)))
-                items.Add(new SelectListItem { Value = vendor.Id.ToString(), Text = vendor.Name });
-            await PrepareDefaultItemAsync(items, withSpecialDefaultItem, defaultItemText);
-        }
-
         public async Task PrepareProductTypesAsync(IList<SelectListItem> items, bool withSpecialDefaultItem = true, string defaultItemText = null)
         {
             foreach (var type in Enum.GetValues<ProductType>())
@@ -129,14 +120,6 @@ namespace Nop.Web.Framework.Controllers
     public abstract partial class BaseController
     {
         /// <summary>Keeps the posted "selected-tab-name" for the next request, as the host's edit pages do.</summary>
-        protected virtual Task SaveSelectedTabNameAsync(string tabName = "", bool persistForTheNextRequest = true)
-        {
-            if (string.IsNullOrEmpty(tabName) && Request.HasFormContentType)
-                tabName = Request.Form["selected-tab-name"];
-            if (!string.IsNullOrEmpty(tabName) && persistForTheNextRequest)
-                TempData["nop.selected-tab-name"] = tabName;
-            return Task.CompletedTask;
-        }
     }
 }
 
