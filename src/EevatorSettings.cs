@@ -20,5 +20,15 @@ namespace Nop.Plugin.FenriNia.Eevator
         public bool MaintenanceContractAutomaticNumbering { get; set; }
 
         public string MaintenanceContractStartNumber { get; set; }
+
+        /// <summary>
+        /// Catalog category of the guides offered in the guides and hooks product popup
+        /// </summary>
+        public int ElevGenGuides { get; set; }
+
+        /// <summary>
+        /// Catalog category of the hooks offered in the guides and hooks product popup
+        /// </summary>
+        public int ElevGenHook { get; set; }
     }
 }

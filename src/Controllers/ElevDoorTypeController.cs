@@ -1,4 +1,3 @@
-using DevExpress.XtraReports.UI;
 using Microsoft.AspNetCore.Mvc;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Factories;
@@ -24,6 +23,42 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevDoorTypeController : Nop.Web.Areas.Admin.Controllers.BaseAdminController
     {       
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevDoorTypeService _elevDoorTypeService;
+        private readonly IElevDoorTypeModelFactory _elevatorModelFactory;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IProductService _productService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevDoorTypeController(ICustomerActivityService customerActivityService,
+            IElevDoorTypeService elevDoorTypeService,
+            IElevDoorTypeModelFactory elevatorModelFactory,
+            ILocalizationService localizationService,
+            ILocalizedEntityService localizedEntityService,
+            INotificationService notificationService,
+            IPermissionService permissionService,
+            IProductService productService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevDoorTypeService = elevDoorTypeService;
+            _elevatorModelFactory = elevatorModelFactory;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _productService = productService;
+        }
+
+        #endregion
+
         #region Utilities
         /// <summary>
         /// Writes one localized name per entry in model.Locales; only the name field is localized,
@@ -33,7 +68,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             foreach (var locale in model.Locales)
             {
-                await _localizedEntityService.SaveLocalizedValueAsync(elevDoorType, x => x.name, locale.Name, locale.LanguageId);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevDoorType, x => x.Name, locale.Name, locale.LanguageId);
             }
         }
 
@@ -42,12 +77,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         #region Methods
         public virtual async Task<IActionResult> List()
         {
-            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
             var model = await _elevatorModelFactory.PrepareElevDoorTypeSearchModelAsync(new ElevDoorTypeSearchModel());
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevDoorType/List.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevDoorType/List.cshtml", model);
         }
 
         /// <summary>
@@ -56,7 +91,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> List(ElevDoorTypeSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
@@ -67,13 +102,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
             var model = await _elevatorModelFactory.PrepareElevDoorTypeModelAsync(new ElevDoorTypeModel(), null);
 
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevDoorType/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevDoorType/Create.cshtml", model);
         } 
 
         /// <summary>
@@ -84,48 +119,45 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevDoorTypeModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             if (ModelState.IsValid)
             {
                 var elevDoorType = new elev_door_type
                 {
-                    name = model.Name,
-                    desc = model.Description,
-                    created_on = DateTime.UtcNow,
-                    is_editable = model.IsEditable,
-                    is_active = model.IsActive,
-                    is_in_stock = model.IsInStock,
-                    world = model.World,
-                    is_special_project = model.IsSpecialProject
+                    Name = model.Name,
+                    FullDescription = model.FullDescription
                 };
 
                 await _elevDoorTypeService.InsertElevDoorTypeAsync(elevDoorType);
 
+                //locales
+                await UpdateAttributeLocalesAsync(elevDoorType, model);
+
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevDoorType",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevDoorType"), elevDoorType.name), elevDoorType);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevDoorType"), elevDoorType.Name), elevDoorType);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Elev.DoorType.Added"));
 
                 if (!continueEditing)
                     return RedirectToAction("List");
 
-                // elev_door_type_id is filled in by the insert above, so it must run before this
+                // Id is filled in by the insert above, so it must run before this
                 // redirect.
-                return RedirectToAction("Edit", new { id = elevDoorType.elev_door_type_id });
+                return RedirectToAction("Edit", new { id = elevDoorType.Id });
             }
 
             //prepare model
             model = await _elevatorModelFactory.PrepareElevDoorTypeModelAsync(model, null, true);
 
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevDoorType/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevDoorType/Create.cshtml", model);
         }
 
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a door type with the specified id
@@ -136,7 +168,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevatorModelFactory.PrepareElevDoorTypeModelAsync(null, elevDoorType);
 
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevDoorType/Edit.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevDoorType/Edit.cshtml", model);
         }
 
         [HttpPost]
@@ -144,7 +176,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevDoorTypeModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a door type with the specified id
@@ -154,20 +186,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             if (ModelState.IsValid)
             {
-                // Only these fields are copied; created_on keeps the value set on create.
-                elevDoorType.name = model.Name;
-                elevDoorType.desc = model.Description;
-                elevDoorType.is_editable = model.IsEditable;
-                elevDoorType.is_active = model.IsActive;
-                elevDoorType.is_in_stock = model.IsInStock;
-                elevDoorType.world = model.World;
-                elevDoorType.is_special_project = model.IsSpecialProject;
+                // Only these fields are copied.
+                elevDoorType.Name = model.Name;
+                elevDoorType.FullDescription = model.FullDescription;
 
                 await _elevDoorTypeService.UpdateElevDoorTypeAsync(elevDoorType);
 
+                //locales
+                await UpdateAttributeLocalesAsync(elevDoorType, model);
+
                 //activity log
                 await _customerActivityService.InsertActivityAsync("Edit ElevDoorType",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevDoorType"), elevDoorType.name), elevDoorType);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevDoorType"), elevDoorType.Name), elevDoorType);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Elev.DoorType.Updated"));
 
@@ -175,20 +205,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 if (!continueEditing)
                     return RedirectToAction("List");
 
-                return RedirectToAction("Edit", new { id = elevDoorType.elev_door_type_id});
+                return RedirectToAction("Edit", new { id = elevDoorType.Id});
             }
 
             //prepare model
             model = await _elevatorModelFactory.PrepareElevDoorTypeModelAsync(model, elevDoorType, true);
 
             //if we got this far, something failed, redisplay form
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevDoorType/Edit.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevDoorType/Edit.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a door type with the specified id
@@ -202,7 +232,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteAttribute",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevDoorType"), elevDoorType.name), elevDoorType);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevDoorType"), elevDoorType.Name), elevDoorType);
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Elev.DoorType.Deleted"));
 
@@ -212,7 +242,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ProductList(ElevDoorTypeProductSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return await AccessDeniedDataTablesJson();
 
             //try to get a door type with the specified id
@@ -228,18 +258,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ProductUpdate(ProductElevDoorTypeModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a product door type with the specified id
-            var productElevdoorType = await _dbContext.WWW_ELEV_PRODUCT_DOOR_TYPE
-                .Where(x=>x.www_elev_product_door_type_id == model.Id)
-                .FirstOrDefaultAsync()
+            var productElevdoorType = await _elevDoorTypeService.GetProductElevDoorTypeByIdAsync(model.Id)
                 ?? throw new ArgumentException("No product ElevDoorType found with the specified id");
 
-            // The link row is saved as loaded; no value from the posted model is copied onto it,
-            // and only its id is used.
-            await _elevDoorTypeService.UpdateElevDoorTypeOptionAsync(productElevdoorType);
+            // Only the display order is taken from the posted row.
+            productElevdoorType.DisplayOrder = model.DisplayOrder;
+            await _elevDoorTypeService.UpdateProductElevDoorTypeAsync(productElevdoorType);
 
             return new NullJsonResult();
         }
@@ -247,18 +275,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ProductDelete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a product door type with the specified id
-            var specificationAttributeOption = await _dbContext.WWW_ELEV_PRODUCT_DOOR_TYPE
-                .Where(x => x.www_elev_product_door_type_id == id)
-                .FirstOrDefaultAsync()
+            var specificationAttributeOption = await _elevDoorTypeService.GetProductElevDoorTypeByIdAsync(id)
                 ?? throw new ArgumentException("No product ElevDoorType found with the specified id");
 
-            // The service looks the row up again by id and returns quietly if it is gone; the
-            // lookup above is what throws on an unknown id.
-            await _elevDoorTypeService.DeleteElevDoorTypeOptionAsync(specificationAttributeOption.www_elev_product_door_type_id);
+            await _elevDoorTypeService.DeleteProductElevDoorTypeAsync(specificationAttributeOption);
 
             return new NullJsonResult();
         }
@@ -268,24 +292,24 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         public virtual async Task<IActionResult> ProductAddPopup(int elevDoorTypeId)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _elevatorModelFactory.PrepareAddProductSearchModelAsync(new AddProductSearchModel());
+            var model = await _elevatorModelFactory.PrepareAddProductToElevDoorTypeSearchModelAsync(new AddProductSearchModel());
 
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevDoorType/ProductAddPopup.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevDoorType/ProductAddPopup.cshtml", model);
         }
 
 
         [HttpPost]
         public virtual async Task<IActionResult> ProductAddPopupList(AddProductSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
-            var model = await _elevatorModelFactory.PrepareAddProductListModelAsync(searchModel, searchModel.ElevDoorTypeId);
+            var model = await _elevatorModelFactory.PrepareAddProductToElevDoorTypeListModelAsync(searchModel);
 
             return Json(model);
         }
@@ -294,19 +318,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save")]
         public virtual async Task<IActionResult> ProductAddPopup(AddProductModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevDoorTypePermissionProvider.ManageElevDoorType))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
-            // Candidate products come from the stored procedure pd_GetElevFilteredProducts,
-            // filtered by this door type id, not from any selection posted by the popup.
-            var products = await _dbContext.FromSqlRawAsync<Core.Domain.Catalog.Product>("pd_GetElevFilteredProducts @ElevDoorTypeId={0}", model.ElevDoorTypeId);
+            // Candidate products are the ones selected in the popup.
+            var products = await _productService.GetProductsByIdsAsync(model.SelectedProductIds.ToArray());
             // Loaded once, before the loop, so links inserted inside the loop are not in this
             // list; a product returned twice by the procedure would be linked twice.
-            var existingElevDoorTypeProducts = await _elevDoorTypeService.GetElevDoorTypeOptionsAsync(model.ElevDoorTypeId);
+            var existingElevDoorTypeProducts = await _elevDoorTypeService.GetProductElevDoorTypesByElevDoorTypeIdAsync(model.ElevDoorTypeId);
             foreach (var product in products)
             {
                 var existingElevDoorTypeProduct = existingElevDoorTypeProducts
-                    .FirstOrDefault(x => x.product_id == product.Id);
+                    .FirstOrDefault(x => x.ProductId == product.Id);
 
                 // Skips products already linked to this door type, so a repeated save adds only
                 // the missing links.
@@ -314,20 +337,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 {
                     var productElevDoorType = new elev_product_door_type
                     {
-                        product_id = product.Id,
-                        elev_door_type_id = model.ElevDoorTypeId
+                        ProductId = product.Id,
+                        ElevDoorTypeId = model.ElevDoorTypeId
                        };
 
                     // Each insert saves on its own, so a failure partway leaves the earlier links
                     // in place.
-                    await _elevDoorTypeService.InsertElevDoorTypeOptionAsync(productElevDoorType);
+                    await _elevDoorTypeService.InsertProductElevDoorTypeAsync(productElevDoorType);
                 }
             }
             // The popup view reads this flag to refresh the page that opened it; it is returned
             // with an empty search model.
             ViewBag.RefreshPage = true;
 
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevDoorType/ProductAddPopup.cshtml", new AddProductSearchModel());
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevDoorType/ProductAddPopup.cshtml", new AddProductSearchModel());
         }
         #endregion
     }

@@ -15,6 +15,10 @@ using Nop.Services.Messages;
 using Nop.Services.Security;
 using Nop.Web.Areas.Admin.Controllers;
 using Nop.Web.Areas.Admin.Models.Catalog;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Framework.Mvc;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Web.Framework;
 using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc.Filters;
@@ -26,6 +30,42 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers;
 /// </summary>
 public partial class ElevGenCabinController : BaseAdminController
 {
+    #region Fields
+
+    private readonly ICustomerActivityService _customerActivityService;
+    private readonly IElevGenCabinModelFactory _elevGenCabinModelFactory;
+    private readonly IElevGenCabinService _elevGenCabinService;
+    private readonly ILocalizationService _localizationService;
+    private readonly ILocalizedEntityService _localizedEntityService;
+    private readonly INotificationService _notificationService;
+    private readonly IPermissionService _permissionService;
+    private readonly IProductService _productService;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevGenCabinController(ICustomerActivityService customerActivityService,
+                                  IElevGenCabinModelFactory elevGenCabinModelFactory,
+                                  IElevGenCabinService elevGenCabinService,
+                                  ILocalizationService localizationService,
+                                  ILocalizedEntityService localizedEntityService,
+                                  INotificationService notificationService,
+                                  IPermissionService permissionService,
+                                  IProductService productService)
+    {
+        _customerActivityService = customerActivityService;
+        _elevGenCabinModelFactory = elevGenCabinModelFactory;
+        _elevGenCabinService = elevGenCabinService;
+        _localizationService = localizationService;
+        _localizedEntityService = localizedEntityService;
+        _notificationService = notificationService;
+        _permissionService = permissionService;
+        _productService = productService;
+    }
+
+    #endregion
+
     #region Utilities
 
     /// <summary>
@@ -64,7 +104,7 @@ public partial class ElevGenCabinController : BaseAdminController
         //prepare model
         var model = await _elevGenCabinModelFactory.PrepareElevGenCabinSearchModelAsync(new ElevGenCabinSearchModel());
 
-        return View("~/Plugins/Eevator/Views/ElevGenCabin/List.cshtml", model);
+        return View("~/Plugins/FenriNia.Eevator/Views/ElevGenCabin/List.cshtml", model);
     }
 
     [HttpPost]
@@ -88,7 +128,7 @@ public partial class ElevGenCabinController : BaseAdminController
 
         //prepare model
         var model = await _elevGenCabinModelFactory.PrepareElevGenCabinModelAsync(new ElevGenCabinModel(), null);
-        return View("~/Plugins/Eevator/Views/ElevGenCabin/Create.cshtml", model);
+        return View("~/Plugins/FenriNia.Eevator/Views/ElevGenCabin/Create.cshtml", model);
     }
 
     /// <summary>
@@ -109,7 +149,10 @@ public partial class ElevGenCabinController : BaseAdminController
             
             // The insert must come first, because the activity log and the Edit redirect both use
             // the Id assigned here.
-            await _elevGenCabinService.InsertAsync(elevGenCabin);
+            await _elevGenCabinService.InsertElevGenCabinAsync(elevGenCabin);
+
+            //locales
+            await UpdateAttributeLocalesAsync(elevGenCabin, model);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("AddNewElevGenCabin",
@@ -127,7 +170,7 @@ public partial class ElevGenCabinController : BaseAdminController
         //prepare model
         model = await _elevGenCabinModelFactory.PrepareElevGenCabinModelAsync(model, null, true);
 
-        return View("~/Plugins/Eevator/Views/ElevGenCabin/Create.cshtml", model);
+        return View("~/Plugins/FenriNia.Eevator/Views/ElevGenCabin/Create.cshtml", model);
     }
 
     public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
@@ -136,7 +179,7 @@ public partial class ElevGenCabinController : BaseAdminController
             return AccessDeniedView();
 
         //try to get an elevGenCabin with the specified id
-        var elevGenCabin = await _elevGenCabinService.GetByIdAsync(id);
+        var elevGenCabin = await _elevGenCabinService.GetElevGenCabinByIdAsync(id);
         // An unknown id sends the user back to the list instead of showing an error page.
         if (elevGenCabin == null)
             return RedirectToAction("List");
@@ -144,7 +187,7 @@ public partial class ElevGenCabinController : BaseAdminController
         //prepare model
         var model = await _elevGenCabinModelFactory.PrepareElevGenCabinModelAsync(null, elevGenCabin);
 
-        return View("~/Plugins/Eevator/Views/ElevGenCabin/Edit.cshtml", model);
+        return View("~/Plugins/FenriNia.Eevator/Views/ElevGenCabin/Edit.cshtml", model);
     }
 
     /// <summary>
@@ -160,7 +203,7 @@ public partial class ElevGenCabinController : BaseAdminController
             return AccessDeniedView();
 
         //try to get an elevGenCabin with the specified id
-        var elevGenCabin = await _elevGenCabinService.GetByIdAsync(model.Id);
+        var elevGenCabin = await _elevGenCabinService.GetElevGenCabinByIdAsync(model.Id);
         if (elevGenCabin == null)
             return RedirectToAction("List");
 
@@ -169,7 +212,10 @@ public partial class ElevGenCabinController : BaseAdminController
             // Posted values are mapped onto the entity already loaded, so it keeps its tracked
             // identity, and properties the mapping does not touch keep their stored values.
             elevGenCabin = model.ToEntity(elevGenCabin);
-            await _elevGenCabinService.UpdateAsync(elevGenCabin);
+            await _elevGenCabinService.UpdateElevGenCabinAsync(elevGenCabin);
+
+            //locales
+            await UpdateAttributeLocalesAsync(elevGenCabin, model);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("EditElevGenCabin",
@@ -187,7 +233,7 @@ public partial class ElevGenCabinController : BaseAdminController
         //prepare model
         model = await _elevGenCabinModelFactory.PrepareElevGenCabinModelAsync(model, elevGenCabin, true);
 
-        return View("~/Plugins/Eevator/Views/ElevGenCabin/Edit.cshtml", model);
+        return View("~/Plugins/FenriNia.Eevator/Views/ElevGenCabin/Edit.cshtml", model);
     }
 
     [HttpPost]
@@ -197,14 +243,14 @@ public partial class ElevGenCabinController : BaseAdminController
             return AccessDeniedView();
 
         //try to get an elevGenCabin with the specified id
-        var elevGenCabin = await _elevGenCabinService.GetByIdAsync(id);
+        var elevGenCabin = await _elevGenCabinService.GetElevGenCabinByIdAsync(id);
         // Deleting an id that no longer exists redirects without logging or a notification.
         if (elevGenCabin == null)
             return RedirectToAction("List");
 
         // The entity is still held in memory after deletion, so its Id can still go into the
         // activity log text.
-        await _elevGenCabinService.DeleteAsync(elevGenCabin);
+        await _elevGenCabinService.DeleteElevGenCabinAsync(elevGenCabin);
 
         //activity log
         await _customerActivityService.InsertActivityAsync("DeleteElevGenCabin",
@@ -223,7 +269,7 @@ public partial class ElevGenCabinController : BaseAdminController
         //prepare model
         var model = await _elevGenCabinModelFactory.PrepareAddProductToElevGenCabinSearchModelAsync(new AddProductToElevGenCabinSearchModel());
 
-        return View("~/Plugins/Eevator/Views/ElevGenCabin/AddProductToElevGenCabin.cshtml", model);
+        return View("~/Plugins/FenriNia.Eevator/Views/ElevGenCabin/AddProductToElevGenCabin.cshtml", model);
     }
 
     public virtual async Task<IActionResult> ProductLookupAddPopup(int elevGenCabinId)
@@ -233,7 +279,7 @@ public partial class ElevGenCabinController : BaseAdminController
 
         var model = await _elevGenCabinModelFactory.PrepareAddProductToElevGenCabinSearchModelAsync(new AddProductToElevGenCabinSearchModel());
 
-        return View("~/Plugins/Eevator/Views/ElevGenCabin/AddProductToElevGenCabinLookup.cshtml", model);
+        return View("~/Plugins/FenriNia.Eevator/Views/ElevGenCabin/AddProductToElevGenCabinLookup.cshtml", model);
     }
 
     [HttpPost]
@@ -247,10 +293,12 @@ public partial class ElevGenCabinController : BaseAdminController
 
         // The lookup view reads this flag after the save button was posted.
         ViewBag.RefreshPage = true;
-        // The returned model is empty, so the cabin id reaches the lookup view only through
+        // The returned search model is empty, so the cabin id reaches the lookup view only through
         // ViewBag.
         ViewBag.elevGenCabinId = model.ElevGenCabinId;
-        return View("~/Plugins/Eevator/Views/ElevGenCabin/AddProductToElevGenCabinLookup.cshtml", new AddProductToElevGenCabinModel());
+        // The lookup view hands the picked product to the cabin form that opened it.
+        ViewBag.ProductId = selectedProducts.FirstOrDefault()?.Id;
+        return View("~/Plugins/FenriNia.Eevator/Views/ElevGenCabin/AddProductToElevGenCabinLookup.cshtml", new AddProductToElevGenCabinSearchModel());
     }
 
     [HttpPost]
@@ -290,10 +338,10 @@ public partial class ElevGenCabinController : BaseAdminController
             }
         }
 
-        // The view reads this flag after a successful save; an empty model goes back so the
+        // The view reads this flag after a successful save; an empty search model goes back so the
         // earlier selection is not shown or posted again.
         ViewBag.RefreshPage = true;
-        return View("~/Plugins/Eevator/Views/ElevGenCabin/AddProductToElevGenCabin.cshtml", new AddProductToElevGenCabinModel());
+        return View("~/Plugins/FenriNia.Eevator/Views/ElevGenCabin/AddProductToElevGenCabin.cshtml", new AddProductToElevGenCabinSearchModel());
     }
 
     [HttpPost]
@@ -302,13 +350,14 @@ public partial class ElevGenCabinController : BaseAdminController
         // Grid data request, so a denial is a DataTables JSON reply.
         if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageProducts))
             return await AccessDeniedDataTablesJson();
-        var elevGenCabin =await _elevGenCabinService.GetByIdAsync(searchModel.ElevGenCabinId);
+        var elevGenCabin =await _elevGenCabinService.GetElevGenCabinByIdAsync(searchModel.ElevGenCabinId);
         //prepare model
         var model = await _elevGenCabinModelFactory.PrepareElevGenCabinProductListModelAsync(searchModel, elevGenCabin);
 
         return Json(model);
     }
 
+    [HttpPost]
     public virtual async Task<IActionResult> ElevGenCabinProductUpdate(ElevGenCabinProductModel model)
     {
         if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageProducts))
@@ -319,6 +368,7 @@ public partial class ElevGenCabinController : BaseAdminController
         var elevGenCabinProduct = await _elevGenCabinService.GetElevGenCabinProductByIdAsync(model.Id) ??
                              throw new ArgumentException("No ElevGenCabin mapping found with the specified id");
 
+        elevGenCabinProduct.DisplayOrder = model.DisplayOrder;
         await _elevGenCabinService.UpdateElevGenCabinProductAsync(elevGenCabinProduct);
 
         // The grid only needs a JSON reply, so an empty JSON result is enough after the save.

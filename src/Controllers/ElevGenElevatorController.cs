@@ -10,18 +10,58 @@ using Nop.Services.Security;
 using Nop.Web.Areas.Admin.Controllers;
 using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc.Filters;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Nop.Services.Localization;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevGenElevatorController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevGenElevatorModelFactory _elevGenElevatorModelFactory;
+        private readonly IElevGenElevatorService _elevGenElevatorService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IProductService _productService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevGenElevatorController(ICustomerActivityService customerActivityService,
+                                         IElevGenElevatorModelFactory elevGenElevatorModelFactory,
+                                         IElevGenElevatorService elevGenElevatorService,
+                                         ILocalizationService localizationService,
+                                         ILocalizedEntityService localizedEntityService,
+                                         INotificationService notificationService,
+                                         IPermissionService permissionService,
+                                         IProductService productService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevGenElevatorModelFactory = elevGenElevatorModelFactory;
+            _elevGenElevatorService = elevGenElevatorService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _productService = productService;
+        }
+
+        #endregion
+
         #region Utilities
 
         /// <summary>
-        /// This saves one localized ElevName per entry in model.Locales, keyed by LanguageId. If
+        /// This saves one localized Name per entry in model.Locales, keyed by LanguageId. If
         /// Locales is empty, nothing is written.
         /// </summary>
         protected virtual async Task UpdateLocalesAsync(elev_gen_elevator elevGenElevator, ElevGenElevatorModel model)
@@ -29,8 +69,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             foreach (var localized in model.Locales)
             {
                 await _localizedEntityService.SaveLocalizedValueAsync(elevGenElevator,
-                    x => x.ElevName,
-                    localized.ElevName,
+                    x => x.Name,
+                    localized.Name,
                     localized.LanguageId);
             }
         }
@@ -57,7 +97,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             // The plugin's views are addressed by their full path because they sit outside the
             // default view locations.
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevGenElevator/List.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenElevator/List.cshtml", model);
         }
 
         /// <summary>
@@ -86,7 +126,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevGenElevatorModelFactory.PrepareElevGenElevatorModelAsync(new ElevGenElevatorModel(), null);
 
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevGenElevator/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenElevator/Create.cshtml", model);
         }
 
         /// <summary>
@@ -106,15 +146,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 //fill entity from model
                 var elevGenElevator = model.ToEntity<elev_gen_elevator>();
+                elevGenElevator.CreatedOnUtc = DateTime.UtcNow;
 
                 // The insert has to finish before logging and redirecting, because the activity
-                // message and the Edit redirect both read ElevElevatorId from this entity after it
+                // message and the Edit redirect both read Id from this entity after it
                 // is saved.
                 await _elevGenElevatorService.InsertElevGenElevatorAsync(elevGenElevator);
 
+                //locales
+                await UpdateLocalesAsync(elevGenElevator, model);
+
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevGenElevator",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevGenElevator"), elevGenElevator.ElevElevatorId), elevGenElevator);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevGenElevator"), elevGenElevator.Id), elevGenElevator);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.ElevatorCabins.Elevator.Added"));
 
@@ -124,14 +168,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 // The "save-continue" button reopens the new record in Edit by the id assigned on
                 // insert; plain "save" returns to the list.
-                return RedirectToAction("Edit", new { id = elevGenElevator.ElevElevatorId });
+                return RedirectToAction("Edit", new { id = elevGenElevator.Id });
             }
 
             //prepare model
             model = await _elevGenElevatorModelFactory.PrepareElevGenElevatorModelAsync(model, null, true);
 
             //if we got this far, something failed, redisplay form
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevGenElevator/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenElevator/Create.cshtml", model);
         }
 
         public virtual async Task<IActionResult> Edit(int id)
@@ -141,11 +185,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //try to get a elevGenElevator with the specified id
             var elevGenElevator = await _elevGenElevatorService.GetElevGenElevatorByIdAsync(id);
+            if (elevGenElevator == null)
+                return RedirectToAction("List");
 
             //prepare model
             var model = await _elevGenElevatorModelFactory.PrepareElevGenElevatorModelAsync(null, elevGenElevator);
 
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevGenElevator/Edit.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenElevator/Edit.cshtml", model);
         }
 
         [HttpPost]
@@ -156,7 +202,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a elevGenElevator with the specified id
-            var elevGenElevator = await _elevGenElevatorService.GetElevGenElevatorByIdAsync(model.ElevElevatorId);
+            var elevGenElevator = await _elevGenElevatorService.GetElevGenElevatorByIdAsync(model.Id);
+            if (elevGenElevator == null)
+                return RedirectToAction("List");
 
             // When validation fails, the posted model goes back to the factory with the flag set
             // to true so the form is shown again with what the user entered.
@@ -167,9 +215,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 elevGenElevator = model.ToEntity(elevGenElevator);
                 await _elevGenElevatorService.UpdateElevGenElevatorAsync(elevGenElevator);
 
+                //locales
+                await UpdateLocalesAsync(elevGenElevator, model);
+
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevGenElevator",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevGenElevator"), elevGenElevator.ElevElevatorId), elevGenElevator);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevGenElevator"), elevGenElevator.Id), elevGenElevator);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.ElevatorCabins.Elevator.Updated"));
 
@@ -178,14 +229,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 if (!continueEditing)
                     return RedirectToAction("List");
 
-                return RedirectToAction("Edit", new { id = elevGenElevator.ElevElevatorId });
+                return RedirectToAction("Edit", new { id = elevGenElevator.Id });
             }
 
             //prepare model
             model = await _elevGenElevatorModelFactory.PrepareElevGenElevatorModelAsync(model, elevGenElevator, true);
 
             //if we got this far, something failed, redisplay form
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevGenElevator/Edit.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenElevator/Edit.cshtml", model);
         }
 
         [HttpPost]
@@ -206,7 +257,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevGenElevator",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevGenElevator"), elevGenElevator.ElevElevatorId), elevGenElevator);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevGenElevator"), elevGenElevator.Id), elevGenElevator);
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.ElevatorCabins.Elevator.Deleted"));
 
@@ -226,7 +277,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             // popup view renders it.
             model.ElevGenSearch = true;
 
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevGenElevator/ProductLookupAddPopup.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenElevator/ProductLookupAddPopup.cshtml", model);
         }
 
         [HttpPost]
@@ -240,10 +291,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             var selectedProducts = await _productService.GetProductsByIdsAsync(model.SelectedProductIds.ToArray());
             if (selectedProducts != null)
             {
-                return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevGenElevator/ProductLookupAddPopup.cshtml");
+                // The popup hands the picked product to the elevator form that opened it.
+                ViewBag.RefreshPage = true;
+                ViewBag.ProductId = selectedProducts.FirstOrDefault()?.Id;
+                return View("~/Plugins/FenriNia.Eevator/Views/ElevGenElevator/ProductLookupAddPopup.cshtml");
             }
 
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevGenElevator/ProductLookupAddPopup.cshtml", new AddProductSearchModel());
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenElevator/ProductLookupAddPopup.cshtml", new AddProductSearchModel());
         }
 
         #endregion

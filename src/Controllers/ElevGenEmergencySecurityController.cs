@@ -20,11 +20,49 @@ using Nop.Web.Framework.Mvc;
 using Nop.Web.Framework.Mvc.Filters;
 using Nop.Web.Framework.Extensions;
 using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevGenEmergencySecurityController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevGenEmergencySecurityModelFactory _elevGenEmergencySecurityModelFactory;
+        private readonly IElevGenEmergencySecurityService _elevGenEmergencySecurityService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IProductService _productService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevGenEmergencySecurityController(ICustomerActivityService customerActivityService,
+                                                  IElevGenEmergencySecurityModelFactory elevGenEmergencySecurityModelFactory,
+                                                  IElevGenEmergencySecurityService elevGenEmergencySecurityService,
+                                                  ILocalizationService localizationService,
+                                                  ILocalizedEntityService localizedEntityService,
+                                                  INotificationService notificationService,
+                                                  IPermissionService permissionService,
+                                                  IProductService productService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevGenEmergencySecurityModelFactory = elevGenEmergencySecurityModelFactory;
+            _elevGenEmergencySecurityService = elevGenEmergencySecurityService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _productService = productService;
+        }
+
+        #endregion
+
         #region Utilities
 
         /// <summary>
@@ -63,7 +101,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevGenEmergencySecurityModelFactory.PrepareElevGenEmergencySecuritySearchModelAsync(new ElevGenEmergencySecuritySearchModel());
 
-            return View("~/Plugins/SS.Eevator/Views/ElevGenEmergencySecurity/List.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenEmergencySecurity/List.cshtml", model);
         }
 
         [HttpPost]
@@ -89,7 +127,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevGenEmergencySecurityModelFactory.PrepareElevGenEmergencySecurityModelAsync(new ElevGenEmergencySecurityModel(), null);
 
-            return View("~/Plugins/SS.Eevator/Views/ElevGenEmergencySecurity/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenEmergencySecurity/Create.cshtml", model);
         }
 
         /// <summary>
@@ -131,7 +169,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             model = await _elevGenEmergencySecurityModelFactory.PrepareElevGenEmergencySecurityModelAsync(model, null, true);
 
             //if we got this far, something failed, redisplay form
-            return View("~/Plugins/SS.Eevator/Views/ElevGenEmergencySecurity/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenEmergencySecurity/Create.cshtml", model);
         }
 
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
@@ -149,7 +187,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevGenEmergencySecurityModelFactory.PrepareElevGenEmergencySecurityModelAsync(null, elevGenEmergencySecurity);
 
-            return View("~/Plugins/SS.Eevator/Views/ElevGenEmergencySecurity/Edit.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenEmergencySecurity/Edit.cshtml", model);
         }
 
         [HttpPost]
@@ -196,7 +234,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             model = await _elevGenEmergencySecurityModelFactory.PrepareElevGenEmergencySecurityModelAsync(model, elevGenEmergencySecurity, true);
 
             //if we got this far, something failed, redisplay form
-            return View("~/Plugins/SS.Eevator/Views/ElevGenEmergencySecurity/Edit.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenEmergencySecurity/Edit.cshtml", model);
         }
 
         [HttpPost]
@@ -247,7 +285,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevGenEmergencySecurityModelFactory.PrepareAddProductToElevGenEmergencySecuritySearchModelAsync(new AddProductToElevGenEmergencySecuritySearchModel());
 
-            return View("~/Plugins/SS.Eevator/Views/ElevGenEmergencySecurity/ProductAddPopup.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenEmergencySecurity/ProductAddPopup.cshtml", model);
         }
 
         [HttpPost]
@@ -281,9 +319,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             // links.
             ViewBag.RefreshPage = true;
 
-            // View() with no name resolves to the default view for this action name,
-            // ProductAddPopup.
-            return View(new AddProductToElevGenEmergencySecuritySearchModel());
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenEmergencySecurity/ProductAddPopup.cshtml", new AddProductToElevGenEmergencySecuritySearchModel());
         }
 
         [HttpPost]

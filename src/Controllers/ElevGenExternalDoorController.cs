@@ -23,6 +23,10 @@ using Nop.Services.Configuration;
 using Nop.Services.Messages;
 using Nop.Web.Areas.Admin.Controllers;
 using AutoMapper.Internal;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Areas.Admin.Models.Catalog;
+using Nop.Web.Framework.Models.Extensions;
 
 
 
@@ -30,6 +34,42 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevGenExternalDoorController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevGenExternalDoorModelFactory _elevGenExternalDoorModelFactory;
+        private readonly IElevGenExternalDoorService _elevGenExternalDoorService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IProductService _productService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevGenExternalDoorController(ICustomerActivityService customerActivityService,
+                                             IElevGenExternalDoorModelFactory elevGenExternalDoorModelFactory,
+                                             IElevGenExternalDoorService elevGenExternalDoorService,
+                                             ILocalizationService localizationService,
+                                             ILocalizedEntityService localizedEntityService,
+                                             INotificationService notificationService,
+                                             IPermissionService permissionService,
+                                             IProductService productService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevGenExternalDoorModelFactory = elevGenExternalDoorModelFactory;
+            _elevGenExternalDoorService = elevGenExternalDoorService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _productService = productService;
+        }
+
+        #endregion
+
 
         
         #region Utilities
@@ -45,18 +85,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             foreach (var local in model.Locales)
             {
-                // A locale is written only when at least one of its four fields differs from the
+                // A locale is written only when at least one of its three fields differs from the
                 // main model. A locale that matches exactly causes no save.
-                if (model.ManufacturerId != local.ManufacturerId || model.Name != local.Name || model.Cost != local.Cost || model.Product_Id != local.Product_Id)
+                if (model.Name != local.Name || model.Description != local.Description || model.BuildOf != local.BuildOf)
                 {
-                    // All four fields come from the locale onto the same entity, so each differing
-                    // locale overwrites the previous one. After the loop the entity holds the
-                    // values of the last differing locale in model.Locales.
-                    elevGenExternalDoor.ManufacturerId = local.ManufacturerId;
-                    elevGenExternalDoor.Name = local.Name;
-                   elevGenExternalDoor.Cost = local.Cost;
-                    elevGenExternalDoor.Product_Id = local.Product_Id;
-                    await _ElevGenExternalDoorServices.UpdateLocaleElevGenExternalDoorAsync(elevGenExternalDoor);
+                    // The locale's values are saved for its own language; the entity keeps its own.
+                    await _localizedEntityService.SaveLocalizedValueAsync(elevGenExternalDoor, x => x.Name, local.Name, local.LanguageId);
+                    await _localizedEntityService.SaveLocalizedValueAsync(elevGenExternalDoor, x => x.Description, local.Description, local.LanguageId);
+                    await _localizedEntityService.SaveLocalizedValueAsync(elevGenExternalDoor, x => x.BuildOf, local.BuildOf, local.LanguageId);
                 }
             }
            
@@ -77,7 +113,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
 
-            var model = await _ElevGenExternalDoorServices.PrepareElevGenExternalDoorSearchModel(new ElevGenExternalDoorSearchModel());
+            var model = await _elevGenExternalDoorModelFactory.PrepareElevGenExternalDoorSearchModelAsync(new ElevGenExternalDoorSearchModel());
 
             return View("~/Plugins/FenriNia.Eevator/Views/ElevGenExternalDoor.cshtml", model);
         }
@@ -97,7 +133,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
-            var model = await _ElevGenExternalDoorServices.PrepareElevGenExternalDoorListModel(searchModel);
+            var model = await _elevGenExternalDoorModelFactory.PrepareElevGenExternalDoorListModelAsync(searchModel);
 
             return Json(model);
         }
@@ -113,7 +149,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageProducts))
                 return AccessDeniedView();
 
-            var model = await _ElevGenExternalDoorServices.ProductLookupAddPopup();
+            var model = await _elevGenExternalDoorModelFactory.PrepareAddProductSearchModelAsync(new AddProductSearchModel());
 
            
            
@@ -133,13 +169,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //prepare model
-            var selectedShippingType = await _ElevGenExternalDoorServices.SearchProductsByTypeAsync(
+            var selectedShippingType = await _productService.SearchProductsAsync(
                
-                keywords: model.SearchProductName);
+                keywords: model.SearchProductName, showHidden: true);
 
             // The grid model is built directly from the search result, with no other filtering in
             // this action.
-            var gridModel = new AddProductSearchModel().PrepareToGrid(selectedShippingType);
+            var gridModel = new AddProductListModel().PrepareToGrid(new AddProductSearchModel(), selectedShippingType,
+                () => selectedShippingType.Select(product => product.ToModel<ProductModel>()));
             
 
 
@@ -158,7 +195,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _ElevGenExternalDoorServices.PrepareElevGenExternalDoorModel(new ElevGenExternalDoorModel(), null);
+            var model = await _elevGenExternalDoorModelFactory.PrepareElevGenExternalDoorModelAsync(new ElevGenExternalDoorModel(), null);
 
             return View("~/Plugins/FenriNia.Eevator/Views/ElevGenExternalDoorCreate.cshtml", model);
         }
@@ -177,9 +214,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 var productAttributeMapping = model.ToEntity<elev_gen_external_door>();
 
                 // The entity is saved here before the locale pass. Any locale writes below then
-                // act on this entity, and its ElevGenExternalDoorId is what the redirect further
+                // act on this entity, and its Id is what the redirect further
                 // down uses.
-                await _ElevGenExternalDoorServices.UpdateLocaleElevGenExternalDoorAsync(productAttributeMapping);
+                await _elevGenExternalDoorService.InsertElevGenExternalDoorAsync(productAttributeMapping);
                 ////locales
                 await UpdateAttributeLocalesAsync(productAttributeMapping, model);
 
@@ -203,11 +240,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 // The id comes from the entity after it was saved above, not from the posted
                 // model.
-                return RedirectToAction(nameof(Edit), new { id = productAttributeMapping.ElevGenExternalDoorId });
+                return RedirectToAction(nameof(Edit), new { id = productAttributeMapping.Id });
             }
 
             //prepare model
-            model = await _ElevGenExternalDoorServices.PrepareElevGenExternalDoorModel(model, null, true);
+            model = await _elevGenExternalDoorModelFactory.PrepareElevGenExternalDoorModelAsync(model, null, true);
 
             //if we got this far, something failed, redisplay form
             return View("~/Plugins/FenriNia.Eevator/Views/ElevGenExternalDoorCreate.cshtml", model);
@@ -227,12 +264,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a predefined value with the specified id
-            var elevGenExternalDoor = await _ElevGenExternalDoorServices.GetElevGenExternalDoorById(id);
+            var elevGenExternalDoor = await _elevGenExternalDoorService.GetElevGenExternalDoorByIdAsync(id);
+            if (elevGenExternalDoor == null)
+                return RedirectToAction(nameof(List));
             Nop.Plugin.FenriNia.Eevator.Models.Admin.ElevGenExternalDoorModel model;
 
            
                 //prepare model
-                model = await _ElevGenExternalDoorServices.PrepareElevGenExternalDoorModel(null, elevGenExternalDoor);
+                model = await _elevGenExternalDoorModelFactory.PrepareElevGenExternalDoorModelAsync(null, elevGenExternalDoor);
 
 
            
@@ -251,7 +290,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a predefined value with the specified id
-            var elevGenExternalDoor = await _ElevGenExternalDoorServices.GetElevGenExternalDoorById(model.ElevGenExternalDoorId);
+            var elevGenExternalDoor = await _elevGenExternalDoorService.GetElevGenExternalDoorByIdAsync(model.Id);
+            if (elevGenExternalDoor == null)
+                return RedirectToAction(nameof(List));
 
 
            
@@ -260,6 +301,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 //fill entity from model
                 var productAttributeValue = model.ToEntity(elevGenExternalDoor);
+                await _elevGenExternalDoorService.UpdateElevGenExternalDoorAsync(productAttributeValue);
                 ////locales
                 await UpdateAttributeLocalesAsync(productAttributeValue, model);
 
@@ -279,11 +321,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     return RedirectToAction(nameof(List));
                 }
                 else
-                    return RedirectToAction(nameof(Edit), new { id = productAttributeValue.ElevGenExternalDoorId });
+                    return RedirectToAction(nameof(Edit), new { id = productAttributeValue.Id });
             }
 
             //prepare model
-             model = await _ElevGenExternalDoorServices.PrepareElevGenExternalDoorModel(model, elevGenExternalDoor, true);
+             model = await _elevGenExternalDoorModelFactory.PrepareElevGenExternalDoorModelAsync(model, elevGenExternalDoor, true);
 
             //if we got this far, something failed, redisplay form
             return View("~/Plugins/FenriNia.Eevator/Views/ElevGenExternalDoorCreate.cshtml", model);
@@ -302,7 +344,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a predefined value with the specified id
-            var elevGenExternalDoor = await _ElevGenExternalDoorServices.GetElevGenExternalDoorById(id);
+            var elevGenExternalDoor = await _elevGenExternalDoorService.GetElevGenExternalDoorByIdAsync(id);
             // An unknown id raises an exception instead of returning a view, so the request fails
             // without a log entry or notification.
             if (elevGenExternalDoor == null)
@@ -310,7 +352,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             // The found entry is passed to the service before the activity is logged, so the log
             // and notification follow only a call that did not throw.
-            await _ElevGenExternalDoorServices.UpdateElevGenExternalDoorAsync(elevGenExternalDoor);
+            await _elevGenExternalDoorService.DeleteElevGenExternalDoorAsync(elevGenExternalDoor);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevGenExternalDoorOpeningType",

@@ -13,11 +13,50 @@ using Nop.Web.Areas.Admin.Controllers;
 using Nop.Web.Areas.Admin.Factories;
 using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc.Filters;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevGenExternalPlateController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevGenExternalPlateModelFactory _elevGenExternalPlateModelFactory;
+        private readonly IElevGenExternalPlateService _elevGenExternalPlateService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IProductService _productService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevGenExternalPlateController(ICustomerActivityService customerActivityService,
+                                              IElevGenExternalPlateModelFactory elevGenExternalPlateModelFactory,
+                                              IElevGenExternalPlateService elevGenExternalPlateService,
+                                              ILocalizationService localizationService,
+                                              ILocalizedEntityService localizedEntityService,
+                                              INotificationService notificationService,
+                                              IPermissionService permissionService,
+                                              IProductService productService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevGenExternalPlateModelFactory = elevGenExternalPlateModelFactory;
+            _elevGenExternalPlateService = elevGenExternalPlateService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _productService = productService;
+        }
+
+        #endregion
+
 
         #region Utilities
 
@@ -44,19 +83,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public virtual async Task<IActionResult> List()
         {
             // Every action checks the same Manage permission before any data is read or changed.
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.Manage))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
             var model = await _elevGenExternalPlateModelFactory.PrepareElevGenExternalPlateSearchModelAsync(new ElevGenExternalPlateSearchModel());
 
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevGenExternalPlate/List.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenExternalPlate/List.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> List(ElevGenExternalPlateSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.Manage))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
@@ -71,13 +110,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         public virtual async Task<IActionResult> ProductLookupAddPopup(int elevGenCabinId)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.Manage))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _elevGenExternalPlateModelFactory.PrepareAddProductSearchModelAsync(new AddProductModel());
+            var model = await _elevGenExternalPlateModelFactory.PrepareAddProductSearchModelAsync(new AddProductSearchModel());
 
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevGenExternalPlate/ProductLookupAddPopup.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenExternalPlate/ProductLookupAddPopup.cshtml", model);
         }
 
         /// <summary>
@@ -87,25 +126,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save"), HttpPost]
         public virtual async Task<IActionResult> ProductLookupAddPopup(AddProductModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.Manage))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             // Throws if SelectedProductIds is null; an empty list yields no products. The view
-            // receives the product list, not an AddProductModel.
+            // hands the picked product to the plate form that opened it.
             var selectedProducts = await _productService.GetProductsByIdsAsync(model.SelectedProductIds.ToArray());
+            ViewBag.RefreshPage = true;
+            ViewBag.ProductId = selectedProducts.FirstOrDefault()?.Id;
 
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevGenExternalPlate/ProductLookupAddPopup.cshtml", selectedProducts);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenExternalPlate/ProductLookupAddPopup.cshtml", new AddProductSearchModel());
         }
 
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.Manage))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
             var model = await _elevGenExternalPlateModelFactory.PrepareElevGenExternalPlateModelAsync(new ElevGenExternalPlateModel(), null);
 
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevGenExternalPlate/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenExternalPlate/Create.cshtml", model);
         }
 
         /// <summary>
@@ -115,7 +156,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevGenExternalPlateModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.Manage))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             if (ModelState.IsValid)
@@ -132,7 +173,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevGenExternalPlate",
-                    string.Format(await _localizationService.GetResourceAsync("FenriNia.Eevator.ElevGenExternalPlate.Message.Created"), elevGenExternalPlate.elev_gen_external_plate_id));
+                    string.Format(await _localizationService.GetResourceAsync("FenriNia.Eevator.ElevGenExternalPlate.Message.Created"), elevGenExternalPlate.Id));
 
                 // The same resource string is used for the log entry, which has the identifier
                 // filled in, and for the notice, which shows it unformatted.
@@ -143,19 +184,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 // Redirects to Edit (post-redirect-get), so a browser refresh shows the stored
                 // record and does not resubmit the form.
-                return RedirectToAction("Edit", new { id = elevGenExternalPlate.elev_gen_external_plate_id });
+                return RedirectToAction("Edit", new { id = elevGenExternalPlate.Id });
             }
 
             //prepare model
             model = await _elevGenExternalPlateModelFactory.PrepareElevGenExternalPlateModelAsync(model, null, true);
 
             //if we got this far, something failed, redisplay form
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevGenExternalPlate/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenExternalPlate/Create.cshtml", model);
         }
 
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.Manage))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get an external plate with the specified id
@@ -166,7 +207,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevGenExternalPlateModelFactory.PrepareElevGenExternalPlateModelAsync(null, elevGenExternalPlate);
 
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevGenExternalPlate/Edit.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenExternalPlate/Edit.cshtml", model);
         }
 
         /// <summary>
@@ -176,11 +217,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevGenExternalPlateModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.Manage))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get an external plate with the specified id
-            var elevGenExternalPlate = await _elevGenExternalPlateService.GetElevGenExternalPlateByIdAsync(model.elev_gen_external_plate_id);
+            var elevGenExternalPlate = await _elevGenExternalPlateService.GetElevGenExternalPlateByIdAsync(model.Id);
             if (elevGenExternalPlate == null)
                 return RedirectToAction("List");
 
@@ -196,27 +237,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevGenExternalPlate",
-                    string.Format(await _localizationService.GetResourceAsync("FenriNia.Eevator.ElevGenExternalPlate.Message.Updated"), elevGenExternalPlate.elev_gen_external_plate_id));
+                    string.Format(await _localizationService.GetResourceAsync("FenriNia.Eevator.ElevGenExternalPlate.Message.Updated"), elevGenExternalPlate.Id));
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("FenriNia.Eevator.ElevGenExternalPlate.Message.Updated"));
 
                 if (!continueEditing)
                     return RedirectToAction("List");
 
-                return RedirectToAction("Edit", new { id = elevGenExternalPlate.elev_gen_external_plate_id });
+                return RedirectToAction("Edit", new { id = elevGenExternalPlate.Id });
             }
 
             //prepare model
             model = await _elevGenExternalPlateModelFactory.PrepareElevGenExternalPlateModelAsync(model, elevGenExternalPlate, true);
 
             //if we got this far, something failed, redisplay form
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevGenExternalPlate/Edit.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenExternalPlate/Edit.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.Manage))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get an external plate with the specified id
@@ -227,7 +268,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevGenExternalPlate",
-                string.Format(await _localizationService.GetResourceAsync("FenriNia.Eevator.ElevGenExternalPlate.Message.Deleted"), elevGenExternalPlate.elev_gen_external_plate_id));
+                string.Format(await _localizationService.GetResourceAsync("FenriNia.Eevator.ElevGenExternalPlate.Message.Deleted"), elevGenExternalPlate.Id));
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("FenriNia.Eevator.ElevGenExternalPlate.Message.Deleted"));
 

@@ -23,11 +23,65 @@ using Nop.Core;
 using Nop.Services.Customers;
 using Nop.Services.Orders;
 using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevGenGuidsAndHookController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevGenGuidsAndHookModelFactory _elevGenGuidsAndHookModelFactory;
+        private readonly IElevGenGuidsAndHookService _ElevGenGuidsAndHookService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IProductService _productService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevGenGuidsAndHookController(ICustomerActivityService customerActivityService,
+                                             IElevGenGuidsAndHookModelFactory elevGenGuidsAndHookModelFactory,
+                                             IElevGenGuidsAndHookService elevGenGuidsAndHookService,
+                                             ILocalizationService localizationService,
+                                             ILocalizedEntityService localizedEntityService,
+                                             INotificationService notificationService,
+                                             IPermissionService permissionService,
+                                             IProductService productService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevGenGuidsAndHookModelFactory = elevGenGuidsAndHookModelFactory;
+            _ElevGenGuidsAndHookService = elevGenGuidsAndHookService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _productService = productService;
+        }
+
+        #endregion
+
+        #region Utilities
+
+        /// <summary>
+        /// Saves the posted per-language Name and Description of a guides and hooks option.
+        /// </summary>
+        protected virtual async Task UpdateAttributeLocalesAsync(elev_gen_guids_and_hook elevGenGuidsAndHook, ElevGenGuidsAndHookModel model)
+        {
+            foreach (var localized in model.Locales)
+            {
+                await _localizedEntityService.SaveLocalizedValueAsync(elevGenGuidsAndHook, x => x.Name, localized.Name, localized.LanguageId);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevGenGuidsAndHook, x => x.Description, localized.Description, localized.LanguageId);
+            }
+        }
+
+        #endregion
+
         #region Methods
 
         public virtual IActionResult Index()
@@ -40,7 +94,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             // Every action in this controller checks the same plugin permission, so one grant
             // gives full read and write access.
-            if (!await _permissionService.AuthorizeAsync(PluginPermissionProvider.AccessRequsetsPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             var searchModel = await _elevGenGuidsAndHookModelFactory.PrepareElevGenGuidsAndHookSearchModelAsync(new ElevGenGuidsAndHookSearchModel());
@@ -53,7 +107,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             // Grid requests get a DataTables-shaped denial, not a page, so the client grid can
             // show the error.
-            if (!await _permissionService.AuthorizeAsync(PluginPermissionProvider.AccessRequsetsPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return await AccessDeniedDataTablesJson();
 
             var model = await _elevGenGuidsAndHookModelFactory.PrepareElevGenGuidsAndHookListModelAsync(searchModel);
@@ -63,7 +117,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(PluginPermissionProvider.AccessRequsetsPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             // Passing no entity yields the blank model used for a new record.
@@ -76,7 +130,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevGenGuidsAndHookModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(PluginPermissionProvider.AccessRequsetsPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             if (ModelState.IsValid)
@@ -85,9 +139,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 await _ElevGenGuidsAndHookService.InsertElevGenGuidsAndHookAsync(elevGenGuidsAndHook);
 
+                //locales
+                await UpdateAttributeLocalesAsync(elevGenGuidsAndHook, model);
+
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevGenGuidsAndHook",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevGenGuidsAndHook"), elevGenGuidsAndHook.ElevGenHookItemGuid), elevGenGuidsAndHook);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevGenGuidsAndHook"), elevGenGuidsAndHook.Id), elevGenGuidsAndHook);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.ElevGenGuidsAndHook.Added"));
 
@@ -111,7 +168,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(PluginPermissionProvider.AccessRequsetsPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a elev_gen_guids_and_hook with the specified id
@@ -131,7 +188,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
         // The permission check comes before the lookup, so an unauthorised caller learns nothing
         // about which ids exist.
-        if (!await _permissionService.AuthorizeAsync(PluginPermissionProvider.AccessRequsetsPermission))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
             return AccessDeniedView();
 
         //try to get a elev_gen_guids_and_hook with the specified id
@@ -153,7 +210,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevGenGuidsAndHook",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevGenGuidsAndHook"), elevGenGuidsAndHook.ElevGenHookItemGuid), elevGenGuidsAndHook);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevGenGuidsAndHook"), elevGenGuidsAndHook.Id), elevGenGuidsAndHook);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.ElevGenGuidsAndHook.Updated"));
 
@@ -176,7 +233,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-        if (!await _permissionService.AuthorizeAsync(PluginPermissionProvider.AccessRequsetsPermission))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
             return AccessDeniedView();
 
         //try to get a elev_gen_guids_and_hook with the specified id
@@ -190,7 +247,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevGenGuidsAndHook",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevGenGuidsAndHook"), elevGenGuidsAndHook.ElevGenHookItemGuid), elevGenGuidsAndHook);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevGenGuidsAndHook"), elevGenGuidsAndHook.Id), elevGenGuidsAndHook);
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.ElevGenGuidsAndHook.Deleted"));
 
@@ -201,9 +258,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         #region Products
 
+        [HttpPost]
         public virtual async Task<IActionResult> ElevGenGuidsAndHookProductUpdate(ElevGenGuidsAndHookProductModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(PluginPermissionProvider.AccessRequsetsPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             // An unknown mapping id throws instead of redirecting, since this action is called
@@ -211,14 +269,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             var guidsProduct = await _ElevGenGuidsAndHookService.GetElevGenGuidsAndHookProductByIdAsync(model.Id)
                 ?? throw new ArgumentException("No elev_gen_guids_and_hook product mapping found with the specified id");
 
-            await _ElevGenGuidsAndHookService.DeleteElevGenGuidsAndHookProductAsync(guidsProduct);
+            guidsProduct.ProductId = model.ProductId;
+            await _ElevGenGuidsAndHookService.UpdateElevGenGuidsAndHookProductAsync(guidsProduct);
 
             return Json(new { Result = true });
         }
 
         public virtual async Task<IActionResult> ProductAddPopup(int elevGenGuidsAndHookId)
         {
-            if (!await _permissionService.AuthorizeAsync(PluginPermissionProvider.AccessRequsetsPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             var model = await _elevGenGuidsAndHookModelFactory.PrepareAddProductToElevGenGuidsAndHookSearchModelAsync(new AddProductToElevGenGuidsAndHookSearchModel());
@@ -228,7 +287,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ProductAddPopupList(AddProductToElevGenGuidsAndHookSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(PluginPermissionProvider.AccessRequsetsPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return await AccessDeniedDataTablesJson();
 
             var model = await _elevGenGuidsAndHookModelFactory.PrepareAddProductToElevGenGuidsAndHookListModelAsync(searchModel);
@@ -240,7 +299,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save")]
         public virtual async Task<IActionResult> ProductAddPopup(AddProductToElevGenGuidsAndHookModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(PluginPermissionProvider.AccessRequsetsPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             // A null selection skips every insert but still falls through to the refresh below, so
@@ -280,7 +339,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevGenGuidsAndHookProducts(ElevGenGuidsAndHookProductSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(PluginPermissionProvider.AccessRequsetsPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return await AccessDeniedDataTablesJson();
 
             //try to get a elev_gen_guids_and_hok with the specified id
@@ -296,7 +355,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevGenGuidsAndHookProductDelete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(PluginPermissionProvider.AccessRequsetsPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             var elevGenGuidsAndHookProduct =

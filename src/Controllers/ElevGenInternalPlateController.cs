@@ -20,7 +20,6 @@ using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Web.Framework.Mvc.Routing;
 using static Nop.Data.DataProviderManager;
-using Nop.Plugin.FenriNia.Eevator.Extensions;
 using Nop.Core.Domain.Tax;
 using System.Reflection.Emit;
 
@@ -29,6 +28,42 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
     public partial class ElevGenInternalPlateController : BaseAdminController
 
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevGenInternalPlateModelFactory _elevGenInternalPlateModelFactory;
+        private readonly IElevGenInternalPlateService _elevGenInternalPlateService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IProductService _productExtendedVersService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevGenInternalPlateController(ICustomerActivityService customerActivityService,
+                                              IElevGenInternalPlateModelFactory elevGenInternalPlateModelFactory,
+                                              IElevGenInternalPlateService elevGenInternalPlateService,
+                                              ILocalizationService localizationService,
+                                              ILocalizedEntityService localizedEntityService,
+                                              INotificationService notificationService,
+                                              IPermissionService permissionService,
+                                              IProductService productExtendedVersService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevGenInternalPlateModelFactory = elevGenInternalPlateModelFactory;
+            _elevGenInternalPlateService = elevGenInternalPlateService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _productExtendedVersService = productExtendedVersService;
+        }
+
+        #endregion
+
         #region Methods
         /// <summary>
         /// Copies the per-language Description values from the posted model onto the stored plate.
@@ -58,12 +93,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public virtual async Task<IActionResult> List()
         {
             
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevGenInternalPlates))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             var searchModel = await _elevGenInternalPlateModelFactory.PrepareElevGenInternalPlateSearchModelAsync(new ElevGenInternalPlateSearchModel());
            
-            return View("~/Plugins/Eevator/Views/ElevGenInternalPlate/List.cshtml", searchModel);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenInternalPlate/List.cshtml", searchModel);
         }
 
 
@@ -73,7 +108,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             // The grid expects JSON, so an access failure is returned as a data-tables JSON reply
             // instead of the HTML denied view.
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevGenInternalPlates))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return await AccessDeniedDataTablesJson();
 
             var model = await _elevGenInternalPlateModelFactory.PrepareElevGenInternalPlateListModelAsync(searchModel);
@@ -88,12 +123,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public virtual async Task<IActionResult> ProductLookupAddPopup(int elevGenCabinId)
         {
 
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevGenInternalPlates))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             var model = await _elevGenInternalPlateModelFactory.PrepareAddProductSearchModelAsync(new AddProductSearchModel());
 
-            return View("~/Plugins/Eevator/Views/ElevGenInternalPlate/ProductLookupAddPopup.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenInternalPlate/ProductLookupAddPopup.cshtml", model);
         }
 
 
@@ -104,19 +139,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost, FormValueRequired("save")]
         public virtual async Task<IActionResult> ProductLookupAddPopup(AddProductModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevGenInternalPlates))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
 
             // The selected ids are passed as an array. Whatever the lookup returns is attached to
-            // the cabin named by the posted ElevGenCabinId.
+            // the plate named by the posted ElevGenInternalPlateId.
             var selectedProducts = await _productExtendedVersService.GetProductsByIdsAsync(model.SelectedProductIds.ToArray());
 
             if (selectedProducts != null)
             {
                 // The attach runs only when the lookup yields a collection. A null result skips
                 // the attach and still falls through to the success reply.
-                var model2 = await _elevGenInternalPlateModelFactory.AddProductToElevGenInternalPlateListAsync(model.ElevGenCabinId,selectedProducts);
+                var model2 = await _elevGenInternalPlateModelFactory.AddProductToElevGenInternalPlateListAsync(model.ElevGenInternalPlateId,selectedProducts);
             }
 
             // The popup's script reads savedOk to close itself, so this shape is returned whether
@@ -128,12 +163,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         #region Create / Edit / Delete
         public virtual async Task<IActionResult> Create()
         {
-            if (!await  _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevGenInternalPlates))
+            if (!await  _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
-            var model = await _elevGenInternalPlateModelFactory.PrepareElevGenInternalPlateModelAsync(null);
+            var model = await _elevGenInternalPlateModelFactory.PrepareElevGenInternalPlateModelAsync(new ElevGenInternalPlateModel(), null);
 
-            return View("~/Plugins/Eevator/Views/ElevGenInternalPlate/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenInternalPlate/Create.cshtml", model);
         }
 
         /// <summary>
@@ -143,7 +178,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevGenInternalPlateModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevGenInternalPlates))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             if (ModelState.IsValid)
@@ -162,27 +197,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 // Continuing goes to Edit with the newly assigned identifier. Otherwise the user
                 // returns to the list.
-                return continueEditing ? RedirectToAction("Edit", new { id = elevGenInternalPlate.ElevGenInternalPlateId }) : RedirectToAction("List");
+                return continueEditing ? RedirectToAction("Edit", new { id = elevGenInternalPlate.Id }) : RedirectToAction("List");
             }
             // On validation failure the posted model is shown again, so the user keeps the values
             // already entered.
-            return View("~/Plugins/Eevator/Views/ElevGenInternalPlate/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenInternalPlate/Create.cshtml", model);
         }
 
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevGenInternalPlates))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
-            var elevGenInternalPlate = await _elevGenInternalPlateService.GetByElevGenInternalPlateIdAsync(id);
+            var elevGenInternalPlate = await _elevGenInternalPlateService.GetElevGenInternalPlateByIdAsync(id);
             // An unknown identifier sends the user back to the list instead of showing an error
             // page.
             if (elevGenInternalPlate == null)
                 return RedirectToAction("List");
 
-            var model = await _elevGenInternalPlateModelFactory.PrepareElevGenInternalPlateModelAsync(null);
+            var model = await _elevGenInternalPlateModelFactory.PrepareElevGenInternalPlateModelAsync(null, elevGenInternalPlate);
 
-            return View("~/Plugins/Eevator/Views/ElevGenInternalPlate/Edit.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenInternalPlate/Edit.cshtml", model);
 
 
         }
@@ -193,12 +228,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing"), FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevGenInternalPlateModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevGenInternalPlates))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             // The record is looked up by the identifier carried in the posted model, not by a
             // route value.
-            var elevGenInternalPlate = await _elevGenInternalPlateService.GetByElevGenInternalPlateIdAsync(model.ElevGenInternalPlateId);
+            var elevGenInternalPlate = await _elevGenInternalPlateService.GetElevGenInternalPlateByIdAsync(model.Id);
             if (elevGenInternalPlate == null)
                 return RedirectToAction("List");
 
@@ -206,20 +241,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 await UpdateAttributeLocalesAsync(elevGenInternalPlate, model);
 
                 //activity log
-                await _customerActivityService.InsertActivityAsync("EditElevGenInternalPlate", $"Edited elevator Gen Internal Plate '{elevGenInternalPlate.ElevGenInternalPlateId}'", elevGenInternalPlate);
+                await _customerActivityService.InsertActivityAsync("EditElevGenInternalPlate", $"Edited elevator Gen Internal Plate '{elevGenInternalPlate.Id}'", elevGenInternalPlate);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.EVT.ElevGenInternalPlate.Updated"));
 
-                return continueEditing ? RedirectToAction("Edit", new { id = elevGenInternalPlate.ElevGenInternalPlateId }) : RedirectToAction("List");
+                return continueEditing ? RedirectToAction("Edit", new { id = elevGenInternalPlate.Id }) : RedirectToAction("List");
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevGenInternalPlates))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
-            var elevGenInternalPlate = await _elevGenInternalPlateService.GetByElevGenInternalPlateIdAsync(id);
+            var elevGenInternalPlate = await _elevGenInternalPlateService.GetElevGenInternalPlateByIdAsync(id);
             // A missing record redirects quietly, and no notice or log entry is written.
             if (elevGenInternalPlate == null)
                 return RedirectToAction("List");
@@ -229,7 +264,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             await _elevGenInternalPlateService.DeleteElevGenInternalPlateAsync(elevGenInternalPlate);
 
             //activity log
-            await _customerActivityService.InsertActivityAsync("DeleteElevGenInternalPlate", $"Deleted elevator Gen Internal Plate '{elevGenInternalPlate.ElevGenInternalPlateId}'", elevGenInternalPlate);
+            await _customerActivityService.InsertActivityAsync("DeleteElevGenInternalPlate", $"Deleted elevator Gen Internal Plate '{elevGenInternalPlate.Id}'", elevGenInternalPlate);
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.EVT.ElevGenInternalPlate.Deleted"));
 

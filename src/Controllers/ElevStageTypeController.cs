@@ -10,23 +10,65 @@ using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc;
 using Nop.Web.Framework.Mvc.Filters;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Catalog;
+using Nop.Services.Localization;
+using Nop.Services.Logging;
+using Nop.Services.Messages;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevStageTypeController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevStageTypeModelFactory _elevStageTypeModelFactory;
+        private readonly IElevStageTypeService _elevStageTypeService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IProductService _productService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevStageTypeController(ICustomerActivityService customerActivityService,
+                                       IElevStageTypeModelFactory elevStageTypeModelFactory,
+                                       IElevStageTypeService elevStageTypeService,
+                                       ILocalizationService localizationService,
+                                       ILocalizedEntityService localizedEntityService,
+                                       INotificationService notificationService,
+                                       IPermissionService permissionService,
+                                       IProductService productService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevStageTypeModelFactory = elevStageTypeModelFactory;
+            _elevStageTypeService = elevStageTypeService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _productService = productService;
+        }
+
+        #endregion
+
 
 		#region Utilities
 		
 		/// <summary>
-		/// Saves one operator-text translation per entry in model.Locales. With an empty list
+		/// Saves one name translation per entry in model.Locales. With an empty list
 		/// nothing is written, and languages not in the list keep their stored text.
 		/// </summary>
 		protected virtual async Task UpdateAttributeLocalesAsync(elev_stage_type elevStageType, ElevStageTypeModel model)
         {
             foreach (var localized in model.Locales)
             {
-                await _elevStageTypeService.SaveElevStageTypeAttributeLocalizationAsync(elevStageType, localized.LanguageId, localized.OperatorText);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevStageType, x => x.Name, localized.Name, localized.LanguageId);
             }
         }
 
@@ -41,7 +83,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             var model = await _elevStageTypeModelFactory.PrepareElevStageTypeSearchModelAsync(new ElevStageTypeSearchModel());
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageType/List.cshtml", model);
         }
 
         [HttpPost]
@@ -62,7 +104,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             var model = await _elevStageTypeModelFactory.PrepareElevStageTypeModelAsync(new ElevStageTypeModel(), null);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageType/Create.cshtml", model);
         }
 
         /// <summary>
@@ -101,7 +143,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             // are kept and only the lookups are rebuilt.
             model = await _elevStageTypeModelFactory.PrepareElevStageTypeModelAsync(model, null, true);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageType/Create.cshtml", model);
         }
 
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
@@ -115,7 +157,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             var model = await _elevStageTypeModelFactory.PrepareElevStageTypeModelAsync(null, elevStageType);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageType/Edit.cshtml", model);
         }
 
         [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
@@ -155,7 +197,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             // the user's input, not around the stored row.
             model = await _elevStageTypeModelFactory.PrepareElevStageTypeModelAsync(model, elevStageType, true);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageType/Edit.cshtml", model);
         }
 
         [HttpPost]
@@ -238,7 +280,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             // its form for the save post.
             var model = await _elevStageTypeModelFactory.PrepareAddProductToElevStageTypeSearchModelAsync(new AddProductSearchModel());
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageType/ProductAddPopup.cshtml", model);
         }
 
         [HttpPost]
@@ -291,7 +333,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             // The popup view is returned with an empty search model, not a redirect, so the
             // refresh flag reaches the view.
-            return View(new AddProductSearchModel());
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageType/ProductAddPopup.cshtml", new AddProductSearchModel());
         }
 
         #endregion

@@ -17,14 +17,51 @@ using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Models.Extensions;
 using Nop.Web.Framework.Mvc;
 using Nop.Web.Framework.Mvc.Filters;
+using Nop.Plugin.FenriNia.Eevator.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers;
 
 public partial class ElevStopTypeController : BaseAdminController
 {
+    #region Fields
+
+    private readonly ICustomerActivityService _customerActivityService;
+    private readonly IElevStopTypeModelFactory _elevStopTypeModelFactory;
+    private readonly IElevStopTypeService _elevStopTypeService;
+    private readonly ILocalizationService _localizationService;
+    private readonly ILocalizedEntityService _localizedEntityService;
+    private readonly INotificationService _notificationService;
+    private readonly IPermissionService _permissionService;
+    private readonly IProductService _productService;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevStopTypeController(ICustomerActivityService customerActivityService,
+                                  IElevStopTypeModelFactory elevStopTypeModelFactory,
+                                  IElevStopTypeService elevStopTypeService,
+                                  ILocalizationService localizationService,
+                                  ILocalizedEntityService localizedEntityService,
+                                  INotificationService notificationService,
+                                  IPermissionService permissionService,
+                                  IProductService productService)
+    {
+        _customerActivityService = customerActivityService;
+        _elevStopTypeModelFactory = elevStopTypeModelFactory;
+        _elevStopTypeService = elevStopTypeService;
+        _localizationService = localizationService;
+        _localizedEntityService = localizedEntityService;
+        _notificationService = notificationService;
+        _permissionService = permissionService;
+        _productService = productService;
+    }
+
+    #endregion
+
     protected virtual async Task UpdateAttributeLocalesAsync(elev_stop_type elevStopType, ElevStopTypeModel model)
     {
-        // Writes the Name, FullName and Description of each posted locale under its own
+        // Writes the Name and FullDescription of each posted locale under its own
         // LanguageId; an empty Locales list saves no translations and leaves the base entity
         // values as they are.
         foreach (var localized in model.Locales)
@@ -35,13 +72,8 @@ public partial class ElevStopTypeController : BaseAdminController
                 localized.LanguageId);
 
             await _localizedEntityService.SaveLocalizedValueAsync(elevStopType,
-                x => x.FullName,
-                localized.FullName,
-                localized.LanguageId);
-
-            await _localizedEntityService.SaveLocalizedValueAsync(elevStopType,
-                x => x.Description,
-                localized.Description,
+                x => x.FullDescription,
+                localized.FullDescription,
                 localized.LanguageId);
         }
     }
@@ -232,13 +264,13 @@ public partial class ElevStopTypeController : BaseAdminController
             return AccessDeniedView();
 
         //try to get an elev stop type product with the specified id
-        var elevStopTypeProduct = await _elevStopTypeService.GetElevProdStopTypeByIdAsync(model.Id)
+        var elevStopTypeProduct = await _elevStopTypeService.GetProductElevStopTypeByIdAsync(model.Id)
             ?? throw new ArgumentException("No elev stop type + product found with the specified id");
 
         // Only ElevValue is copied from the grid row, so the product and stop type of an existing
         // mapping cannot be changed here.
         elevStopTypeProduct.ElevValue = model.ElevValue;
-        await _elevStopTypeService.UpdateElevProdStopTypeAsync(elevStopTypeProduct);
+        await _elevStopTypeService.UpdateProductElevStopTypeAsync(elevStopTypeProduct);
 
         // An empty JSON result is the success reply that the inline grid edit expects.
         return new NullJsonResult();
@@ -251,10 +283,10 @@ public partial class ElevStopTypeController : BaseAdminController
             return AccessDeniedView();
 
         //try to get an elev stop type product with the specified id
-        var elevStopTypeProduct = await _elevStopTypeService.GetElevProdStopTypeByIdAsync(id)
+        var elevStopTypeProduct = await _elevStopTypeService.GetProductElevStopTypeByIdAsync(id)
             ?? throw new ArgumentException("No elev stop type + product found with the specified id");
 
-        await _elevStopTypeService.DeleteElevProdStopTypeAsync(elevStopTypeProduct);
+        await _elevStopTypeService.DeleteProductElevStopTypeAsync(elevStopTypeProduct);
 
         return new NullJsonResult();
     }
@@ -265,7 +297,7 @@ public partial class ElevStopTypeController : BaseAdminController
             return AccessDeniedView();
 
         //prepare model
-        var model = await _elevStopTypeModelFactory.PrepareAddProductSearchModelAsync(new AddProductSearchModel());
+        var model = await _elevStopTypeModelFactory.PrepareAddProductToElevStopTypeSearchModelAsync(new AddProductSearchModel());
         return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStopType/ProductAddPopup.cshtml", model);
     }
 
@@ -276,7 +308,7 @@ public partial class ElevStopTypeController : BaseAdminController
             return await AccessDeniedDataTablesJson();
 
         //prepare model
-        var model = await _elevStopTypeModelFactory.PrepareAddProductListModelAsync(searchModel);
+        var model = await _elevStopTypeModelFactory.PrepareAddProductToElevStopTypeListModelAsync(searchModel);
         return Json(model);
     }
 
@@ -294,7 +326,7 @@ public partial class ElevStopTypeController : BaseAdminController
         {
             // The existing mappings are read once before the loop, so the check against them does
             // not see rows inserted during this loop.
-            var existingElevProdStopTypes = await _elevStopTypeService.SearchElevProdStopTypesAsync(elevStopTypeId: model.ElevStopTypeId);
+            var existingElevProdStopTypes = await _elevStopTypeService.GetProductElevStopTypesByElevStopTypeIdAsync(elevStopTypeId: model.ElevStopTypeId);
 
             foreach (var product in selectedProducts)
             {
@@ -304,7 +336,7 @@ public partial class ElevStopTypeController : BaseAdminController
                 if (!existingElevProdStopTypes.Any(elevProdStopType => elevProdStopType.ProductId == product.Id))
                 {
                     //insert the new elev stop type product mapping
-                    await _elevStopTypeService.InsertElevProdStopTypeAsync(new elev_product_stop_type
+                    await _elevStopTypeService.InsertProductElevStopTypeAsync(new elev_product_stop_type
                     {
                         ProductId = product.Id,
                         ElevStopTypeId = model.ElevStopTypeId,

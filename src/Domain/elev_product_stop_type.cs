@@ -12,5 +12,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         public int ElevStopTypeId { get; set; }
          
         public int DisplayOrder { get; set; }
+
+        /// <summary>
+        /// Value of the product for the stop type
+        /// </summary>
+        public decimal ElevValue { get; set; }
     }
 }

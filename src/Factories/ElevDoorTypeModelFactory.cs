@@ -10,6 +10,9 @@ using Nop.Services.Localization;
 using Nop.Services.Seo;
 using Nop.Web.Areas.Admin.Models.Catalog;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Factories;
+using Nop.Web.Framework.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
@@ -18,6 +21,33 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevDoorTypeModelFactory : IElevDoorTypeModelFactory
     {
+        #region Fields
+
+        private readonly IBaseAdminModelFactory _baseAdminModelFactory;
+        private readonly IElevDoorTypeService _elevDoorTypeService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+        private readonly IProductService _productService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevDoorTypeModelFactory(IBaseAdminModelFactory baseAdminModelFactory,
+                                        IElevDoorTypeService elevDoorTypeService,
+                                        ILocalizationService localizationService,
+                                        ILocalizedModelFactory localizedModelFactory,
+                                        IProductService productService)
+        {
+            _baseAdminModelFactory = baseAdminModelFactory;
+            _elevDoorTypeService = elevDoorTypeService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+            _productService = productService;
+        }
+
+        #endregion
+
         #region Utilities
 
         /// <summary>
@@ -52,7 +82,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             // Stock counts as present only when the total quantity across warehouses is strictly
             // above zero, so a product with zero or negative stock reports false. An id that
             // matches no product is passed straight on to the stock query.
-            return await productService.GetTotalStockQuantityAsync(await productService.GetProductByIdAsync(productId)) > 0;
+            return await _productService.GetTotalStockQuantityAsync(await _productService.GetProductByIdAsync(productId)) > 0;
         }
 
         #endregion
@@ -86,7 +116,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             ArgumentNullException.ThrowIfNull(searchModel);
 
             //get elev door types
-            var elevDoorTypees = await elevDoorTypeService.GetAllElevDoorTypesAsync(
+            var elevDoorTypees = await _elevDoorTypeService.GetAllElevDoorTypesAsync(
                 searchModel.SearchElevDoorTypeName);
 
             //prepare list model
@@ -121,12 +151,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 {
                     Id = elevDoorType.Id,
                     Name = elevDoorType.Name,
-                    AvailableToPublicGroup = elevDoorType.AvailableToPublicGroup,
-                    AvailableToCorporateGroup = elevDoorType.AvailableToCorporateGroup
+                    FullDescription = elevDoorType.FullDescription
                 };
-                // The group label is always rebuilt from the entity, even when a caller passes in
-                // an existing model, so the summary never goes stale after a form post.
-                model.FormattedElevAllGroup = PrepareElevDoorTypeGroup(elevDoorType.AvailableToPublicGroup, elevDoorType.AvailableToCorporateGroup);
 
                 //define localized model configuration action
                 localizedModelConfiguration = async (locale, languageId) =>
@@ -134,13 +160,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     // The two false arguments disable returning the default value and falling back
                     // to the unlocalized name, so a language without a translation gets an empty
                     // name.
-                    locale.Name = await localizationService.GetLocalizedAsync(elevDoorType, entity => entity.Name, languageId, false, false);
+                    locale.Name = await _localizationService.GetLocalizedAsync(elevDoorType, entity => entity.Name, languageId, false, false);
+                    locale.FullDescription = await _localizationService.GetLocalizedAsync(elevDoorType, entity => entity.FullDescription, languageId, false, false);
                 };
             }
 
             //prepare localized models
             if (!excludeProperties)
-                model.Locales = await localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
+                model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
 
             return model;
         }
@@ -185,8 +212,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             // just below.
             ArgumentNullException.ThrowIfNull(elevDoorType);
             //get product elev door type
-            var productElevDoorTypes = await elevDoorTypeService.GetAllProductElevDoorTypesAsync(
-                showHidden: true, elevDoorTypeId: elevDoorType.Id, pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
+            var productElevDoorTypes = await _elevDoorTypeService.GetProductElevDoorTypesByElevDoorTypeIdAsync(
+                elevDoorType.Id, pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
             //prepare list model
             var model = await new ElevDoorTypeProductListModel().PrepareToGridAsync(searchModel, productElevDoorTypes, () =>
@@ -198,18 +225,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     {
                         Id = productElevDoorType.Id,
                         ElevDoorTypeId = productElevDoorType.ElevDoorTypeId,
-                        elev_door_type = productElevDoorType.elev_door_type,
                         ProductId = productElevDoorType.ProductId,
-                        elev_product_door_type = productElevDoorType.elev_product_door_type,
-                        object_assignment_status = "",
-                        AccessoryIds = productElevDoorType.AccessoryIds,
-                        AvailableStartDateTimeUtc = productElevDoorType.AvailableStartDateTimeUtc,
-                        AvailableEndDateTimeUtc = productElevDoorType.AvailableEndDateTimeUtc,
                         DisplayOrder = productElevDoorType.DisplayOrder,
                     };
 
                     //fill in additional values (not existing in the entity)
-                    var product = await productService.GetProductByIdAsync(productElevDoorType.ProductId);
+                    var product = await _productService.GetProductByIdAsync(productElevDoorType.ProductId);
                     // A link whose product has been deleted still produces a row, but ProductName
                     // and Published keep their defaults.
                     if (product != null)
@@ -237,7 +258,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             ArgumentNullException.ThrowIfNull(searchModel);
 
             //prepare available categories
-            await baseAdminModelFactory.PrepareCategoriesAsync(searchModel.AvailableCategories);
+            await _baseAdminModelFactory.PrepareCategoriesAsync(searchModel.AvailableCategories);
 
             return searchModel;
         }
@@ -252,10 +273,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             ArgumentNullException.ThrowIfNull(searchModel);
 
             //get products
-            var products = await productService.SearchProductsAsync(
+            var products = await _productService.SearchProductsAsync(
                 showHidden: true,
                 keywords: searchModel.SearchProductName,
-                isListSearch: true);
+                pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
             //prepare list model
             var model = await new AddProductListModel().PrepareToGridAsync(searchModel, products, () =>
@@ -268,7 +289,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                         Id = product.Id,
                         Name = product.Name,
                         Published = product.Published,
-                        ProductTypeName = await localizationService.GetLocalizedEnumAsync(product.ProductType)
+                        ProductTypeName = await _localizationService.GetLocalizedEnumAsync(product.ProductType)
                     };
 
                     return productModel;

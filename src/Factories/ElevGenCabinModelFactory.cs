@@ -7,6 +7,13 @@ using Nop.Services.Localization;
 using Nop.Services.Seo;
 using Nop.Services.Stores;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Factories;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Areas.Admin.Models.Catalog;
+using Nop.Web.Framework.Factories;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Services.Catalog;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories;
 
@@ -15,6 +22,39 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories;
 /// </summary>
 public partial class ElevGenCabinModelFactory : IElevGenCabinModelFactory
 {
+    #region Fields
+
+    private readonly IBaseAdminModelFactory _baseAdminModelFactory;
+    private readonly IElevAdminModelFactory _elevAdminModelFactory;
+    private readonly IElevGenCabinService _elevGenCabinService;
+    private readonly IElevManufactureOfService _elevManufactureOfService;
+    private readonly ILocalizationService _localizationService;
+    private readonly ILocalizedModelFactory _localizedModelFactory;
+    private readonly IProductService _productService;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevGenCabinModelFactory(IBaseAdminModelFactory baseAdminModelFactory,
+                                    IElevAdminModelFactory elevAdminModelFactory,
+                                    IElevGenCabinService elevGenCabinService,
+                                    IElevManufactureOfService elevManufactureOfService,
+                                    ILocalizationService localizationService,
+                                    ILocalizedModelFactory localizedModelFactory,
+                                    IProductService productService)
+    {
+        _baseAdminModelFactory = baseAdminModelFactory;
+        _elevAdminModelFactory = elevAdminModelFactory;
+        _elevGenCabinService = elevGenCabinService;
+        _elevManufactureOfService = elevManufactureOfService;
+        _localizationService = localizationService;
+        _localizedModelFactory = localizedModelFactory;
+        _productService = productService;
+    }
+
+    #endregion
+
     /// <summary>
     /// Prepare paged product list model
     /// </summary>
@@ -55,7 +95,7 @@ public partial class ElevGenCabinModelFactory : IElevGenCabinModelFactory
         await _baseAdminModelFactory.PrepareProductTypesAsync(searchModel.AvailableProductTypes);
 
         // Page size is set on the nested product grid model, not on the outer search model.
-        searchModel.ProductSearchModel.SetGridPageSize();
+        searchModel.SetGridPageSize();
 
         return searchModel;
     }
@@ -71,7 +111,7 @@ public partial class ElevGenCabinModelFactory : IElevGenCabinModelFactory
             storeId: searchModel.SearchStoreId,
             vendorId: searchModel.SearchVendorId,
             productType: searchModel.SearchProductTypeId > 0 ? (ProductType?)searchModel.SearchProductTypeId : null,
-            keywords: searchModel.SearchKeywords,
+            keywords: searchModel.SearchProductName,
             pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
         var model = new AddProductToElevGenCabinListModel().PrepareToGrid(searchModel, products, () =>
@@ -93,12 +133,8 @@ public partial class ElevGenCabinModelFactory : IElevGenCabinModelFactory
     {
         ArgumentNullException.ThrowIfNull(searchModel);
 
-        //prepare available modification types
-        await _baseAdminModelFactory.PrepareAvailableModificationTypesAsync(searchModel.AvailableModificationTypes,
-            defaultItemText: await _localizationService.GetResourceAsync("Admin.Catalog.Products.List.SearchProductType.All"));
-
         //prepare available Manufactures
-        await _baseAdminModelFactory.PrepareManufacturersAsync(searchModel.AvailableManufactures,
+        await _elevAdminModelFactory.PrepareElevManufactureOfAsync(searchModel.AvailableManufactures,
             defaultItemText: await _localizationService.GetResourceAsync("Admin.Catalog.Products.List.SearchManufacturer.All"));
 
         //prepare grid
@@ -117,13 +153,9 @@ public partial class ElevGenCabinModelFactory : IElevGenCabinModelFactory
         ArgumentNullException.ThrowIfNull(searchModel);
 
         //get elevation cabins
-        var elevGenCabins = await _elevGenCabinService.SearchElevGenElevatorsAsync(
-            manufacturerId: searchModel.SearchManufactureId,
-            modificationTypeId: searchModel.SearchModificationTypeId,
-            models: searchModel.SearchModels,
-            liftingCapacity: searchModel.SearchLiftingCapacity,
-            type: searchModel.SearchType,
-            materials: searchModel.SearchMaterials,
+        var elevGenCabins = await _elevGenCabinService.GetAllElevGenCabinsAsync(
+            elevManufactureOfId: searchModel.SearchManufactureId,
+            searchText: searchModel.SearchTitle,
             pageIndex: searchModel.Page - 1,
             pageSize: searchModel.PageSize);
 
@@ -142,7 +174,7 @@ public partial class ElevGenCabinModelFactory : IElevGenCabinModelFactory
                 // The product may be missing, in which case the grid shows an empty product name
                 // instead of failing.
                 elevGenCabinModel.ProductName = product?.Name;
-                elevGenCabinModel.ManufactureName = await _manufacturerService.GetManufacturerNameAsync(elevGenCabin.manufacture_of_id);
+                elevGenCabinModel.ElevManufactureOf = (await _elevManufactureOfService.GetElevManufactureOfByIdAsync(elevGenCabin.ElevManufactureOfId))?.Name;
 
                 return elevGenCabinModel;
             });
@@ -166,36 +198,38 @@ public partial class ElevGenCabinModelFactory : IElevGenCabinModelFactory
         {
             //fill in model values from the entity
             model ??= elevGenCabin.ToModel<ElevGenCabinModel>();
-            // Unlike the list view, the product is not null-checked here, so a cabin whose
-            // ProductId matches no product throws when its name is read below.
-            model.Product = await _productService.GetProductByIdAsync(elevGenCabin.ProductId);
-            model.ManufactureName =
-                await _manufacturerService.GetManufacturerNameAsync(elevGenCabin.manufacture_of_id);
-            // This line throws if no product was found for the cabin.
-            model.ProductName = model.Product.Name;
+            model.ProductName = (await _productService.GetProductByIdAsync(elevGenCabin.ProductId))?.Name;
+            model.ElevManufactureOf =
+                (await _elevManufactureOfService.GetElevManufactureOfByIdAsync(elevGenCabin.ElevManufactureOfId))?.Name;
+
+            //prepare nested search model
+            PrepareElevGenCabinProductSearchModel(model.ElevGenCabinProductSearchModel, elevGenCabin);
 
             if (!excludeProperties)
             {
                 // Per-language texts are loaded only when excludeProperties is false; each value
                 // is read without falling back to the default language, so a missing translation
                 // yields an empty value rather than the base text.
-                await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevGenCabinLocalizedModel>(
+                model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevGenCabinLocalizedModel>(
                     async (locale, languageId) =>
                     {
-                        locale.Models = await _localizationService.GetLocalizedAsync(
-                                elevGenCabin, product => product.Models,
+                        locale.Name = await _localizationService.GetLocalizedAsync(
+                                elevGenCabin, product => product.Name,
                                 languageId, false, false);
 
-                        locale.LiftingCapacity = await _localizationService.GetLocalizedAsync(
-                                elevGenCabin, product => product.LiftingCapacity,
+                        locale.Description = await _localizationService.GetLocalizedAsync(
+                                elevGenCabin, product => product.Description,
                                 languageId, false, false);
 
-                        locale.Type = await _localizationService.GetLocalizedAsync(
-                                elevGenCabin, product => product.Type,
+                        locale.EmergencyLighting = await _localizationService.GetLocalizedAsync(
+                                elevGenCabin, product => product.EmergencyLighting,
                                 languageId, false, false);
                     });
             }
         }
+
+        //prepare available manufacturers
+        await _elevAdminModelFactory.PrepareElevManufactureOfAsync(model.AvailableManufactureOf);
 
         return model;
     }
@@ -213,7 +247,7 @@ public partial class ElevGenCabinModelFactory : IElevGenCabinModelFactory
         ArgumentNullException.ThrowIfNull(elevGenCabin);
 
         //get elevation cabin products
-        var elevGenCabinProducts = (await _elevGenCabinService.GetElevGenCabinProductsAsync(elevGenCabin.Id)).ToPagedList(searchModel);
+        var elevGenCabinProducts = (await _elevGenCabinService.GetAllElevGenCabinDProductsAsync(elevGenCabin.Id)).ToPagedList(searchModel);
 
         //prepare list model
         var model = await new ElevGenCabinProductListModel().PrepareToGridAsync(searchModel, elevGenCabinProducts, () =>
@@ -225,9 +259,7 @@ public partial class ElevGenCabinModelFactory : IElevGenCabinModelFactory
 
                 //fill in additional values (not existing in the entity)
                 var product = await _productService.GetProductByIdAsync(elevGenCabinProduct.ProductId);
-                // The product is not null-checked here, so a linked product id with no matching
-                // product throws and the page fails.
-                elevGenCabinModel.ProductName = product.Name;
+                elevGenCabinModel.ProductName = product?.Name;
 
                 return elevGenCabinModel;
             });

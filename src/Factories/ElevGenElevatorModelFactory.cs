@@ -1,3 +1,4 @@
+using Nop.Services.Localization;
 using Nop.Core;
 using Nop.Core.Domain.Catalog;
 using Nop.Core.Domain.Stores;
@@ -7,6 +8,14 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Services.Logging;
 using Nop.Services.Stores;
+using Nop.Web.Areas.Admin.Factories;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Framework.Factories;
+using Nop.Web.Framework.Models.Extensions;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Services.Catalog;
+using Nop.Services.Customers;
+using Nop.Services.Helpers;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories;
 
@@ -15,6 +24,54 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories;
 /// </summary>
 public partial class ElevGenElevatorModelFactory : IElevGenElevatorModelFactory
 {
+    #region Fields
+
+    private readonly IBaseAdminModelFactory _baseAdminModelFactory;
+    private readonly ICustomerService _customerService;
+    private readonly IDateTimeHelper _dateTimeHelper;
+    private readonly IElevAdminModelFactory _elevAdminModelFactory;
+    private readonly IElevBuildTypeService _elevBuildTypeService;
+    private readonly IElevGenElevatorService _elevGenElevatorService;
+    private readonly IElevMachineTypeService _elevMachineTypeService;
+    private readonly IElevQuoteService _elevQuoteService;
+    private readonly IElevTypeService _elevTypeService;
+    private readonly ILocalizedModelFactory _localizedModelFactory;
+    private readonly IProductService _productService;
+    private readonly ILocalizationService _localizationService;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevGenElevatorModelFactory(IBaseAdminModelFactory baseAdminModelFactory,
+                                       ICustomerService customerService,
+                                       IDateTimeHelper dateTimeHelper,
+                                       IElevAdminModelFactory elevAdminModelFactory,
+                                       IElevBuildTypeService elevBuildTypeService,
+                                       IElevGenElevatorService elevGenElevatorService,
+                                       IElevMachineTypeService elevMachineTypeService,
+                                       IElevQuoteService elevQuoteService,
+                                       IElevTypeService elevTypeService,
+                                       ILocalizedModelFactory localizedModelFactory,
+                                       IProductService productService,
+                                       ILocalizationService localizationService)
+    {
+        _baseAdminModelFactory = baseAdminModelFactory;
+        _customerService = customerService;
+        _dateTimeHelper = dateTimeHelper;
+        _elevAdminModelFactory = elevAdminModelFactory;
+        _elevBuildTypeService = elevBuildTypeService;
+        _elevGenElevatorService = elevGenElevatorService;
+        _elevMachineTypeService = elevMachineTypeService;
+        _elevQuoteService = elevQuoteService;
+        _elevTypeService = elevTypeService;
+        _localizedModelFactory = localizedModelFactory;
+        _productService = productService;
+        _localizationService = localizationService;
+    }
+
+    #endregion
+
     #region Methods
 
     /// <summary>
@@ -28,13 +85,13 @@ public partial class ElevGenElevatorModelFactory : IElevGenElevatorModelFactory
             throw new ArgumentNullException(nameof(searchModel));
 
         //prepare available product types
-        await _baseAdminModelFactory.PrepareAvailableProductTypesAsync(searchModel.AvailableProductTypes);
+        await _baseAdminModelFactory.PrepareProductTypesAsync(searchModel.AvailableProductTypes);
 
-        //prepare available elevator types
-        await _baseAdminModelFactory.PrepareAvailableElevatorTypesAsync(searchModel.AvailableElevatorTypes);
+        //prepare available categories
+        await _baseAdminModelFactory.PrepareCategoriesAsync(searchModel.AvailableCategories);
 
-        //prepare available building machine rooms
-        await _baseAdminModelFactory.PrepareAvailableMachineRoomsAsync(searchModel.AvailableMachineRooms);
+        //prepare available vendors
+        await _baseAdminModelFactory.PrepareVendorsAsync(searchModel.AvailableVendors);
 
         //prepare available manufacturers
         await _baseAdminModelFactory.PrepareManufacturersAsync(searchModel.AvailableManufacturers);
@@ -55,18 +112,16 @@ public partial class ElevGenElevatorModelFactory : IElevGenElevatorModelFactory
         if (searchModel == null)
             throw new ArgumentNullException(nameof(searchModel));
 
-        // BackModelId is cleared on every preparation of the search page, so a value sent in with
-        // the request never reaches the view.
-        searchModel.BackModelId = null;
-
         //prepare available elevator types
-        await _baseAdminModelFactory.PrepareAvailableElevatorTypesAsync(searchModel.AvailableElevatorTypes);
+        await _elevAdminModelFactory.PrepareElevTypeAsync(searchModel.AvailableElevTypes);
 
-        //prepare available building machine rooms
-        await _baseAdminModelFactory.PrepareAvailableMachineRoomsAsync(searchModel.AvailableMachineRooms);
+        //prepare available machine types
+        await _elevAdminModelFactory.PrepareElevMachineTypeAsync(searchModel.AvailableElevMachines);
 
-        //prepare available manufacturers
-        await _baseAdminModelFactory.PrepareManufacturersAsync(searchModel.AvailableManufacturers);
+        //prepare available corporations, build types and quotes
+        await _elevAdminModelFactory.PrepareElevCorporationAsync(searchModel.AvailableCorporations);
+        await _elevAdminModelFactory.PrepareElevBuildTypeAsync(searchModel.AvailableElevBuildTypes);
+        await _elevAdminModelFactory.PrepareElevQuotesAsync(searchModel.AvailableQuotes);
 
         //prepare grid
         searchModel.SetGridPageSize();
@@ -88,19 +143,20 @@ public partial class ElevGenElevatorModelFactory : IElevGenElevatorModelFactory
         var timeZoneInfo = await _dateTimeHelper.GetCurrentTimeZoneAsync();
         // Start and end dates typed in the admin's own time zone are converted to UTC so they
         // match stored UTC values; a null bound stays null and leaves that side of the range open.
-        DateTime? startDateValue = (searchModel.SearchStartDate == null) ? null
-            : _dateTimeHelper.ConvertToUtcTime(searchModel.SearchStartDate.Value, timeZoneInfo);
+        DateTime? startDateValue = (searchModel.CreatedOnFrom == null) ? null
+            : _dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnFrom.Value, timeZoneInfo);
         // One day is added to the converted end date so the whole chosen day is included, e.g. an
         // end date of the 5th becomes midnight starting the 6th.
-        DateTime? endDateValue = (searchModel.SearchEndDate == null) ? null
-            : _dateTimeHelper.ConvertToUtcTime(searchModel.SearchEndDate.Value, timeZoneInfo).AddDays(1);
+        DateTime? endDateValue = (searchModel.CreatedOnTo == null) ? null
+            : _dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnTo.Value, timeZoneInfo).AddDays(1);
 
-        var elevGenElevators = await _elevGenElevatorService.SearchElevGenElevatorsAsync(
-            elevatorTypeId: searchModel.SearchElevatorTypeId,
-            buildingMachineRoomId: searchModel.SearchBuildingMachineRoomId,
-            indoors: searchModel.SearchIndoors,
-            manufacturerId: searchModel.SearchManufacturerId,
-            startDate: startDateValue, endDate: endDateValue,
+        var elevGenElevators = await _elevGenElevatorService.GetAllElevGenElevatorsAsync(
+            elevCorporationId: searchModel.SearchCorporationId,
+            searchElevTypeId: searchModel.SearchElevTypeId,
+            elevBuildTypeId: searchModel.SearchElevBuildTypeId,
+            searchElevMachineId: searchModel.SearchElevMachineId,
+            searchQuoteId: searchModel.SearchQuoteId,
+            createdFromUtc: startDateValue, createdToUtc: endDateValue, searchText: searchModel.SearchText,
             pageIndex: searchModel.Page - 1,
             pageSize: searchModel.PageSize);
 
@@ -114,24 +170,20 @@ public partial class ElevGenElevatorModelFactory : IElevGenElevatorModelFactory
                     var elevGenElevatorModel = elevGenElevator.ToModel<ElevGenElevatorModel>();
 
                     //fill in additional values (not existing in the entity)
-                    elevGenElevatorModel.ManufactureName = await _manufacturerService.GetManufacturerNameAsync(elevGenElevator.ManufactureOf_id);
-                    elevGenElevatorModel.Product = await _productService.GetProductByIdAsync(elevGenElevator.Product_id);
-                    // GetByIdAsync results are dereferenced without a null check, so an elevator
-                    // whose type, machine type or building type id matches no record throws here
-                    // and the whole grid page fails.
-                    elevGenElevatorModel.ElevatorTypeDescription = (await _elevTypeService.GetByIdAsync(elevGenElevator.ElevatorType_id)).Description;
-                    elevGenElevatorModel.MachineTypeDescription = (await _elevMachineTypeService.GetByIdAsync(elevGenElevator.MachineType_id)).Description;
-                    elevGenElevatorModel.BuildingTypeDescription = (await _elevBuildTypeService.GetByIdAsync(elevGenElevator.BuildingType_id)).Description;
+                    elevGenElevatorModel.ProductName = (await _productService.GetProductByIdAsync(elevGenElevator.ProductId))?.Name;
+                    // An elevator whose type, machine type or building type id matches no record
+                    // shows an empty name.
+                    elevGenElevatorModel.ElevTypeName = (await _elevTypeService.GetElevTypeByIdAsync(elevGenElevator.ElevTypeId))?.Name;
+                    elevGenElevatorModel.ElevMachineName = (await _elevMachineTypeService.GetElevMachineTypeByIdAsync(elevGenElevator.ElevMachineId))?.Name;
+                    elevGenElevatorModel.ElevBuildTypeName = (await _elevBuildTypeService.GetElevBuildTypeByIdAsync(elevGenElevator.ElevBuildTypeId))?.Name;
 
                     //get customer name
-                    var elevQuote = await _elevQuoteService.SearchProductToElevGenElevatorQuotesAsync
-                        (elevGenElevatorId: elevGenElevator.Product_id, pageIndex: 0, pageSize:1);
+                    var elevQuote = await _elevQuoteService.GetElevQuoteByIdAsync(elevGenElevator.QuoteId);
 
-                    // Only the first quote from a page of size one is used, so at most one
-                    // customer name is shown; with no quote the name stays unset.
-                    if (elevQuote.Any())
+                    // The customer of the elevator's quote is shown; with no quote the name stays unset.
+                    if (elevQuote != null)
                     {
-                       var customer = await _customerService.GetCustomerByIdAsync(elevQuote.First().Customer_id);
+                       var customer = await _customerService.GetCustomerByIdAsync(elevQuote.CustomerId);
                        // A customer id with no matching customer leaves the name null rather than
                        // failing.
                        elevGenElevatorModel.CustomerName = customer?.Username;
@@ -164,39 +216,42 @@ public partial class ElevGenElevatorModelFactory : IElevGenElevatorModelFactory
                 model = elevGenElevator.ToModel<ElevGenElevatorModel>();
 
                 //fill in additional values (not existing in the entity)
-                model.StoreDecription = $"{StoreConstants.sk}, {StoreConstants.skCountry}";
-                model.Product = await _productService.GetProductByIdAsync(elevGenElevator.Product_id);
-                model.ManufactureName = await _manufacturerService.GetManufacturerNameAsync(elevGenElevator.ManufactureOf_id);
+                model.ProductName = (await _productService.GetProductByIdAsync(elevGenElevator.ProductId))?.Name;
             }
 
             if (!excludeProperties)
             {
-                model.ElevGenElevatorLocalizedModels = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevGenElevatorLocalizedModel>(
+                model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevGenElevatorLocalizedModel>(
                         async (locale, languageId) =>
                         {
-                            // model.Product is only set in the branch above, so when a model is
-                            // passed in, the localized product name depends on whatever Product
-                            // that model already holds.
-                            locale.ProductName = await _localizationService.GetLocalizedAsync(
-                                model.Product, product => product.Name ,
+                            locale.Name = await _localizationService.GetLocalizedAsync(
+                                elevGenElevator, product => product.Name ,
                                 languageId, false, false);
 
-                            locale.GenElevatorManufacture = await _localizationService.GetLocalizedAsync(
-                                elevGenElevator, product => product.ManufactureOf_id ,
+                            locale.Description = await _localizationService.GetLocalizedAsync(
+                                elevGenElevator, product => product.Description ,
                                 languageId, false, false);
                         });
-
-                //call enum errors to fill StatusId and ErrorsId
-                EventStatus status;
-                // The error factory reads the model code and fills the status; StatusId always
-                // mirrors that status, and ErrorId is set only when the status is not Ok,
-                // otherwise it keeps its previous value.
-                model.ElevCodeErrorModel =
-                    _Adminfactory.PrepareElevatorErrorsModel(out status, model.Code, errorsCallFactoryEnum: ErrorsCallFactoryEnum.Elevator);
-                model.StatusId = (int)model.ElevCodeErrorModel.Status;
-                if (model.StatusId != (int)EventStatus.Ok) { model.ErrorId = (int)model.ElevCodeErrorModel.ErrCode; }
             }
         }
+
+        //prepare available lookups (create and edit alike)
+        await _elevAdminModelFactory.PrepareElevQuotesAsync(model.AvailableQuotes);
+        await _elevAdminModelFactory.PrepareElevCorporationAsync(model.AvailableCorporations);
+        await _elevAdminModelFactory.PrepareElevMachineTypeAsync(model.AvailableMachines);
+        await _elevAdminModelFactory.PrepareElevOperationDeviceAsync(model.AvailableOperationDevices);
+        await _elevAdminModelFactory.PrepareElevOperationMethodAsync(model.AvailableOperationMethods);
+        await _elevAdminModelFactory.PrepareElevMachinePositionAsync(model.AvailableMachinePositions);
+        await _elevAdminModelFactory.PrepareElevMachineRoomSiteAsync(model.AvailableMachineRoomSites);
+        await _elevAdminModelFactory.PrepareElevTypeAsync(model.AvailableElevTypes);
+        await _elevAdminModelFactory.PrepareElevBuildTypeAsync(model.AvailableBuildTypes);
+        await _elevAdminModelFactory.PrepareElevGenExternalDoorAsync(model.AvailableElevGenExternalDoors);
+        await _elevAdminModelFactory.PrepareElevGenGuidsAndHooksAsync(model.AvailableElevGenGuidsAndHooks);
+        await _elevAdminModelFactory.PrepareElevGenCabinAsync(model.AvailableElevGenCabins);
+        await _elevAdminModelFactory.PrepareElevGenInternalPlateAsync(model.AvailableElevGenInternalPlates);
+        await _elevAdminModelFactory.PrepareElevGenExternalPlateAsync(model.AvailableElevGenExternalPlates);
+        await _elevAdminModelFactory.PrepareElevGenEmergencySecurityAsync(model.AvailableElevGenEmergencySecuritys);
+        await _elevAdminModelFactory.PrepareElevAdditionalWorkAsync(model.AvailableElevAdditionalWorks);
 
         return model;
     }

@@ -33,6 +33,9 @@ using System.Collections.Generic;
 using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Areas.Admin.Models.Catalog;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Factories;
+using Nop.Services.Catalog;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
@@ -41,6 +44,33 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevGenEmergencySecurityModelFactory : IElevGenEmergencySecurityModelFactory
     {
+        #region Fields
+
+        private readonly IBaseAdminModelFactory _baseAdminModelFactory;
+        private readonly IElevGenEmergencySecurityService _elevGenEmergencySecurityService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+        private readonly IProductService _productService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevGenEmergencySecurityModelFactory(IBaseAdminModelFactory baseAdminModelFactory,
+                                                    IElevGenEmergencySecurityService elevGenEmergencySecurityService,
+                                                    ILocalizationService localizationService,
+                                                    ILocalizedModelFactory localizedModelFactory,
+                                                    IProductService productService)
+        {
+            _baseAdminModelFactory = baseAdminModelFactory;
+            _elevGenEmergencySecurityService = elevGenEmergencySecurityService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+            _productService = productService;
+        }
+
+        #endregion
+
         #region Methods
 
 /// <summary>
@@ -128,12 +158,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// <returns>Elev gen emergency security list model</returns>
     public virtual async Task<ElevGenEmergencySecurityListModel> PrepareElevGenEmergencySecurityListModelAsync(ElevGenEmergencySecuritySearchModel searchModel)
     {
-        //get parameters to filter elev gen emergency security
-        var overridePublished = searchModel.SearchPublishedId == 0 ? null : (searchModel.SearchPublishedId == 1 ? true : false) as bool?;
-
         //get elev gen emergency security
-        var elevGenEmergencySecuritys = await _elevService.GetAllelev_gen_emergency_securityAsync(overridePublished: overridePublished,
-            page: searchModel.Page - 1,
+        var elevGenEmergencySecuritys = await _elevGenEmergencySecurityService.GetAllElevGenEmergencySecuritysAsync(searchText: searchModel.SearchTitle,
+            pageIndex: searchModel.Page - 1,
             pageSize: searchModel.PageSize);
 
         //prepare list model
@@ -148,8 +175,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             });
         });
 
-        // SearchPublishedId 0 sends null and leaves published filtering to the service, 1 asks for
-        // published only, and any other value asks for unpublished only.
         return model;
     }
 
@@ -179,10 +204,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             {
                 // The two false arguments keep the stored value for this language only, with no
                 // fallback to the default text, so empty locale fields stay empty in the editor.
-                locale.Name = await _localizationService.GetLocalizedAsync(elevGenEmergencySecurity, entity => entity.product_name, languageId, false, false);
-                locale.Description = await _localizationService.GetLocalizedAsync(elevGenEmergencySecurity, entity => entity.description, languageId, false, false);
-                // IsoCode is filled from model_description, not from an ISO code field.
-                locale.IsoCode = await _localizationService.GetLocalizedAsync(elevGenEmergencySecurity, entity => entity.model_description, languageId, false, false);
+                locale.Name = await _localizationService.GetLocalizedAsync(elevGenEmergencySecurity, entity => entity.Name, languageId, false, false);
+                locale.Description = await _localizationService.GetLocalizedAsync(elevGenEmergencySecurity, entity => entity.Description, languageId, false, false);
+                locale.ElectricalConnectionsName = await _localizationService.GetLocalizedAsync(elevGenEmergencySecurity, entity => entity.ElectricalConnectionsName, languageId, false, false);
+                locale.ElectricalConnectionsNameDescription = await _localizationService.GetLocalizedAsync(elevGenEmergencySecurity, entity => entity.ElectricalConnectionsNameDescription, languageId, false, false);
             };
         }
 
@@ -212,7 +237,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 throw new ArgumentNullException(nameof(elevGenEmergencySecurity));
 
             //get elev gen emergency security products
-            var elevGenEmergencySecurityProducts = (await _elevService.GetElevGenEmergencySecurityProductsAsync(elevGenEmergencySecurity.Id))
+            var elevGenEmergencySecurityProducts = (await _elevGenEmergencySecurityService.GetAllElevGenEmergencySecurityDProductsAsync(elevGenEmergencySecurity.Id))
                 .ToPagedList(searchModel);
 
             //prepare grid model
@@ -225,18 +250,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     var elevGenEmergencySecurityProductModel = new ElevGenEmergencySecurityProductModel
                     {
                         Id = elevGenEmergencySecurityProduct.Id,
-                        ElevGenEmergencySecurityId = elevGenEmergencySecurityProduct.elev_gen_emergency_security_id,
-                        WarrantyPeriod = elevGenEmergencySecurityProduct.warranty_period,
-                        ServicePeriod = elevGenEmergencySecurityProduct.service_period,
-                        ServicePeriodAbroad = elevGenEmergencySecurityProduct.service_period_abroad,
-                        ServicePeriodPresence = elevGenEmergencySecurityProduct.service_period_presence,
-                        WorkingTime = elevGenEmergencySecurityProduct.working_time,
-                        ActStandards = elevGenEmergencySecurityProduct.act_standards,
-                        DangerousFactors = elevGenEmergencySecurityProduct.dangerous_factors
+                        ElevGenEmergencySecurityId = elevGenEmergencySecurityProduct.ElevGenEmergencySecurityId
                     };
 
                     var product = await 
-                    _productService.GetProductByIdAsync(elevGenEmergencySecurityProduct.product_id);
+                    _productService.GetProductByIdAsync(elevGenEmergencySecurityProduct.ProductId);
 
                     // When a linked product has been deleted, ProductId and ProductName keep their
                     // defaults while the link row still shows its own values.
@@ -251,6 +269,60 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             });
 
             return model;
+        }
+
+        /// <summary>
+        /// Prepare elev gen emergency security search model
+        /// </summary>
+        /// <param name="searchModel">Elev gen emergency security search model</param>
+        /// <returns>Elev gen emergency security search model</returns>
+        public virtual Task<ElevGenEmergencySecuritySearchModel> PrepareElevGenEmergencySecuritySearchModelAsync(ElevGenEmergencySecuritySearchModel searchModel)
+        {
+            ArgumentNullException.ThrowIfNull(searchModel);
+
+            //prepare page parameters
+            searchModel.SetGridPageSize();
+
+            return Task.FromResult(searchModel);
+        }
+
+        /// <summary>
+        /// Prepare elev gen emergency security product search model
+        /// </summary>
+        /// <param name="searchModel">Elev gen emergency security product search model</param>
+        /// <returns>Elev gen emergency security product search model</returns>
+        public virtual Task<ElevGenEmergencySecurityProductSearchModel> PrepareElevGenEmergencySecurityProductSearchModelAsync(ElevGenEmergencySecurityProductSearchModel searchModel)
+        {
+            ArgumentNullException.ThrowIfNull(searchModel);
+
+            //prepare page parameters
+            searchModel.SetGridPageSize();
+
+            return Task.FromResult(searchModel);
+        }
+
+        #endregion
+
+        #region Utilities
+
+        /// <summary>
+        /// Prepare the product search model of an elev gen emergency security (the grid of its linked products)
+        /// </summary>
+        /// <param name="searchModel">Elev gen emergency security product search model</param>
+        /// <param name="elevGenEmergencySecurity">Elev gen emergency security; null on a new record</param>
+        /// <returns>Elev gen emergency security product search model</returns>
+        protected virtual ElevGenEmergencySecurityProductSearchModel PrepareElevGenEmergencySecurityProductSearchModel(ElevGenEmergencySecurityProductSearchModel searchModel,
+            elev_gen_emergency_security elevGenEmergencySecurity)
+        {
+            ArgumentNullException.ThrowIfNull(searchModel);
+
+            if (elevGenEmergencySecurity != null)
+                searchModel.ElevGenEmergencySecurityId = elevGenEmergencySecurity.Id;
+
+            //prepare page parameters
+            searchModel.SetGridPageSize();
+
+            return searchModel;
         }
 
         #endregion

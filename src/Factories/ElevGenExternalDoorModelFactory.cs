@@ -5,7 +5,6 @@ using Nop.Core.Domain.Stores;
 using Nop.Core.Domain.Tax;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
-using Nop.Plugin.FenriNia.Eevator.Models.Public;
 using Nop.Services.Directory;
 using Nop.Services.Helpers;
 using Nop.Services.Localization;
@@ -28,6 +27,10 @@ using Nop.Services.Catalog;
 using System.Linq;
 using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Factories;
+using Nop.Web.Framework.Factories;
+using Nop.Plugin.FenriNia.Eevator.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
@@ -36,6 +39,39 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevGenExternalDoorModelFactory : IElevGenExternalDoorModelFactory
     {
+        #region Fields
+
+        private readonly IBaseAdminModelFactory _baseAdminModelFactory;
+        private readonly IElevAdminModelFactory _elevAdminModelFactory;
+        private readonly IElevDoorTypeService _elevDoorTypeService;
+        private readonly IElevGenExternalDoorService _elevGenExternalDoorService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+        private readonly IProductService _productService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevGenExternalDoorModelFactory(IBaseAdminModelFactory baseAdminModelFactory,
+                                               IElevAdminModelFactory elevAdminModelFactory,
+                                               IElevDoorTypeService elevDoorTypeService,
+                                               IElevGenExternalDoorService elevGenExternalDoorService,
+                                               ILocalizationService localizationService,
+                                               ILocalizedModelFactory localizedModelFactory,
+                                               IProductService productService)
+        {
+            _baseAdminModelFactory = baseAdminModelFactory;
+            _elevAdminModelFactory = elevAdminModelFactory;
+            _elevDoorTypeService = elevDoorTypeService;
+            _elevGenExternalDoorService = elevGenExternalDoorService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+            _productService = productService;
+        }
+
+        #endregion
+
         #region Methods
 
 /// <summary>
@@ -75,7 +111,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     public virtual async Task<ElevGenExternalDoorListModel> PrepareElevGenExternalDoorListModelAsync(ElevGenExternalDoorSearchModel searchModel)
     {
         //get elev gen external door
-        var elevGenExternalDoores = await _elevService.GetAllElevGenExternalDoorAsync(page: searchModel.Page - 1, pageSize: searchModel.PageSize);
+        var elevGenExternalDoores = await _elevGenExternalDoorService.GetAllElevGenExternalDoorsAsync(searchText: searchModel.SearchTitle, pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
         //prepare list model
         var model = await new ElevGenExternalDoorListModel().PrepareToGridAsync(searchModel, elevGenExternalDoores, () =>
@@ -87,7 +123,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 // and one for the door type.
                 var elevGenExternalDoorModel = elevGenExternalDoor.ToModel<ElevGenExternalDoorModel>();
 
-                var product = await _productService.GetProductByIdAsync(elevGenExternalDoor.product_id);
+                var product = await _productService.GetProductByIdAsync(elevGenExternalDoor.ProductId);
                 
                 if (product != null)
                 {
@@ -95,17 +131,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     elevGenExternalDoorModel.ProductName = product.Name;
                 }
                 
-                var elevDoorType = await _elevService.GetElevDoorTypeByIdAsync(elevGenExternalDoor.type_id);
+                var elevDoorType = await _elevDoorTypeService.GetElevDoorTypeByIdAsync(elevGenExternalDoor.ElevDoorTypeId);
 
                 if (elevDoorType != null)
                 {
-                    elevGenExternalDoorModel.DoorType = elevDoorType.Name;
+                    elevGenExternalDoorModel.ElevDoorTypeName = elevDoorType.Name;
                 }
                 else 
                 {
                     // A missing door type gets a dash placeholder so the grid cell is never empty.
                     // The edit screen leaves DoorType unset in the same case.
-                    elevGenExternalDoorModel.DoorType = "-------";
+                    elevGenExternalDoorModel.ElevDoorTypeName = "-------";
                 }
 
                 return elevGenExternalDoorModel;
@@ -125,12 +161,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     public virtual async Task<ElevGenExternalDoorModel> PrepareElevGenExternalDoorModelAsync(ElevGenExternalDoorModel model, 
         elev_gen_external_door elevGenExternalDoor, bool excludeProperties = false)
     {
-        // This stays null when there is no entity, so a create screen gets empty locale entries
-        // and no door type list.
+        // This stays null when there is no entity, so a create screen gets empty locale entries.
         Func<ElevGenExternalDoorLocalizedModel, int, Task> localizedModelConfiguration = null;
 
-        // The door type options are only filled when an entity exists, so a new door form gets no
-        // AvailableType entries from here.
         if (elevGenExternalDoor != null)
         {
             //fill in model values from the entity
@@ -138,51 +171,55 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
             // Name lookups run even when the caller passed in its own model, so the product and
             // door type names are refreshed on redisplay.
-            var product = await _productService.GetProductByIdAsync(elevGenExternalDoor.product_id);
+            var product = await _productService.GetProductByIdAsync(elevGenExternalDoor.ProductId);
 
             if (product != null)
             {
                 model.ProductName = product.Name;
             }
 
-            var elevDoorType = await _elevService.GetElevDoorTypeByIdAsync(elevGenExternalDoor.type_id);
+            var elevDoorType = await _elevDoorTypeService.GetElevDoorTypeByIdAsync(elevGenExternalDoor.ElevDoorTypeId);
 
             if (elevDoorType != null)
             {
-                model.DoorType = elevDoorType.Name;
+                model.ElevDoorTypeName = elevDoorType.Name;
             }
-
-            //prepare available door types
-            await _elevAdminModelFactory.PrepareElevDoorTypesAsync(model.AvailableType);
 
             //define localized model configuration action
             localizedModelConfiguration = async (locale, languageId) =>
             {
                 //fill localized models
-                locale.Height = await _localizationService.GetLocalizedAsync(elevGenExternalDoor, entity => entity.height, languageId, false, false);
+                locale.Name = await _localizationService.GetLocalizedAsync(elevGenExternalDoor, entity => entity.Name, languageId, false, false);
                 // The false, false arguments return only the value stored for this language, with
                 // no fallback to the default text.
-                locale.Width = await _localizationService.GetLocalizedAsync(elevGenExternalDoor, entity => entity.width, languageId, false, false);
-                locale.WarrantyPeriod = await _localizationService.GetLocalizedAsync(elevGenExternalDoor, entity => entity.warranty_period, languageId, false, false);
-                locale.ServicePeriod = await _localizationService.GetLocalizedAsync(elevGenExternalDoor, entity => entity.service_period, languageId, false, false);
-                locale.BuoyancyForElevatorsWithPs = await _localizationService.GetLocalizedAsync(elevGenExternalDoor, entity => entity.buoyancy_for_elevators_with_ps, languageId, false, false);
-                locale.CapacityPerson = await _localizationService.GetLocalizedAsync(elevGenExternalDoor, entity => entity.capacity_person, languageId, false, false);
-                locale.QuantityForElevators = await _localizationService.GetLocalizedAsync(elevGenExternalDoor, entity => entity.quantity_for_elevators, languageId, false, false);
-                locale.LimitDataOpening = await _localizationService.GetLocalizedAsync(elevGenExternalDoor, entity => entity.limit_data_opening, languageId, false, false);
-                locale.CopeningSpeed = await _localizationService.GetLocalizedAsync(elevGenExternalDoor, entity => entity.copening_speed, languageId, false, false);
-                locale.ClosingSpeed = await _localizationService.GetLocalizedAsync(elevGenExternalDoor, entity => entity.closing_speed, languageId, false, false);
-                // WorkDoorDriveSystem is the one entity property here in PascalCase. Renaming it
-                // on the entity would change which localized property key is read.
-                locale.WorkDoorDriveSystem = await _localizationService.GetLocalizedAsync(elevGenExternalDoor, entity => entity.WorkDoorDriveSystem, languageId, false, false);
-                locale.MaximumDensity = await _localizationService.GetLocalizedAsync(elevGenExternalDoor, entity => entity.maximum_density, languageId, false, false);
+                locale.Description = await _localizationService.GetLocalizedAsync(elevGenExternalDoor, entity => entity.Description, languageId, false, false);
+                locale.BuildOf = await _localizationService.GetLocalizedAsync(elevGenExternalDoor, entity => entity.BuildOf, languageId, false, false);
             };
         }
+
+        //prepare available door types
+        await _elevAdminModelFactory.PrepareElevDoorTypesAsync(model.AvailableElevDoorTypes);
 
         //prepare model localized properties
         model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
 
         // Locales are built for every language even when no configuration action was set.
         return model;
+    }
+
+    /// <summary>
+    /// Prepare elev gen external door search model
+    /// </summary>
+    /// <param name="searchModel">ElevGenExternalDoor search model</param>
+    /// <returns>ElevGenExternalDoor search model</returns>
+    public virtual Task<ElevGenExternalDoorSearchModel> PrepareElevGenExternalDoorSearchModelAsync(ElevGenExternalDoorSearchModel searchModel)
+    {
+        ArgumentNullException.ThrowIfNull(searchModel);
+
+        //prepare page parameters
+        searchModel.SetGridPageSize();
+
+        return Task.FromResult(searchModel);
     }
         #endregion
     }

@@ -24,6 +24,9 @@ using Nop.Core.Domain.Stores;
 using Nop.Core.Domain.Tax;
 using Nop.Core.Domain.Vendors;
 using Nop.Web.Areas.Admin.Factories;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Framework.Factories;
 using Nop.Web.Framework.Models.Extensions;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
@@ -33,6 +36,33 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevGenExternalPlateModelFactory : IElevGenExternalPlateModelFactory
     {
+        #region Fields
+
+        private readonly IBaseAdminModelFactory _baseAdminModelFactory;
+        private readonly IElevGenExternalPlateService _elevGenExternalPlateService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+        private readonly IProductService _productService;
+        private readonly ILocalizationService _localizationService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevGenExternalPlateModelFactory(IBaseAdminModelFactory baseAdminModelFactory,
+                                                IElevGenExternalPlateService elevGenExternalPlateService,
+                                                ILocalizedModelFactory localizedModelFactory,
+                                                IProductService productService,
+                                                ILocalizationService localizationService)
+        {
+            _baseAdminModelFactory = baseAdminModelFactory;
+            _elevGenExternalPlateService = elevGenExternalPlateService;
+            _localizedModelFactory = localizedModelFactory;
+            _productService = productService;
+            _localizationService = localizationService;
+        }
+
+        #endregion
+
         #region Methods
         /// <summary>
         /// Prepare ElevGenExternalPlate search model
@@ -41,8 +71,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         /// <returns>Paging task</returns>
         public virtual Task<ElevGenExternalPlateSearchModel> PrepareElevGenExternalPlateSearchModelAsync(ElevGenExternalPlateSearchModel searchModel)
         {
-            // Returns the model unchanged, with no dropdowns and no grid page size set. Any
-            // defaults must come from the caller or the model's own initialisers.
+            // No dropdowns to fill; only the grid page size is set.
+            searchModel.SetGridPageSize();
+
             return Task.FromResult(searchModel);
         }
 
@@ -83,18 +114,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         /// <returns>ElevGenExternalPlate list model</returns>
         public virtual async Task<ElevGenExternalPlateListModel> PrepareElevGenExternalPlateListModelAsync(ElevGenExternalPlateSearchModel searchModel)
         {
-            //get parameters to filter ElevGenExternalPlate
-            var createdOnFromValue = searchModel.CreatedOnFrom == null ? null
-                : (System.DateTime?)searchModel.CreatedOnFrom.Value.ToUniversalTime();
-            // The "to" date is pushed one day forward so the whole chosen day is included. Picking
-            // 10 March gives an upper bound of 11 March 00:00, after conversion to UTC. The EditOn
-            // bounds below are passed as they stand, with no UTC conversion and no extra day.
-            var createdOnToValue = searchModel.CreatedOnTo == null ? null
-                : (System.DateTime?)searchModel.CreatedOnTo.Value.ToUniversalTime().AddDays(1);
-
             //get ElevGenExternalPlate
-            var elevGenExternalPlatees = await _elevGenExternalPlateService.GetAllElevGenExternalPlatesPagedAsync(createdOnFromValue, createdOnToValue,
-                searchModel.EditOnFrom, searchModel.EditOnTo,
+            var elevGenExternalPlatees = await _elevGenExternalPlateService.GetAllElevGenExternalPlatesAsync(searchModel.SearchTitle,
                 searchModel.Page - 1, searchModel.PageSize);
             //prepare grid model
             var model = await new ElevGenExternalPlateListModel().PrepareToGridAsync(searchModel, elevGenExternalPlatees, () =>
@@ -144,15 +165,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 //fill in model values from the entity
                 model ??= elevGenExternalPlate.ToModel<ElevGenExternalPlateModel>();
 
-                //prepare nested search model
-                PrepareElevGenExternalPlateProductSearchModel(model.ElevGenExternalPlateProductSearchModel, elevGenExternalPlate);
+                // The null-conditional leaves ProductName null when the ProductId matches no product,
+                // rather than throwing.
+                model.ProductName = (await _productService.GetProductByIdAsync(elevGenExternalPlate.ProductId))?.Name;
             }
 
-            // The null-conditional leaves ProductName null when the ProductId matches no product,
-            // rather than throwing.
-            model.ProductName = (await _productService.GetProductByIdAsync(elevGenExternalPlate.ProductId))?.Name;
             //prepare model locales
-            if (!excludeProperties)
+            if (!excludeProperties && elevGenExternalPlate != null)
             {
                 // The delegate runs once per language, filling one locale entry each. Passing
                 // excludeProperties as true keeps whatever Locales the model already holds.
@@ -161,7 +180,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     // The false, false arguments ask for no fallback to the default value. A
                     // language with no saved translation therefore shows an empty field, not the
                     // base value.
-                    locale.PY = await _localizationService.GetLocalizedAsync(elevGenExternalPlate, entity => entity.PY, languageId, false, false);
+                    locale.Name = await _localizationService.GetLocalizedAsync(elevGenExternalPlate, entity => entity.Name, languageId, false, false);
+                    locale.Description = await _localizationService.GetLocalizedAsync(elevGenExternalPlate, entity => entity.Description, languageId, false, false);
+                    locale.Type = await _localizationService.GetLocalizedAsync(elevGenExternalPlate, entity => entity.Type, languageId, false, false);
+                    locale.MainStop = await _localizationService.GetLocalizedAsync(elevGenExternalPlate, entity => entity.MainStop, languageId, false, false);
+                    locale.OtherStops = await _localizationService.GetLocalizedAsync(elevGenExternalPlate, entity => entity.OtherStops, languageId, false, false);
                 });
             }
 

@@ -11,6 +11,10 @@ using Nop.Core.Domain.Catalog;
 using System.Linq;
 using Nop.Services.Helpers;
 using System;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Factories;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Framework.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
@@ -19,6 +23,33 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevGenInternalPlateModelFactory : IElevGenInternalPlateModelFactory
     {
+        #region Fields
+
+        private readonly IElevGenInternalPlateService _elevGenInternalPlatePlateService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+        private readonly IBaseAdminModelFactory _productModelFactory;
+        private readonly IProductService _productService;
+        private readonly ILocalizationService _localizationService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevGenInternalPlateModelFactory(IElevGenInternalPlateService elevGenInternalPlatePlateService,
+                                                ILocalizedModelFactory localizedModelFactory,
+                                                IBaseAdminModelFactory productModelFactory,
+                                                IProductService productService,
+                                                ILocalizationService localizationService)
+        {
+            _elevGenInternalPlatePlateService = elevGenInternalPlatePlateService;
+            _localizedModelFactory = localizedModelFactory;
+            _productModelFactory = productModelFactory;
+            _productService = productService;
+            _localizationService = localizationService;
+        }
+
+        #endregion
+
         /// <summary>
         /// Prepare elev_gen_internal_plate search model
         /// </summary>
@@ -26,9 +57,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         /// <returns>Elev General Internal Plate search model</returns>
         public virtual Task<ElevGenInternalPlateSearchModel> PrepareElevGenInternalPlateSearchModelAsync(ElevGenInternalPlateSearchModel searchModel)
         {
-            // Search model preparation is handed to the plate service, so this factory adds
-            // nothing of its own here.
-            return _elevGenInternalPlatePlateService.PrepareElevGenInternalPlateSearchModelAsync(searchModel);
+            // Only the grid page size is set; the search model has no dropdowns.
+            searchModel.SetGridPageSize();
+
+            return Task.FromResult(searchModel);
         }
 
         /// <summary>
@@ -44,9 +76,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             await _productModelFactory.PrepareCategoriesAsync(searchModel.AvailableCategories);
             await _productModelFactory.PrepareManufacturersAsync(searchModel.AvailableManufacturers);
             await _productModelFactory.PrepareVendorsAsync(searchModel.AvailableVendors);
-            // The published-product search model is filled last; the other three only populate the
+            // The grid page size is set last; the other three only populate the
             // category, manufacturer and vendor drop-downs.
-            await _productModelFactory.PreparePublishedProductSearchModelAsync(searchModel.ProductSearchModel);
+            searchModel.SetGridPageSize();
             return searchModel;
         }
         /// <summary>
@@ -59,9 +91,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             ArgumentNullException.ThrowIfNull(searchModel);
 
             // The grid page is one-based while the service takes a zero-based page index, so page
-            // 1 requests index 0. The list is also restricted to the selected store and the label
-            // filter.
-            var elevGenInternalPlatees = await _elevGenInternalPlatePlateService.GetAllElevGenInternalPlateByStoreIdAsync(searchModel.Page - 1, searchModel.PageSize, false, false, searchModel.SearchLabelName, searchModel.SelectedStoreId);
+            // 1 requests index 0. The list is also restricted to the title filter.
+            var elevGenInternalPlatees = await _elevGenInternalPlatePlateService.GetAllElevGenInternalPlatesAsync(searchModel.SearchTitle, searchModel.Page - 1, searchModel.PageSize);
             //prepare list model
             var model = await new ElevGenInternalPlateListModel().PrepareToGridAsync(searchModel, elevGenInternalPlatees, () =>
             {
@@ -73,7 +104,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     var elevGenInternalPlateModel = elevGenInternalPlate.ToModel<ElevGenInternalPlateModel>();
                     // A row whose product id matches no product shows a null product name rather
                     // than failing the whole page.
-                    elevGenInternalPlateModel.ProductUrlAndName = (await _productService.GetProductByIdAsync(elevGenInternalPlate.ProductId))?.Name;
+                    elevGenInternalPlateModel.ProductName = (await _productService.GetProductByIdAsync(elevGenInternalPlate.ProductId))?.Name;
                     return elevGenInternalPlateModel;
                 });
             });
@@ -94,42 +125,25 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (elevGenInternalPlate != null)
             {
                 var product = await _productService.GetProductByIdAsync(elevGenInternalPlate.ProductId);
-                if(product != null)
-                {
-                    // The product's name and full description take the plate's label and
-                    // description on the loaded instance; this method does not save the product.
-                    product.Name = elevGenInternalPlate.Label;
-                    product.FullDescription = elevGenInternalPlate.Description;
-                }
                 //fill in model values from the entity
                 model ??= new ElevGenInternalPlateModel()
                 {
-                    Label = elevGenInternalPlate.Label,
+                    Id = elevGenInternalPlate.Id,
+                    Name = elevGenInternalPlate.Name,
                     Description = elevGenInternalPlate.Description,
                     ProductId= elevGenInternalPlate.ProductId,
-                    DisableTaxCalculation = elevGenInternalPlate.DisableTaxCalculation,
-                    OddNumber= elevGenInternalPlate.OddNumber,
-                    ProductUrlAndName = elevGenInternalPlate.ProductUrlAndName,
-                    ProductDisplayOrder= elevGenInternalPlate.ProductDisplayOrder,
-                    UploadSvgFile= elevGenInternalPlate.UploadSvgFile,
-                    Width= elevGenInternalPlate.Width,
-                    Height= elevGenInternalPlate.Height,
-                    X_Position= elevGenInternalPlate.X_Position,
-                    Y_Position= elevGenInternalPlate.Y_Position,
-                    RotateX= elevGenInternalPlate.RotateX,
-                    RotateY= elevGenInternalPlate.RotateY,
-                    RotateZ= elevGenInternalPlate.RotateZ
+                    ProductName = product?.Name
                 };
                 // Locales are filled only when entity properties are not excluded, so a model
                 // reposted after a failed save keeps the posted translations.
                 if (!excludeProperties)
                 {
-                    model.Locales = await elevGenInternalPlate.ToLocalizedModelAsync(async (locale, languageId) =>
+                    model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevGenInternalPlateLocalizedModel>(async (locale, languageId) =>
                     {
                         // Passing false for both fallback flags returns only the value stored for
                         // that language, so untranslated languages stay empty instead of repeating
                         // the default text.
-                        locale.Label = await _localizationService.GetLocalizedAsync(elevGenInternalPlate, entity => entity.Label, languageId, false, false);
+                        locale.Name = await _localizationService.GetLocalizedAsync(elevGenInternalPlate, entity => entity.Name, languageId, false, false);
                         locale.Description = await _localizationService.GetLocalizedAsync(elevGenInternalPlate, entity => entity.Description, languageId, false, false);
                     });
                 }
@@ -137,6 +151,56 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
             //return model
             return model;
+        }
+
+        /// <summary>
+        /// Insert an elev_gen_internal_plate made from its model
+        /// </summary>
+        /// <param name="model">Elev General Internal Plate model</param>
+        /// <returns>The inserted Elev General Internal Plate</returns>
+        public virtual async Task<elev_gen_internal_plate> InsertElevGenInternalPlateModelAsync(ElevGenInternalPlateModel model)
+        {
+            ArgumentNullException.ThrowIfNull(model);
+
+            var elevGenInternalPlate = model.ToEntity<elev_gen_internal_plate>();
+            await _elevGenInternalPlatePlateService.InsertElevGenInternalPlateAsync(elevGenInternalPlate);
+
+            return elevGenInternalPlate;
+        }
+
+        /// <summary>
+        /// Update an elev_gen_internal_plate from its posted model
+        /// </summary>
+        /// <param name="elevGenInternalPlate">Elev General Internal Plate</param>
+        /// <param name="model">Elev General Internal Plate model</param>
+        /// <returns>The updated Elev General Internal Plate</returns>
+        public virtual async Task<elev_gen_internal_plate> UpdateElevGenInternalPlateAsync(elev_gen_internal_plate elevGenInternalPlate, ElevGenInternalPlateModel model)
+        {
+            ArgumentNullException.ThrowIfNull(elevGenInternalPlate);
+            ArgumentNullException.ThrowIfNull(model);
+
+            elevGenInternalPlate = model.ToEntity(elevGenInternalPlate);
+            await _elevGenInternalPlatePlateService.UpdateElevGenInternalPlateAsync(elevGenInternalPlate);
+
+            return elevGenInternalPlate;
+        }
+
+        /// <summary>
+        /// Set the product picked in the lookup popup as the product of an elev_gen_internal_plate
+        /// </summary>
+        /// <param name="elevGenInternalPlateId">Elev General Internal Plate identifier</param>
+        /// <param name="products">Picked products; a plate holds one, so the first is used</param>
+        /// <returns>The plate, or null when no plate has the identifier or nothing was picked</returns>
+        public virtual async Task<elev_gen_internal_plate> AddProductToElevGenInternalPlateListAsync(int elevGenInternalPlateId, IList<Product> products)
+        {
+            var elevGenInternalPlate = await _elevGenInternalPlatePlateService.GetElevGenInternalPlateByIdAsync(elevGenInternalPlateId);
+            if (elevGenInternalPlate == null || products?.Any() != true)
+                return null;
+
+            elevGenInternalPlate.ProductId = products.First().Id;
+            await _elevGenInternalPlatePlateService.UpdateElevGenInternalPlateAsync(elevGenInternalPlate);
+
+            return elevGenInternalPlate;
         }
     }
 }

@@ -9,11 +9,57 @@ using Nop.Web.Areas.Admin.Factories;
 using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Areas.Admin.Models.Catalog;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Core.Infrastructure;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Customers;
+using Nop.Services.Localization;
+using Nop.Services.Seo;
+using Nop.Services.Stores;
+using Nop.Web.Framework.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
     public partial class ElevStageTypeModelFactory : IElevStageTypeModelFactory
     {
+        #region Fields
+
+        private readonly ICustomerService _customerService;
+        private readonly IElevStageTypeService _elevStageTypeService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+        private readonly IProductService _productService;
+        private readonly IStoreContext _storeContext;
+        private readonly IStoreService _storeService;
+        private readonly IUrlRecordService _urlRecordService;
+        private readonly IWorkContext _workContext;
+        private readonly ILocalizationService _localizationService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevStageTypeModelFactory(ICustomerService customerService,
+                                         IElevStageTypeService elevStageTypeService,
+                                         ILocalizedModelFactory localizedModelFactory,
+                                         IProductService productService,
+                                         IStoreContext storeContext,
+                                         IStoreService storeService,
+                                         IUrlRecordService urlRecordService,
+                                         IWorkContext workContext,
+                                         ILocalizationService localizationService)
+        {
+            _customerService = customerService;
+            _elevStageTypeService = elevStageTypeService;
+            _localizedModelFactory = localizedModelFactory;
+            _productService = productService;
+            _storeContext = storeContext;
+            _storeService = storeService;
+            _urlRecordService = urlRecordService;
+            _workContext = workContext;
+            _localizationService = localizationService;
+        }
+
+        #endregion
+
         #region Utilities
         /// <summary>
         /// Prepare elev-stage-type product search model
@@ -26,7 +72,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         {
             // Precondition: elevStageType must not be null. The only caller shown invokes this
             // inside its non-null check.
-            searchModel.ElevStageTypeId = elevStageType.ElevStageTypeId;
+            searchModel.ElevStageTypeId = elevStageType.Id;
 
             return searchModel;
         }
@@ -46,11 +92,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 return true;
 
             //ignore for an owner
-            if ((await _workContext.GetCurrentCustomerAsync()).IsStoreOwner())
+            if (await _customerService.IsAdminAsync(await _workContext.GetCurrentCustomerAsync()))
                 return true;
 
             //try to get an existing storeMappings
-            var storeMappings = await _storeMappingService.GetStoreMappingsAsync(
+            var storeMappings = await EngineContext.Current.Resolve<IStoreMappingService>().GetStoreMappingsAsync(
                 await _productService.GetProductByIdAsync(productId));
 
             // A product with no store mappings is open to all stores. Only a mapped product is
@@ -93,9 +139,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (searchModel == null)
                 throw new System.ArgumentNullException(nameof(searchModel));
 
-            // The grid source is an empty page with page size 1, so this list always comes back
-            // with no rows.
-            var elevStageTypees = new PagedList<elev_stage_type>(new System.Collections.Generic.List<elev_stage_type>(), 0, 1);
+            var elevStageTypees = await _elevStageTypeService.GetAllElevStageTypesAsync(pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
             return new ElevStageTypeListModel().PrepareToGrid(searchModel, elevStageTypees, () =>
             {
@@ -128,9 +172,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 this.PrepareElevStageTypeProductSearchModel(model.ElevStageTypeProductSearchModel, elevStageType);
                 // One locale entry is built per language. The two false flags mean there is no
                 // fallback to the default name, so an untranslated language gets an empty name.
-                model.Locales = await localizedModelFactory.PrepareLocalizedModelsAsync<ElevStageTypeLocalizedModel>(async (locale, languageId) =>
+                model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevStageTypeLocalizedModel>(async (locale, languageId) =>
                 {
-                    locale.Name = await localizationService.GetLocalizedAsync(elevStageType, entity => entity.Name, languageId, false, false);
+                    locale.Name = await _localizationService.GetLocalizedAsync(elevStageType, entity => entity.Name, languageId, false, false);
+                    locale.FullDescription = await _localizationService.GetLocalizedAsync(elevStageType, entity => entity.FullDescription, languageId, false, false);
                 });
 
             }
@@ -153,19 +198,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 throw new System.ArgumentNullException(nameof(elevStageType));
 
             //get elev-stage-type products
-            var productElevStageTypes = new PagedList<elev_product_stage_type>(new System.Collections.Generic.List<elev_product_stage_type>(), 0, 1);
+            var productElevStageTypes = await _elevStageTypeService.GetProductElevStageTypesByElevStageTypeIdAsync(elevStageType.Id, searchModel.Page - 1, searchModel.PageSize);
 
             //prepare list model
             var model = await new ElevStageTypeProductListModel().PrepareToGridAsync(searchModel, productElevStageTypes, () =>
             {
-                // The source page is empty, so this projection never runs for any row.
                 return productElevStageTypes.SelectAwait(async productElevStageType =>
                 {
                     //fill in model values from the entity
                     var productElevStageTypeModel = productElevStageType.ToModel<ProductElevStageTypeModel>();
 
                     // Each row costs one product lookup by identifier.
-                    productElevStageTypeModel.ProductName = (await _productService.GetProductByIdAsync(productElevStageType.ProductId)).Name;
+                    productElevStageTypeModel.ProductName = (await _productService.GetProductByIdAsync(productElevStageType.ProductId))?.Name;
 
                     return productElevStageTypeModel;
                 });
@@ -207,7 +251,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 manufacturerIds: new System.Collections.Generic.List<int> { searchModel.SearchManufacturerId },
                 storeId: searchModel.SearchStoreId,
                 vendorId: searchModel.SearchVendorId,
-                productType: searchModel.SearchProductType,
+                productType: searchModel.SearchProductTypeId > 0 ? (ProductType?)searchModel.SearchProductTypeId : null,
                 keywords: searchModel.SearchProductName,
                 pageIndex: searchModel.Page - 1,
                 pageSize: searchModel.PageSize,

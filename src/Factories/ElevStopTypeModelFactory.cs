@@ -8,6 +8,8 @@ using Nop.Services.Localization;
 using Nop.Services.Seo;
 using Nop.Web.Areas.Admin.Factories;
 using Nop.Web.Areas.Admin.Models.Catalog;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Framework.Factories;
 using Nop.Web.Framework.Models.Extensions;
 using System;
 using System.Collections.Generic;
@@ -21,6 +23,36 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevStopTypeModelFactory : IElevStopTypeModelFactory
     {
+        #region Fields
+
+        private readonly IBaseAdminModelFactory _baseAdminModelFactory;
+        private readonly IElevStopTypeService _elevStopTypeService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+        private readonly IProductService _productService;
+        private readonly IUrlRecordService _urlRecordService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevStopTypeModelFactory(IBaseAdminModelFactory baseAdminModelFactory,
+                                        IElevStopTypeService elevStopTypeService,
+                                        ILocalizationService localizationService,
+                                        ILocalizedModelFactory localizedModelFactory,
+                                        IProductService productService,
+                                        IUrlRecordService urlRecordService)
+        {
+            _baseAdminModelFactory = baseAdminModelFactory;
+            _elevStopTypeService = elevStopTypeService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+            _productService = productService;
+            _urlRecordService = urlRecordService;
+        }
+
+        #endregion
+
         #region Utilities
 
         /// <summary>
@@ -33,9 +65,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
              elev_stop_type elevStopType)
         {
             searchModel.ElevStopTypeId = elevStopType.Id;
-            // The product type choices come from the stop type entity itself and are shown as raw
-            // names, because localization is turned off.
-            searchModel.AvailableProductTypes = elevStopType.ToSelectList(useLocalization: false);
 
             //prepare page parameters
             searchModel.SetGridPageSize();
@@ -81,7 +110,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         {
 
             //get ElevStopTypees
-            var elevStopTypees = await _elevStopTypeService.GetAllElevStopTypeAsync(qType: elev_stop_type.Quote.elevStop);
+            var elevStopTypees = await _elevStopTypeService.GetAllElevStopTypesAsync(pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
             //prepare list model
             var model = new ElevStopTypeListModel().PrepareToGrid(searchModel, elevStopTypees, () =>
@@ -118,6 +147,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 //fill in model values from the entity
                 model ??= elevStopType.ToModel<ElevStopTypeModel>();
 
+                //prepare nested search model
+                PrepareElevStopTypeProductSearchModel(model.ElevStopTypeProductSearchModel, elevStopType);
+
                 //fill in localized values from the entity
                 localizedModelConfiguration = async (locale, languageId) =>
                 {
@@ -125,12 +157,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     // for that language, with no fallback to the default value; empty fields stay
                     // empty in the form.
                     locale.Name = await _localizationService.GetLocalizedAsync(elevStopType, entity => entity.Name, languageId, false, false);
-                    locale.MetaKeywords = await _localizationService.GetLocalizedAsync(elevStopType, entity => entity.MetaKeywords, languageId, false, false);
-                    locale.MetaDescription = await _localizationService.GetLocalizedAsync(elevStopType, entity => entity.MetaDescription, languageId, false, false);
-                    locale.MetaTitle = await _localizationService.GetLocalizedAsync(elevStopType, entity => entity.MetaTitle, languageId, false, false);
-                    // The SE name follows the same rule: only the slug saved for that language,
-                    // with no default.
-                    locale.SeName = await _urlRecordService.GetSeNameAsync(elevStopType, languageId, false, false);
+                    locale.FullDescription = await _localizationService.GetLocalizedAsync(elevStopType, entity => entity.FullDescription, languageId, false, false);
                 };
             }
 
@@ -154,8 +181,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
             //get ElevStopType products
             var productElevStopTypes = await _elevStopTypeService.GetProductElevStopTypesByElevStopTypeIdAsync(elevStopType.Id,
-                productType: (elev_product_stop_type.StopType)searchModel.ProductType,
-                showHidden: true,
                 pageIndex: searchModel.Page - 1, 
                 pageSize: searchModel.PageSize);
 
@@ -172,7 +197,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     // Only an existing product is handled here: if no product matches the link's
                     // id, the lines below that read its name and description throw.
                     var prod = await _productService.GetProductByIdAsync(productElevStopType.ProductId);
-                    elevStopTypeProductModel.ProductTypeName = productElevStopType.ProductType.ToString();
+                    elevStopTypeProductModel.ProductTypeName = prod.ProductType.ToString();
                     elevStopTypeProductModel.ProductName = prod.Name;
                     elevStopTypeProductModel.Decription = prod.FullDescription;
                     // This loads the product a second time for the stock check, so each row costs

@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using Nop.Core.Domain.Catalog;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 
@@ -36,4 +37,19 @@ public interface IElevGenInternalPlateModelFactory
     /// <param name="excludeProperties">exclude properties</param>
     /// <returns>ElevGenInternalPlate model</returns>
     Task<ElevGenInternalPlateModel> PrepareElevGenInternalPlateModelAsync(ElevGenInternalPlateModel model, elev_gen_internal_plate address, bool excludeProperties = false);
+
+    /// <summary>
+    /// Insert an ElevGenInternalPlate made from its model
+    /// </summary>
+    Task<elev_gen_internal_plate> InsertElevGenInternalPlateModelAsync(ElevGenInternalPlateModel model);
+
+    /// <summary>
+    /// Update an ElevGenInternalPlate from its posted model
+    /// </summary>
+    Task<elev_gen_internal_plate> UpdateElevGenInternalPlateAsync(elev_gen_internal_plate elevGenInternalPlate, ElevGenInternalPlateModel model);
+
+    /// <summary>
+    /// Set the product picked in the lookup popup as the product of an ElevGenInternalPlate
+    /// </summary>
+    Task<elev_gen_internal_plate> AddProductToElevGenInternalPlateListAsync(int elevGenInternalPlateId, IList<Product> products);
 }

@@ -94,6 +94,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
 
             services.AddScoped<IElevAdminModelFactory, ElevAdminModelFactory>();
             services.AddScoped<IElevBankModelFactory, ElevBankModelFactory>();
+            // I7: elevators and their parts, door types, stop types, stage types
+            services.AddScoped<IElevGenElevatorModelFactory, ElevGenElevatorModelFactory>();
+            services.AddScoped<IElevGenCabinModelFactory, ElevGenCabinModelFactory>();
+            services.AddScoped<IElevGenEmergencySecurityModelFactory, ElevGenEmergencySecurityModelFactory>();
+            services.AddScoped<IElevGenExternalDoorModelFactory, ElevGenExternalDoorModelFactory>();
+            services.AddScoped<IElevGenExternalPlateModelFactory, ElevGenExternalPlateModelFactory>();
+            services.AddScoped<IElevGenGuidsAndHookModelFactory, ElevGenGuidsAndHookModelFactory>();
+            services.AddScoped<IElevGenInternalPlateModelFactory, ElevGenInternalPlateModelFactory>();
+            services.AddScoped<IElevDoorTypeModelFactory, ElevDoorTypeModelFactory>();
+            services.AddScoped<IElevStopTypeModelFactory, ElevStopTypeModelFactory>();
+            services.AddScoped<IElevStageTypeModelFactory, ElevStageTypeModelFactory>();
+            //the plug-in's settings, as the host hands every ISettings class to the classes that ask for one
+            services.AddScoped(serviceProvider => serviceProvider.GetRequiredService<Nop.Services.Configuration.ISettingService>().LoadSettingAsync<EevatorSettings>().Result);
         }
 
         /// <summary>

@@ -10,6 +10,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
     /// </summary>
     public partial record ElevDoorTypeModel : BaseNopEntityModel, ILocalizedModel<ElevDoorTypeLocalizedModel>
     {
+        #region Ctor
+
+        public ElevDoorTypeModel()
+        {
+            Locales = new List<ElevDoorTypeLocalizedModel>();
+            ElevDoorTypeProductSearchModel = new ElevDoorTypeProductSearchModel();
+        }
+
+        #endregion
+
         #region Properties
 
         /// <summary>

@@ -7,5 +7,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
     /// </summary>
     public partial record ElevDoorTypeSearchModel : BaseSearchModel
     {
+        public string SearchElevDoorTypeName { get; set; }
     }
 }

@@ -11,6 +11,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
     /// </summary>
     public record ElevGenCabinModel : BaseNopEntityModel, ILocalizedModel<ElevGenCabinLocalizedModel>
     {
+        #region Ctor
+
+        public ElevGenCabinModel()
+        {
+            AvailableManufactureOf = new List<SelectListItem>();
+            Locales = new List<ElevGenCabinLocalizedModel>();
+            ElevGenCabinProductSearchModel = new ElevGenCabinProductSearchModel();
+        }
+
+        #endregion
+
         #region Properties
 
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Name")]

@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.Mvc.Rendering;
 using Nop.Web.Framework.Models;
 using Nop.Web.Framework.Mvc.ModelBinding;
 
@@ -8,6 +9,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
     /// </summary>
     public record ElevGenCabinSearchModel : BaseSearchModel
     {
+        #region Ctor
+
+        public ElevGenCabinSearchModel()
+        {
+            AvailableManufactures = new List<SelectListItem>();
+        }
+
+        #endregion
+
         #region Properties
 
         /// <summary>
@@ -15,6 +25,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         /// </summary>
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.SearchTitle")]
         public string SearchTitle { get; set; }
+
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_gen_cabin.elev_manufacture_of")]
+        public int SearchManufactureId { get; set; }
+
+        public IList<SelectListItem> AvailableManufactures { get; set; }
 
         #endregion
     }

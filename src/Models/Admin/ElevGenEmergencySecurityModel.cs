@@ -12,6 +12,12 @@ public record ElevGenEmergencySecurityModel : BaseNopEntityModel, ILocalizedMode
 {
     #region Ctor
 
+    public ElevGenEmergencySecurityModel()
+    {
+        Locales = new List<ElevGenEmergencySecurityLocalizedModel>();
+        ElevGenEmergencySecurityProductSearchModel = new ElevGenEmergencySecurityProductSearchModel();
+    }
+
     #endregion
 
     #region Properties

@@ -13,6 +13,12 @@ public record ElevGenExternalDoorModel : BaseNopEntityModel, ILocalizedModel<Ele
 {
     #region Ctor
 
+    public ElevGenExternalDoorModel()
+    {
+        AvailableElevDoorTypes = new List<SelectListItem>();
+        Locales = new List<ElevGenExternalDoorLocalizedModel>();
+    }
+
     #endregion
 
     #region Properties

@@ -11,6 +11,11 @@ public record ElevGenExternalPlateModel : BaseNopEntityModel, ILocalizedModel<El
 {
     #region Ctor
 
+    public ElevGenExternalPlateModel()
+    {
+        Locales = new List<ElevGenExternalPlateLocalizedModel>();
+    }
+
     #endregion
 
     #region Properties

@@ -6,6 +6,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
 {
     public partial record ElevGenGuidsAndHookModel : BaseNopEntityModel, ILocalizedModel<ElevGenGuidsAndHookLocalizedModel>
     {
+        public ElevGenGuidsAndHookModel()
+        {
+            Locales = new List<ElevGenGuidsAndHookLocalizedModel>();
+            ElevGenGuidsAndHookProductSearchModel = new ElevGenGuidsAndHookProductSearchModel();
+        }
+
         /// <summary>
         /// The label comes from the locale resource with this key, so renaming the key needs a
         /// matching resource entry.

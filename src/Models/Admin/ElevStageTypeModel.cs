@@ -9,6 +9,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin;
 /// </summary>
 public record ElevStageTypeModel : BaseNopEntityModel, ILocalizedModel<ElevStageTypeLocalizedModel>
 {
+    #region Ctor
+
+    public ElevStageTypeModel()
+    {
+        Locales = new List<ElevStageTypeLocalizedModel>();
+        ElevStageTypeProductSearchModel = new ElevStageTypeProductSearchModel();
+    }
+
+    #endregion
+
     #region Properties
 
     [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Name")]

@@ -9,7 +9,22 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
     /// </summary>
     public record ElevStopTypeModel : BaseNopEntityModel, ILocalizedModel<ElevStopTypeLocalizedModel>
     {
+        #region Ctor
+
+        public ElevStopTypeModel()
+        {
+            Locales = new List<ElevStopTypeLocalizedModel>();
+            ElevStopTypeProductSearchModel = new ElevStopTypeProductSearchModel();
+        }
+
+        #endregion
+
         #region Properties
+
+        /// <summary>
+        /// Language of the resource texts shown after a save
+        /// </summary>
+        public int LanguageId { get; set; }
         
         
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Name")]

@@ -37,5 +37,16 @@ public partial record ElevStopTypeProductModel : BaseNopEntityModel
     [NopResourceDisplayName("Admin.Catalog.ElevStopTypes.Products.Fields.DisplayOrder")]
     public int DisplayOrder { get; set; }
 
+    /// <summary>
+    /// Value of the product for the stop type
+    /// </summary>
+    public decimal ElevValue { get; set; }
+
+    public string ProductTypeName { get; set; }
+
+    public string Decription { get; set; }
+
+    public bool InStore { get; set; }
+
     #endregion
 }

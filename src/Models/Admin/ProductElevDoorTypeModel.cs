@@ -40,6 +40,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         [NopResourceDisplayName("Admin.Catalog.ElevDoorTypes.Products.Fields.DisplayOrder")]
         public int DisplayOrder { get; set; }
 
+        /// <summary>
+        /// Whether the product is in stock
+        /// </summary>
+        public bool Published { get; set; }
+
         #endregion
     }
 }

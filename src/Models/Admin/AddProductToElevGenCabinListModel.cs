@@ -1,0 +1,9 @@
+namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
+{
+    /// <summary>
+    /// Represents the product list of the popup that picks products to link to a cabin
+    /// </summary>
+    public partial record AddProductToElevGenCabinListModel : AddProductListModel
+    {
+    }
+}
