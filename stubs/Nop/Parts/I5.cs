@@ -30,27 +30,6 @@ namespace Nop.Services.Security
     }
 }
 
-namespace Nop.Web.Framework.Controllers
-{
-    public abstract partial class BaseController
-    {
-        /// <summary>Keeps the posted selected tab name for the next request, so the page reopens on that tab.</summary>
-        protected virtual Task SaveSelectedTabNameAsync(string tabName = "", bool persistForTheNextRequest = true)
-        {
-            if (string.IsNullOrEmpty(tabName) && Request.HasFormContentType)
-                tabName = Request.Form["selected-tab-name"];
-            if (!string.IsNullOrEmpty(tabName))
-            {
-                if (persistForTheNextRequest)
-                    TempData["nop.selected-tab-name"] = tabName;
-                else
-                    ViewData["nop.selected-tab-name"] = tabName;
-            }
-            return Task.CompletedTask;
-        }
-    }
-}
-
 namespace Nop.Web.Areas.Admin.Factories
 {
     public partial interface IBaseAdminModelFactory

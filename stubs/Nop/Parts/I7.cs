@@ -38,7 +38,7 @@ namespace Nop.Services.Catalog
     public partial interface IProductService
     {
         Task<IPagedList<Product>> SearchProductsAsync(int pageIndex = 0, int pageSize = int.MaxValue, IList<int> categoryIds = null,
-            IList<int> manufacturerIds = null, int storeId = 0, int vendorId = 0, ProductType? productType = null, string keywords = null,
+            IList<int> manufacturerIds = null, int storeId = 0, int vendorId = 0, int warehouseId = 0, ProductType? productType = null, string keywords = null,
             ProductSortingEnum orderBy = ProductSortingEnum.Position, bool showHidden = false, bool? overridePublished = null);
 
         Task<int> GetTotalStockQuantityAsync(Product product, bool useReservedQuantity = true, int warehouseId = 0);
@@ -51,7 +51,7 @@ namespace Nop.Services.Catalog
     public partial class ProductService
     {
         public async Task<IPagedList<Product>> SearchProductsAsync(int pageIndex = 0, int pageSize = int.MaxValue, IList<int> categoryIds = null,
-            IList<int> manufacturerIds = null, int storeId = 0, int vendorId = 0, ProductType? productType = null, string keywords = null,
+            IList<int> manufacturerIds = null, int storeId = 0, int vendorId = 0, int warehouseId = 0, ProductType? productType = null, string keywords = null,
             ProductSortingEnum orderBy = ProductSortingEnum.Position, bool showHidden = false, bool? overridePublished = null)
         {
             var query = _productRepository.Table.Where(p => !p.Deleted);
@@ -126,14 +126,6 @@ namespace Nop.Services.Helpers
     }
 }
 
-namespace Nop.Services.Security
-{
-    public static partial class StandardPermissionProvider
-    {
-        public static Nop.Core.Domain.Security.PermissionRecord ManageAttributes => Record("ManageAttributes", "Catalog");
-    }
-}
-
 namespace Nop.Web.Areas.Admin.Models.Catalog
 {
     public partial record ProductModel
@@ -147,29 +139,11 @@ namespace Nop.Web.Areas.Admin.Factories
 {
     public partial interface IBaseAdminModelFactory
     {
-        Task PrepareCategoriesAsync(IList<SelectListItem> items, bool withSpecialDefaultItem = true, string defaultItemText = null);
-        Task PrepareManufacturersAsync(IList<SelectListItem> items, bool withSpecialDefaultItem = true, string defaultItemText = null);
-        Task PrepareVendorsAsync(IList<SelectListItem> items, bool withSpecialDefaultItem = true, string defaultItemText = null);
         Task PrepareProductTypesAsync(IList<SelectListItem> items, bool withSpecialDefaultItem = true, string defaultItemText = null);
     }
 
-    /// <summary>The stand-in holds no categories or manufacturers, so their lists hold only the default item.</summary>
     public partial class BaseAdminModelFactory
     {
-        public Task PrepareCategoriesAsync(IList<SelectListItem> items, bool withSpecialDefaultItem = true, string defaultItemText = null) =>
-            PrepareDefaultItemAsync(items, withSpecialDefaultItem, defaultItemText);
-
-        public Task PrepareManufacturersAsync(IList<SelectListItem> items, bool withSpecialDefaultItem = true, string defaultItemText = null) =>
-            PrepareDefaultItemAsync(items, withSpecialDefaultItem, defaultItemText);
-
-        public async Task PrepareVendorsAsync(IList<SelectListItem> items, bool withSpecialDefaultItem = true, string defaultItemText = null)
-        {
-            ArgumentNullException.ThrowIfNull(items);
-            foreach (var vendor in await EngineContext.Current.Resolve<IRepository<Vendor>>().GetAllAsync(query => query.OrderBy(v => v.Name)))
-                items.Add(new SelectListItem { Value = vendor.Id.ToString(), Text = vendor.Name });
-            await PrepareDefaultItemAsync(items, withSpecialDefaultItem, defaultItemText);
-        }
-
         public async Task PrepareProductTypesAsync(IList<SelectListItem> items, bool withSpecialDefaultItem = true, string defaultItemText = null)
         {
             ArgumentNullException.ThrowIfNull(items);
