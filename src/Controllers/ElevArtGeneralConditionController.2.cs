@@ -4,6 +4,7 @@ using Nop.Core.Domain.Localization;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Services.Configuration;
 using Nop.Services.Localization;
 using Nop.Services.Logging;
@@ -35,43 +36,39 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         #region Methods
 
         /// <summary>
-        /// Saves the per-language values of Csaname and Isodetailbyeevee for each locale entry in
-        /// the model. The entity must already be inserted, because the localized values are keyed
+        /// Saves the per-language values of Name, Description and FullDescription for each locale
+        /// entry in the model. The entity must already be inserted, because the localized values are keyed
         /// by its Id. An empty Locales list saves nothing.
         /// </summary>
         protected virtual async Task UpdateAttributeLocalesAsync(elev_art_generalcondition elevArtGeneralCondition, ElevArtGeneralConditionModel model)
         {
-            foreach (var localized in model.Locales)
+            foreach (var localized in model.Locales ?? new List<ElevArtGeneralConditionLocalizedModel>())
             {
                 await _localizedEntityService.SaveLocalizedValueAsync(elevArtGeneralCondition,
-                                                               x => x.Csaname,
-                                                               localized.Csaname,
+                                                               x => x.Name,
+                                                               localized.Name,
                                                                localized.LanguageId);
 
                 await _localizedEntityService.SaveLocalizedValueAsync(elevArtGeneralCondition,
-                                                               x => x.Isodetailbyeevee,
-                                                               localized.Isodetailbyeevee,
+                                                               x => x.Description,
+                                                               localized.Description,
                                                                localized.LanguageId);
+
+                await _localizedEntityService.SaveLocalizedValueAsync(elevArtGeneralCondition, x => x.FullDescription, localized.FullDescription, localized.LanguageId);
             }
         }
 
         /// <summary>
-        /// Saves the per-language values of Answer and Clientanswer for a detail, one pair per
-        /// locale entry. The detail must already have its Id, so this runs only after the insert or
+        /// Saves the per-language value of GeneralCondition for a detail, one per locale entry. The detail must already have its Id, so this runs only after the insert or
         /// update.
         /// </summary>
         protected virtual async Task UpdateLocalesAsync(elev_art_general_condition_detail elevArtGeneralConditionDetail, ElevArtGeneralConditionDetailModel model)
         {
-            foreach (var localized in model.Locales)
+            foreach (var localized in model.Locales ?? new List<ElevArtGeneralConditionDetailLocalizedModel>())
             {
                 await _localizedEntityService.SaveLocalizedValueAsync(elevArtGeneralConditionDetail,
-                                                               x => x.Answer,
-                                                               localized.Answer,
-                                                               localized.LanguageId);
-
-                await _localizedEntityService.SaveLocalizedValueAsync(elevArtGeneralConditionDetail,
-                                                               x => x.Clientanswer,
-                                                               localized.Clientanswer,
+                                                               x => x.GeneralCondition,
+                                                               localized.GeneralCondition,
                                                                localized.LanguageId);
             }
         }
@@ -86,8 +83,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             // access-denied view, and grid requests get the data table JSON variant.
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageStates))
                 return AccessDeniedView();
-            ElevArtGeneralConditionSearchModel model = await _ElevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionSearchModelAsync(new ElevArtGeneralConditionSearchModel());
-            return View("List", model);
+            ElevArtGeneralConditionSearchModel model = await _elevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionSearchModelAsync(new ElevArtGeneralConditionSearchModel());
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtGeneralCondition/List.cshtml", model);
         }
 
         [HttpPost]
@@ -96,7 +93,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageStates))
                 return await AccessDeniedDataTablesJson();
 
-            ElevArtGeneralConditionListModel model = await _ElevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionListModelAsync(searchModel);
+            ElevArtGeneralConditionListModel model = await _elevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionListModelAsync(searchModel);
 
             return Json(model);
         }
@@ -110,9 +107,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageStates))
                 return AccessDeniedView();
 
-            ElevArtGeneralConditionModel model = await _ElevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionModelAsync(null);
+            ElevArtGeneralConditionModel model = await _elevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionModelAsync(new ElevArtGeneralConditionModel(), null);
 
-            return View("Create", model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtGeneralCondition/Create.cshtml", model);
         }
 
         /// <summary>
@@ -128,23 +125,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (ModelState.IsValid)
             {
                 elev_art_generalcondition elevArtGeneralCondition = model.ToEntity<elev_art_generalcondition>();
-                // New records start with an empty SEO description and no deleted reason. Both
-                // timestamps use the same local clock.
-                elevArtGeneralCondition.Seodescription = "";
-                elevArtGeneralCondition.Createdat = DateTime.Now;
-                elevArtGeneralCondition.Deletedreason = null;
-                elevArtGeneralCondition.Updatedat = DateTime.Now;
-
-                // The insert must come before the slug, locales and activity log, because all
-                // three need the generated Id.
-                await _ElevArtGeneralConditionService.InsertAsync(elevArtGeneralCondition);
-
-                //search engine name
-                model.Seoname = await _urlRecordService.ValidateSeNameAsync(elevArtGeneralCondition, model.Seoname, model.Title, true);
-                // Language id 0 stores the slug as the standard one, not tied to a single
-                // language. The slug is saved after the insert because it references the entity's
-                // Id.
-                await _urlRecordService.SaveSlugAsync(elevArtGeneralCondition, model.Seoname, 0);
+                // The insert must come before the locales and activity log, because both need the
+                // generated Id.
+                await _elevArtGeneralConditionService.InsertElevArtGeneralConditionAsync(elevArtGeneralCondition);
 
                 //locales
                 await UpdateAttributeLocalesAsync(elevArtGeneralCondition, model);
@@ -159,8 +142,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             }
 
             //If we got this far, something failed, redisplay form
-            model = await _ElevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionModelAsync(model);
-            return View("Create", model);
+            model = await _elevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionModelAsync(model, null, true);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtGeneralCondition/Create.cshtml", model);
         }
 
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
@@ -168,13 +151,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageStates))
                 return AccessDeniedView();
 
-            elev_art_generalcondition elevArtGeneralCondition = await _ElevArtGeneralConditionService.GetByIdAsync(id);
+            elev_art_generalcondition elevArtGeneralCondition = await _elevArtGeneralConditionService.GetElevArtGeneralConditionByIdAsync(id);
             if (elevArtGeneralCondition == null)
                 return RedirectToAction("List");
 
-            ElevArtGeneralConditionModel model = await _ElevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionModelAsync(elevArtGeneralCondition);
+            ElevArtGeneralConditionModel model = await _elevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionModelAsync(null, elevArtGeneralCondition);
 
-            return View("Edit", model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtGeneralCondition/Edit.cshtml", model);
         }
 
         [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
@@ -186,33 +169,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             if (ModelState.IsValid)
             {
-                elev_art_generalcondition elevArtGeneralCondition = await _ElevArtGeneralConditionService.GetByIdAsync(model.Id);
+                elev_art_generalcondition elevArtGeneralCondition = await _elevArtGeneralConditionService.GetElevArtGeneralConditionByIdAsync(model.Id);
 
                 // Maps the posted values onto the loaded entity, so fields the model does not
                 // carry keep their stored values.
                 elevArtGeneralCondition = model.ToEntity(elevArtGeneralCondition);
-                // Created and updated times come from the posted model when present. A missing
-                // value falls back to the current local time instead of keeping the stored one.
-                elevArtGeneralCondition.Createdat = model.Createdat == null ? DateTime.Now : (DateTime)model.Createdat;
-                // A deleted reason is kept only while the Deleted flag is set. Clearing the flag
-                // wipes any stored reason.
-                elevArtGeneralCondition.Deletedreason = elevArtGeneralCondition.Deleted ? model.Deletedreason : null;
-                elevArtGeneralCondition.Updatedat = model.Updatedat == null ? DateTime.Now : (DateTime)model.Updatedat;
 
-                await _ElevArtGeneralConditionService.UpdateAsync(elevArtGeneralCondition);
-
-                //search engine name
-                model.Seoname = await _urlRecordService.ValidateSeNameAsync(elevArtGeneralCondition, model.Seoname, model.Title, true);
-                // As on create, the validated name is saved as the language-neutral slug after the
-                // update.
-                await _urlRecordService.SaveSlugAsync(elevArtGeneralCondition, model.Seoname, 0);
+                await _elevArtGeneralConditionService.UpdateElevArtGeneralConditionAsync(elevArtGeneralCondition);
 
                 //locales
                 await UpdateAttributeLocalesAsync(elevArtGeneralCondition, model);
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditGeneralCondition",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditGeneralCondition"), elevArtGeneralCondition.Title), elevArtGeneralCondition);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditGeneralCondition"), elevArtGeneralCondition.Name), elevArtGeneralCondition);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.FenriNia.ElevArt.GeneralCondition.Updated"));
 
@@ -220,8 +190,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             }
 
             //If we got this far, something failed, redisplay form
-            model = await _ElevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionModelAsync(model);
-            return View("Edit", model);
+            model = await _elevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionModelAsync(model, null, true);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtGeneralCondition/Edit.cshtml", model);
         }
 
         [HttpPost]
@@ -230,17 +200,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageStates))
                 return AccessDeniedView();
 
-            elev_art_generalcondition elevArtGeneralCondition = await _ElevArtGeneralConditionService.GetByIdAsync(id);
+            elev_art_generalcondition elevArtGeneralCondition = await _elevArtGeneralConditionService.GetElevArtGeneralConditionByIdAsync(id);
             // A missing record is treated as already gone, and the user is sent back to the list
             // without an error.
             if (elevArtGeneralCondition == null)
                 return RedirectToAction("List");
 
-            await _ElevArtGeneralConditionService.DeleteAsync(elevArtGeneralCondition);
+            await _elevArtGeneralConditionDetailService.DeleteElevArtGeneralConditionDetailsAsync(elevArtGeneralCondition.Id);
+            await _elevArtGeneralConditionService.DeleteElevArtGeneralConditionAsync(elevArtGeneralCondition);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteGeneralCondition",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteGeneralCondition"), elevArtGeneralCondition.Title), elevArtGeneralCondition);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteGeneralCondition"), elevArtGeneralCondition.Name), elevArtGeneralCondition);
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.FenriNia.ElevArt.GeneralCondition.Deleted"));
 
@@ -257,12 +228,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageStates))
                 return await AccessDeniedDataTablesJson();
 
-            elev_art_generalcondition elevArtGeneralCondition = await _ElevArtGeneralConditionService.GetByIdAsync(searchModel.ElevArtGeneralConditionId);
+            elev_art_generalcondition elevArtGeneralCondition = await _elevArtGeneralConditionService.GetElevArtGeneralConditionByIdAsync(searchModel.ElevArtGeneralConditionId);
             if (elevArtGeneralCondition == null)
-                throw new ArgumentException("No game art entity found with the specified id");
+                throw new ArgumentException("No general condition found with the specified id");
 
             //prepare model
-            ElevArtGeneralConditionDetailListModel model = await _ElevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionDetailListModelAsync(searchModel, elevArtGeneralCondition);
+            ElevArtGeneralConditionDetailListModel model = await _elevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionDetailListModelAsync(searchModel, elevArtGeneralCondition);
 
             return Json(model);
         }
@@ -273,14 +244,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a general condition with the specified id
-            elev_art_generalcondition elevArtGeneralCondition = await _ElevArtGeneralConditionService.GetByIdAsync(elevArtGeneralConditionId);
+            elev_art_generalcondition elevArtGeneralCondition = await _elevArtGeneralConditionService.GetElevArtGeneralConditionByIdAsync(elevArtGeneralConditionId);
             if (elevArtGeneralCondition == null)
                 return RedirectToAction("List");
 
             //prepare model
-            ElevArtGeneralConditionDetailModel model = await _ElevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionDetailModelAsync(null, elevArtGeneralCondition);
+            ElevArtGeneralConditionDetailModel model = await _elevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionDetailModelAsync(new ElevArtGeneralConditionDetailModel(), elevArtGeneralCondition, null);
 
-            return View("ElevArtDetailCreatePopup", model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtGeneralCondition/ElevArtDetailCreatePopup.cshtml", model);
         }
 
         [HttpPost]
@@ -289,7 +260,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageStates))
                 return AccessDeniedView();
 
-            elev_art_generalcondition elevArtGeneralCondition = await _ElevArtGeneralConditionService.GetByIdAsync(model.ElevArtGeneralConditionId);
+            elev_art_generalcondition elevArtGeneralCondition = await _elevArtGeneralConditionService.GetElevArtGeneralConditionByIdAsync(model.ElevArtGeneralConditionId);
             if (elevArtGeneralCondition == null)
                 return RedirectToAction("List");
 
@@ -298,12 +269,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 elev_art_general_condition_detail elevArtGeneralConditionDetail = model.ToEntity<elev_art_general_condition_detail>();
                 // Sets the foreign key explicitly from the posted parent id, which was just
                 // checked to exist.
-                elevArtGeneralConditionDetail.Elevartgeneralconditionid = model.ElevArtGeneralConditionId;
-                elevArtGeneralConditionDetail.Createdat = DateTime.Now;
-                elevArtGeneralConditionDetail.Deletedreason = null;
-                elevArtGeneralConditionDetail.Updatedat = DateTime.Now;
+                elevArtGeneralConditionDetail.ElevArtGeneralConditionId = model.ElevArtGeneralConditionId;
 
-                await _ElevArtGeneralConditionService.InsertDetailAsync(elevArtGeneralConditionDetail);
+                await _elevArtGeneralConditionService.InsertElevArtGeneralConditionDetailAsync(elevArtGeneralConditionDetail);
 
                 await UpdateLocalesAsync(elevArtGeneralConditionDetail, model);
 
@@ -315,12 +283,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 // than a redirect.
                 ViewBag.RefreshPage = true;
 
-                return View("ElevArtDetailCreatePopup", model);
+                return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtGeneralCondition/ElevArtDetailCreatePopup.cshtml", model);
             }
 
             //If we got this far, something failed, redisplay form
-            model = await _ElevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionDetailModelAsync(model, elevArtGeneralCondition);
-            return View("ElevArtDetailCreatePopup", model);
+            model = await _elevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionDetailModelAsync(model, elevArtGeneralCondition, null, true);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtGeneralCondition/ElevArtDetailCreatePopup.cshtml", model);
         }
 
         public virtual async Task<IActionResult> ElevArtGeneralConditionDetailEditPopup(int id)
@@ -329,19 +297,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a general condition detail with the specified id
-            elev_art_general_condition_detail elevArtGeneralConditionDetail = await _ElevArtGeneralConditionService.GetElevArtDetailByIdAsync(id);
+            elev_art_general_condition_detail elevArtGeneralConditionDetail = await _elevArtGeneralConditionService.GetElevArtGeneralConditionDetailByIdAsync(id);
             if (elevArtGeneralConditionDetail == null)
                 return RedirectToAction("List");
 
             // The parent is resolved from the detail's own foreign key, not from a request value.
-            elev_art_generalcondition elevArtGeneralCondition = await _ElevArtGeneralConditionService.GetByIdAsync(elevArtGeneralConditionDetail.Elevartgeneralconditionid);
+            elev_art_generalcondition elevArtGeneralCondition = await _elevArtGeneralConditionService.GetElevArtGeneralConditionByIdAsync(elevArtGeneralConditionDetail.ElevArtGeneralConditionId);
             if (elevArtGeneralCondition == null)
                 return RedirectToAction("List");
 
             //prepare model
-            ElevArtGeneralConditionDetailModel model = await _ElevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionDetailModelAsync(elevArtGeneralConditionDetail, elevArtGeneralCondition);
+            ElevArtGeneralConditionDetailModel model = await _elevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionDetailModelAsync(null, elevArtGeneralCondition, elevArtGeneralConditionDetail);
 
-            return View("ElevArtDetailEditPopup", model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtGeneralCondition/ElevArtDetailEditPopup.cshtml", model);
         }
 
         [HttpPost]
@@ -350,41 +318,37 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageStates))
                 return AccessDeniedView();
 
-            elev_art_general_condition_detail elevArtGeneralConditionDetail = await _ElevArtGeneralConditionService.GetElevArtDetailByIdAsync(model.Id);
+            elev_art_general_condition_detail elevArtGeneralConditionDetail = await _elevArtGeneralConditionService.GetElevArtGeneralConditionDetailByIdAsync(model.Id);
             if (elevArtGeneralConditionDetail == null)
                 return RedirectToAction("List");
 
             // On post, the parent id comes from the model. If either the detail or the parent is
             // gone, the user is sent back to the list.
-            elev_art_generalcondition elevArtGeneralCondition = await _ElevArtGeneralConditionService.GetByIdAsync(model.ElevArtGeneralConditionId);
+            elev_art_generalcondition elevArtGeneralCondition = await _elevArtGeneralConditionService.GetElevArtGeneralConditionByIdAsync(model.ElevArtGeneralConditionId);
             if (elevArtGeneralCondition == null)
                 return RedirectToAction("List");
 
             if (ModelState.IsValid)
             {
                 elevArtGeneralConditionDetail = model.ToEntity(elevArtGeneralConditionDetail);
-                // Same rule as for the parent record: a reason is kept only while Deleted is set.
-                // Unlike the parent, the update time is always the current time.
-                elevArtGeneralConditionDetail.Deletedreason = elevArtGeneralConditionDetail.Deleted ? model.Deletedreason : null;
-                elevArtGeneralConditionDetail.Updatedat = DateTime.Now;
 
-                await _ElevArtGeneralConditionService.UpdateDetailAsync(elevArtGeneralConditionDetail);
+                await _elevArtGeneralConditionService.UpdateElevArtGeneralConditionDetailAsync(elevArtGeneralConditionDetail);
 
                 await UpdateLocalesAsync(elevArtGeneralConditionDetail, model);
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditGeneralConditionDetail",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditGeneralConditionDetail"), elevArtGeneralConditionDetail.Answer), elevArtGeneralConditionDetail);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditGeneralConditionDetail"), elevArtGeneralConditionDetail.GeneralCondition), elevArtGeneralConditionDetail);
 
                 // Same popup-refresh signal as on create, set only after a successful update.
                 ViewBag.RefreshPage = true;
 
-                return View("ElevArtDetailEditPopup", model);
+                return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtGeneralCondition/ElevArtDetailEditPopup.cshtml", model);
             }
 
             //If we got this far, something failed, redisplay form
-            model = await _ElevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionDetailModelAsync(model, elevArtGeneralCondition);
-            return View("ElevArtDetailEditPopup", model);
+            model = await _elevArtGeneralConditionModelFactory.PrepareElevArtGeneralConditionDetailModelAsync(model, elevArtGeneralCondition, elevArtGeneralConditionDetail, true);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtGeneralCondition/ElevArtDetailEditPopup.cshtml", model);
         }
 
         [HttpPost]
@@ -393,15 +357,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageStates))
                 return AccessDeniedView();
 
-            elev_art_general_condition_detail elevArtGeneralConditionDetail = await _ElevArtGeneralConditionService.GetElevArtDetailByIdAsync(id);
+            elev_art_general_condition_detail elevArtGeneralConditionDetail = await _elevArtGeneralConditionService.GetElevArtGeneralConditionDetailByIdAsync(id);
             if (elevArtGeneralConditionDetail == null)
                 return RedirectToAction("List");
 
-            await _ElevArtGeneralConditionService.DeleteDetailAsync(elevArtGeneralConditionDetail);
+            await _elevArtGeneralConditionService.DeleteElevArtGeneralConditionDetailAsync(elevArtGeneralConditionDetail);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteGeneralConditionDetail",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteGeneralConditionDetail"), elevArtGeneralConditionDetail.Answer), elevArtGeneralConditionDetail);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteGeneralConditionDetail"), elevArtGeneralConditionDetail.GeneralCondition), elevArtGeneralConditionDetail);
 
             // The call comes from the grid by ajax, so an empty JSON response is enough for the
             // grid to reload.
@@ -420,30 +384,30 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             // Convert.ToInt32 throws on a non-numeric id, so this request fails instead of
             // returning an empty list.
-            elev_art_generalcondition elevArtGeneralCondition = await _ElevArtGeneralConditionService.GetByIdAsync(Convert.ToInt32(elevArtGeneralConditionId));
+            elev_art_generalcondition elevArtGeneralCondition = await _elevArtGeneralConditionService.GetElevArtGeneralConditionByIdAsync(Convert.ToInt32(elevArtGeneralConditionId));
 
             if (elevArtGeneralCondition == null)
                 throw new ArgumentNullException(nameof(elevArtGeneralCondition));
 
-            IList<elev_art_general_condition_detail> ElevArtGeneralConditionDetails = await _ElevArtGeneralConditionService.GetAllElevArtDetailsByElevArtId(elevArtGeneralCondition.Id);
+            IList<elev_art_general_condition_detail> ElevArtGeneralConditionDetails = await _elevArtGeneralConditionDetailService.GetElevArtGeneralConditionDetailsByElevArtGeneralConditionIdAsync(elevArtGeneralCondition.Id);
 
             IList<ElevArtGeneralConditionDetailModel> result = (from sp in ElevArtGeneralConditionDetails
                                                  select new ElevArtGeneralConditionDetailModel
                                                  {
                                                      Id = sp.Id,
-                                                     Answer = sp.Answer
+                                                     GeneralCondition = sp.GeneralCondition
                                                  }).ToList();
 
             // Builds the dropdown list with an optional leading placeholder that has Id 0. When
             // addAsterisk is true, "*" is always prepended, whether or not any details exist.
-            // Otherwise, when addSelectStateItem is true, "Select game art" is prepended if the
+            // Otherwise, when addSelectStateItem is true, "Select general condition" is prepended if the
             // list has entries and "None" if it is empty. For example, 3 details with only
-            // addSelectStateItem set give 4 items, the first being "Select game art". A null flag
+            // addSelectStateItem set give 4 items, the first being "Select general condition". A null flag
             // counts as false.
             if (result.Count > 0 && addAsterisk.HasValue && addAsterisk.Value)
             {
                 //asterisk
-                result.Insert(0, new ElevArtGeneralConditionDetailModel { Id = 0, Answer = "*" });
+                result.Insert(0, new ElevArtGeneralConditionDetailModel { Id = 0, GeneralCondition = "*" });
             }
             else
             {
@@ -452,7 +416,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     if (addSelectStateItem.HasValue && addSelectStateItem.Value)
                     {
                         //select state
-                        result.Insert(0, new ElevArtGeneralConditionDetailModel { Id = 0, Answer = "Select game art" });
+                        result.Insert(0, new ElevArtGeneralConditionDetailModel { Id = 0, GeneralCondition = "Select general condition" });
                     }
                 }
                 else
@@ -462,14 +426,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     if (addAsterisk.HasValue && addAsterisk.Value)
                     {
                         //asterisk
-                        result.Insert(0, new ElevArtGeneralConditionDetailModel { Id = 0, Answer = "*" });
+                        result.Insert(0, new ElevArtGeneralConditionDetailModel { Id = 0, GeneralCondition = "*" });
                     }
                     else
                     {
                         if (addSelectStateItem.HasValue && addSelectStateItem.Value)
                         {
                             //select state
-                            result.Insert(0, new ElevArtGeneralConditionDetailModel { Id = 0, Answer = "None" });
+                            result.Insert(0, new ElevArtGeneralConditionDetailModel { Id = 0, GeneralCondition = "None" });
                         }
                     }
                 }

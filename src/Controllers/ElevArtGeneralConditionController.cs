@@ -35,12 +35,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
     /// </summary>
     [AuthorizeAdmin]
     [Area(AreaNames.ADMIN)]
-    public class ElevArtGeneralConditionController : BaseAdminController
+    public partial class ElevArtGeneralConditionController : BaseAdminController
     {
 
         #region Fields
 
-        private readonly ElevArtGeneralConditionService _elevArtGeneralConditionService;
+        private readonly IElevArtGeneralConditionService _elevArtGeneralConditionService;
+        private readonly IElevArtGeneralConditionDetailService _elevArtGeneralConditionDetailService;
+        private readonly ICustomerActivityService _customerActivityService;
         private readonly IElevArtGeneralConditionModelFactory _elevArtGeneralConditionModelFactory;
         private readonly ILocalizationService _localizationService;
         private readonly ILocalizedEntityService _localizedEntityService;
@@ -50,7 +52,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
 
         #region Ctor
-        public ElevArtGeneralConditionController(ElevArtGeneralConditionService elevArtGeneralConditionService,
+        public ElevArtGeneralConditionController(IElevArtGeneralConditionService elevArtGeneralConditionService,
+            IElevArtGeneralConditionDetailService elevArtGeneralConditionDetailService,
+            ICustomerActivityService customerActivityService,
             IElevArtGeneralConditionModelFactory elevArtGeneralConditionModelFactory,
             ILocalizationService localizationService,
             ILocalizedEntityService localizedEntityService,
@@ -58,6 +62,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             IPermissionService permissionService)
         {
             _elevArtGeneralConditionService = elevArtGeneralConditionService;
+            _elevArtGeneralConditionDetailService = elevArtGeneralConditionDetailService;
+            _customerActivityService = customerActivityService;
             _elevArtGeneralConditionModelFactory = elevArtGeneralConditionModelFactory;
             _localizationService = localizationService;
             _localizedEntityService = localizedEntityService;
@@ -80,10 +86,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public async Task<IActionResult> GoToReport(ElevArtGeneralConditionSearchModel searchModel)
         {
  
-            // Always opens the report with the "all" exam type and the "The" body, whatever
-            // filters are on the list form.
-            return RedirectToAction("Index", "Report",
-                new { TypeExam = (int)GeneralTypeExam.all, TypeBody = (int)TypeBody.The } );
+            // Opens the report whatever filters are on the list form.
+            return RedirectToAction("Index", "Report");
         }
 
         /// <summary>
@@ -94,24 +98,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("go-to-reportMost")]
         public async Task<IActionResult> GoToMostReport(ElevArtGeneralConditionDetailSearchModel searchModel)
         {
-            return RedirectToAction("MostReport", "Report", new { TypeExam = (int)GeneralTypeExam.all});
+            return RedirectToAction("MostReport", "Report");
         }
 
 
-
-        /// <summary>
-        /// The GET list page defaults to the "The" body type, and the default date and the "all"
-        /// exam type are preset on the model. The grid rows themselves come from the POST overload.
-        /// </summary>
-        public virtual async Task<IActionResult> List(int TypeBodyExam = (int)TypeBody.The)
-        {
-            //prepare model
-            var model = new ElevArtGeneralConditionSearchModel();
-            model.TypeBody = TypeBodyExam;
-            model.DefaultDate = true;
-            model.Id = (int)GeneralTypeExam.all;
-            return View("~/Plugins/FenriNia.Eevator/Views/ElevArtGeneralCondition/List.cshtml", model);
-        }
 
         [HttpPost]
         public virtual async Task<IActionResult> List(ElevArtGeneralConditionSearchModel searchModel)
@@ -125,31 +115,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
      
 
         /// <summary>
-        /// Both guards below fall back to the plain list page for the same body, so id -1 or exam
-        /// type 0 never reach the specific-exam view.
+        /// Both guards below fall back to the plain list page, so id -1 or exam type 0 never
+        /// reach the specific-exam view. The exam filters of another program have no counterpart
+        /// on the general conditions, so that view shows the same list.
         /// </summary>
         [HttpPost]
         public virtual async Task<IActionResult> SpectExam(int TypeExam, int id, int TypeBody)
         {
             var model = new ElevArtGeneralConditionSearchModel();
-            model.TypeBody = TypeBody;
 
-            if (id ==-1)  return await List(TypeBody);
+            if (id ==-1)  return await List();
 
             if (TypeExam == 0)
-               return   await List(TypeBody);
+               return   await List();
 
 
-            // Id carries the exam-type filter later used by the list factory. The displayed text
-            // is taken from id cast to TypeExam, not from TypeExam.
-            model.Id = TypeExam;
-            model.DefaultDate = true;
-
-            // Casting id to the enum does not check it is defined; an undefined value goes to
-            // ToNameString as is.
-            var TextExam = ((Nop.Plugin.FenriNia.Eevator.Domain.TypeExam)id).ToNameString();
-            model.TextExam = TextExam;
-            
             return View("~/Plugins/FenriNia.Eevator/Views/ElevArtGeneralCondition/SpecExam.cshtml", model);
 
         }

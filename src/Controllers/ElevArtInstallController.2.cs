@@ -5,6 +5,8 @@ using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Factories;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Services;
 using Nop.Services.Helpers;
 using Nop.Services.Localization;
@@ -22,18 +24,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         #region Methods
 
         /// <summary>
-        /// Writes the translated Title and Description for each language row in the model. The
+        /// Writes the translated Name, Description and Body for each language row in the model. The
         /// entity must already have its database id, because localized values are keyed to it. An
         /// empty Locales list saves nothing and leaves existing translations as they are.
         /// </summary>
         protected virtual async Task UpdateAttributeLocalesAsync(elev_art_install elevArtInstall, ElevArtInstallModel model)
         {
-            foreach (var locale in model.Locales)
+            foreach (var locale in model.Locales ?? new List<ElevArtInstallLocalizedModel>())
             {
                 await _localizedEntityService.SaveLocalizedValueAsync(elevArtInstall,
-                    x => x.Title,
-                    locale.Title,
+                    x => x.Name,
+                    locale.Name,
                     locale.LanguageId);
+
+                await _localizedEntityService.SaveLocalizedValueAsync(elevArtInstall, x => x.Body, locale.Body, locale.LanguageId);
 
                 await _localizedEntityService.SaveLocalizedValueAsync(elevArtInstall,
                     x => x.Description,
@@ -49,9 +53,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         //List
         public virtual async Task<IActionResult> List()
         {
-            // The grid page and every change action below are gated on the product-management
+            // The grid page and every change action below are gated on the general entries
             // permission.
-            if (!await _permissionService.AuthorizeAsync(ProductPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
@@ -69,7 +73,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             // Denial is sent as data-grid JSON so the grid can show the error instead of receiving
             // an HTML page.
-            if (!await _permissionService.AuthorizeAsync(ProductPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
@@ -81,7 +85,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         //Create
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(ProductPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
@@ -98,7 +102,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevArtInstallModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(ProductPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
 
@@ -109,14 +113,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 //fill entity from model
                 var elevArtInstall = model.ToEntity<elev_art_install>();
 
-                // Both stamps come from the same conversion, so a new row starts with equal
-                // created and updated times, give or take the gap between the two calls.
-                elevArtInstall.created_date = _dateTimeHelper.ConvertToUtcTime(DateTime.Now, await _dateTimeHelper.GetCurrentTimeZoneAsync());
-                elevArtInstall.updated_date = _dateTimeHelper.ConvertToUtcTime(DateTime.Now, await _dateTimeHelper.GetCurrentTimeZoneAsync());
-
                 // Insert must run before the locale and log steps, since both rely on the id
                 // assigned here.
-                await _elevArtInstallService.InsertelevArtInstallAsync(elevArtInstall);
+                await _elevArtInstallService.InsertElevArtInstallAsync(elevArtInstall);
 
                 // Translations are written in separate calls after the insert. If one of them
                 // fails, the base row already exists.
@@ -124,7 +123,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewARtEvaInstall", 
-                    string.Format(await _localizationService.GetResourceAsync("Admin.ArtEvaInstall.Activitylog.Created", _workContext.GetWorkingLanguageAsync().Result.Id), elevArtInstall.art_eva_install_id), elevArtInstall);
+                    string.Format(await _localizationService.GetResourceAsync("Admin.ArtEvaInstall.Activitylog.Created", _workContext.GetWorkingLanguageAsync().Result.Id), elevArtInstall.Id), elevArtInstall);
 
                 // The notice survives the redirect below, so it shows on whichever page the user
                 // lands on.
@@ -138,7 +137,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 // Redirecting after a successful post keeps a browser refresh from submitting the
                 // create a second time.
-                return RedirectToAction("Edit", new { id = elevArtInstall.art_eva_install_id });
+                return RedirectToAction("Edit", new { id = elevArtInstall.Id });
             }
 
             //prepare model
@@ -151,12 +150,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
             // Opening the edit form checks the settings permission, while saving it checks the
-            // product permission.
+            // general entries permission.
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageSettings))
                 return AccessDeniedView();
 
             //try to get a elevArtInstall with the specified id
-            var elevArtInstall = await _elevArtInstallService.GetelevArtInstallByIdAsync(id);
+            var elevArtInstall = await _elevArtInstallService.GetElevArtInstallByIdAsync(id);
             // An unknown id goes back to the list with no notice.
             if (elevArtInstall == null)
                 return RedirectToAction("List");
@@ -175,11 +174,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevArtInstallModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(ProductPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a elevArtInstall with the specified id
-            var elevArtInstall = await _elevArtInstallService.GetelevArtInstallByIdAsync(model.art_eva_install_id);
+            var elevArtInstall = await _elevArtInstallService.GetElevArtInstallByIdAsync(model.Id);
             // The stored row is loaded before validation, so a failed post can still redisplay the
             // form against it.
             if (elevArtInstall == null)
@@ -189,11 +188,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 //Update entity from model
                 elevArtInstall = model.ToEntity(elevArtInstall);
-                // Only updated_date is touched; ToEntity maps onto the loaded entity, and
-                // created_date is set nowhere in this action.
-                elevArtInstall.updated_date = _dateTimeHelper.ConvertToUtcTime(DateTime.Now, await _dateTimeHelper.GetCurrentTimeZoneAsync());
 
-                await _elevArtInstallService.UpdateelevArtInstallAsync(elevArtInstall);
+                await _elevArtInstallService.UpdateElevArtInstallAsync(elevArtInstall);
 
                 // Translations are saved after the base update, with the same partial-failure
                 // exposure as in Create.
@@ -201,7 +197,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevArtInstall",
-                string.Format(await _localizationService.GetResourceAsync("Admin.ArtEvaInstall.Activitylog.Created", _workContext.GetWorkingLanguageAsync().Result.Id), elevArtInstall.art_eva_install_id), elevArtInstall);
+                string.Format(await _localizationService.GetResourceAsync("Admin.ArtEvaInstall.Activitylog.Created", _workContext.GetWorkingLanguageAsync().Result.Id), elevArtInstall.Id), elevArtInstall);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.ArtEvaInstall.Updated"));
 
@@ -213,7 +209,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 // Redirects rather than rendering the view, so a refresh does not post the edit
                 // again.
-                return RedirectToAction("Edit", new { id = elevArtInstall.art_eva_install_id });
+                return RedirectToAction("Edit", new { id = elevArtInstall.Id });
             }
 
             //prepare model
@@ -229,21 +225,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ProductPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a elevArtInstall with the specified id
-            var elevArtInstall = await _elevArtInstallService.GetelevArtInstallByIdAsync(id);
+            var elevArtInstall = await _elevArtInstallService.GetElevArtInstallByIdAsync(id);
             // A missing row is treated as already gone: the user returns to the list with no
             // error.
             if (elevArtInstall == null)
                 return RedirectToAction("List");
 
             // The id is still read from the in-memory entity after deletion, for the log message.
-            await _elevArtInstallService.DeleteelevArtInstallAsync(elevArtInstall);
+            await _elevArtInstallService.DeleteElevArtInstallAsync(elevArtInstall);
 
             //activity log
-            await _customerActivityService.InsertActivityAsync("DeleteARtEvaInstall", string.Format(await _localizationService.GetResourceAsync("Admin.ArtEvaOur.Activitylog.Deleted", _workContext.GetWorkingLanguageAsync().Result.Id), elevArtInstall.art_eva_install_id), elevArtInstall);
+            await _customerActivityService.InsertActivityAsync("DeleteARtEvaInstall", string.Format(await _localizationService.GetResourceAsync("Admin.ArtEvaOur.Activitylog.Deleted", _workContext.GetWorkingLanguageAsync().Result.Id), elevArtInstall.Id), elevArtInstall);
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.ArtEvaInstall.Deleted"));
 

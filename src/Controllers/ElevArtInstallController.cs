@@ -10,7 +10,9 @@ using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Services.Helpers;
 using Nop.Services.Localization;
+using Nop.Services.Logging;
 using Nop.Services.Media;
+using Nop.Services.Messages;
 using Nop.Services.Security;
 using Nop.Web.Areas.Admin.Controllers;
 using Nop.Web.Framework;
@@ -23,52 +25,43 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
     /// </summary>
     [AuthorizeAdmin]
     [Area(AreaNames.ADMIN)]
-    public class ElevArtInstallController : BaseAdminController
+    public partial class ElevArtInstallController : BaseAdminController
     {
 
         #region Fields
 
-        private readonly ElevArtInstallService _elevArtInstallService;
+        private readonly IElevArtInstallService _elevArtInstallService;
         private readonly IElevArtInstallModelFactory _elevArtInstallModelFactory;
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IWorkContext _workContext;
         #endregion
 
 
         #region Ctor
-        public ElevArtInstallController(ElevArtInstallService elevArtInstallService,
-            IElevArtInstallModelFactory elevArtInstallModelFactory)
+        public ElevArtInstallController(IElevArtInstallService elevArtInstallService,
+            IElevArtInstallModelFactory elevArtInstallModelFactory,
+            ICustomerActivityService customerActivityService,
+            ILocalizationService localizationService,
+            ILocalizedEntityService localizedEntityService,
+            INotificationService notificationService,
+            IPermissionService permissionService,
+            IWorkContext workContext)
         {
             _elevArtInstallService = elevArtInstallService;
             _elevArtInstallModelFactory = elevArtInstallModelFactory;
+            _customerActivityService = customerActivityService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _workContext = workContext;
         }
         #endregion
 
 
-        #region ElevArtInstall
-
-
-        /// <summary>
-        /// Builds the empty search model, including the provider drop-down, for the list page.
-        /// </summary>
-        public virtual async Task<IActionResult> List()
-        {
-            //prepare model
-            var model = await _elevArtInstallModelFactory.PrepareElevArtInstallSearchModelAsync(new ElevArtInstallSearchModel());
-
-            return View("~/Plugins/FenriNia.Eevator/Views/ElevArtInstall/List.cshtml", model); 
-        }
-
-        /// <summary>
-        /// Grid endpoint that returns one page of rows as JSON for the list's data table.
-        /// </summary>
-        [HttpPost]
-        public virtual async Task<IActionResult> List(ElevArtInstallSearchModel searchModel)
-        {
-            //prepare model
-            var model = await _elevArtInstallModelFactory.PrepareElevArtInstallListModelAsync(searchModel);
-
-            return Json(model);
-        }
-
-        #endregion
     }
 }

@@ -10,7 +10,9 @@ using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Services.Helpers;
 using Nop.Services.Localization;
+using Nop.Services.Logging;
 using Nop.Services.Media;
+using Nop.Services.Messages;
 using Nop.Services.Security;
 using Nop.Web.Areas.Admin.Controllers;
 using Nop.Web.Framework;
@@ -23,51 +25,43 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
     /// </summary>
     [AuthorizeAdmin]
     [Area(AreaNames.ADMIN)]
-    public class ElevArtIntroDuctionController : BaseAdminController
+    public partial class ElevArtIntroDuctionController : BaseAdminController
     {
 
         #region Fields
 
-        private readonly ElevArtIntroDuctionService _elevArtIntroDuctionService;
+        private readonly IElevArtIntroDuctionService _elevArtIntroDuctionService;
         private readonly IElevArtIntroDuctionModelFactory _elevArtIntroDuctionModelFactory;
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IWorkContext _workContext;
         #endregion
 
 
         #region Ctor
-        public ElevArtIntroDuctionController(ElevArtIntroDuctionService elevArtIntroDuctionService,
-            IElevArtIntroDuctionModelFactory elevArtIntroDuctionModelFactory    )
+        public ElevArtIntroDuctionController(IElevArtIntroDuctionService elevArtIntroDuctionService,
+            IElevArtIntroDuctionModelFactory elevArtIntroDuctionModelFactory,
+            ICustomerActivityService customerActivityService,
+            ILocalizationService localizationService,
+            ILocalizedEntityService localizedEntityService,
+            INotificationService notificationService,
+            IPermissionService permissionService,
+            IWorkContext workContext)
         {
             _elevArtIntroDuctionService = elevArtIntroDuctionService;
             _elevArtIntroDuctionModelFactory = elevArtIntroDuctionModelFactory; 
+            _customerActivityService = customerActivityService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _workContext = workContext;
         }
         #endregion
 
 
-        #region ElevArtIntroDuction
-        
-        /// <summary>
-        /// Serves the list page; rows are loaded later by the POST overload.
-        /// </summary>
-        public virtual async Task<IActionResult> List()
-        {
-            //prepare model
-            var model = await _elevArtIntroDuctionModelFactory.PrepareElevArtIntroDuctionSearchModelAsync(new ElevArtIntroDuctionSearchModel());
-
-            return View("~/Plugins/FenriNia.Eevator/Views/ElevArtIntroDuction/List.cshtml", model); 
-        }
-
-        /// <summary>
-        /// Grid endpoint that returns the introduction rows as JSON.
-        /// </summary>
-        [HttpPost]
-        public virtual async Task<IActionResult> List(ElevArtIntroDuctionSearchModel searchModel)
-        {
-            //prepare model
-            var model = await _elevArtIntroDuctionModelFactory.PrepareElevArtIntroDuctionListModelAsync(searchModel);
-
-            return Json(model);
-        }
-
-        #endregion
     }
 }

@@ -5,6 +5,8 @@ using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Factories;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Services;
 using Nop.Services.Helpers;
 using Nop.Services.Localization;
@@ -17,22 +19,24 @@ using Nop.Web.Framework.Mvc.Filters;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
-    public partial class ElevArtIntroductionController : BaseAdminController
+    public partial class ElevArtIntroDuctionController : BaseAdminController
     {
         #region Methods
 
         /// <summary>
-        /// Same contract as the install controller: one Title and one Description save per language
-        /// row, keyed to the entity's existing id. An empty Locales list changes nothing.
+        /// Same contract as the install controller: one Name, Description and Body save per
+        /// language row, keyed to the entity's existing id. An empty Locales list changes nothing.
         /// </summary>
         protected virtual async Task UpdateAttributeLocalesAsync(elev_art_introduction elevArtIntroDuction, ElevArtIntroDuctionModel model)
         {
-            foreach (var locale in model.Locales)
+            foreach (var locale in model.Locales ?? new List<ElevArtIntroDuctionLocalizedModel>())
             {
                 await _localizedEntityService.SaveLocalizedValueAsync(elevArtIntroDuction,
-                    x => x.Title,
-                    locale.Title,
+                    x => x.Name,
+                    locale.Name,
                     locale.LanguageId);
+
+                await _localizedEntityService.SaveLocalizedValueAsync(elevArtIntroDuction, x => x.Body, locale.Body, locale.LanguageId);
 
                 await _localizedEntityService.SaveLocalizedValueAsync(elevArtIntroDuction,
                     x => x.Description,
@@ -48,12 +52,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         //List
         public virtual async Task<IActionResult> List()
         {
-            // All list and change actions require the product-management permission.
-            if (!await _permissionService.AuthorizeAsync(ProductPermissionProvider.ManageProducts))
+            // All list and change actions require the general entries permission.
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _elevArtIntroDuctionModelFactory.PrepareElevArtintroductionSearchModelAsync(new ElevArtIntroDuctionSearchModel());
+            var model = await _elevArtIntroDuctionModelFactory.PrepareElevArtIntroDuctionSearchModelAsync(new ElevArtIntroDuctionSearchModel());
 
             return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtIntroDuction/List.cshtml", model);
         }
@@ -65,11 +69,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public virtual async Task<IActionResult> List(ElevArtIntroDuctionSearchModel searchModel)
         {
             // Denial is returned in data-grid JSON form, so the grid can display it.
-            if (!await _permissionService.AuthorizeAsync(ProductPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
-            var model = await _elevArtIntroDuctionModelFactory.PrepareElevArtintroductionListModelAsync(searchModel);
+            var model = await _elevArtIntroDuctionModelFactory.PrepareElevArtIntroDuctionListModelAsync(searchModel);
 
             return Json(model);
         }
@@ -77,7 +81,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         //Create
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(ProductPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
@@ -93,7 +97,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevArtIntroDuctionModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(ProductPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
 
@@ -104,14 +108,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 //fill entity from model
                 var elevArtIntroDuction = model.ToEntity<elev_art_introduction>();
 
-                // These timestamps are taken directly in UTC. The two calls can differ by a few
-                // ticks.
-                elevArtIntroDuction.created_dt = DateTime.UtcNow;
-                elevArtIntroDuction.updated_dt = DateTime.UtcNow;
-
-                // The row has to be inserted first so that art_eva_intro_id exists for
+                // The row has to be inserted first so that Id exists for
                 // translations, the log entry and the redirect.
-                await _elevArtIntroDuctionService.InsertElevArtintroductionAsync(elevArtIntroDuction);
+                await _elevArtIntroDuctionService.InsertElevArtIntroDuctionAsync(elevArtIntroDuction);
 
                 // Each translation is a separate write after the insert. A failure here leaves the
                 // base row saved.
@@ -119,7 +118,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewARtEvaIntro", 
-                    string.Format(await _localizationService.GetResourceAsync("Admin.ArtEvaIntroduction.Activitylog.Created", _workContext.GetWorkingLanguageAsync().Result.Id), elevArtIntroDuction.art_eva_intro_id), 
+                    string.Format(await _localizationService.GetResourceAsync("Admin.ArtEvaIntroduction.Activitylog.Created", _workContext.GetWorkingLanguageAsync().Result.Id), elevArtIntroDuction.Id), 
                     elevArtIntroDuction);
 
                 // The notice is kept across the redirect and shown on the next page.
@@ -132,7 +131,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 await SaveSelectedTabNameAsync();
 
                 // Post-redirect-get: reloading the edit page will not repeat the insert.
-                return RedirectToAction("Edit", new { id = elevArtIntroDuction.art_eva_intro_id });
+                return RedirectToAction("Edit", new { id = elevArtIntroDuction.Id });
             }
 
             //prepare model
@@ -145,12 +144,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
             // Viewing the edit form checks the settings permission, whereas the POST handler
-            // checks the product permission.
+            // checks the general entries permission.
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageSettings))
                 return AccessDeniedView();
 
             //try to get a ElevArtIntroDuction with the specified id
-            var elevArtIntroDuction = await _elevArtIntroDuctionService.GetElevArtintroductionByIdAsync(id);
+            var elevArtIntroDuction = await _elevArtIntroDuctionService.GetElevArtIntroDuctionByIdAsync(id);
             // An id that is not found falls back to the list without a message.
             if (elevArtIntroDuction == null)
                 return RedirectToAction("List");
@@ -168,11 +167,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevArtIntroDuctionModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(ProductPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a ElevArtIntroDuction with the specified id
-            var elevArtIntroDuction = await _elevArtIntroDuctionService.GetElevArtintroductionByIdAsync(model.art_eva_intro_id);
+            var elevArtIntroDuction = await _elevArtIntroDuctionService.GetElevArtIntroDuctionByIdAsync(model.Id);
             // The row is fetched before validation, so invalid input can be shown again alongside
             // the stored data.
             if (elevArtIntroDuction == null)
@@ -182,19 +181,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 //Update entity from model
                 elevArtIntroDuction = model.ToEntity(elevArtIntroDuction);
-                // Only the update stamp is refreshed. created_dt stays whatever the mapped entity
-                // carries.
-                elevArtIntroDuction.updated_dt = DateTime.UtcNow;
 
                 // The base row is saved before translations, so the translations are written
                 // against the persisted entity.
-                await _elevArtIntroDuctionService.UpdateElevArtintroductionAsync(elevArtIntroDuction);
+                await _elevArtIntroDuctionService.UpdateElevArtIntroDuctionAsync(elevArtIntroDuction);
 
                 await UpdateAttributeLocalesAsync(elevArtIntroDuction, model);
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevArtIntro",
-                string.Format(await _localizationService.GetResourceAsync("Admin.ArtEvaIntroduction.Activitylog.Created", _workContext.GetWorkingLanguageAsync().Result.Id), elevArtIntroDuction.art_eva_intro_id), elevArtIntroDuction);
+                string.Format(await _localizationService.GetResourceAsync("Admin.ArtEvaIntroduction.Activitylog.Created", _workContext.GetWorkingLanguageAsync().Result.Id), elevArtIntroDuction.Id), elevArtIntroDuction);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.ArtEvaIntroduction.Updated"));
 
@@ -205,7 +201,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 await SaveSelectedTabNameAsync();
 
                 // Redirects so that a refresh re-reads the saved state instead of reposting.
-                return RedirectToAction("Edit", new { id = elevArtIntroDuction.art_eva_intro_id });
+                return RedirectToAction("Edit", new { id = elevArtIntroDuction.Id });
             }
 
             //prepare model
@@ -221,20 +217,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ProductPermissionProvider.ManageProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a ElevArtIntroDuction with the specified id
-            var elevArtIntroDuction = await _elevArtIntroDuctionService.GetElevArtintroductionByIdAsync(id);
+            var elevArtIntroDuction = await _elevArtIntroDuctionService.GetElevArtIntroDuctionByIdAsync(id);
             // A row that has already been removed is handled quietly by returning to the list.
             if (elevArtIntroDuction == null)
                 return RedirectToAction("List");
 
             // After deletion the entity object is still used in memory to build the log entry.
-            await _elevArtIntroDuctionService.DeleteElevArtintroductionAsync(elevArtIntroDuction);
+            await _elevArtIntroDuctionService.DeleteElevArtIntroDuctionAsync(elevArtIntroDuction);
 
             //activity log
-            await _customerActivityService.InsertActivityAsync("DeleteARtEvaIntro", string.Format(await _localizationService.GetResourceAsync("Admin.ArtEvaOur.Activitylog.Deleted", _workContext.GetWorkingLanguageAsync().Result.Id), elevArtIntroDuction.art_eva_intro_id), elevArtIntroDuction);
+            await _customerActivityService.InsertActivityAsync("DeleteARtEvaIntro", string.Format(await _localizationService.GetResourceAsync("Admin.ArtEvaOur.Activitylog.Deleted", _workContext.GetWorkingLanguageAsync().Result.Id), elevArtIntroDuction.Id), elevArtIntroDuction);
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.ArtEvaIntroduction.Deleted"));
 

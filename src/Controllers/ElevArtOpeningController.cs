@@ -11,6 +11,7 @@ using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Services.Logging;
 using Nop.Services.Messages;
 using Nop.Web.Areas.Admin.Controllers;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Framework;
 using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Extensions;
@@ -20,25 +21,78 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Nop.Services.Localization;
+using Nop.Services.Security;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevArtOpeningController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevArtOpeningModelFactory _elevArtOpeningModelFactory;
+        private readonly IElevArtOpeningService _elevArtOpeningService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtOpeningController(ICustomerActivityService customerActivityService,
+                                        IElevArtOpeningModelFactory elevArtOpeningModelFactory,
+                                        IElevArtOpeningService elevArtOpeningService,
+                                        ILocalizationService localizationService,
+                                        ILocalizedEntityService localizedEntityService,
+                                        INotificationService notificationService,
+                                        IPermissionService permissionService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevArtOpeningModelFactory = elevArtOpeningModelFactory;
+            _elevArtOpeningService = elevArtOpeningService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+        }
+
+        #endregion
+
+        #region Utilities
+
+        /// <summary>
+        /// Saves the per-language Name, Description and Body of each locale entry; the entity must
+        /// already have its Id.
+        /// </summary>
+        protected virtual async Task UpdateLocalesAsync(elev_art_opening elevArtOpening, ElevArtOpeningModel model)
+        {
+            foreach (var localized in model.Locales ?? new List<ElevArtOpeningLocalizedModel>())
+            {
+                await _localizedEntityService.SaveLocalizedValueAsync(elevArtOpening, x => x.Name, localized.Name, localized.LanguageId);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevArtOpening, x => x.Description, localized.Description, localized.LanguageId);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevArtOpening, x => x.Body, localized.Body, localized.LanguageId);
+            }
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>
-        /// Admin list page for opening records. It uses the same elevator role check as the
+        /// Admin list page for opening records. It uses the same general entries check as the
         /// maintenance screens.
         /// </summary>
         public virtual async Task<IActionResult> List()
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.Elevator.Role))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
             var model = await _elevArtOpeningModelFactory.PrepareElevArtOpeningSearchModelAsync(new ElevArtOpeningSearchModel());
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtOpening/List.cshtml", model);
         }
 
         /// <summary>
@@ -48,7 +102,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> List(ElevArtOpeningSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.Elevator.Role))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
@@ -59,24 +113,24 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.Elevator.Role))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
             var model = await _elevArtOpeningModelFactory.PrepareElevArtOpeningModelAsync(new ElevArtOpeningModel(), null);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtOpening/Create.cshtml", model);
         }
 
         /// <summary>
-        /// Unlike maintenance records, openings store no user, store or time stamp. Only the posted
-        /// fields are saved.
+        /// Openings store no user, store or time stamp. Only the posted fields (and their
+        /// per-language values) are saved.
         /// </summary>
         [HttpPost]
         [ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevArtOpeningModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.Elevator.Role))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             if (ModelState.IsValid)
@@ -85,12 +139,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 // the database when it is saved.
                 var elevArtOpening = model.ToEntity<elev_art_opening>();
 
-                await _context.AddAsync(elevArtOpening);
-                await _context.SaveChangesAsync();
+                await _elevArtOpeningService.InsertElevArtOpeningAsync(elevArtOpening);
+                await UpdateLocalesAsync(elevArtOpening, model);
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevArtOpenings",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevArtOpenings"), elevArtOpening.v_artifact_name));
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevArtOpenings"), elevArtOpening.Name), elevArtOpening);
 
                 // The log entry and the notification come only after a successful save. A save
                 // failure throws before either one.
@@ -103,27 +157,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             model = await _elevArtOpeningModelFactory.PrepareElevArtOpeningModelAsync(model, null, true);
 
             //if we got this far, something failed, redisplay form
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtOpening/Create.cshtml", model);
         }
 
         /// <summary>
-        /// An unknown id returns the user to the list. The showtour flag is copied onto the model
+        /// An unknown id returns the user to the list. The showtour flag is copied into ViewBag
         /// as given.
         /// </summary>
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.Elevator.Role))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
-            var elevArtOpening = await _context.elev_art_opening.SingleOrDefaultAsync(x => x.v_artopening_ID.Equals(id));
+            var elevArtOpening = await _elevArtOpeningService.GetElevArtOpeningByIdAsync(id);
             if (elevArtOpening == null)
                 return RedirectToAction("List");
 
             //prepare model
             var model = await _elevArtOpeningModelFactory.PrepareElevArtOpeningModelAsync(null, elevArtOpening);
-            model.ShowTour = showtour;
+            ViewBag.ShowTour = showtour;
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtOpening/Edit.cshtml", model);
         }
 
         /// <summary>
@@ -135,11 +189,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevArtOpeningModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.Elevator.Role))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a elevArtOpening with the specified id
-            var elevArtOpening = await _context.elev_art_opening.SingleOrDefaultAsync(x => x.v_artopening_ID.Equals(model.v_artopening_ID));
+            var elevArtOpening = await _elevArtOpeningService.GetElevArtOpeningByIdAsync(model.Id);
 
             if (elevArtOpening == null)
                 return RedirectToAction("List");
@@ -150,12 +204,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 // Update marks every column as modified, so all mapped fields are written, not
                 // only the ones that changed.
-                _context.Update(elevArtOpening);
-                await _context.SaveChangesAsync();
+                await _elevArtOpeningService.UpdateElevArtOpeningAsync(elevArtOpening);
+                await UpdateLocalesAsync(elevArtOpening, model);
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevArtOpening",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevArtOpening"), elevArtOpening.v_artifact_name));
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevArtOpening"), elevArtOpening.Name), elevArtOpening);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.SupplierManagement.Suppliers.Updated"));
 
@@ -166,7 +220,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             model = await _elevArtOpeningModelFactory.PrepareElevArtOpeningModelAsync(model, elevArtOpening, true);
 
             //if we got this far, something failed, redisplay form
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtOpening/Edit.cshtml", model);
         }
 
         /// <summary>
@@ -175,23 +229,22 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.Elevator.Role))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a elevArtOpening with the specified id
-            var elevArtOpening = await _context.elev_art_opening.SingleOrDefaultAsync(x => x.v_artopening_ID.Equals(id));
+            var elevArtOpening = await _elevArtOpeningService.GetElevArtOpeningByIdAsync(id);
 
             if (elevArtOpening == null)
                 return RedirectToAction("List");
             
-            // The record is removed permanently. Its v_artifact_name is read from the entity still
+            // The record is removed permanently. Its Name is read from the entity still
             // held in memory for the log entry.
-            _context.elev_art_opening.Remove(elevArtOpening);
-            await _context.SaveChangesAsync();
+            await _elevArtOpeningService.DeleteElevArtOpeningAsync(elevArtOpening);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevArtOpening",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevArtOpening"), elevArtOpening.v_artifact_name));
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevArtOpening"), elevArtOpening.Name), elevArtOpening);
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.SupplierManagement.Suppliers.Deleted"));
 

@@ -16,38 +16,78 @@ using Nop.Web.Framework.Mvc;
 using Nop.Web.Framework.Mvc.Filters;
 using Nop.Web.Framework.Controllers;
 using Nop.Plugin.FenriNia.Eevator.Controllers;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Plugin.FenriNia.Eevator.Services;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
 {
     public partial class ElevArtPreparationWorkController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevArtPreparationWorkModelFactory _elevArtPreparationWorkModelFactory;
+        private readonly IElevArtPreparationWorkService _elevArtPreparationWorkService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IElevArtPreparationWorkDetailService _elevArtPreparationWorkDetailService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtPreparationWorkController(ICustomerActivityService customerActivityService,
+                                                IElevArtPreparationWorkModelFactory elevArtPreparationWorkModelFactory,
+                                                IElevArtPreparationWorkService elevArtPreparationWorkService,
+                                                ILocalizationService localizationService,
+                                                ILocalizedEntityService localizedEntityService,
+                                                INotificationService notificationService,
+                                                IPermissionService permissionService,
+                                                IElevArtPreparationWorkDetailService elevArtPreparationWorkDetailService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevArtPreparationWorkModelFactory = elevArtPreparationWorkModelFactory;
+            _elevArtPreparationWorkService = elevArtPreparationWorkService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _elevArtPreparationWorkDetailService = elevArtPreparationWorkDetailService;
+        }
+
+        #endregion
+
         #region Utilities
 
         /// <summary>
-        /// Saves the Text of the record once per language entry in the model. An empty Locales list
-        /// saves nothing.
+        /// Saves the Name, Description and Body of the record once per language entry in the model.
+        /// An empty Locales list saves nothing.
         /// </summary>
         protected virtual async Task UpdateAttributeLocalesAsync(elev_art_preparationwork elevArtPreparationWork, ElevArtPreparationWorkModel model)
         {
-            foreach (var localized in model.Locales)
+            foreach (var localized in model.Locales ?? new List<ElevArtPreparationWorkLocalizedModel>())
             {
                 await _localizedEntityService.SaveLocalizedValueAsync(elevArtPreparationWork,
-                                                                           x => x.Text,
-                                                                           localized.Text,
+                                                                           x => x.Name,
+                                                                           localized.Name,
                                                                            localized.LanguageId);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevArtPreparationWork, x => x.Description, localized.Description, localized.LanguageId);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevArtPreparationWork, x => x.Body, localized.Body, localized.LanguageId);
             }
         }
         /// <summary>
-        /// Saves the ShortCode of a line once per language entry in the model.
+        /// Saves the PreprationWork text of a line once per language entry in the model.
         /// </summary>
         protected virtual async Task UpdateLocalesAsync(elev_art_preparationwork_detail elevArtPreparationWorkDetail, ElevArtPreparationWorkDetailModel model)
         {
-            foreach (var localized in model.Locales)
+            foreach (var localized in model.Locales ?? new List<ElevArtPreparationWorkDetailLocalizedModel>())
             {
                 await _localizedEntityService.SaveLocalizedValueAsync(elevArtPreparationWorkDetail,
-                                                                           x => x.ShortCode,
-                                                                           localized.ShortCode,
+                                                                           x => x.PreprationWork,
+                                                                           localized.PreprationWork,
                                                                            localized.LanguageId);
             }
         }
@@ -65,19 +105,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public virtual async Task<IActionResult> List()
         {
             // Every action in this controller is gated by the same permission.
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageInterfaceLanguages))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
             var model = await _elevArtPreparationWorkModelFactory.PrepareElevArtPreparationWorkSearchModelAsync(new ElevArtPreparationWorkSearchModel());
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtPreparationWork/List.cshtml", model);
         }
         [HttpPost]
         public virtual async Task<IActionResult> ElevArtPreparationWorkList(ElevArtPreparationWorkSearchModel searchModel)
         {
             // Grid endpoints answer a failed check with a DataTables-shaped JSON reply, not a
             // page.
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageInterfaceLanguages))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return await AccessDeniedDataTablesJson();
             //prepare model
             var model = await _elevArtPreparationWorkModelFactory.PrepareElevArtPreparationWorkListModelAsync(searchModel);
@@ -86,19 +126,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageInterfaceLanguages))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _elevArtPreparationWorkModelFactory.PrepareElevArtPreparationWorkModelAsync(new ElevArtPreparationWorkModel());
-            return View(model);
+            var model = await _elevArtPreparationWorkModelFactory.PrepareElevArtPreparationWorkModelAsync(new ElevArtPreparationWorkModel(), null);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtPreparationWork/Create.cshtml", model);
         }
 
         [HttpPost]
         [ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevArtPreparationWorkModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageInterfaceLanguages))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             if (ModelState.IsValid)
@@ -111,7 +151,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevArtPreparationWork",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevArtPreparationWork"), elevArtPreparationWork.id), elevArtPreparationWork);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevArtPreparationWork"), elevArtPreparationWork.Id), elevArtPreparationWork);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("ElevArtPreparationWork.ElevArtPreparationWork.Added"));
 
@@ -120,17 +160,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 if (!continueEditing)
                     return RedirectToAction("List");
 
-                return RedirectToAction("Edit", new { id = elevArtPreparationWork.id, showtour = false });
+                return RedirectToAction("Edit", new { id = elevArtPreparationWork.Id, showtour = false });
             }
 
             //prepare model
-            model = await _elevArtPreparationWorkModelFactory.PrepareElevArtPreparationWorkModelAsync(model);
+            model = await _elevArtPreparationWorkModelFactory.PrepareElevArtPreparationWorkModelAsync(model, null, true);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtPreparationWork/Create.cshtml", model);
         }
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageInterfaceLanguages))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a elevArtPreparationWork with the specified id
@@ -140,15 +180,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return RedirectToAction("List");
 
             //prepare model
-            var model = await _elevArtPreparationWorkModelFactory.PrepareElevArtPreparationWorkModelAsync(new ElevArtPreparationWorkModel(), elevArtPreparationWork);
-            return View(model);
+            var model = await _elevArtPreparationWorkModelFactory.PrepareElevArtPreparationWorkModelAsync(null, elevArtPreparationWork);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtPreparationWork/Edit.cshtml", model);
         }
         [HttpPost]
         [ParameterBasedOnFormName("save-continue", "continueEditing")]
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevArtPreparationWorkModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageInterfaceLanguages))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a elevArtPreparationWork with the specified id
@@ -169,25 +209,25 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevArtPreparationWork",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevArtPreparationWork"), elevArtPreparationWork.id), elevArtPreparationWork);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevArtPreparationWork"), elevArtPreparationWork.Id), elevArtPreparationWork);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("ElevArtPreparationWork.ElevArtPreparationWork.Updated"));
 
                 if (!continueEditing)
                     return RedirectToAction("List");
 
-                return RedirectToAction("Edit", new { id = elevArtPreparationWork.id, showtour = false });
+                return RedirectToAction("Edit", new { id = elevArtPreparationWork.Id, showtour = false });
             }
 
             //prepare model
             model = await _elevArtPreparationWorkModelFactory.PrepareElevArtPreparationWorkModelAsync(model, elevArtPreparationWork, true);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtPreparationWork/Edit.cshtml", model);
         }
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageInterfaceLanguages))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a elevArtPreparationWork with the specified id
@@ -205,7 +245,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("DeleteElevArtPreparationWork",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevArtPreparationWork"), elevArtPreparationWork.id), elevArtPreparationWork);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevArtPreparationWork"), elevArtPreparationWork.Id), elevArtPreparationWork);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("ElevArtPreparationWork.ElevArtPreparationWork.Deleted"));
 
@@ -216,7 +256,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             // retiring it.
             _notificationService.ErrorNotification(await _localizationService.GetResourceAsync("ElevArtPreparationWork.ElevArtPreparationWork.Deleted"));
 
-            return RedirectToAction("Edit", new { id = elevArtPreparationWork.id });
+            return RedirectToAction("Edit", new { id = elevArtPreparationWork.Id });
         }
         #endregion
 
@@ -224,7 +264,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevArtPreparationWorkDetails(ElevArtPreparationWorkDetailSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageInterfaceLanguages))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return await AccessDeniedDataTablesJson();
 
             //try to get a elevArtPreparationWork with the specified id
@@ -242,22 +282,22 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> ElevArtPreparationWorkDetailCreatePopup(int elevArtPreparationWorkId)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageInterfaceLanguages))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a elevArtPreparationWork with the specified id
             var elevArtPreparationWork = await _elevArtPreparationWorkService.GetElevArtPreparationWorkByIdAsync(elevArtPreparationWorkId);
 
             //prepare model
-            var model = await _elevArtPreparationWorkModelFactory.PrepareElevArtPreparationWorkDetailModelAsync(new ElevArtPreparationWorkDetailModel(), elevArtPreparationWork);
+            var model = await _elevArtPreparationWorkModelFactory.PrepareElevArtPreparationWorkDetailModelAsync(new ElevArtPreparationWorkDetailModel(), elevArtPreparationWork, null);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtPreparationWork/ElevArtPreparationWorkDetailCreatePopup.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> ElevArtPreparationWorkDetailCreatePopup(ElevArtPreparationWorkDetailModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageInterfaceLanguages))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a elevArtPreparationWork with the specified id
@@ -282,14 +322,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             }
 
             //prepare model
-            model = await _elevArtPreparationWorkModelFactory.PrepareElevArtPreparationWorkDetailModelAsync(model, elevArtPreparationWork, true);
+            model = await _elevArtPreparationWorkModelFactory.PrepareElevArtPreparationWorkDetailModelAsync(model, elevArtPreparationWork, null, true);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtPreparationWork/ElevArtPreparationWorkDetailCreatePopup.cshtml", model);
         }
 
         public virtual async Task<IActionResult> ElevArtPreparationWorkDetailEditPopup(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageInterfaceLanguages))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
 
@@ -308,13 +348,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevArtPreparationWorkModelFactory.PrepareElevArtPreparationWorkDetailModelAsync(null, elevArtPreparationWork, elevArtPreparationWorkDetail);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtPreparationWork/ElevArtPreparationWorkDetailEditPopup.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> ElevArtPreparationWorkDetailEditPopup(ElevArtPreparationWorkDetailModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageInterfaceLanguages))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a elevArtPreparationWorkDetail with the specified id
@@ -343,13 +383,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             model = await _elevArtPreparationWorkModelFactory.PrepareElevArtPreparationWorkDetailModelAsync(model, elevArtPreparationWork, elevArtPreparationWorkDetail, true);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtPreparationWork/ElevArtPreparationWorkDetailEditPopup.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> ElevArtPreparationWorkDetailDelete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevPermissionProvider.ManageInterfaceLanguages))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a elevArtPreparationWorkDetail with the specified id
@@ -391,7 +431,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             // A missing record yields an empty list rather than an error, so the drop-down still
             // renders.
             var items = elevArtPreparationWork != null
-                ? await _elevArtPreparationWorkService.GetElevArtPreparationWorkDetailsByElevArtPreparationWorkIdAsync(elevArtPreparationWork.id)
+                ? await _elevArtPreparationWorkDetailService.GetElevArtPreparationWorkDetailsByElevArtPreparationWorkIdAsync(elevArtPreparationWork.Id)
                 : new List<elev_art_preparationwork_detail>();
 
             var labelText = await _localizationService.GetResourceAsync("ElevArtPreparationWork.ElevArtPreparationWorkDetail.ElevArtPreparationWorkLabel");
@@ -402,9 +442,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 result.Add(new { id = 0, text = labelText });
             }
 
-            // Every line's text is the parent record's Text, not a value from the line itself.
+            // Every line's text is the line's own PreprationWork text.
             // isActive is sent along so the client can tell retired lines apart from live ones.
-            result.AddRange(items.Select(x => new { id = x.Id, text = elevArtPreparationWork.Text, isActive = x.IsActive }));
+            result.AddRange(items.Select(x => new { id = x.Id, text = x.PreprationWork, isActive = x.IsActive }));
 
             // Insert(0) puts the asterisk ahead of everything added so far. When both flags are
             // true the list reads [*, label, lines...], and both leading entries carry id 0.

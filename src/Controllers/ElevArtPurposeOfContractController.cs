@@ -25,26 +25,60 @@ using Nop.Web.Areas.Admin.Controllers;
 using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc;
 using Nop.Web.Framework.Mvc.Filters;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevArtPurposeOfContractController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevArtPurposeOfContractModelFactory _elevArtPurposeOfContractModelFactory;
+        private readonly IElevArtPurposeOfContractService _elevArtPurposeOfContractService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtPurposeOfContractController(ICustomerActivityService customerActivityService,
+                                                  IElevArtPurposeOfContractModelFactory elevArtPurposeOfContractModelFactory,
+                                                  IElevArtPurposeOfContractService elevArtPurposeOfContractService,
+                                                  ILocalizationService localizationService,
+                                                  ILocalizedEntityService localizedEntityService,
+                                                  INotificationService notificationService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevArtPurposeOfContractModelFactory = elevArtPurposeOfContractModelFactory;
+            _elevArtPurposeOfContractService = elevArtPurposeOfContractService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+        }
+
+        #endregion
+
 
         #region Methods
 
         /// <summary>
-        /// Stores one localized ShortName value per entry in model.Locales, keyed by that entry's
-        /// LanguageId. An empty Locales list saves nothing.
+        /// Stores the localized Name, Description and Body values of each entry in model.Locales,
+        /// keyed by that entry's LanguageId. An empty Locales list saves nothing.
         /// </summary>
         protected virtual async Task UpdateAttributeLocalesAsync(elev_art_purposeofcontract elevArtPurposeOfContract, ElevArtPurposeOfContractModel model)
         {
-            foreach (var localized in model.Locales)
+            foreach (var localized in model.Locales ?? new List<ElevArtPurposeOfContractLocalizedModel>())
             {
                 await _localizedEntityService.SaveLocalizedValueAsync(elevArtPurposeOfContract,
-                    x => x.ShortName,
-                    localized.ShortName,
+                    x => x.Name,
+                    localized.Name,
                     localized.LanguageId);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevArtPurposeOfContract, x => x.Description, localized.Description, localized.LanguageId);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevArtPurposeOfContract, x => x.Body, localized.Body, localized.LanguageId);
             }
         }
 
@@ -60,7 +94,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevArtPurposeOfContractModelFactory.PrepareElevArtPurposeOfContractSearchModelAsync(new ElevArtPurposeOfContractSearchModel());
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtPurposeOfContract/List.cshtml", model);
         }
 
         
@@ -86,7 +120,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevArtPurposeOfContractModelFactory.PrepareElevArtPurposeOfContractModelAsync(new ElevArtPurposeOfContractModel(), null);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtPurposeOfContract/Create.cshtml", model);
         }
 
         /// <summary>
@@ -106,6 +140,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 // The insert comes before logging and the redirect because both use the new Id,
                 // which exists only after the insert.
                 await _elevArtPurposeOfContractService.InsertElevArtPurposeOfContractAsync(elevArtPurposeOfContract);
+                await UpdateAttributeLocalesAsync(elevArtPurposeOfContract, model);
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevArtPurposeOfContract",
@@ -130,7 +165,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             model = await _elevArtPurposeOfContractModelFactory.PrepareElevArtPurposeOfContractModelAsync(model, null, true);
 
             //if we got this far, something failed, redisplay form
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtPurposeOfContract/Create.cshtml", model);
         }
 
         /// <summary>
@@ -152,7 +187,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 ViewBag.ShowTour = true;
             }
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtPurposeOfContract/Edit.cshtml", model);
         }
 
         /// <summary>
@@ -175,6 +210,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 // the same row is updated rather than a new one being created.
                 elevArtPurposeOfContract = model.ToEntity(elevArtPurposeOfContract);
                 await _elevArtPurposeOfContractService.UpdateElevArtPurposeOfContractAsync(elevArtPurposeOfContract);
+                await UpdateAttributeLocalesAsync(elevArtPurposeOfContract, model);
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevArtPurposeOfContract",
@@ -197,7 +233,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             model = await _elevArtPurposeOfContractModelFactory.PrepareElevArtPurposeOfContractModelAsync(model, elevArtPurposeOfContract, true);
 
             //if we got this far, something failed, redisplay form
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtPurposeOfContract/Edit.cshtml", model);
         }
 
         /// <summary>

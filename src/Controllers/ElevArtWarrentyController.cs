@@ -8,6 +8,9 @@ using Nop.Core.Domain.Catalog;
 using Nop.Core.Domain.Logging;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Core;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Plugin.FenriNia.Eevator.Services;
 
 using Nop.Services.Catalog;
 using Nop.Services.Customers;
@@ -26,21 +29,62 @@ using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Extensions;
 using Nop.Web.Framework.Mvc.Filters;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevArtWarrentyController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IDateTimeHelper _dateTimeHelper;
+        private readonly IElevArtWarrentyModelFactory _elevArtWarrentyModelFactory;
+        private readonly IElevArtWarrentyService _elevArtWarrentyService;
+        private readonly ILocalizationService _localizationService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IWorkContext _workContext;
+        private readonly ILocalizedEntityService _localizedEntityService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtWarrentyController(ICustomerActivityService customerActivityService,
+                                         IDateTimeHelper dateTimeHelper,
+                                         IElevArtWarrentyModelFactory elevArtWarrentyModelFactory,
+                                         IElevArtWarrentyService elevArtWarrentyService,
+                                         ILocalizationService localizationService,
+                                         INotificationService notificationService,
+                                         IPermissionService permissionService,
+                                         IWorkContext workContext,
+                                         ILocalizedEntityService localizedEntityService)
+        {
+            _customerActivityService = customerActivityService;
+            _dateTimeHelper = dateTimeHelper;
+            _elevArtWarrentyModelFactory = elevArtWarrentyModelFactory;
+            _elevArtWarrentyService = elevArtWarrentyService;
+            _localizationService = localizationService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _workContext = workContext;
+            _localizedEntityService = localizedEntityService;
+        }
+
+        #endregion
+
         /// <summary>
-        /// Hook for copying per-language values onto the warranty record; both Create and Edit call
-        /// it before the record is saved.
+        /// Saves the per-language Name, Description and Body of the warranty record; both Create and
+        /// Edit call it after the record is saved, as the values are keyed by its Id.
         /// </summary>
         protected virtual async Task UpdateAttributeLocalesAsync(elev_art_warrenty elevArtWarrenty, ElevArtWarrentyModel model)
         {
-            // The loop body is empty, so the record is the same after this call as before it.
-            foreach (var localized in model.Locales)
+            foreach (var localized in model.Locales ?? new List<ElevArtWarrentyLocalizedModel>())
             {
-                
+                await _localizedEntityService.SaveLocalizedValueAsync(elevArtWarrenty, x => x.Name, localized.Name, localized.LanguageId);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevArtWarrenty, x => x.Description, localized.Description, localized.LanguageId);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevArtWarrenty, x => x.Body, localized.Body, localized.LanguageId);
             }
         }
 
@@ -89,20 +133,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 var elevArtWarrenty = model.ToEntity<elev_art_warrenty>();
 
-                // Artist is set again after the mapping, so it holds the posted value even if the
+                // Name is set again after the mapping, so it holds the posted value even if the
                 // mapping leaves it unset.
-                elevArtWarrenty.Artist = model.Artist;
+                elevArtWarrenty.Name = model.Name;
 
-                // The form holds the date in the user's own time zone even though the property
-                // name says UTC. It is converted before storing, so a 10:00 entry made at UTC+2 is
-                // saved as 08:00.
-                elevArtWarrenty.ValueDateUtc = _dateTimeHelper.ConvertToUtcTime(model.ValueDateUtc, await _dateTimeHelper.GetCurrentTimeZoneAsync());
+                // The form holds the start date in the user's own time zone even though the
+                // property name says UTC. It is converted before storing, so a 10:00 entry made at
+                // UTC+2 is saved as 08:00.
+                elevArtWarrenty.WarrentyStartDateUtc = model.WarrentyStartDateUtc.HasValue ? _dateTimeHelper.ConvertToUtcTime(model.WarrentyStartDateUtc.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync()) : null;
 
-                await UpdateAttributeLocalesAsync(elevArtWarrenty, model);
-
-                // Insert comes before logging and the redirect, because the Id used by
-                // "save-continue" is only set once the record is stored.
+                // Insert comes before the locales, logging and the redirect, because the Id they
+                // use is only set once the record is stored.
                 await _elevArtWarrentyService.InsertElevArtWarrentyAsync(elevArtWarrenty);
+                await UpdateAttributeLocalesAsync(elevArtWarrenty, model);
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevArtWarrenty", await _localizationService.GetResourceAsync("Service.AddNewService"), elevArtWarrenty);
 
@@ -159,17 +202,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 var currentCustomer = await _workContext.GetCurrentCustomerAsync();
 
-                // Only Artist and the date are copied onto the loaded record. Other fields keep
-                // their stored values whatever the form posted.
-                elevArtWarrenty.Artist = model.Artist;
+                // The posted values are copied onto the loaded record.
+                elevArtWarrenty = model.ToEntity(elevArtWarrenty);
                
                 // Same conversion as on Create. Without it, each save would store local time as
                 // UTC and move the date by the user's offset.
-                elevArtWarrenty.ValueDateUtc = _dateTimeHelper.ConvertToUtcTime(model.ValueDateUtc, await _dateTimeHelper.GetCurrentTimeZoneAsync());
-
-                await UpdateAttributeLocalesAsync(elevArtWarrenty, model);
+                elevArtWarrenty.WarrentyStartDateUtc = model.WarrentyStartDateUtc.HasValue ? _dateTimeHelper.ConvertToUtcTime(model.WarrentyStartDateUtc.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync()) : null;
 
                 await _elevArtWarrentyService.UpdateElevArtWarrentyAsync(elevArtWarrenty);
+                await UpdateAttributeLocalesAsync(elevArtWarrenty, model);
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditService", await _localizationService.GetResourceAsync("Service.EditService"), elevArtWarrenty);
 

@@ -31,5 +31,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         /// </summary>
         ///<example>FALSE</example>
         public bool? DefaultRecord { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the record is in use; Delete retires it by clearing the flag
+        /// </summary>
+        public bool IsActive { get; set; } = true;
     }
 }

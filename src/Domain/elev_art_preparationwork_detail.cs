@@ -24,5 +24,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         /// </summary>
         ///<example>Faucet Withproduct Lock</example>
         public string PreprationWork { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the line is in use; deleting a line retires it by clearing the flag
+        /// </summary>
+        public bool IsActive { get; set; } = true;
     }
 }

@@ -3,19 +3,55 @@ using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Services.Helpers;
+using Nop.Services.Localization;
 using Nop.Web.Framework.Models.Extensions;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Nop.Web.Framework.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
     public partial class ElevArtContractCopyModelFactory : IElevArtContractCopyModelFactory
     {
+        #region Fields
+
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+        private readonly IElevArtContractCopyService _elevArtContractCopyService;
+        private readonly ILocalizationService _localizationService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtContractCopyModelFactory(ILocalizedModelFactory localizedModelFactory,
+            IElevArtContractCopyService elevArtContractCopyService,
+            ILocalizationService localizationService)
+        {
+            _localizedModelFactory = localizedModelFactory;
+            _elevArtContractCopyService = elevArtContractCopyService;
+            _localizationService = localizationService;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Prepare elev art contract copy search model
+        /// </summary>
+        /// <param name="searchModel">Elev art contract copy search model</param>
+        /// <returns>Elev art contract copy search model</returns>
+        public virtual Task<ElevArtContractCopySearchModel> PrepareElevArtContractCopySearchModelAsync(ElevArtContractCopySearchModel searchModel)
+        {
+            // The search model has no options of its own; only the grid page size is set.
+            searchModel.SetGridPageSize();
+
+            return Task.FromResult(searchModel);
+        }
+
         /// <summary>
         /// Builds the edit model for one contract copy. With a null entity the passed model comes
-        /// back unchanged, and it may itself be null. A non-null model is never overwritten from
-        /// the entity; only its locales are filled.
+        /// back with empty locale entries, and it may itself be null. A non-null model is never
+        /// overwritten from the entity; only its locales are filled.
         /// </summary>
         public virtual async Task<ElevArtContractCopyModel> PrepareElevArtContractCopyModelAsync(ElevArtContractCopyModel model,
             elev_art_contract_copy elevArtContractCopy, bool excludeProperties = false)
@@ -28,34 +64,37 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     model = new ElevArtContractCopyModel()
                     {
                         Id = elevArtContractCopy.Id,
-                        ArtContractHId = elevArtContractCopy.ArtContractHId,                        
-                        HCopyFileName = elevArtContractCopy.HCopyFileName,                        
-                        DataModifiedDate = elevArtContractCopy.DataModifiedDate,
-                        DataModifiedUserId = elevArtContractCopy.DataModifiedUserId,
-                        DataStatus = elevArtContractCopy.DataStatus
+                        Name = elevArtContractCopy.Name,
+                        Description = elevArtContractCopy.Description,
+                        Body = elevArtContractCopy.Body,
+                        DefaultRecord = elevArtContractCopy.DefaultRecord ?? false
                     };
                 }
 
                 //prepare localized models
                 if (!excludeProperties)
                 {
-                    // One locale entry per language, each holding that language's file name with
-                    // no fallback to the default value.
-                    model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(async (locale, languageId) =>
+                    // One locale entry per language, each holding that language's name, description
+                    // and body with no fallback to the default value.
+                    model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevArtContractCopyLocalizedModel>(async (locale, languageId) =>
                     {
-                        locale.HCopyFileName = await _localizationService.GetLocalizedAsync(elevArtContractCopy, entity => entity.HCopyFileName, languageId, false, false);
+                        locale.Name = await _localizationService.GetLocalizedAsync(elevArtContractCopy, entity => entity.Name, languageId, false, false);
+                        locale.Description = await _localizationService.GetLocalizedAsync(elevArtContractCopy, entity => entity.Description, languageId, false, false);
+                        locale.Body = await _localizationService.GetLocalizedAsync(elevArtContractCopy, entity => entity.Body, languageId, false, false);
                     });
                 }
             }
+            else if (model != null && !excludeProperties)
+                model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevArtContractCopyLocalizedModel>();
             return model;
         }
 
         /// <summary>
-        /// Loads every contract copy, and the grid helper pages the result with the search model.
+        /// Loads one page of contract copies, as the search model asks.
         /// </summary>
         public virtual async Task<ElevArtContractCopyListModel> PrepareElevArtContractCopyListModelAsync(ElevArtContractCopySearchModel searchModel)
         {
-            var elevArtContractCopyes = await _elevArtContractCpyService.GetAllAsync();
+            var elevArtContractCopyes = await _elevArtContractCopyService.GetAllElevArtContractCopysAsync(pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
             //prepare grid model
             var model = await new ElevArtContractCopyListModel().PrepareToGridAsync(searchModel, elevArtContractCopyes, () =>

@@ -13,11 +13,37 @@ using Nop.Services.Helpers;
 using Nop.Services.Localization;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc.Rendering;
+using Nop.Web.Framework.Factories;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
     public partial class ElevArtGeneralConditionModelFactory : IElevArtGeneralConditionModelFactory
     {
+        #region Fields
+
+        private readonly IElevArtGeneralConditionService _elevArtGeneralConditionService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+        private readonly IElevArtGeneralConditionDetailService _elevArtGeneralConditionDetailService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtGeneralConditionModelFactory(IElevArtGeneralConditionService elevArtGeneralConditionService,
+                                                   ILocalizationService localizationService,
+                                                   ILocalizedModelFactory localizedModelFactory,
+                                                   IElevArtGeneralConditionDetailService elevArtGeneralConditionDetailService)
+        {
+            _elevArtGeneralConditionService = elevArtGeneralConditionService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+            _elevArtGeneralConditionDetailService = elevArtGeneralConditionDetailService;
+        }
+
+        #endregion
+
         #region Utilities
 
         /// <summary>
@@ -30,10 +56,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             ElevArtGeneralConditionDetailSearchModel searchModel, elev_art_generalcondition elevArtGeneralCondition)
         {
             //prepare page parameters
+            searchModel.ElevArtGeneralConditionId = elevArtGeneralCondition.Id;
             searchModel.SetGridPageSize(1000);
 
-            // Page size is fixed at 1000 before the model is returned; the entity argument is not
-            // read.
+            // Page size is fixed at 1000 before the model is returned; the grid asks for the lines
+            // of the given condition.
             return searchModel;
         }
 
@@ -43,26 +70,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
 
         /// <summary>
-        /// Derives view flags from searchModel.Id, which holds a sum of GeneralTypeExam values
-        /// rather than a single one.
+        /// Sets the grid page size; the search model has no filters of its own.
         /// </summary>
         public virtual Task<ElevArtGeneralConditionSearchModel> PrepareElevArtGeneralConditionSearchModelAsync(ElevArtGeneralConditionSearchModel searchModel)
         {
             searchModel.SetPopupGridPageSize();
-
-            // True only when Id equals exactly RT + TB + all; any other combination leaves it
-            // false.
-            var isRtTBall = searchModel.Id == ((int)GeneralTypeExam.RT + (int)GeneralTypeExam.TB + (int)GeneralTypeExam.all);
-            var isRtTBallCan = searchModel.Id == ((int)GeneralTypeExam.RT + (int)GeneralTypeExam.TB + (int)GeneralTypeExam.all + (int)GeneralTypeExam.canCome);
-            var isElevBiurd = searchModel.Id == ((int)GeneralTypeExam.BiurdElev);
-
-            searchModel.IsRtTBall = isRtTBall;
-            searchModel.IsBiurd = isElevBiurd;
-
-            var defaultType = (int)GeneralTypeExam.all;
-
-            // "All" is offered for the three combined codes and for the plain "all" value.
-            searchModel.IsAvailableAll = isRtTBall || isRtTBallCan ||isElevBiurd || searchModel.Id == defaultType;
             
             return Task.FromResult(searchModel);
         }
@@ -74,23 +86,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         /// <returns>ElevArtGeneralCondition list model</returns>
         public virtual async Task<ElevArtGeneralConditionListModel> PrepareElevArtGeneralConditionListModelAsync(ElevArtGeneralConditionSearchModel searchModel)
         {
-            // The combination tests here differ from the search-model factory: "come" is all +
-            // canCome without RT and TB.
-            var isRtTBall = searchModel.Id == ((int)GeneralTypeExam.RT + (int)GeneralTypeExam.TB + (int)GeneralTypeExam.all);
-            var isRtTBallCome = searchModel.Id == ((int)GeneralTypeExam.all + (int)GeneralTypeExam.canCome);
-
-
             //get ElevArtGeneralConditions
-            var elevArtGeneralConditions = await _elevArtGeneralConditionService.GetAllElevArtGeneralConditionAsync(
-                takerNumber: searchModel.TakerNumber,
-                takerName: searchModel.TakerName,
-                typeExam: searchModel.Id,
-                status: searchModel.TakePlaceStatusId,
-                takerDateFrom: searchModel.TakerDateFrom,
-                takerDateTo: searchModel.TakerDateTo,
-                typeBody: (TypeBody)searchModel.TypeBody,
-                typeExamDefVal: isRtTBallCome,
-                noTypeExam: isRtTBall, 
+            var elevArtGeneralConditions = await _elevArtGeneralConditionService.GetAllElevArtGeneralConditionsAsync(
                 pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
             //prepare grid model
@@ -99,51 +96,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 //fill in model values from the entity
                 return elevArtGeneralConditions.Select(elevArtGeneralCondition =>
                 {
-                    // When the status is NotAssert, presence, reason and the two explanations are
-                    // blanked, and the score is left unrounded.
-                    var notAssert = (TakePlaceStatus)elevArtGeneralCondition.Status == TakePlaceStatus.NotAssert;
-                    return new ElevArtGeneralConditionModel()
-                    {
-                        Id = elevArtGeneralCondition.Id,
-                        TakerNumber = elevArtGeneralCondition.TakerNumber,
-                        TakerName = elevArtGeneralCondition.TakerName,
-                        TakerLandscape = elevArtGeneralCondition.TakerLandscape + $" (כיתה {elevArtGeneralCondition.TakerClassroom})" ,
-                        TakerDate = elevArtGeneralCondition.TakerDate,
-                        TypeExam = elevArtGeneralCondition.TypeExam,
-                        TypeExamName = ((TypeExam)elevArtGeneralCondition.TypeExam).ToNameString(),
-                        Status = elevArtGeneralCondition.Status,
-                        StatusName = ((TakePlaceStatus)elevArtGeneralCondition.Status).ToNameString(),
-                        TakerTitleExam = elevArtGeneralCondition.TakerTitle,
-                        TakerFileAttach = elevArtGeneralCondition.TakerFileAttach,
-                        TakerUnit = elevArtGeneralCondition.TakerUnit,
-                        TakerResidenceAppointment = elevArtGeneralCondition.ResidenceAppointment,
-                        TakerResidenceAppointmentInvite = elevArtGeneralCondition.TakerResidenceAppointmentInvite,
-                        TakerResidenceAppointmentRequest = elevArtGeneralCondition.TakerResidenceAppointmentRequest,
-                        Classroom = elevArtGeneralCondition.TakerClassroom.ToUpper(),
-                        Presence = notAssert == false ? ((Presence)elevArtGeneralCondition.Presence).ToNameString() : "",
-                        StudyFrom = elevArtGeneralCondition.TakerStuyFrom,
-                        StudyTo = elevArtGeneralCondition.TakerStuyTo,
-                        StudyHoursWeek= elevArtGeneralCondition.TakerStuyHoursPerWeek,
-                        StudyHoursComplete = elevArtGeneralCondition.TakerStuyHoursComplete,
-                       
-                        DurationPractice = elevArtGeneralCondition.DurationPractice,
-                        CourseScore = notAssert == false ? Math.Round((double)elevArtGeneralCondition.CourseScore, 1) : elevArtGeneralCondition.CourseScore,
-                        Reason = notAssert == false ? ((Reason)elevArtGeneralCondition.Reason).ToNameString() : "",
-                        TakerActivityAddress = elevArtGeneralCondition.TakerResidenceAppointmentPlace,
-                        TakerResidencePlace = elevArtGeneralCondition.ResidenceAppointmentPlace,
-
-                        ExamBy = ((ExamBy)elevArtGeneralCondition.ExamBy).ToNameString(),
-                        Vocational = elevArtGeneralCondition.Vocational,
-                        City = elevArtGeneralCondition.City,
-                        AxceptabilityDate = elevArtGeneralCondition.AxceptabilityDate != null && elevArtGeneralCondition.AxceptabilityDate != new DateTime() ?
-                         string.Format("{0}-{1} בשעה ", elevArtGeneralCondition.AxceptabilityDate, "") 
-                         + elevArtGeneralCondition.AxceptabilityTime : "" ,
-                        StudyYears = elevArtGeneralCondition.StudyYears,
-
-                        PriorEducationExperienceExplain = notAssert == false ? elevArtGeneralCondition.PriorEducationExperienceExplain : "",
-                        AdministratibeExplain = notAssert == false ? elevArtGeneralCondition.AdministratibeExplain : "",
-                        OpenRemarks =  elevArtGeneralCondition.OpenRemarks,
-                    };
+                    return elevArtGeneralCondition.ToModel<ElevArtGeneralConditionModel>();
                 });
             });
 
@@ -162,73 +115,45 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             // The configuration stays null when no entity is given.
             Func<ElevArtGeneralConditionLocalizedModel, int, Task> localizedModelConfiguration = null;
 
-            // With a null entity, the model is returned unchanged, possibly null, and locales are
-            // not set.
+            // With a null entity, the model is returned with empty locale entries.
             if (elevArtGeneralCondition != null)
             {
                 //fill in model values from the entity
-                model ??= new ElevArtGeneralConditionModel
-                {
-                    Id = elevArtGeneralCondition.Id,
-                    TakerNumber = elevArtGeneralCondition.TakerNumber,
-                    TakerName = elevArtGeneralCondition.TakerName,
-                    TakerLandscape = elevArtGeneralCondition.TakerLandscape,
-                    TakerDate = elevArtGeneralCondition.TakerDate,
-                    TypeExam = elevArtGeneralCondition.TypeExam,
-                    TypeExamName = ((TypeExam)elevArtGeneralCondition.TypeExam).ToNameString(),
-                    Status = elevArtGeneralCondition.Status,
-                    StatusRt = elevArtGeneralCondition.StatusRt,
-                    StatusTb = elevArtGeneralCondition.StatusTb,
-                    StatusName = ((TakePlaceStatus)elevArtGeneralCondition.Status).ToNameString(),
-                    FileId = elevArtGeneralCondition.FileId,
-                    EvaluatorNo = elevArtGeneralCondition.EvaluatorNo,
-                    CommitedTime = elevArtGeneralCondition.CommitedTime,
-                    WorkSeriesPassed = elevArtGeneralCondition.WorkSeriesPassed,
-                    PriorEducationExperience = elevArtGeneralCondition.PriorEducationExperience,
-                    Administratibe = elevArtGeneralCondition.Administratibe,
-                    ForFaceAppointment = elevArtGeneralCondition.ForFaceAppointment,
-                    ForFaceAppointmentHours = elevArtGeneralCondition.ForFaceAppointmentHours,
-                    AxceptabilityDate = elevArtGeneralCondition.AxceptabilityDate,
-                    AxceptabilityTime = elevArtGeneralCondition.AxceptabilityTime,
-                    NewStudyStuyFrom = elevArtGeneralCondition.NewStudyStuyFrom,
-                    NewStudyStuyTo = elevArtGeneralCondition.NewStudyStuyTo,
-                    AxceptabilityForStudyCommitted = elevArtGeneralCondition.AxceptabilityForStudyCommitted,
-                    AxceptabilityStudyUnits = elevArtGeneralCondition.AxceptabilityStudyUnits,
-                    TakerTitle = elevArtGeneralCondition.TakerTitle,
-                    TakerFileAttach = elevArtGeneralCondition.TakerFileAttach,
-                    TakerUnit = elevArtGeneralCondition.TakerUnit,
-                    TakerResidenceAppointment = elevArtGeneralCondition.ResidenceAppointment,
-                    TakerResidenceAppointmentInvite = elevArtGeneralCondition.TakerResidenceAppointmentInvite,
-                    TakerResidenceAppointmentRequest = elevArtGeneralCondition.TakerResidenceAppointmentRequest
-                };
+                model ??= elevArtGeneralCondition.ToModel<ElevArtGeneralConditionModel>();
+
+                // The detail grid of the edit page asks for this condition's lines.
+                model.ElevArtGeneralConditionDetailSearchModel = PrepareElevArtGeneralConditionDetailSearchModel(new ElevArtGeneralConditionDetailSearchModel(), elevArtGeneralCondition);
 
                 //define localized model configuration action
                 localizedModelConfiguration = async (locale, languageId) =>
                 {
-                    locale.TakerName = await _localizationService.GetLocalizedAsync(elevArtGeneralCondition, entity => entity.TakerName, languageId, false, false);
+                    locale.Name = await _localizationService.GetLocalizedAsync(elevArtGeneralCondition, entity => entity.Name, languageId, false, false);
+                    locale.Description = await _localizationService.GetLocalizedAsync(elevArtGeneralCondition, entity => entity.Description, languageId, false, false);
+                    locale.FullDescription = await _localizationService.GetLocalizedAsync(elevArtGeneralCondition, entity => entity.FullDescription, languageId, false, false);
                 };
 
                 //set localized models
                 if (!excludeProperties)
                 {
-                    // Only TakerName is localized; passing false, false returns the stored value
-                    // for that language with no fallback.
+                    // Name, Description and FullDescription are localized; passing false, false
+                    // returns the stored value for that language with no fallback.
                     model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
                 }
             }
+            else if (model != null && !excludeProperties)
+                model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevArtGeneralConditionLocalizedModel>();
 
 
             return model;
         }
 
         /// <summary>
-        /// Loads every detail row and pages it in memory; the entity argument does not filter the
-        /// rows.
+        /// Loads the detail rows of the given condition and pages them in memory.
         /// </summary>
         public virtual async Task<ElevArtGeneralConditionDetailListModel> PrepareElevArtGeneralConditionDetailListModelAsync(ElevArtGeneralConditionDetailSearchModel searchModel, elev_art_generalcondition elevArtGeneralCondition)
         {
             //get ElevArtGeneralConditionDetails
-            var elevArtGeneralConditionDetails = (await _elevArtGeneralConditionService.GetAllElevArtGeneralConditionDetailAsync()).ToPagedList(searchModel);
+            var elevArtGeneralConditionDetails = (await _elevArtGeneralConditionDetailService.GetElevArtGeneralConditionDetailsByElevArtGeneralConditionIdAsync(elevArtGeneralCondition.Id)).ToPagedList(searchModel);
 
             //prepare grid model
             var model = new ElevArtGeneralConditionDetailListModel().PrepareToGrid(searchModel, elevArtGeneralConditionDetails, () =>
@@ -236,14 +161,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 //fill in model values from the entity
                 return elevArtGeneralConditionDetails.Select(elevArtGeneralConditionDetail =>
                 {
-                    return new ElevArtGeneralConditionDetailModel
-                    {
-                        Id = elevArtGeneralConditionDetail.Id,
-                        Name = elevArtGeneralConditionDetail.Name,
-                        Value = elevArtGeneralConditionDetail.Value,
-                        TypeCurrentCheckId = elevArtGeneralConditionDetail.TypeCurrentCheckId,
-                        ElevArtGeneralConditionGuid = elevArtGeneralConditionDetail.ElevArtGeneralConditionGuid
-                    };
+                    return elevArtGeneralConditionDetail.ToModel<ElevArtGeneralConditionDetailModel>();
                 });
             });
 
@@ -268,21 +186,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (elevArtGeneralConditionDetail != null)
             {
                 //fill in model values from the entity
-                model ??= new ElevArtGeneralConditionDetailModel
-                {
-                    Id = elevArtGeneralConditionDetail.Id,
-                    Name = elevArtGeneralConditionDetail.Name,
-                    Value = elevArtGeneralConditionDetail.Value,
-                    TypeCurrentCheckId = elevArtGeneralConditionDetail.TypeCurrentCheckId,
-                    ElevArtGeneralConditionGuid = elevArtGeneralConditionDetail.ElevArtGeneralConditionGuid
-                };
+                model ??= elevArtGeneralConditionDetail.ToModel<ElevArtGeneralConditionDetailModel>();
 
                 //define localized model configuration action
                 localizedModelConfiguration = async (locale, languageId) =>
                 {
-                    locale.Name = await _localizationService.GetLocalizedAsync(elevArtGeneralConditionDetail, entity => entity.Name, languageId, false, false);
+                    locale.GeneralCondition = await _localizationService.GetLocalizedAsync(elevArtGeneralConditionDetail, entity => entity.GeneralCondition, languageId, false, false);
                 };
             }
+            else if (model != null)
+                // A new line belongs to the given condition.
+                model.ElevArtGeneralConditionId = elevArtGeneralCondition.Id;
 
             //set localized models
             if (!excludeProperties)

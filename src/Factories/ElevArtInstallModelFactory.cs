@@ -14,38 +14,65 @@ using Nop.Services.Localization;
 using System.Threading.Tasks;
 using Nop.Services.Directory;
 using Nop.Services.Catalog;
+using Nop.Web.Framework.Factories;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
     public partial class ElevArtInstallModelFactory : IElevArtInstallModelFactory
     {
+        #region Fields
+
+        private readonly IDateTimeHelper _dateTimeHelper;
+        private readonly IElevArtInstallService _elevArtInstallService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtInstallModelFactory(IDateTimeHelper dateTimeHelper,
+                                          IElevArtInstallService elevArtInstallService,
+                                          ILocalizationService localizationService,
+                                          ILocalizedModelFactory localizedModelFactory)
+        {
+            _dateTimeHelper = dateTimeHelper;
+            _elevArtInstallService = elevArtInstallService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+        }
+
+        #endregion
+
         #region Methods
 
 
         public virtual async Task<ElevArtInstallSearchModel> PrepareElevArtInstallSearchModelAsync(ElevArtInstallSearchModel searchModel)
         {
            
-            //prepare available persons
-            var availablesVals = (Provider[])Provider.GetValues(typeof(Provider));
+            //prepare available finished states: 1 finished, 2 not finished
+            var availablesVals = new[] { (1, "Plugins.FenriNia.Eevator.Admin.InstallFinished"), (2, "Plugins.FenriNia.Eevator.Admin.NotFinished") };
+            searchModel.AvailableElevArtInstallFinishedOptions = new List<SelectListItem>();
 
 
 
             foreach (var item in availablesVals)
             {
-                // One option per enum value, with the numeric value as the option value.
-                searchModel.AvailableProvider.Add(new SelectListItem
+                // One option per state, with its number as the option value.
+                searchModel.AvailableElevArtInstallFinishedOptions.Add(new SelectListItem
                 {
-                    Text =  item.ToNameString(),
-                    Value = ((int)item).ToString()
+                    Text =  await _localizationService.GetResourceAsync(item.Item2),
+                    Value = item.Item1.ToString()
                 });
             }
 
        
 
             // The "All" entry is inserted first with no Value, so selecting it posts an empty
-            // provider filter.
-            searchModel.AvailableProvider.Insert(0, new SelectListItem
+            // finished filter.
+            searchModel.AvailableElevArtInstallFinishedOptions.Insert(0, new SelectListItem
             {
                 Text = await _localizationService.GetResourceAsync("Admin.Common.All"),
             });
@@ -64,17 +91,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         public virtual async Task<ElevArtInstallListModel> PrepareElevArtInstallListModelAsync(ElevArtInstallSearchModel searchModel)
         {
             //get parameters to filter ElevArtInstalles
-            var createDateFromValue = !searchModel.CreateDateFrom.HasValue ? null
-                : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.CreateDateFrom.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync());
-            var createDateToValue = !searchModel.CreateDateTo.HasValue ? null
-                : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.CreateDateTo.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync());
+            var createDateFromValue = !searchModel.CreatedOnFrom.HasValue ? null
+                : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnFrom.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync());
+            var createDateToValue = !searchModel.CreatedOnTo.HasValue ? null
+                : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnTo.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync());
 
             //get ElevArtInstalles
             var elevArtInstalles = await _elevArtInstallService.GetAllElevArtInstallAsync(
-                providerItem:  searchModel.ProviderItemId,
-                provider: searchModel.Provider,
-                createDateFrom: createDateFromValue,
-                createDateTo: createDateToValue,
+                searchText: searchModel.SearchText,
+                installFinished: searchModel.SearchElevArtInstallFinishedId == 0 ? null : searchModel.SearchElevArtInstallFinishedId == 1,
+                createdFromUtc: createDateFromValue,
+                createdToUtc: createDateToValue,
                 pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
             //prepare grid model
@@ -84,34 +111,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 return elevArtInstalles.SelectAwait(async elevArtInstall =>
                 {
 
-                    // Stored dates are converted back to the user's zone for display. "D" is the
-                    // culture's long date; the time is in 24-hour format.
-                    var fullDate = await _dateTimeHelper.ConvertToUserTimeAsync(elevArtInstall.CreateDate);
-                    var date = fullDate.ToString("D");
-                    var time = fullDate.ToString("HH:mm:ss");
-
-
-                    return new ElevArtInstallModel()
-                    {
-                        Id = elevArtInstall.Id,
-                        ProviderItm = elevArtInstall.ProviderItm,
-                        Provider = elevArtInstall.Provider,
-                        Title = elevArtInstall.Title,
-                        Name = elevArtInstall.Name,
-                        NameCourse = elevArtInstall.NameCourse,
-                        Quantity = elevArtInstall.Quantity,
-                        CostPrice = elevArtInstall.CostPrice,
-                        Summa = elevArtInstall.CostPrice * elevArtInstall.Quantity,
-                        OrderItmID = elevArtInstall.OrderItmID,
-                        PictureFileName = elevArtInstall.PictureFileName,
-                        CollectionId = elevArtInstall.CollectionId,
-                        Sku = elevArtInstall.Sku,
-                        ProductName = elevArtInstall.ProductName,
-                        CreationOrderDate = date,
-                        CreationOrderTime = time
-               
-
-                    };
+                    return elevArtInstall.ToModel<ElevArtInstallModel>();
                 });
             });
 
@@ -135,28 +135,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (elevArtInstall != null)
             {
                 //fill in model values from the entity
-                model ??= new ElevArtInstallModel
-                {
-                    Id = elevArtInstall.Id,
-                    ProviderItm = elevArtInstall.ProviderItm,
-                    Provider = elevArtInstall.Provider,
-                    Title = elevArtInstall.Title,
-                    Name = elevArtInstall.Name,
-                    NameCourse = elevArtInstall.NameCourse,
-                    Quantity = elevArtInstall.Quantity,
-                    CostPrice = elevArtInstall.CostPrice,
-                    Summa = elevArtInstall.CostPrice * elevArtInstall.Quantity,
-                    OrderItmID = elevArtInstall.OrderItmID,
-                    PictureFileName = elevArtInstall.PictureFileName,
-                    CollectionId = elevArtInstall.CollectionId,
-                    Sku = elevArtInstall.Sku,
-                    ProductName = elevArtInstall.ProductName
-                };
+                model ??= elevArtInstall.ToModel<ElevArtInstallModel>();
 
                 //define localized model configuration action
                 localizedModelConfiguration = async (locale, languageId) =>
                 {
                     locale.Name = await _localizationService.GetLocalizedAsync(elevArtInstall, entity => entity.Name, languageId, false, false);
+                    locale.Description = await _localizationService.GetLocalizedAsync(elevArtInstall, entity => entity.Description, languageId, false, false);
+                    locale.Body = await _localizationService.GetLocalizedAsync(elevArtInstall, entity => entity.Body, languageId, false, false);
                 };
            }
 

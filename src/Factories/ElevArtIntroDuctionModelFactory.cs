@@ -12,12 +12,34 @@ using Nop.Core.Domain.Common;
 using Nop.Services.Helpers;
 using Nop.Services.Localization;
 using System.Threading.Tasks;
+using Nop.Web.Framework.Factories;
 
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
     public partial class ElevArtIntroDuctionModelFactory : IElevArtIntroDuctionModelFactory
     {
+        #region Fields
+
+        private readonly IElevArtIntroDuctionService _elevArtIntroDuctionService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtIntroDuctionModelFactory(IElevArtIntroDuctionService elevArtIntroDuctionService,
+                                               ILocalizationService localizationService,
+                                               ILocalizedModelFactory localizedModelFactory)
+        {
+            _elevArtIntroDuctionService = elevArtIntroDuctionService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>
@@ -41,7 +63,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         public virtual async Task<ElevArtIntroDuctionListModel> PrepareElevArtIntroDuctionListModelAsync(ElevArtIntroDuctionSearchModel searchModel)
         {
             //get ElevArtIntroDuctiones
-            var elevArtIntroDuctiones = await _elevArtIntroDuctionService.GetAllElevArtIntroDuctionAsync();
+            var elevArtIntroDuctiones = await _elevArtIntroDuctionService.GetAllElevArtIntroDuctionsAsync(pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
             //prepare grid model
             var model = new ElevArtIntroDuctionListModel().PrepareToGrid(searchModel, elevArtIntroDuctiones, () =>
@@ -82,6 +104,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 localizedModelConfiguration = async (locale, languageId) =>
                 {
                     locale.Name = await _localizationService.GetLocalizedAsync(elevArtIntroDuction, entity => entity.Name, languageId, false, false);
+                    locale.Description = await _localizationService.GetLocalizedAsync(elevArtIntroDuction, entity => entity.Description, languageId, false, false);
+                    locale.Body = await _localizationService.GetLocalizedAsync(elevArtIntroDuction, entity => entity.Body, languageId, false, false);
                 };
             }
 

@@ -13,6 +13,9 @@ using Nop.Web.Framework.Models.Extensions;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Framework.Factories;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
@@ -21,6 +24,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevArtOpeningModelFactory : IElevArtOpeningModelFactory
     {
+        #region Fields
+
+        private readonly IElevArtOpeningService _elevArtOpeningService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtOpeningModelFactory(IElevArtOpeningService elevArtOpeningService,
+                                          ILocalizationService localizationService,
+                                          ILocalizedModelFactory localizedModelFactory)
+        {
+            _elevArtOpeningService = elevArtOpeningService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+        }
+
+        #endregion
+
         /// <summary>
         /// Only sets the grid page size. No filters are prepared.
         /// </summary>
@@ -40,7 +64,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         {
 
             //get elev art opening
-            var elevArtOpeninges = await _elevArtOpeningService.GetAllAsync(
+            var elevArtOpeninges = await _elevArtOpeningService.GetAllElevArtOpeningsAsync(
                 pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
             //prepare list model
@@ -75,9 +99,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 //prepare localized models
                 localizedModelConfiguration = async (locale, languageId) =>
                 {
-                    // Reads the per-language SignContractCity without falling back to the default
-                    // value, so languages with no translation stay empty.
-                    locale.SignContractCity = await _localizationService.GetLocalizedAsync(elevArtOpening, entity => entity.SignContractCity, languageId, false, false);
+                    // Reads the per-language Name, Description and Body without falling back to the
+                    // default value, so languages with no translation stay empty.
+                    locale.Name = await _localizationService.GetLocalizedAsync(elevArtOpening, entity => entity.Name, languageId, false, false);
+                    locale.Description = await _localizationService.GetLocalizedAsync(elevArtOpening, entity => entity.Description, languageId, false, false);
+                    locale.Body = await _localizationService.GetLocalizedAsync(elevArtOpening, entity => entity.Body, languageId, false, false);
                 };
             }
 

@@ -13,6 +13,9 @@ using Nop.Web.Framework.Models.Extensions;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Framework.Factories;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
@@ -21,6 +24,30 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevArtPreparationWorkModelFactory : IElevArtPreparationWorkModelFactory
     {
+        #region Fields
+
+        private readonly IElevArtPreparationWorkDetailService _elevArtPreparationWorkDetailService;
+        private readonly IElevArtPreparationWorkService _elevArtPreparationWorkService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtPreparationWorkModelFactory(IElevArtPreparationWorkDetailService elevArtPreparationWorkDetailService,
+                                                  IElevArtPreparationWorkService elevArtPreparationWorkService,
+                                                  ILocalizationService localizationService,
+                                                  ILocalizedModelFactory localizedModelFactory)
+        {
+            _elevArtPreparationWorkDetailService = elevArtPreparationWorkDetailService;
+            _elevArtPreparationWorkService = elevArtPreparationWorkService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+        }
+
+        #endregion
+
         /// <summary>
         /// Prepare elev art preparation work detail search model
         /// </summary>
@@ -68,7 +95,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         public virtual async Task<ElevArtPreparationWorkListModel> PrepareElevArtPreparationWorkListModelAsync(ElevArtPreparationWorkSearchModel searchModel)
         {
             //get elev art preparation work
-            var elevArtPreparationWorks = await _elevArtPreparationWorkService.GetAllAsync(
+            var elevArtPreparationWorks = await _elevArtPreparationWorkService.GetAllElevArtPreparationWorksAsync(
                 pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
             //prepare list model
@@ -104,14 +131,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     model = elevArtPreparationWork.ToModel<ElevArtPreparationWorkModel>();
                 }
 
+                // The detail grid of the edit page asks for this work's lines.
+                model.ElevArtPreparationWorkDetailSearchModel = PrepareElevArtPreparationWorkDetailSearchModel(new ElevArtPreparationWorkDetailSearchModel(), elevArtPreparationWork);
+
 
                 //prepare localized models
                 localizedModelConfiguration = async (locale, languageId) =>
                 {
                     // Reads only the translation stored for this language, with no fallback to the
-                    // default Name.
+                    // default values.
                     locale.Name = await _localizationService.GetLocalizedAsync(elevArtPreparationWork, entity => entity.Name,
                         languageId, false, false);
+                    locale.Description = await _localizationService.GetLocalizedAsync(elevArtPreparationWork, entity => entity.Description, languageId, false, false);
+                    locale.Body = await _localizationService.GetLocalizedAsync(elevArtPreparationWork, entity => entity.Body, languageId, false, false);
                 };
             }
 
@@ -121,13 +153,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         }
 
         /// <summary>
-        /// Loads every detail row of the given work, then pages them in memory with searchModel.
-        /// elevArtPreparationWork must not be null.
+        /// Loads every detail row of the given work that is not retired, then pages them in memory
+        /// with searchModel. elevArtPreparationWork must not be null.
         /// </summary>
         public virtual async Task<ElevArtPreparationWorkDetailListModel> PrepareElevArtPreparationWorkDetailListModelAsync(ElevArtPreparationWorkDetailSearchModel searchModel, elev_art_preparationwork elevArtPreparationWork)
         {
             //get elev art preparation work detail
-            var elevArtPreparationWorkDetails = (await _elevArtPreparationWorkDetailService.GetAllAsync(elevArtPreparationWork.Id)).ToPagedList(searchModel);
+            var elevArtPreparationWorkDetails = (await _elevArtPreparationWorkDetailService.GetElevArtPreparationWorkDetailsByElevArtPreparationWorkIdAsync(elevArtPreparationWork.Id))
+                .Where(elevArtPreparationWorkDetail => elevArtPreparationWorkDetail.IsActive).ToList().ToPagedList(searchModel);
 
             //prepare list model
             var model = new ElevArtPreparationWorkDetailListModel().PrepareToGrid(searchModel, elevArtPreparationWorkDetails, () =>
@@ -162,19 +195,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 //prepare localized models
                 localizedModelConfiguration = async (locale, languageId) =>
                 {
-                    locale.Name = await _localizationService.GetLocalizedAsync(elevArtPreparationWorkDetail, entity => entity.Name,
+                    locale.PreprationWork = await _localizationService.GetLocalizedAsync(elevArtPreparationWorkDetail, entity => entity.PreprationWork,
                         languageId, false, false);
                 };
             }
             //set default values for the new model
             if (elevArtPreparationWorkDetail == null)
             {
-                // A new detail row starts with MinAge 0 and no upper age limit.
-                model.MinAge = 0;
-                model.MaxAge = null;
+                // A new detail row belongs to the given work.
+                model.ElevArtPreparationWorkId = elevArtPreparationWork.Id;
             }
 
-            // Per-language Name values are filled only when a detail row exists. Otherwise the
+            // Per-language values are filled only when a detail row exists. Otherwise the
             // locale entries are created empty.
             model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
 

@@ -8,6 +8,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using Nop.Web.Framework.Models;
 using Nop.Data;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Framework.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
@@ -16,6 +18,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevArtPurposeOfContractModelFactory : IElevArtPurposeOfContractModelFactory
     {
+        #region Fields
+
+        private readonly IElevArtPurposeOfContractService _elevArtPurposeOfContractService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+        private readonly ILocalizationService _localizationService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtPurposeOfContractModelFactory(IElevArtPurposeOfContractService elevArtPurposeOfContractService,
+                                                    ILocalizedModelFactory localizedModelFactory,
+                                                    ILocalizationService localizationService)
+        {
+            _elevArtPurposeOfContractService = elevArtPurposeOfContractService;
+            _localizedModelFactory = localizedModelFactory;
+            _localizationService = localizationService;
+        }
+
+        #endregion
+
         /// <summary>
         /// Prepare elev_art_purposeofcontract search model
         /// </summary>
@@ -23,8 +46,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         /// <returns>elev_art_purposeofcontract search model</returns>
         public virtual Task<ElevArtPurposeOfContractSearchModel> PrepareElevArtPurposeOfContractSearchModelAsync(ElevArtPurposeOfContractSearchModel searchModel)
         {
-            // Nothing to fill in for this search screen, so the model goes back as given, wrapped
-            // in a completed task.
+            // Nothing to fill in for this search screen but the grid page size; the model goes back
+            // wrapped in a completed task.
+            searchModel.SetGridPageSize();
             return Task.FromResult(searchModel);
         }
 
@@ -36,13 +60,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         public virtual async Task<ElevArtPurposeOfContractListModel> PrepareElevArtPurposeOfContractListModelAsync(ElevArtPurposeOfContractSearchModel searchModel)
         {
             //get elevArtPurposeOfContractes
-            var elevArtPurposeOfContractes = await _elevArtPurposeOfContractService.GetAllElevArtPurposeOfContractAsync();
+            var elevArtPurposeOfContractes = await _elevArtPurposeOfContractService.GetAllElevArtPurposeOfContractsAsync(pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
             //prepare list model
             var model = new ElevArtPurposeOfContractListModel().PrepareToGrid(searchModel, elevArtPurposeOfContractes, () =>
             {
-                // The lambda is run by PrepareToGrid only to build the rows; every record returned
-                // by the service is mapped, no paging is applied here.
+                // The lambda is run by PrepareToGrid only to build the rows; every record of the
+                // page returned by the service is mapped.
                 return elevArtPurposeOfContractes.Select(elevArtPurposeOfContract =>
                 {
                     //fill in model values from the entity
@@ -72,15 +96,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 model ??= elevArtPurposeOfContract.ToModel<ElevArtPurposeOfContractModel>();
             }
 
-            // On an empty model with a null entity this would throw, so callers must pass either a
-            // model or an entity.
+            // Callers must pass either a model or an entity; a new record (no entity) gets empty
+            // locale entries.
             if (!excludeProperties)
             {
                 model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevArtPurposeOfContractLocalizedModel>(async (locale, languageId) =>
                 {
                     // The last two false arguments ask for no fallback to the default value, so a
                     // language with no stored name gets an empty one.
+                    if (elevArtPurposeOfContract == null)
+                        return;
                     locale.Name = await _localizationService.GetLocalizedAsync(elevArtPurposeOfContract, entity => entity.Name, languageId, false, false);
+                    locale.Description = await _localizationService.GetLocalizedAsync(elevArtPurposeOfContract, entity => entity.Description, languageId, false, false);
+                    locale.Body = await _localizationService.GetLocalizedAsync(elevArtPurposeOfContract, entity => entity.Body, languageId, false, false);
                 });
             }
 

@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.Mvc.Rendering;
 using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
@@ -9,6 +10,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using Nop.Web.Framework.Models;
 using Nop.Data;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Helpers;
+using Nop.Web.Framework.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
@@ -17,6 +21,30 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevArtSupplyModelFactory : IElevArtSupplyModelFactory
     {
+        #region Fields
+
+        private readonly IDateTimeHelper _dateTimeHelper;
+        private readonly IElevArtSupplyService _elevArtSupplyService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+        private readonly ILocalizationService _localizationService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtSupplyModelFactory(IDateTimeHelper dateTimeHelper,
+                                         IElevArtSupplyService elevArtSupplyService,
+                                         ILocalizedModelFactory localizedModelFactory,
+                                         ILocalizationService localizationService)
+        {
+            _dateTimeHelper = dateTimeHelper;
+            _elevArtSupplyService = elevArtSupplyService;
+            _localizedModelFactory = localizedModelFactory;
+            _localizationService = localizationService;
+        }
+
+        #endregion
+
         /// <summary>
         /// Prepare elev_art_supply search model
         /// </summary>
@@ -24,8 +52,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         /// <returns>elev_art_supply search model</returns>
         public virtual async Task<ElevArtSupplySearchModel> PrepareElevArtSupplySearchModelAsync(ElevArtSupplySearchModel searchModel)
         {
-            // Nothing to fill in for this search screen; awaiting an already completed task just
-            // returns the model.
+            // The finished-state dropdown: 0 all, 1 finished, 2 not finished.
+            searchModel.AvailableElevArtSupplyFinishedOptions = new List<SelectListItem>
+            {
+                new SelectListItem(await _localizationService.GetResourceAsync("Admin.Common.All"), "0"),
+                new SelectListItem(await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.Admin.ElevArtSupplyFinished"), "1"),
+                new SelectListItem(await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.Admin.NotFinished"), "2")
+            };
+            searchModel.SetGridPageSize();
             return await Task.FromResult(searchModel);
         }
 
@@ -37,23 +71,23 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         public virtual async Task<ElevArtSupplyListModel> PrepareElevArtSupplyListModelAsync(ElevArtSupplySearchModel searchModel)
         {
             //get parameters to filter results
-            var active = searchModel.active;
+            var active = searchModel.SearchElevArtSupplyFinishedId == 0 ? (bool?)null : searchModel.SearchElevArtSupplyFinishedId == 1;
+            var timeZone = await _dateTimeHelper.GetCurrentTimeZoneAsync();
+            var createdFrom = searchModel.CreatedOnFrom.HasValue ? _dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnFrom.Value, timeZone) : (DateTime?)null;
+            var createdTo = searchModel.CreatedOnTo.HasValue ? _dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnTo.Value, timeZone).AddDays(1) : (DateTime?)null;
 
             //get elevArtSupplyes
-            var elevArtSupplyes = await _elevArtSupplyService.GetAllElevArtSupplyAsync(active);
+            var elevArtSupplyes = await _elevArtSupplyService.GetAllElevArtSupplysAsync(createdFrom, createdTo, searchModel.SearchText, active,
+                searchModel.Page - 1, searchModel.PageSize);
 
             //prepare list model
             var model = await new ElevArtSupplyListModel().PrepareToGridAsync(searchModel, elevArtSupplyes, () =>
             {
-                // Rows are mapped one by one with awaits inside, since each date needs the user's
-                // time zone.
+                // Rows are mapped one by one.
                 return elevArtSupplyes.SelectAwait(async elevArtSupply =>
                 {
                     //fill in model values from the entity
                     var elevArtSupplyModel = elevArtSupply.ToModel<ElevArtSupplyModel>();
-                    // A missing creation date is shown as the current moment rather than blank;
-                    // the converted value is stored as text in the user's format.
-                    elevArtSupplyModel.createdon = (await _dateTimeHelper.ConvertToUserTimeAsync(elevArtSupply.createdon ?? DateTime.UtcNow, DateTimeKind.Utc)).ToString();
                     return elevArtSupplyModel;
                 });
             });
@@ -79,15 +113,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 model ??= elevArtSupply.ToModel<ElevArtSupplyModel>();
             }
 
-            // Both model and entity must not be null here, or setting Locales or reading the name
-            // throws.
+            // The model must not be null here; a new record (no entity) gets empty locale entries.
             if (!excludeProperties)
             {
                 model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevArtSupplyLocalizedModel>(async (locale, languageId) =>
                 {
                     // No fallback to the default language value, so untranslated languages get an
                     // empty name.
+                    if (elevArtSupply == null)
+                        return;
                     locale.Name = await _localizationService.GetLocalizedAsync(elevArtSupply, entity => entity.Name, languageId, false, false);
+                    locale.Description = await _localizationService.GetLocalizedAsync(elevArtSupply, entity => entity.Description, languageId, false, false);
+                    locale.Body = await _localizationService.GetLocalizedAsync(elevArtSupply, entity => entity.Body, languageId, false, false);
                 });
             }
 

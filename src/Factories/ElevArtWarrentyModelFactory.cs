@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.Mvc.Rendering;
 using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
@@ -9,6 +10,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using Nop.Web.Framework.Models;
 using Nop.Data;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Helpers;
+using Nop.Web.Framework.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
@@ -17,6 +21,30 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevArtWarrentyModelFactory : IElevArtWarrentyModelFactory
     {
+        #region Fields
+
+        private readonly IDateTimeHelper _dateTimeHelper;
+        private readonly IElevArtWarrentyService _elevArtWarrentyService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+        private readonly ILocalizationService _localizationService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtWarrentyModelFactory(IDateTimeHelper dateTimeHelper,
+                                           IElevArtWarrentyService elevArtWarrentyService,
+                                           ILocalizedModelFactory localizedModelFactory,
+                                           ILocalizationService localizationService)
+        {
+            _dateTimeHelper = dateTimeHelper;
+            _elevArtWarrentyService = elevArtWarrentyService;
+            _localizedModelFactory = localizedModelFactory;
+            _localizationService = localizationService;
+        }
+
+        #endregion
+
         /// <summary>
         /// Prepare elev_art_warrenty search model
         /// </summary>
@@ -24,7 +52,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         /// <returns>elev_art_warrenty search model</returns>
         public virtual async Task<ElevArtWarrentySearchModel> PrepareElevArtWarrentySearchModelAsync(ElevArtWarrentySearchModel searchModel)
         {
-            // Nothing to fill in for this search screen; the model goes back unchanged.
+            // The two finished-state dropdowns: 0 all, 1 finished, 2 not finished.
+            foreach (var options in new[] { searchModel.AvailableElevArtWarrentyMachineFinishedOptions = new List<SelectListItem>(),
+                searchModel.AvailableElevArtWarrentyOtherPartsFinishedOptions = new List<SelectListItem>() })
+            {
+                options.Add(new SelectListItem(await _localizationService.GetResourceAsync("Admin.Common.All"), "0"));
+                options.Add(new SelectListItem(await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.Admin.WarrentyFinished"), "1"));
+                options.Add(new SelectListItem(await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.Admin.NotFinished"), "2"));
+            }
+            searchModel.SetGridPageSize();
             return await Task.FromResult(searchModel);
         }
 
@@ -36,23 +72,24 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         public virtual async Task<ElevArtWarrentyListModel> PrepareElevArtWarrentyListModelAsync(ElevArtWarrentySearchModel searchModel)
         {
             //get parameters to filter results
-            var active = searchModel.active;
+            var active = searchModel.SearchElevArtWarrentyMachineFinishedId == 0 ? (bool?)null : searchModel.SearchElevArtWarrentyMachineFinishedId == 1;
+            var otherPartsFinished = searchModel.SearchElevArtWarrentyOtherPartsFinishedId == 0 ? (bool?)null : searchModel.SearchElevArtWarrentyOtherPartsFinishedId == 1;
+            var timeZone = await _dateTimeHelper.GetCurrentTimeZoneAsync();
+            var createdFrom = searchModel.CreatedOnFrom.HasValue ? _dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnFrom.Value, timeZone) : (DateTime?)null;
+            var createdTo = searchModel.CreatedOnTo.HasValue ? _dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnTo.Value, timeZone).AddDays(1) : (DateTime?)null;
 
             //get elevArtWarrentyes
-            var elevArtWarrentyes = await _elevArtWarrentyService.GetAllElevArtWarrentyAsync(active);
+            var elevArtWarrentyes = await _elevArtWarrentyService.GetAllElevArtWarrentysAsync(createdFrom, createdTo, searchModel.SearchText, active, otherPartsFinished,
+                searchModel.Page - 1, searchModel.PageSize);
 
             //prepare list model
             var model = await new ElevArtWarrentyListModel().PrepareToGridAsync(searchModel, elevArtWarrentyes, () =>
             {
-                // Each row awaits the time zone conversion, hence the asynchronous select.
+                // Rows are mapped one by one.
                 return elevArtWarrentyes.SelectAwait(async elevArtWarrenty =>
                 {
                     //fill in model values from the entity
                     var elevArtWarrentyModel = elevArtWarrenty.ToModel<ElevArtWarrentyModel>();
-                    // The converted date is written onto the entity, not onto the row model
-                    // already mapped above, so the row keeps the stored value. A missing date
-                    // becomes the current moment.
-                    elevArtWarrenty.updatedOn = await _dateTimeHelper.ConvertToUserTimeAsync(elevArtWarrenty.updatedOn ?? DateTime.UtcNow, DateTimeKind.Utc);
                     return elevArtWarrentyModel;
                 });
             });
@@ -78,15 +115,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 model ??= elevArtWarrenty.ToModel<ElevArtWarrentyModel>();
             }
 
-            // Both model and entity must not be null here, or setting Locales or reading the name
-            // throws.
+            // The model must not be null here; a new record (no entity) gets empty locale entries.
             if (!excludeProperties)
             {
                 model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevArtWarrentyLocalizedModel>(async (locale, languageId) =>
                 {
                     // No fallback to the default language value, so untranslated languages get an
                     // empty name.
+                    if (elevArtWarrenty == null)
+                        return;
                     locale.Name = await _localizationService.GetLocalizedAsync(elevArtWarrenty, entity => entity.Name, languageId, false, false);
+                    locale.Description = await _localizationService.GetLocalizedAsync(elevArtWarrenty, entity => entity.Description, languageId, false, false);
+                    locale.Body = await _localizationService.GetLocalizedAsync(elevArtWarrenty, entity => entity.Body, languageId, false, false);
                 });
             }
 

@@ -94,6 +94,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
 
             services.AddScoped<IElevAdminModelFactory, ElevAdminModelFactory>();
             services.AddScoped<IElevBankModelFactory, ElevBankModelFactory>();
+            // I6: contract article templates
+            services.AddScoped<IElevArtContractCopyModelFactory, ElevArtContractCopyModelFactory>();
+            services.AddScoped<IElevArtGeneralConditionModelFactory, ElevArtGeneralConditionModelFactory>();
+            services.AddScoped<IElevArtInstallModelFactory, ElevArtInstallModelFactory>();
+            services.AddScoped<IElevArtIntroDuctionModelFactory, ElevArtIntroDuctionModelFactory>();
+            services.AddScoped<IElevArtMaintenanceModelFactory, ElevArtMaintenanceModelFactory>();
+            services.AddScoped<IElevArtOpeningModelFactory, ElevArtOpeningModelFactory>();
+            services.AddScoped<IElevArtPreparationWorkModelFactory, ElevArtPreparationWorkModelFactory>();
+            services.AddScoped<IElevArtPurposeOfContractModelFactory, ElevArtPurposeOfContractModelFactory>();
+            services.AddScoped<IElevArtSupplyModelFactory, ElevArtSupplyModelFactory>();
+            services.AddScoped<IElevArtWarrentyModelFactory, ElevArtWarrentyModelFactory>();
         }
 
         /// <summary>

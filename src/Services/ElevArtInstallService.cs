@@ -78,12 +78,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         public virtual async Task<IPagedList<elev_art_install>> GetAllElevArtInstallAsync(DateTime? createdFromUtc = null,
             DateTime? createdToUtc = null, string searchText = null, bool? installFinished = null, int pageIndex = 0, int pageSize = int.MaxValue)
         {
-            // Only the search text narrows this query.
+            // The search text and the finished flag narrow this query (the entity has no created
+            // date for the date bounds).
             var query = _elevArtInstallRepository.Table;
 
 
             if (!string.IsNullOrEmpty(searchText))
                 query = query.Where(x => x.Name.Contains(searchText));
+            if (installFinished.HasValue)
+                query = query.Where(x => (x.InstallFinished ?? false) == installFinished.Value);
 
             // No ordering is applied, so the page contents depend on database order. The default
             // page size of int.MaxValue returns every matching install on one page.

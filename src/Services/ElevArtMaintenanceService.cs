@@ -89,11 +89,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                 query = query.Where(elevArtMaintenance => rangeEndUtc.Value >= elevArtMaintenance.MaintenanceStartDateUtc);
             }
 
+            // Filter by the finished flag (an unset flag counts as not finished)
+            if (maintenanceFinished.HasValue)
+                query = query.Where(elevArtMaintenance => (elevArtMaintenance.MaintenanceFinished ?? false) == maintenanceFinished.Value);
+
             // Order by IDElev
             query = query.OrderBy(elevArtMaintenance => elevArtMaintenance.Id);
 
-            // With the default page size of int.MaxValue every match comes back as one page; the
-            // maintenanceFinished argument adds no filter here.
+            // With the default page size of int.MaxValue every match comes back as one page.
             var elevArtMaintenances = await query.ToPagedListAsync(pageIndex, pageSize);
             return elevArtMaintenances;
         }

@@ -76,6 +76,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                     query = query.Where(e => e.Name.Contains(searchText));
                 }
 
+                // Retired records (IsActive cleared by Delete) are left out.
+                query = query.Where(e => e.IsActive);
+
                 // Ordering comes after filtering and before the repository pages the result, so
                 // page 0 always holds the newest records; without a fixed order, paging could
                 // repeat or skip rows.

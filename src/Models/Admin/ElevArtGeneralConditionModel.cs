@@ -27,5 +27,8 @@ public partial record ElevArtGeneralConditionModel : BaseNopEntityModel, ILocali
     /// </summary>
     public ElevArtGeneralConditionDetailSearchModel ElevArtGeneralConditionDetailSearchModel { get; set; }
 
+    [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Common.DefaultRecord")]
+    public bool DefaultRecord { get; set; }
+
     #endregion
 }

@@ -18,6 +18,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         /// </summary>
         public int ElevArtPreparationWorkId { get; set; }
 
+        /// <summary>
+        /// Name of the owning preparation work, shown on the line's form
+        /// </summary>
+        public string ElevArtPreparationWorkName { get; set; }
+
 
         /// <summary>
         /// preparation work

@@ -39,6 +39,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         /// edit elev_art_preparationwork detail model
         /// </summary>
         public ElevArtPreparationWorkDetailSearchModel ElevArtPreparationWorkDetailSearchModel { get; set; }
+
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Common.DefaultRecord")]
+        public bool DefaultRecord { get; set; }
         #endregion
     }
 }
