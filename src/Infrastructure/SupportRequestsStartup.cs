@@ -128,6 +128,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
             services.AddScoped<IElevStageTypeModelFactory, ElevStageTypeModelFactory>();
             //the plug-in's settings, as the host hands every ISettings class to the classes that ask for one
             services.AddScoped(serviceProvider => serviceProvider.GetRequiredService<Nop.Services.Configuration.ISettingService>().LoadSettingAsync<EevatorSettings>().Result);
+            // I6: contract article templates
+            services.AddScoped<IElevArtContractCopyModelFactory, ElevArtContractCopyModelFactory>();
+            services.AddScoped<IElevArtGeneralConditionModelFactory, ElevArtGeneralConditionModelFactory>();
+            services.AddScoped<IElevArtInstallModelFactory, ElevArtInstallModelFactory>();
+            services.AddScoped<IElevArtIntroDuctionModelFactory, ElevArtIntroDuctionModelFactory>();
+            services.AddScoped<IElevArtMaintenanceModelFactory, ElevArtMaintenanceModelFactory>();
+            services.AddScoped<IElevArtOpeningModelFactory, ElevArtOpeningModelFactory>();
+            services.AddScoped<IElevArtPreparationWorkModelFactory, ElevArtPreparationWorkModelFactory>();
+            services.AddScoped<IElevArtPurposeOfContractModelFactory, ElevArtPurposeOfContractModelFactory>();
+            services.AddScoped<IElevArtSupplyModelFactory, ElevArtSupplyModelFactory>();
+            services.AddScoped<IElevArtWarrentyModelFactory, ElevArtWarrentyModelFactory>();
         }
 
         /// <summary>
