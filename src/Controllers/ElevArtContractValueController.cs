@@ -27,27 +27,94 @@ using Microsoft.AspNetCore.Http.Features;
 using System.Collections.Generic;
 using Nop.Web.Areas.Admin.Models.Common;
 using Nop.Core.Domain.Catalog;
+using Nop.Core.Caching;
+using Nop.Core.Domain.Customers;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Customers;
+using Nop.Services.Localization;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevArtContractValueController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly ICustomerService _customerService;
+        private readonly IElevArtContractValueDetailService _elevArtContractValueDetailService;
+        private readonly IElevArtContractValueModelFactory _elevArtContractValueModelFactory;
+        private readonly IElevArtContractValueService _elevArtContractValueService;
+        private readonly IElevContractService _elevContractService;
+        private readonly IElevStageDetailService _elevStageDetailService;
+        private readonly IElevStageService _elevStageService;
+        private readonly IEmailAccountService _emailAccountService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly IMessageTemplateService _messageTemplateService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IPictureService _pictureService;
+        private readonly IStaticCacheManager _staticCacheManager;
+        private readonly IStoreContext _storeContext;
+        private readonly IWorkContext _workContext;
+        private readonly IWorkflowMessageService _workflowMessageService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtContractValueController(ICustomerActivityService customerActivityService,
+            ICustomerService customerService,
+            IElevArtContractValueDetailService elevArtContractValueDetailService,
+            IElevArtContractValueModelFactory elevArtContractValueModelFactory,
+            IElevArtContractValueService elevArtContractValueService,
+            IElevContractService elevContractService,
+            IElevStageDetailService elevStageDetailService,
+            IElevStageService elevStageService,
+            IEmailAccountService emailAccountService,
+            ILocalizationService localizationService,
+            ILocalizedEntityService localizedEntityService,
+            IMessageTemplateService messageTemplateService,
+            INotificationService notificationService,
+            IPermissionService permissionService,
+            IPictureService pictureService,
+            IStaticCacheManager staticCacheManager,
+            IStoreContext storeContext,
+            IWorkContext workContext,
+            IWorkflowMessageService workflowMessageService)
+        {
+            _customerActivityService = customerActivityService;
+            _customerService = customerService;
+            _elevArtContractValueDetailService = elevArtContractValueDetailService;
+            _elevArtContractValueModelFactory = elevArtContractValueModelFactory;
+            _elevArtContractValueService = elevArtContractValueService;
+            _elevContractService = elevContractService;
+            _elevStageDetailService = elevStageDetailService;
+            _elevStageService = elevStageService;
+            _emailAccountService = emailAccountService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _messageTemplateService = messageTemplateService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _pictureService = pictureService;
+            _staticCacheManager = staticCacheManager;
+            _storeContext = storeContext;
+            _workContext = workContext;
+            _workflowMessageService = workflowMessageService;
+        }
+
+        #endregion
+
         #region Methods
 
         protected virtual async Task UpdatePictureSeoNamesAsync(
             elev_art_contract_value_detail elevArtContractValueDetail)
         {
             var picture =
-                await _pictureService.GetPdfPictureByElevArtContractValueDetailIdAsync(
-                    elevArtContractValueDetail.Id);
-
-            if (picture != null)
-                await _pictureService.SetSeoFilenameAsync(picture.Id,
-                    await _pictureService.GetPictureSeNameAsync(elevArtContractValueDetail.Name));
-
-            picture =
-                await _pictureService.GetSignedPdfPictureByElevArtContractValueDetailIdAsync(
-                    elevArtContractValueDetail.Id);
+                await _pictureService.GetPictureByIdAsync(
+                    elevArtContractValueDetail.PictureId);
 
             if (picture != null)
                 await _pictureService.SetSeoFilenameAsync(picture.Id,
@@ -59,17 +126,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         protected virtual async Task NotifyOwnerGroupThatCustomerPayInstalmentAsync(
             elev_art_contract_value_detail elevArtContractValueDetail)
         {
-            var ownerRole = await _customerService.GetCustomerRoleBySystemNameAsync(_group_DefaultValueSettings.OwnerGroupRoleSystemName);
+            var ownerRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.OwnerRoleName);
 
             var authorizedMembers = await _customerService.GetAllCustomersAsync(customerRoleIds: new[] { ownerRole.Id });
 
 
             foreach (var authorizedMember in authorizedMembers)
             {
-
-                elevArtContractValueDetail.vContractedCustomers
-                = await _xcontract_WorkflowService.GetContractedCustomersByContractIdAsync(await _contract_ProjectService.GetContractIdByProjectIdAsync(elevArtContractValueDetail.project_id));
-
 
                 var notinfo =
                     await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.Notification.YouAreAuthorizedMemberAndThatAllAuthorizedMembersPayMustNotifyWhenFirstOfThemPay")
@@ -79,51 +142,25 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     + await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ElevArtContractValue.Fields.Name")
                     + ":"
                     + "</B>"
-                    + "(" + await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ElevArtContractValueDetail.Fields.Instalment") + " " + elevArtContractValueDetail.instalment_number.ToString() + " / "
-                    + await _xcontract_Art_Mechanical_TermService.GetMaxInstalmentOfContractArtMechanicalTermByContractIdAsync(elevArtContractValueDetail.contract_id)
+                    + "(" + await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ElevArtContractValueDetail.Fields.Instalment") + " " + elevArtContractValueDetail.PayOrder.ToString() + " / "
+                    + (await _elevArtContractValueDetailService.GetElevArtContractValueDetailsByElevArtContractValueIdAsync(elevArtContractValueDetail.ElevArtContractValueId)).Count
                     + " " + "-" + " "
                     + await _localizationService.GetLocalizedAsync(
-                        await _xart_Mechanical_Term_Progress_StageService.GetArtMechanicalTermProgressStageByIdAsync(elevArtContractValueDetail.art_mechanical_term_progress_stage_id),
-                        item => item.title)
+                        await _elevStageService.GetElevStageByIdAsync(elevArtContractValueDetail.ElevStageId) ?? new elev_stage(),
+                        item => item.Name)
                     + " )"
                     + "<B>"
                     + " "
                     + await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ElevArtContractValue.Fields.OwnerIdentity")
                     + ":"
                     + "</B>"
-                    + elevArtContractValueDetail.vOwnerIdentity
+                    + await _customerService.GetCustomerFullNameAsync(await GetInstalmentCustomerAsync(elevArtContractValueDetail))
                     + "<BR>"
                     + "<B>" + "(" 
-                    + await _localizationService.GetRequestResourceByRecordIdentityAsync(
-                        (await _subSystemService.GetRequestSubSystemBySystemNameAsync(
-                            _sub_system_DefaultValueSettings.ElevArtMaintainContractSubSystemName))
-                       .Id, elevArtContractValueDetail.Id)
+                    + await _localizationService.GetLocalizedAsync(elevArtContractValueDetail, item => item.Name)
                      + ")" + "</B>";
 
-                await _notificationService.SendFromInnerSystemMessageAsync(
-                  await _localizationService.GetLocalizedAsync(
-                      await _requestRepairTaskStateService.GetRequestRepairTaskStateByIdAsync(
-                          (await _requestRepairTaskService.GetLastRequestRepairTaskAsync(
-                              await _requestRepairService.GetLastRequestRepairAsync(elevArtContractValueDetail.Id,
-                                  elevArtContractValueDetail.project_id,
-                                  1))).request_repair_task_state_id), item => item.title),
-                  elevArtContractValueDetail.vOwners,
-                  elevArtContractValueDetail.vContractedCustomers,
-                  elevArtContractValueDetail.vInstalCustomers,
-                  "",
-                  notinfo,
-                  0,
-                  0,
-                  (await _customerService.GetCustomerRolesAsync(customer: authorizedMember)).First().Id,
-                  "",
-                  elevArtContractValueDetail.Id,
-                  "",
-                  "",
-                  string.IsNullOrEmpty(elevArtContractValueDetail.owner_seen) ?
-                    context_DefaultValueSettings.ElevArtMaintainContractOwnerSeenColumnName :
-                    elevArtContractValueDetail.owner_seen,
-                  _sub_system_DefaultValueSettings.ElevArtMaintainContractSubSystemName
-                  );
+                await SendInstalmentNotificationAsync(EevatorDefaults.NOTIFY_OWNERGROUP_THAT_CUSTOMER_PAY_INSTALMENT_TEMPLATE, authorizedMember, notinfo);
 
             }
 
@@ -135,17 +172,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         protected virtual async Task NotifyContractGroupThatCustomerPayInstalmentAsync(
             elev_art_contract_value_detail elevArtContractValueDetail)
         {
-            var contractRole = await _customerService.GetCustomerRoleBySystemNameAsync(_group_DefaultValueSettings.ContractGroupRoleSystemName);
+            var contractRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.ContractsRoleName);
 
             var authorizedMembers = await _customerService.GetAllCustomersAsync(customerRoleIds: new[] { contractRole.Id });
 
 
             foreach (var authorizedMember in authorizedMembers)
             {
-
-                elevArtContractValueDetail.vContractedCustomers
-                = await _xcontract_WorkflowService.GetContractedCustomersByContractIdAsync(await _contract_ProjectService.GetContractIdByProjectIdAsync(elevArtContractValueDetail.project_id));
-
 
                 var notinfo =
                     await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.Notification.YouAreAuthorizedMemberAndThatAllAuthorizedMembersPayMustNotifyWhenFirstOfThemPay")
@@ -155,51 +188,25 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     + await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ElevArtContractValue.Fields.Name")
                     + ":"
                     + "</B>"
-                    + "(" + await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ElevArtContractValueDetail.Fields.Instalment") + " " + elevArtContractValueDetail.instalment_number.ToString() + " / "
-                    + await _xcontract_Art_Mechanical_TermService.GetMaxInstalmentOfContractArtMechanicalTermByContractIdAsync(elevArtContractValueDetail.contract_id)
+                    + "(" + await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ElevArtContractValueDetail.Fields.Instalment") + " " + elevArtContractValueDetail.PayOrder.ToString() + " / "
+                    + (await _elevArtContractValueDetailService.GetElevArtContractValueDetailsByElevArtContractValueIdAsync(elevArtContractValueDetail.ElevArtContractValueId)).Count
                     + " " + "-" + " "
                     + await _localizationService.GetLocalizedAsync(
-                        await _xart_Mechanical_Term_Progress_StageService.GetArtMechanicalTermProgressStageByIdAsync(elevArtContractValueDetail.art_mechanical_term_progress_stage_id),
-                        item => item.title)
+                        await _elevStageService.GetElevStageByIdAsync(elevArtContractValueDetail.ElevStageId) ?? new elev_stage(),
+                        item => item.Name)
                     + " )"
                     + "<B>"
                     + " "
                     + await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ElevArtContractValue.Fields.OwnerIdentity")
                     + ":"
                     + "</B>"
-                    + elevArtContractValueDetail.vOwnerIdentity
+                    + await _customerService.GetCustomerFullNameAsync(await GetInstalmentCustomerAsync(elevArtContractValueDetail))
                     + "<BR>"
                     + "<B>" + "("
-                    + await _localizationService.GetRequestResourceByRecordIdentityAsync(
-                        (await _subSystemService.GetRequestSubSystemBySystemNameAsync(
-                            _sub_system_DefaultValueSettings.ElevArtMaintainContractSubSystemName))
-                       .Id, elevArtContractValueDetail.Id)
+                    + await _localizationService.GetLocalizedAsync(elevArtContractValueDetail, item => item.Name)
                      + ")" + "</B>";
 
-                await _notificationService.SendFromInnerSystemMessageAsync(
-                  await _localizationService.GetLocalizedAsync(
-                      await _requestRepairTaskStateService.GetRequestRepairTaskStateByIdAsync(
-                          (await _requestRepairTaskService.GetLastRequestRepairTaskAsync(
-                              await _requestRepairService.GetLastRequestRepairAsync(elevArtContractValueDetail.Id,
-                                  elevArtContractValueDetail.project_id,
-                                  1))).request_repair_task_state_id), item => item.title),
-                  elevArtContractValueDetail.vOwners,
-                  elevArtContractValueDetail.vContractedCustomers,
-                  elevArtContractValueDetail.vInstalCustomers,
-                  "",
-                  notinfo,
-                  0,
-                  0,
-                  (await _customerService.GetCustomerRolesAsync(customer: authorizedMember)).First().Id,
-                  "",
-                  elevArtContractValueDetail.Id,
-                  "",
-                  "",
-                  string.IsNullOrEmpty(elevArtContractValueDetail.contract_seen) ?
-                    context_DefaultValueSettings.ElevArtMaintainContractOwnerSeenColumnName :
-                    elevArtContractValueDetail.contract_seen,
-                  _sub_system_DefaultValueSettings.ElevArtMaintainContractSubSystemName
-                  );
+                await SendInstalmentNotificationAsync(EevatorDefaults.NOTIFY_CONTRACTGROUP_THAT_CUSTOMER_PAY_INSTALMENT_TEMPLATE, authorizedMember, notinfo);
 
             }
 
@@ -212,17 +219,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         protected virtual async Task NotifyInstallGroupThatCustomerPayInstalmentAsync(
             elev_art_contract_value_detail elevArtContractValueDetail)
         {
-            var installRole = await _customerService.GetCustomerRoleBySystemNameAsync(_group_DefaultValueSettings.InstallationGroupRoleSystemName);
+            var installRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.InstallaionsRoleName);
 
             var authorizedMembers = await _customerService.GetAllCustomersAsync(customerRoleIds: new[] { installRole.Id });
 
 
             foreach (var authorizedMember in authorizedMembers)
             {
-
-                elevArtContractValueDetail.vInstalCustomers
-                = await _xinstallation_commencement_WorkflowService.GetInstalCustomersByProjectIdAsync(elevArtContractValueDetail.project_id);
-
 
                 var notinfo =
                     await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.Notification.YouAreAuthorizedMemberAndThatAllAuthorizedMembersPayMustNotifyWhenFirstOfThemPay")
@@ -232,51 +235,25 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     + await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ElevArtContractValue.Fields.Name")
                     + ":"
                     + "</B>"
-                    + "(" + await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ElevArtContractValueDetail.Fields.Instalment") + " " + elevArtContractValueDetail.instalment_number.ToString() + " / "
-                    + await _xcontract_Art_Mechanical_TermService.GetMaxInstalmentOfContractArtMechanicalTermByContractIdAsync(elevArtContractValueDetail.contract_id)
+                    + "(" + await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ElevArtContractValueDetail.Fields.Instalment") + " " + elevArtContractValueDetail.PayOrder.ToString() + " / "
+                    + (await _elevArtContractValueDetailService.GetElevArtContractValueDetailsByElevArtContractValueIdAsync(elevArtContractValueDetail.ElevArtContractValueId)).Count
                     + " " + "-" + " "
                     + await _localizationService.GetLocalizedAsync(
-                        await _xart_Mechanical_Term_Progress_StageService.GetArtMechanicalTermProgressStageByIdAsync(elevArtContractValueDetail.art_mechanical_term_progress_stage_id),
-                        item => item.title)
+                        await _elevStageService.GetElevStageByIdAsync(elevArtContractValueDetail.ElevStageId) ?? new elev_stage(),
+                        item => item.Name)
                     + " )"
                     + "<B>"
                     + " "
                     + await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ElevArtContractValue.Fields.OwnerIdentity")
                     + ":"
                     + "</B>"
-                    + elevArtContractValueDetail.vOwnerIdentity
+                    + await _customerService.GetCustomerFullNameAsync(await GetInstalmentCustomerAsync(elevArtContractValueDetail))
                     + "<BR>"
                     + "<B>" + "("
-                    + await _localizationService.GetRequestResourceByRecordIdentityAsync(
-                        (await _subSystemService.GetRequestSubSystemBySystemNameAsync(
-                            _sub_system_DefaultValueSettings.ElevArtMaintainContractSubSystemName))
-                       .Id, elevArtContractValueDetail.Id)
+                    + await _localizationService.GetLocalizedAsync(elevArtContractValueDetail, item => item.Name)
                      + ")" + "</B>";
 
-                await _notificationService.SendFromInnerSystemMessageAsync(
-                  await _localizationService.GetLocalizedAsync(
-                      await _requestRepairTaskStateService.GetRequestRepairTaskStateByIdAsync(
-                          (await _requestRepairTaskService.GetLastRequestRepairTaskAsync(
-                              await _requestRepairService.GetLastRequestRepairAsync(elevArtContractValueDetail.Id,
-                                  elevArtContractValueDetail.project_id,
-                                  1))).request_repair_task_state_id), item => item.title),
-                  elevArtContractValueDetail.vOwners,
-                  elevArtContractValueDetail.vContractedCustomers,
-                  elevArtContractValueDetail.vInstalCustomers,
-                  "",
-                  notinfo,
-                  0,
-                  0,
-                  (await _customerService.GetCustomerRolesAsync(customer: authorizedMember)).First().Id,
-                  "",
-                  elevArtContractValueDetail.Id,
-                  "",
-                  "",
-                  string.IsNullOrEmpty(elevArtContractValueDetail.install_seen) ?
-                    context_DefaultValueSettings.ElevArtMaintainContractOwnerSeenColumnName :
-                    elevArtContractValueDetail.install_seen,
-                  _sub_system_DefaultValueSettings.ElevArtMaintainContractSubSystemName
-                  );
+                await SendInstalmentNotificationAsync(EevatorDefaults.NOTIFY_INSTALLGROUP_THAT_CUSTOMER_PAY_INSTALMENT_TEMPLATE, authorizedMember, notinfo);
 
             }
 
@@ -290,20 +267,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         protected virtual async Task NotifyCustomerThanksForPayInstalmentAsync(
             elev_art_contract_value_detail elevArtContractValueDetail)
         {
-            var customerRole = await _customerService.GetCustomerRoleBySystemNameAsync(_group_DefaultValueSettings.CustomerRoleSystemName);
+            var customerRole = await _customerService.GetCustomerRoleBySystemNameAsync(NopCustomerDefaults.RegisteredRoleName);
 
             var customers = await _customerService.GetAllCustomersAsync(customerRoleIds: new[] { customerRole.Id });
 
-            elevArtContractValueDetail.vCustomer
-                = await _xcustomerService.GetCustomerByIdAsync(elevArtContractValueDetail.customer_id);
+            var vCustomer
+                = await GetInstalmentCustomerAsync(elevArtContractValueDetail);
 
             foreach (var customer in customers)
             {
 
-                if (customer.Id == elevArtContractValueDetail.vCustomer.Id)
+                if (customer.Id == vCustomer?.Id)
                 {
-                    elevArtContractValueDetail.vContractedCustomers.Add(elevArtContractValueDetail.vCustomer);
-                    elevArtContractValueDetail.vContractedCustomers.Add(await _customerService.GetCustomerByIdAsync((await _contract_ProjectService.GetContractByIdAsync(await _contract_ProjectService.GetContractIdByProjectIdAsync(elevArtContractValueDetail.project_id))).sign_customer_id));
 
                     var notinfo =
                         await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.Notification.ThankForPayInstalmenet")
@@ -313,51 +288,25 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                         + await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ElevArtContractValue.Fields.Name")
                         + ":"
                         + "</B>"
-                        + "(" + await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ElevArtContractValueDetail.Fields.Instalment") + " " + elevArtContractValueDetail.instalment_number.ToString() + " / "
-                        + await _xcontract_Art_Mechanical_TermService.GetMaxInstalmentOfContractArtMechanicalTermByContractIdAsync(elevArtContractValueDetail.contract_id)
+                        + "(" + await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ElevArtContractValueDetail.Fields.Instalment") + " " + elevArtContractValueDetail.PayOrder.ToString() + " / "
+                        + (await _elevArtContractValueDetailService.GetElevArtContractValueDetailsByElevArtContractValueIdAsync(elevArtContractValueDetail.ElevArtContractValueId)).Count
                         + " " + "-" + " "
                         + await _localizationService.GetLocalizedAsync(
-                            await _xart_Mechanical_Term_Progress_StageService.GetArtMechanicalTermProgressStageByIdAsync(elevArtContractValueDetail.art_mechanical_term_progress_stage_id),
-                            item => item.title)
+                            await _elevStageService.GetElevStageByIdAsync(elevArtContractValueDetail.ElevStageId) ?? new elev_stage(),
+                            item => item.Name)
                         + " )"
                         + "<B>"
                         + " "
                         + await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ElevArtContractValue.Fields.OwnerIdentity")
                         + ":"
                         + "</B>"
-                        + elevArtContractValueDetail.vOwnerIdentity
+                        + await _customerService.GetCustomerFullNameAsync(await GetInstalmentCustomerAsync(elevArtContractValueDetail))
                         + "<BR>"
                         + "<B>" + "("
-                        + await _localizationService.GetRequestResourceByRecordIdentityAsync(
-                            (await _subSystemService.GetRequestSubSystemBySystemNameAsync(
-                                _sub_system_DefaultValueSettings.ElevArtMaintainContractSubSystemName))
-                           .Id, elevArtContractValueDetail.Id)
+                        + await _localizationService.GetLocalizedAsync(elevArtContractValueDetail, item => item.Name)
                          + ")" + "</B>";
 
-                    await _notificationService.SendFromInnerSystemMessageAsync(
-                      await _localizationService.GetLocalizedAsync(
-                          await _requestRepairTaskStateService.GetRequestRepairTaskStateByIdAsync(
-                              (await _requestRepairTaskService.GetLastRequestRepairTaskAsync(
-                                  await _requestRepairService.GetLastRequestRepairAsync(elevArtContractValueDetail.Id,
-                                      elevArtContractValueDetail.project_id,
-                                      1))).request_repair_task_state_id), item => item.title),
-                      elevArtContractValueDetail.vOwners,
-                      elevArtContractValueDetail.vContractedCustomers,
-                      elevArtContractValueDetail.vInstalCustomers,
-                      "",
-                      notinfo,
-                      0,
-                      0,
-                      (await _customerService.GetCustomerRolesAsync(customer: customer)).First().Id,
-                      "",
-                      elevArtContractValueDetail.Id,
-                      "",
-                      "",
-                      string.IsNullOrEmpty(elevArtContractValueDetail.customer_seen) ?
-                        context_DefaultValueSettings.ElevArtMaintainContractCustomerSeenColumnName :
-                        elevArtContractValueDetail.customer_seen,
-                      _sub_system_DefaultValueSettings.ElevArtMaintainContractSubSystemName
-                      );
+                    await SendInstalmentNotificationAsync(EevatorDefaults.NOTIFY_CUSTOMER_THANKS_FOR_PAY_INSTALMENT_TEMPLATE, customer, notinfo);
                 }
             }
 
@@ -367,247 +316,22 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             elev_art_contract_value elevArtContractValue,
             ElevArtContractValueModel model)
         {
-            //get and save network path of file
-            //remember all file uplod control must have Path appended in its file upload identity
-
             foreach (var localized in model.Locales)
             {
-                var value = localized.paths;
-
-                var value2 = localized.singedPaths;
-
-                    if (!string.IsNullOrEmpty(value))
-                    {
-                        value = value.Trim();
-
-                        //construct new virtual path
-                        var parts = value.Split(new[] { "_", ".pdf" }, StringSplitOptions.RemoveEmptyEntries);
-
-                        var pdfBuilder = new StringBuilder("\"");
-
-                        var i = 0;
-                        for (i = 0; i < parts.Count(); i++)
-                        {
-                            if (i == (parts.Count() - 1))
-                            {
-                                pdfBuilder.Append("_");
-                                pdfBuilder.Append(parts[i]);
-                                pdfBuilder.Append(".pdf");
-                                pdfBuilder.Append("\"");
-                                break;
-                            }
-
-                            if (i == parts.Count() - 2)
-                            {
-                                pdfBuilder.Append("_");
-                                pdfBuilder.Append(parts[i]);
-                                continue;
-                            }
-
-                            if (i == 0)
-                            {
-                                pdfBuilder.Append(parts[i]);
-                                continue;
-                            }
-
-                            pdfBuilder.Append("_");
-                            pdfBuilder.Append(parts[i]);
-
-                        }
-
-
-                        var virtualPathParts = pdfBuilder.Replace("Fixed", "").ToString().Split(new[] { "bin$", "clientapp$" }, StringSplitOptions.RemoveEmptyEntries);
-
-                        var virtualPathBuilder = new StringBuilder();
-
-
-                        var parts4 = new string[] { };
-
-                        var virtualhPath = string.Empty;
-
-                        if (_serverConfigSettings.IsNetworkPath)
-                        {
-
-                            if (!value2.Contains("noPath"))
-                            {
-                                parts4 = value.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
-
-                                virtualhPath = (_serverConfigSettings.RootDir + "userfiles" + parts4[parts4.Count() - 1]).Replace(@"\", "/").Replace("Fixed", "");
-
-                            }
-
-
-                        }
-                        else
-                        {
-
-
-                            if (!value2.Contains("noPath"))
-                            {
-                                parts4 = value.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
-                                virtualPathBuilder.Append(virtualPathParts[virtualPathParts.Count() - 1]);
-                                virtualPathBuilder.Append("userfiles");
-                                virtualPathBuilder.Append(parts4[parts4.Count() - 1]);
-
-                                virtualPathBuilder.Replace("//", "/").Replace("\\", ".");
-
-                                virtualhPath = virtualPathBuilder.ToString().Replace("Fixed", "");
-                            }
-                          
-
-                        }
-
-                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValue,
-                        x => x.virtual_physical_path,
-                        virtualhPath.Replace("Fixed", ""),
-                        localized.LanguageId);
-
-
-                        if (_serverConfigSettings.IsNetworkPath)
-                        {
-
-                            if (!value2.Contains("noSignedPath"))
-                            {
-                                parts4 = value2.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
-
-                                virtualhPath = (_serverConfigSettings.RootDir + "userfiles" + parts4[parts4.Count() - 1]).Replace(@"\", "/").Replace("Fixed", "");
-                            }
-                          
-
-                        }
-                        else
-                        {
-
-
-                            if (!value2.Contains("noSignedPath"))
-                            {
-                                parts4 = value2.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
-                                virtualPathBuilder.Append(virtualPathParts[virtualPathParts.Count() - 1]);
-                                virtualPathBuilder.Append("userfiles");
-                                virtualPathBuilder.Append(parts4[parts4.Count() - 1]);
-
-                                virtualPathBuilder.Replace("//", "/").Replace("\\", ".");
-
-                                virtualhPath = virtualPathBuilder.ToString().Replace("Fixed", "");
-                            }
-
-                           
-
-                        }
-
-                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValue,
-                      x => x.signed_virtual_physical_path,
-                      virtualhPath.Replace("Fixed", ""),
-                      localized.LanguageId);
-                    }
-                    else
-                    {
-
-                        var vValue = "";
-
-                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValue,
-                            x => x.virtual_physical_path,
-                            (string.IsNullOrEmpty(vValue)) ? _dbPath : vValue,
-                            localized.LanguageId);
-
-                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValue,
-                            x => x.signed_virtual_physical_path,
-                            (string.IsNullOrEmpty(vValue)) ? _dbPath : vValue,
-                            localized.LanguageId);
-
-                    }
-
-
-                    if (!string.IsNullOrEmpty(value2))
-                    {
-                        value2 = value2.Trim();
-
-                        //construct new virtual path
-                        var parts = value.Split(new[] { "_", ".pdf" }, StringSplitOptions.RemoveEmptyEntries);
-
-                        var pdfBuilder = new StringBuilder("\"");
-
-                        var i = 0;
-                        for (i = 0; i < parts.Count(); i++)
-                        {
-                            if (i == (parts.Count() - 1))
-                            {
-                                pdfBuilder.Append("_");
-                                pdfBuilder.Append(parts[i]);
-                                pdfBuilder.Append(".pdf");
-                                pdfBuilder.Append("\"");
-                                break;
-                            }
-
-                            if (i == parts.Count() - 2)
-                            {
-                                pdfBuilder.Append("_");
-                                pdfBuilder.Append(parts[i]);
-                                continue;
-                            }
-
-                            if (i == 0)
-                            {
-                                pdfBuilder.Append(parts[i]);
-                                continue;
-                            }
-
-                            pdfBuilder.Append("_");
-                            pdfBuilder.Append(parts[i]);
-
-                        }
-
-
-                        var virtualPathParts = pdfBuilder.Replace("Fixed", "").ToString().Split(new[] { "bin$", "clientapp$" }, StringSplitOptions.RemoveEmptyEntries);
-
-                        var virtualPathBuilder = new StringBuilder();
-
-
-                        var parts4 = new string[] { };
-
-                        var virtualhPath = string.Empty;
-
-
-
-                        if (_serverConfigSettings.IsNetworkPath)
-                        {
-
-                            parts4 = value2.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
-
-                            virtualhPath = (_serverConfigSettings.RootDir + "userfiles" + parts4[parts4.Count() - 1]).Replace(@"\", "/").Replace("Fixed", "");
-
-                        }
-                        else
-                        {
-                            parts4 = value2.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
-                            virtualPathBuilder.Append(virtualPathParts[virtualPathParts.Count() - 1]);
-                            virtualPathBuilder.Append("userfiles");
-                            virtualPathBuilder.Append(parts4[parts4.Count() - 1]);
-
-                            virtualPathBuilder.Replace("//", "/").Replace("\\", ".");
-
-                            virtualhPath = virtualPathBuilder.ToString().Replace("Fixed", "");
-
-                        }
-
-                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValue,
-                        x => x.signed_virtual_physical_path,
-                        virtualhPath.Replace("Fixed", ""),
-                        localized.LanguageId);
-
-                    }
-                    else
-                    {
-
-                        var vpValue = "";
-
-                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValue,
-                            x => x.signed_virtual_physical_path,
-                            (string.IsNullOrEmpty(vpValue)) ? _dbPath : vpValue,
-                            localized.LanguageId);
-
-                    }
-
+                await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValue,
+                    x => x.Name,
+                    localized.Name,
+                    localized.LanguageId);
+
+                await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValue,
+                    x => x.Description,
+                    localized.Description,
+                    localized.LanguageId);
+
+                await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValue,
+                    x => x.Body,
+                    localized.Body,
+                    localized.LanguageId);
             }
         }
 
@@ -617,247 +341,51 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             elev_art_contract_value_detail elevArtContractValueDetail,
             ElevArtContractValueDetailModel model)
         {
-            //get and save network path of file
-            //remember all file uplod control must have Path appended in its file upload identity
-
             foreach (var localized in model.Locales)
             {
-                var value = localized.paths;
-
-                var value2 = localized.singedPaths;
-
-                    if (!string.IsNullOrEmpty(value))
-                    {
-                        value = value.Trim();
-
-                        //construct new virtual path
-                        var parts = value.Split(new[] { "_", ".pdf" }, StringSplitOptions.RemoveEmptyEntries);
-
-                        var pdfBuilder = new StringBuilder("\"");
-
-                        var i = 0;
-                        for (i = 0; i < parts.Count(); i++)
-                        {
-                            if (i == (parts.Count() - 1))
-                            {
-                                pdfBuilder.Append("_");
-                                pdfBuilder.Append(parts[i]);
-                                pdfBuilder.Append(".pdf");
-                                pdfBuilder.Append("\"");
-                                break;
-                            }
-
-                            if (i == parts.Count() - 2)
-                            {
-                                pdfBuilder.Append("_");
-                                pdfBuilder.Append(parts[i]);
-                                continue;
-                            }
-
-                            if (i == 0)
-                            {
-                                pdfBuilder.Append(parts[i]);
-                                continue;
-                            }
-
-                            pdfBuilder.Append("_");
-                            pdfBuilder.Append(parts[i]);
-
-                        }
-
-
-                        var virtualPathParts = pdfBuilder.Replace("Fixed", "").ToString().Split(new[] { "bin$", "clientapp$" }, StringSplitOptions.RemoveEmptyEntries);
-
-                        var virtualPathBuilder = new StringBuilder();
-
-
-                        var parts4 = new string[] { };
-
-                        var virtualhPath = string.Empty;
-
-                        if (_serverConfigSettings.IsNetworkPath)
-                        {
-                            if (!value2.Contains("noPath"))
-                            {
-                                parts4 = value.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
-
-                                virtualhPath = (_serverConfigSettings.RootDir + "userfiles" + parts4[parts4.Count() - 1]).Replace(@"\", "/").Replace("Fixed", "");
-                            }
-
-
-                        }
-                        else
-                        {
-
-
-                            if (!value2.Contains("noPath"))
-                            {
-                                parts4 = value.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
-                                virtualPathBuilder.Append(virtualPathParts[virtualPathParts.Count() - 1]);
-                                virtualPathBuilder.Append("userfiles");
-                                virtualPathBuilder.Append(parts4[parts4.Count() - 1]);
-
-                                virtualPathBuilder.Replace("//", "/").Replace("\\", ".");
-
-                                virtualhPath = virtualPathBuilder.ToString().Replace("Fixed", "");
-                            }
-
-                             
-
-                        }
-
-                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValueDetail,
-                        x => x.virtual_physical_path,
-                        virtualhPath.Replace("Fixed", ""),
-                        localized.LanguageId);
-
-
-                        if (_serverConfigSettings.IsNetworkPath)
-                        {
-
-                            if (!value2.Contains("noSignedPath"))
-                            {
-                                parts4 = value2.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
-
-                                virtualhPath = (_serverConfigSettings.RootDir + "userfiles" + parts4[parts4.Count() - 1]).Replace(@"\", "/").Replace("Fixed", "");
-                            }
-                                
-
-                        }
-                        else
-                        {
-
-
-                            if (!value2.Contains("noSignedPath"))
-                            {
-                                parts4 = value2.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
-                                virtualPathBuilder.Append(virtualPathParts[virtualPathParts.Count() - 1]);
-                                virtualPathBuilder.Append("userfiles");
-                                virtualPathBuilder.Append(parts4[parts4.Count() - 1]);
-
-                                virtualPathBuilder.Replace("//", "/").Replace("\\", ".");
-
-                                virtualhPath = virtualPathBuilder.ToString().Replace("Fixed", "");
-                            }
-
-                                
-
-                        }
-
-                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValueDetail,
-                      x => x.signed_virtual_physical_path,
-                      virtualhPath.Replace("Fixed", ""),
-                      localized.LanguageId);
-                    }
-                    else
-                    {
-
-                        var vValue = "";
-
-                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValueDetail,
-                            x => x.virtual_physical_path,
-                            (string.IsNullOrEmpty(vValue)) ? _dbPath : vValue,
-                            localized.LanguageId);
-
-                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValueDetail,
-                            x => x.signed_virtual_physical_path,
-                            (string.IsNullOrEmpty(vValue)) ? _dbPath : vValue,
-                            localized.LanguageId);
-
-                    }
-
-
-                    if (!string.IsNullOrEmpty(value2))
-                    {
-                        value2 = value2.Trim();
-
-                        //construct new virtual path
-                        var parts = value.Split(new[] { "_", ".pdf" }, StringSplitOptions.RemoveEmptyEntries);
-
-                        var pdfBuilder = new StringBuilder("\"");
-
-                        var i = 0;
-                        for (i = 0; i < parts.Count(); i++)
-                        {
-                            if (i == (parts.Count() - 1))
-                            {
-                                pdfBuilder.Append("_");
-                                pdfBuilder.Append(parts[i]);
-                                pdfBuilder.Append(".pdf");
-                                pdfBuilder.Append("\"");
-                                break;
-                            }
-
-                            if (i == parts.Count() - 2)
-                            {
-                                pdfBuilder.Append("_");
-                                pdfBuilder.Append(parts[i]);
-                                continue;
-                            }
-
-                            if (i == 0)
-                            {
-                                pdfBuilder.Append(parts[i]);
-                                continue;
-                            }
-
-                            pdfBuilder.Append("_");
-                            pdfBuilder.Append(parts[i]);
-
-                        }
-
-
-                        var virtualPathParts = pdfBuilder.Replace("Fixed", "").ToString().Split(new[] { "bin$", "clientapp$" }, StringSplitOptions.RemoveEmptyEntries);
-
-                        var virtualPathBuilder = new StringBuilder();
-
-
-                        var parts4 = new string[] { };
-
-                        var virtualhPath = string.Empty;
-
-
-
-                        if (_serverConfigSettings.IsNetworkPath)
-                        {
-
-                            parts4 = value2.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
-
-                            virtualhPath = (_serverConfigSettings.RootDir + "userfiles" + parts4[parts4.Count() - 1]).Replace(@"\", "/").Replace("Fixed", "");
-
-                        }
-                        else
-                        {
-                            parts4 = value2.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
-                            virtualPathBuilder.Append(virtualPathParts[virtualPathParts.Count() - 1]);
-                            virtualPathBuilder.Append("userfiles");
-                            virtualPathBuilder.Append(parts4[parts4.Count() - 1]);
-
-                            virtualPathBuilder.Replace("//", "/").Replace("\\", ".");
-
-                            virtualhPath = virtualPathBuilder.ToString().Replace("Fixed", "");
-
-                        }
-
-                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValueDetail,
-                        x => x.signed_virtual_physical_path,
-                        virtualhPath.Replace("Fixed", ""),
-                        localized.LanguageId);
-
-                    }
-                    else
-                    {
-
-                        var vpValue = "";
-
-                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValueDetail,
-                            x => x.signed_virtual_physical_path,
-                            (string.IsNullOrEmpty(vpValue)) ? _dbPath : vpValue,
-                            localized.LanguageId);
-
-                    }
-
+                await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValueDetail,
+                    x => x.Name,
+                    localized.Name,
+                    localized.LanguageId);
+
+                await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValueDetail,
+                    x => x.PaymentCondition,
+                    localized.PaymentCondition,
+                    localized.LanguageId);
             }
+        }
+
+        /// <summary>
+        /// Gets the customer of the contract that holds the instalment's contract value; null when no contract holds it
+        /// </summary>
+        protected virtual async Task<Customer> GetInstalmentCustomerAsync(elev_art_contract_value_detail elevArtContractValueDetail)
+        {
+            var elevContract = await _elevContractService.GetElevContractByContractValueIdAsync(elevArtContractValueDetail.ElevArtContractValueId);
+
+            return elevContract == null ? null : await _customerService.GetCustomerByIdAsync(elevContract.CustomerId);
+        }
+
+        /// <summary>
+        /// Queues the e-mail of the message template to the customer, the notice text as its message
+        /// </summary>
+        protected virtual async Task SendInstalmentNotificationAsync(string messageTemplateName, Customer customer, string notinfo)
+        {
+            var messageTemplate = (await _messageTemplateService.GetMessageTemplatesByNameAsync(messageTemplateName)).FirstOrDefault(template => template.IsActive);
+            if (messageTemplate == null || string.IsNullOrEmpty(customer?.Email))
+                return;
+
+            var emailAccount = await _emailAccountService.GetEmailAccountByIdAsync(messageTemplate.EmailAccountId)
+                ?? (await _emailAccountService.GetAllEmailAccountsAsync()).FirstOrDefault();
+            var customerName = await _customerService.GetCustomerFullNameAsync(customer);
+            var tokens = new List<Token>
+            {
+                new Token("Store.Name", (await _storeContext.GetCurrentStoreAsync()).Name),
+                new Token("Customer.FullName", customerName),
+                new Token("Eevator.Message", notinfo, true)
+            };
+
+            await _workflowMessageService.SendNotificationAsync(messageTemplate, emailAccount,
+                (await _workContext.GetWorkingLanguageAsync()).Id, tokens, customer.Email, customerName);
         }
         #endregion
         public virtual IActionResult GetAllElevStagesProjected()
@@ -893,13 +421,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             var availableElevStageDetailsFull = await _elevStageDetailService.GetElevStageDetailsByElevStageIdAsync(Convert.ToInt32(stageId));
 
             var availableElevStageDetails = availableElevStageDetailsFull
-                .Where(item => item.requested_id == 2)
                 .ToList()
                 .Distinct();
 
             IList<Microsoft.AspNetCore.Mvc.Rendering.SelectListItem> selectListItems =
-                   await availableElevStageDetails.ToSelectListAsync(
-                       item => item.serial, item => item.Name);
+                   availableElevStageDetails.Select(
+                       item => new SelectListItem(item.StageNote, item.Id.ToString())).ToList();
 
             if (addAsterisk == false)
             {
@@ -907,8 +434,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 if (!string.IsNullOrEmpty(stageId) && (availableElevStageDetails.Count() == 0))
                 {
                     selectListItems =
-                        (await _elevStageDetailService.GetElevStageDetailsAllNotProjectedByElevStageIdAsync(Convert.ToInt32(stageId))).Except(
-                            availableElevStageDetails).ToSelectListItems();
+                        (await _elevStageDetailService.GetElevStageDetailsByElevStageIdAsync(Convert.ToInt32(stageId))).Except(
+                            availableElevStageDetails).Select(item => new SelectListItem(item.StageNote, item.Id.ToString())).ToList();
                 }
             }
 
@@ -928,7 +455,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 //project not selected yet
                 if (addAsterisk == true)
                 {
-                    if (await _elevStageDetailService.GetElevStageDetailsAllNotProjectedByElevStageIdAsync(Convert.ToInt32(stageId)) != null)
+                    if (await _elevStageDetailService.GetElevStageDetailsByElevStageIdAsync(Convert.ToInt32(stageId)) != null)
                     {
                         //insert state for default value
                         var defaultItemText =
@@ -946,7 +473,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 else
                 {
                     //project selected
-                    if ((await _elevStageDetailService.GetElevStageDetailsAllNotProjectedByElevStageIdAsync(Convert.ToInt32(stageId))).Except(
+                    if ((await _elevStageDetailService.GetElevStageDetailsByElevStageIdAsync(Convert.ToInt32(stageId))).Except(
                         availableElevStageDetails) != null)
                     {
                         //insert state for default value
@@ -974,7 +501,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> List()
         {
-            if (!await _permissionService.AuthorizeAsync(Plugin.FenriNia.Eevator.Security.FenriNiaEevatorPermissionProvider.ManageElevArtContractValue))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //prepare model
@@ -987,7 +514,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevArtContractValueList(ElevArtContractValueSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(Plugin.FenriNia.Eevator.Security.FenriNiaEevatorPermissionProvider.ManageElevArtContractValue))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
@@ -1001,7 +528,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> ListPayments()
         {
-            if (!await _permissionService.AuthorizeAsync(Plugin.FenriNia.Eevator.Security.FenriNiaEevatorPermissionProvider.ManageElevArtContractValue))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //prepare model
@@ -1014,11 +541,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ListPayments(ElevArtContractValueDetailSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(Plugin.FenriNia.Eevator.Security.FenriNiaEevatorPermissionProvider.ManageElevArtContractValue))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
-            var model = await _elevArtContractValueModelFactory.PrepareElevArtContractValueDetailListModelAsync(searchModel);
+            var model = await _elevArtContractValueModelFactory.PrepareElevArtContractValueDetailPaymentsListModelAsync(searchModel);
 
             var jsonResult = Json(model);
 
@@ -1027,7 +554,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(Plugin.FenriNia.Eevator.Security.FenriNiaEevatorPermissionProvider.ManageElevArtContractValue))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //prepare model
@@ -1040,26 +567,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevArtContractValueModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(Plugin.FenriNia.Eevator.Security.FenriNiaEevatorPermissionProvider.ManageElevArtContractValue))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             if (ModelState.IsValid)
             {
                 var elevArtContractValue = model.ToEntity<elev_art_contract_value>();
-                //file uploaded filed must be last fields of table
-                elevArtContractValue.title = await _dbFilePathFinderService.FillFileDbPath(elevArtContractValue.contract_id, model.Id, context_DefaultValueSettings.ElevArtMaintainContractImageColumnIndexId, 1);
                 await _elevArtContractValueService.InsertElevArtContractValueAsync(elevArtContractValue);
 
 
 
                 await UpdateAttributeLocalesAsync(elevArtContractValue, model);
 
-                //insert elf project file path into elev_management_project_virtual_physical_path table
-                bool insert_project_file_path_tracking = await _dbFilePathTrackerService.SetProjectImagePathTrackingAsync(elevArtContractValue.project_id, _elevEtcTablesDetail.ProductArtTermFileColumnIndexId, elevArtContractValue.id, null);
-
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevArtContractValue",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevArtContractValue"), elevArtContractValue.id), elevArtContractValue);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevArtContractValue"), elevArtContractValue.Id), elevArtContractValue);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.Attributes.CheckoutAttributes.Added"));
 
@@ -1077,7 +599,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(Plugin.FenriNia.Eevator.Security.FenriNiaEevatorPermissionProvider.ManageElevArtContractValue))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get a elev art contract value with the specified id
@@ -1097,7 +619,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevArtContractValueModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(Plugin.FenriNia.Eevator.Security.FenriNiaEevatorPermissionProvider.ManageElevArtContractValue))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get a Art contract value with the specified id
@@ -1107,19 +629,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             if (ModelState.IsValid)
             {
-                //file uploaded filed must be last fields of table
-                elevArtContractValue.title = await _dbFilePathFinderService.FillFileDbPath(elevArtContractValue.contract_id, elevArtContractValue.Id, context_DefaultValueSettings.ElevArtMaintainContractImageColumnIndexId, 1);
+                elevArtContractValue = model.ToEntity(elevArtContractValue);
 
                 await _elevArtContractValueService.UpdateElevArtContractValueAsync(elevArtContractValue);
 
                 await UpdateAttributeLocalesAsync(elevArtContractValue, model);
 
-                //update
-                bool update_project_file_path_tracking = await _dbFilePathTrackerService.SetProjectImagePathTrackingAsync(elevArtContractValue.project_id, _elevEtcTablesDetail.ProductArtTermFileColumnIndexId, elevArtContractValue.id, null);
-
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevArtContractValue",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevArtContractValue"), elevArtContractValue.id), elevArtContractValue);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevArtContractValue"), elevArtContractValue.Id), elevArtContractValue);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ElevArtContractValue.Updated"));
 
@@ -1139,7 +657,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(Plugin.FenriNia.Eevator.Security.FenriNiaEevatorPermissionProvider.ManageElevArtContractValue))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get a elev art contract value with the specified id
@@ -1151,10 +669,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevArtContractValue",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevArtContractValue"), elevArtContractValue.id), elevArtContractValue);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevArtContractValue"), elevArtContractValue.Id), elevArtContractValue);
 
             //invalidate the cache for ADMIN
-            await _staticCacheManager.RemoveAsync(_staticCacheManager.PrepareKeyForDefaultCache(Domain.CacheDefaults.ElevArtContractValueAllByProjectIdCacheKey));
+            await _staticCacheManager.RemoveAsync(_staticCacheManager.PrepareKeyForDefaultCache(EevatorCacheKeysDefaults.ElevArtContractValueAllCacheKey));
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.ElevArtContractValue.Deleted"));
             return RedirectToAction("List");
@@ -1163,7 +681,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevArtContractValueDetails(ElevArtContractValueDetailSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(Plugin.FenriNia.Eevator.Security.FenriNiaEevatorPermissionProvider.ManageElevArtContractValue))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return await AccessDeniedDataTablesJson();
 
             //try to get a elev art contract value with the specified id
@@ -1182,7 +700,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> ElevArtContractValueDetailCreatePopup(int elevArtContractValueId)
         {
-            if (!await _permissionService.AuthorizeAsync(Plugin.FenriNia.Eevator.Security.FenriNiaEevatorPermissionProvider.ManageElevArtContractValue))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get a elev art contract value with the specified id
@@ -1192,7 +710,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //prepare model
             var model = await _elevArtContractValueModelFactory.PrepareElevArtContractValueDetailModelAsync(new ElevArtContractValueDetailModel(),
-                elevArtContractValue);
+                elevArtContractValue, null);
 
             return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtContractValueDetail/Create.cshtml", model);
         }
@@ -1200,7 +718,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevArtContractValueDetailCreatePopup(ElevArtContractValueDetailModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(Plugin.FenriNia.Eevator.Security.FenriNiaEevatorPermissionProvider.ManageElevArtContractValue))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get a elev art contract value with the specified id
@@ -1212,34 +730,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 var elevArtContractValueDetail = model.ToEntity<elev_art_contract_value_detail>();
 
-                elevArtContractValueDetail.title = await _dbFilePathFinderService.FillFileDbPath(elevArtContractValueDetail.contract_id, elevArtContractValue.Id, context_DefaultValueSettings.ElevArtMaintainContractImageColumnIndexId, elevArtContractValueDetail.instalment_number);
-                //file uploaded filed must be last fields of table
-                elevArtContractValueDetail.paid_pic_1 = await _dbFilePathFinderService.FillFileDbPath(elevArtContractValueDetail.contract_id, elevArtContractValue.Id, context_DefaultValueSettings.ElevArtMaintainContractPictureColumnIdentity + "_of_" + elevArtContractValueDetail.id + "$", elevArtContractValueDetail.instalment_number);
-
-                //set state text of the instalment
-                elevArtContractValueDetail.state_title =
-                    await _stateService.GetStateTitleByStateId(model.state_id ?? 0);
-
                 //insert the instalment
                 await _elevArtContractValueDetailService.InsertElevArtContractValueDetailAsync(elevArtContractValueDetail);
-
-                //update dates statement and owner identity
-                await _elevArtContractValueWorkFlowService.UpdateValuesElevArtContractValueDetailAsync(elevArtContractValueDetail);
-
-                //paid amount
-                await _elevArtContractValueWorkFlowService.UpdateStateOfDownPaidElevArtContractValueDetailAsync(elevArtContractValueDetail);
 
                 //common part
                 await UpdateLocalesAsync(elevArtContractValueDetail, model);
 
-                //insert elf project file path into elev_management_project_virtual_physical_path table
-                bool insert_project_file_path_tracking = await _dbFilePathTrackerService.SetProjectImagePathTrackingAsync(elevArtContractValue.project_id, _elevEtcTablesDetail.ProductArtTermFileColumnIndexId, elevArtContractValue.id, null);
-
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevArtContractValueDetail",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevArtContractValueDetail"), elevArtContractValue.id), elevArtContractValue);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevArtContractValueDetail"), elevArtContractValueDetail.Id), elevArtContractValueDetail);
 
-                if (await _elevArtContractValueWorkFlowService.GetInstalmentCountByElevArtContractValueIdAsync(model.ElevArtContractValueId) == 1)
+                if (elevArtContractValueDetail.PaidOff && (await _elevArtContractValueDetailService.GetElevArtContractValueDetailsByElevArtContractValueIdAsync(elevArtContractValueDetail.ElevArtContractValueId)).Count(instalment => instalment.PaidOff) == 1)
                 {
                     await NotifyCustomerThanksForPayInstalmentAsync(elevArtContractValueDetail);
 
@@ -1247,7 +748,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     await NotifyContractGroupThatCustomerPayInstalmentAsync(elevArtContractValueDetail);
                     await NotifyOwnerGroupThatCustomerPayInstalmentAsync(elevArtContractValueDetail);
                 }
-                else
+                else if (elevArtContractValueDetail.PaidOff)
                 {
                     await NotifyCustomerThanksForPayInstalmentAsync(elevArtContractValueDetail);
                 }
@@ -1270,7 +771,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> ElevArtContractValueDetailEditPopup(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(Plugin.FenriNia.Eevator.Security.FenriNiaEevatorPermissionProvider.ManageElevArtContractValue))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get a elev art contract value detail with the specified id
@@ -1279,7 +780,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return RedirectToAction("List");
 
             //try to get a elev art contract value with the specified id
-            var elevArtContractValue = await _elevArtContractValueService.GetElevArtContractValueByIdAsync(elevArtContractValueDetail.elev_art_contract_value_id);
+            var elevArtContractValue = await _elevArtContractValueService.GetElevArtContractValueByIdAsync(elevArtContractValueDetail.ElevArtContractValueId);
             if (elevArtContractValue == null)
                 return RedirectToAction("List");
 
@@ -1293,7 +794,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevArtContractValueDetailEditPopup(ElevArtContractValueDetailModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(Plugin.FenriNia.Eevator.Security.FenriNiaEevatorPermissionProvider.ManageElevArtContractValue))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get a elev art contract value detail with the specified id
@@ -1302,45 +803,28 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 throw new ArgumentException("No elev_art_contract_value_detail found with the specified id");
 
             //try to get a elev art contract value with the specified id
-            var elevArtContractValue = await _elevArtContractValueService.GetElevArtContractValueByIdAsync(elevArtContractValueDetail.elev_art_contract_value_id);
+            var elevArtContractValue = await _elevArtContractValueService.GetElevArtContractValueByIdAsync(elevArtContractValueDetail.ElevArtContractValueId);
             if (elevArtContractValue == null)
                 throw new ArgumentException("No elev_art_contract_value found with the specified id");
 
+            var paidOffBefore = elevArtContractValueDetail.PaidOff;
             if (ModelState.IsValid)
             {
-                //file uploaded filed must be last fields of table
-
-                elevArtContractValueDetail.title = await _dbFilePathFinderService.FillFileDbPath(elevArtContractValueDetail.contract_id, elevArtContractValue.Id, context_DefaultValueSettings.ElevArtMaintainContractImageColumnIndexId, elevArtContractValueDetail.instalment_number);
-                //file uploaded filed must be last fields of table
-                elevArtContractValueDetail.paid_pic_1 = await _dbFilePathFinderService.FillFileDbPath(elevArtContractValueDetail.contract_id, elevArtContractValue.Id, context_DefaultValueSettings.ElevArtMaintainContractPictureColumnIdentity + "_of_" + elevArtContractValueDetail.id + "$", elevArtContractValueDetail.instalment_number);
-
-                //set state text of the instalment
-                elevArtContractValueDetail.state_title =
-                    await _stateService.GetStateTitleByStateId(model.state_id ?? 0);
-
+                elevArtContractValueDetail = model.ToEntity(elevArtContractValueDetail);
                 await _elevArtContractValueDetailService.UpdateElevArtContractValueDetailAsync(elevArtContractValueDetail);
-
-                //update dates statement and owner identity 
-                await _elevArtContractValueWorkFlowService.UpdateValuesElevArtContractValueDetailAsync(elevArtContractValueDetail);
-
-                //paid amount
-                await _elevArtContractValueWorkFlowService.UpdateStateOfDownPaidElevArtContractValueDetailAsync(elevArtContractValueDetail);
 
                 //common part
                 await UpdateLocalesAsync(elevArtContractValueDetail, model);
 
-                //update elf project file path into elev_management_project_virtual_physical_path table
-                bool update_project_file_path_tracking = await _dbFilePathTrackerService.SetProjectImagePathTrackingAsync(elevArtContractValue.project_id, _elevEtcTablesDetail.ProductArtTermFileColumnIndexId, elevArtContractValue.id, null);
-
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevArtContractValueDetail",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevArtContractValueDetail"), elevArtContractValueDetail.id), elevArtContractValueDetail);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevArtContractValueDetail"), elevArtContractValueDetail.Id), elevArtContractValueDetail);
 
-                if ((model.safe_pay != model.safe_pay_hidden) &&
-                    (model.safe_pay_hidden == 0) &&
-                    (model.safe_pay == 1))
+                if ((model.PaidOff != paidOffBefore) &&
+                    (!paidOffBefore) &&
+                    (model.PaidOff))
                 {
-                    if (await _elevArtContractValueWorkFlowService.GetInstalmentCountByElevArtContractValueIdAsync(model.ElevArtContractValueId) == 1)
+                    if ((await _elevArtContractValueDetailService.GetElevArtContractValueDetailsByElevArtContractValueIdAsync(elevArtContractValueDetail.ElevArtContractValueId)).Count(instalment => instalment.PaidOff) == 1)
                     {
                         await NotifyCustomerThanksForPayInstalmentAsync(elevArtContractValueDetail);
 
@@ -1362,6 +846,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             if (ModelState.IsValid)
             {
+                ViewBag.RefreshPage = true;
+
                 return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtContractValueDetail/Edit.cshtml", new ElevArtContractValueDetailModel());
             }
 
@@ -1375,7 +861,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> EditInstalment(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(Plugin.FenriNia.Eevator.Security.FenriNiaEevatorPermissionProvider.ManageElevArtContractValue))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get a elev art contract value detail with the specified id
@@ -1384,7 +870,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return RedirectToAction("List");
 
             //try to get a elev art contract value with the specified id
-            var elevArtContractValue = await _elevArtContractValueService.GetElevArtContractValueByIdAsync(elevArtContractValueDetail.elev_art_contract_value_id);
+            var elevArtContractValue = await _elevArtContractValueService.GetElevArtContractValueByIdAsync(elevArtContractValueDetail.ElevArtContractValueId);
             if (elevArtContractValue == null)
                 return RedirectToAction("List");
 
@@ -1398,7 +884,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> EditInstalment(ElevArtContractValueDetailModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(Plugin.FenriNia.Eevator.Security.FenriNiaEevatorPermissionProvider.ManageElevArtContractValue))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get a elev art contract value detail with the specified id
@@ -1407,46 +893,28 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 throw new ArgumentException("No elev_art_contract_value_detail found with the specified id");
 
             //try to get a elev art contract value with the specified id
-            var elevArtContractValue = await _elevArtContractValueService.GetElevArtContractValueByIdAsync(elevArtContractValueDetail.elev_art_contract_value_id);
+            var elevArtContractValue = await _elevArtContractValueService.GetElevArtContractValueByIdAsync(elevArtContractValueDetail.ElevArtContractValueId);
             if (elevArtContractValue == null)
                 throw new ArgumentException("No elev_art_contract_value found with the specified id");
 
+            var paidOffBefore = elevArtContractValueDetail.PaidOff;
             if (ModelState.IsValid)
             {
-
-                //file uploaded filed must be last fields of table
-                model.title = await _dbFilePathFinderService.FillFileDbPath(elevArtContractValueDetail.contract_id, elevArtContractValue.Id, context_DefaultValueSettings.ElevArtMaintainContractImageColumnIndexId, elevArtContractValueDetail.instalment_number);
-                //file uploaded filed must be last fields of table
-                model.paid_pic_1 = await _dbFilePathFinderService.FillFileDbPath(elevArtContractValueDetail.contract_id, elevArtContractValue.Id, context_DefaultValueSettings.ElevArtMaintainContractPictureColumnIdentity + "_of_" + elevArtContractValueDetail.id + "$", elevArtContractValueDetail.instalment_number);
-
-                //set state text of the instalment
-                model.state_title =
-                    await _stateService.GetStateTitleByStateId(model.state_id ?? 0);
-
                 elevArtContractValueDetail = model.ToEntity(elevArtContractValueDetail);
                 await _elevArtContractValueDetailService.UpdateElevArtContractValueDetailAsync(elevArtContractValueDetail);
-
-                //update dates statement and owner identity
-                await _elevArtContractValueWorkFlowService.UpdateValuesElevArtContractValueDetailAsync(elevArtContractValueDetail);
-
-                //paid amount
-                await _elevArtContractValueWorkFlowService.UpdateStateOfDownPaidElevArtContractValueDetailAsync(elevArtContractValueDetail);
 
                 //common part
                 await UpdateLocalesAsync(elevArtContractValueDetail, model);
 
-                //update elf project file path into elev_management_project_virtual_physical_path table
-                bool update_project_file_path_tracking = await _dbFilePathTrackerService.SetProjectImagePathTrackingAsync(elevArtContractValue.project_id, _elevEtcTablesDetail.ProductArtTermFileColumnIndexId, elevArtContractValue.id, null);
-
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevArtContractValueDetail",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevArtContractValueDetail"), elevArtContractValueDetail.id), elevArtContractValueDetail);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevArtContractValueDetail"), elevArtContractValueDetail.Id), elevArtContractValueDetail);
 
-                if ((model.safe_pay != model.safe_pay_hidden) &&
-                    (model.safe_pay_hidden == 0) &&
-                    (model.safe_pay == 1))
+                if ((model.PaidOff != paidOffBefore) &&
+                    (!paidOffBefore) &&
+                    (model.PaidOff))
                 {
-                    if (await _elevArtContractValueWorkFlowService.GetInstalmentCountByElevArtContractValueIdAsync(model.ElevArtContractValueId) == 1)
+                    if ((await _elevArtContractValueDetailService.GetElevArtContractValueDetailsByElevArtContractValueIdAsync(elevArtContractValueDetail.ElevArtContractValueId)).Count(instalment => instalment.PaidOff) == 1)
                     {
                         await NotifyCustomerThanksForPayInstalmentAsync(elevArtContractValueDetail);
 
@@ -1463,6 +931,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             if (ModelState.IsValid)
             {
+                ViewBag.RefreshPage = true;
+
                 return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtContractValueDetail/Edit.cshtml", new ElevArtContractValueDetailModel());
             }
 
@@ -1476,7 +946,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         //refund
         public virtual async Task<IActionResult> EditInstalmentNoPopup(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(Plugin.FenriNia.Eevator.Security.FenriNiaEevatorPermissionProvider.ManageElevArtContractValue))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get a elev art contract value detail with the specified id
@@ -1485,7 +955,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return RedirectToAction("List");
 
             //try to get a elev art contract value with the specified id
-            var elevArtContractValue = await _elevArtContractValueService.GetElevArtContractValueByIdAsync(elevArtContractValueDetail.elev_art_contract_value_id);
+            var elevArtContractValue = await _elevArtContractValueService.GetElevArtContractValueByIdAsync(elevArtContractValueDetail.ElevArtContractValueId);
             if (elevArtContractValue == null)
                 return RedirectToAction("List");
 
@@ -1499,7 +969,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> EditInstalmentNoPopup(ElevArtContractValueDetailModel model, string ReturnUrl)
         {
-            if (!await _permissionService.AuthorizeAsync(Plugin.FenriNia.Eevator.Security.FenriNiaEevatorPermissionProvider.ManageElevArtContractValue))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get a elev art contract value detail with the specified id
@@ -1508,57 +978,22 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 throw new ArgumentException("No elev_art_contract_value_detail found with the specified id");
 
             //try to get a elev art contract value with the specified id
-            var elevArtContractValue = await _elevArtContractValueService.GetElevArtContractValueByIdAsync(elevArtContractValueDetail.elev_art_contract_value_id);
+            var elevArtContractValue = await _elevArtContractValueService.GetElevArtContractValueByIdAsync(elevArtContractValueDetail.ElevArtContractValueId);
             if (elevArtContractValue == null)
                 throw new ArgumentException("No elev_art_contract_value found with the specified id");
 
+            var paidOffBefore = elevArtContractValueDetail.PaidOff;
             if (ModelState.IsValid)
             {
-
-                //file uploaded filed must be last fields of table
-                model.title = await _dbFilePathFinderService.FillFileDbPath(elevArtContractValueDetail.contract_id, elevArtContractValue.Id, context_DefaultValueSettings.ElevArtMaintainContractImageColumnIndexId, elevArtContractValueDetail.instalment_number);
-                //file uploaded filed must be last fields of table
-                model.paid_pic_1 = await _dbFilePathFinderService.FillFileDbPath(elevArtContractValueDetail.contract_id, elevArtContractValue.Id, context_DefaultValueSettings.ElevArtMaintainContractPictureColumnIdentity + "_of_" + elevArtContractValueDetail.id + "$", elevArtContractValueDetail.instalment_number);
-
-                //set state text of the instalment
-                model.state_title =
-                    await _stateService.GetStateTitleByStateId(model.state_id ?? 0);
-
-                //refund
-                if ((model.safe_pay != model.safe_pay_hidden) &&
-                    (model.safe_pay_hidden == 0) &&
-                    (model.safe_pay == 1))
-                {
-                    //file uploaded filed must be last fields of table
-                    model.return_pic = model.paid_pic_1;
-                    model.return_date = model.paid_date;
-                    model.return_time = (new TimeSpan(elevArtContractValueDetail.paid_hour, elevArtContractValueDetail.paid_minute, 0)).ToString();
-
-                    model.state_id_ascending_order = 8; model.state_id_descending_order = 1;
-
-                    model.state_title = await _stateService.GetStateTitleByStateId(_stateSettings.ArtMaintainRechargeContractGargerId);
-                    model.state_id = _stateSettings.ArtMaintainRechargeContractGargerId;
-                    model.art_maintain_date_status_id = _elev_ArtMaintainDateStatuses.EndWorkId;
-                }
-
                 elevArtContractValueDetail = model.ToEntity(elevArtContractValueDetail);
                 await _elevArtContractValueDetailService.UpdateElevArtContractValueDetailAsync(elevArtContractValueDetail);
-
-                //update dates statement and owner identity
-                await _elevArtContractValueWorkFlowService.UpdateValuesElevArtContractValueDetailAsync(elevArtContractValueDetail);
-
-                //paid amount
-                await _elevArtContractValueWorkFlowService.UpdateStateOfDownPaidElevArtContractValueDetailAsync(elevArtContractValueDetail);
 
                 //common part
                 await UpdateLocalesAsync(elevArtContractValueDetail, model);
 
-                //update elf project file path into elev_management_project_virtual_physical_path table
-                bool update_project_file_path_tracking = await _dbFilePathTrackerService.SetProjectImagePathTrackingAsync(elevArtContractValue.project_id, _elevEtcTablesDetail.ProductArtTermFileColumnIndexId, elevArtContractValue.id, null);
-
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevArtContractValueDetail",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevArtContractValueDetail"), elevArtContractValueDetail.id), elevArtContractValueDetail);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevArtContractValueDetail"), elevArtContractValueDetail.Id), elevArtContractValueDetail);
             }
 
             if (ModelState.IsValid)
@@ -1581,7 +1016,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevArtContractValueDetailDelete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(Plugin.FenriNia.Eevator.Security.FenriNiaEevatorPermissionProvider.ManageElevArtContractValue))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get a elev art contract value detail with the specified id
@@ -1593,7 +1028,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevArtContractValueDetail",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevArtContractValueDetail"), elevArtContractValueDetail.id), elevArtContractValueDetail);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevArtContractValueDetail"), elevArtContractValueDetail.Id), elevArtContractValueDetail);
 
             return new NullJsonResult();
         }
@@ -1613,8 +1048,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     elevArtContractValue.Id);
 
             IList<Microsoft.AspNetCore.Mvc.Rendering.SelectListItem> selectListItems =
-                   await availableElevArtContractValueDetails.ToSelectListAsync(
-                       item => item.serial, item => item.Name);
+                   availableElevArtContractValueDetails.Select(
+                       item => new SelectListItem(item.Name, item.Id.ToString())).ToList();
 
             if (addAsterisk == false)
             {
@@ -1624,7 +1059,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     selectListItems =
                         (await _elevArtContractValueDetailService.GetElevArtContractValueDetailsByElevArtContractValueIdAsync(
                             Convert.ToInt32(elevArtContractValueId))).Except(
-                            availableElevArtContractValueDetails).ToSelectListItems();
+                            availableElevArtContractValueDetails).Select(item => new SelectListItem(item.Name, item.Id.ToString())).ToList();
                 }
             }
 

@@ -17,6 +17,7 @@ using Nop.Web.Areas.Admin.Controllers;
 using Nop.Web.Framework.Mvc.Filters;
 
 using Nop.Plugin.FenriNia.Eevator.Domain;
+using Nop.Plugin.FenriNia.Eevator.Factories;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Services.Common;
 using Nop.Web.Framework.Models.Extensions;
@@ -31,10 +32,43 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevContractExtensionController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevContractExtensionModelFactory _elevContractExtensionModel;
+        private readonly IElevContractExtensionService _elevContractExtensionService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevContractExtensionController(ICustomerActivityService customerActivityService,
+            IElevContractExtensionModelFactory elevContractExtensionModel,
+            IElevContractExtensionService elevContractExtensionService,
+            ILocalizationService localizationService,
+            ILocalizedEntityService localizedEntityService,
+            INotificationService notificationService,
+            IPermissionService permissionService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevContractExtensionModel = elevContractExtensionModel;
+            _elevContractExtensionService = elevContractExtensionService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+        }
+
+        #endregion
+
         #region methods
 
         /// <summary>
-        /// Writes the localized Name and then Description for each entry in model.Locales. If
+        /// Writes the localized Title, Greeting, Opening and Footer for each entry in model.Locales. If
         /// Locales is empty, nothing is saved. Each language is handled on its own through its
         /// LanguageId.
         /// </summary>
@@ -42,14 +76,24 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             foreach (var localized in model.Locales)
             {
-                await _localizationService.SaveLocalizedValueAsync(elevContractExtension,
-                    x => x.Name,
-                    localized.Name,
+                await _localizedEntityService.SaveLocalizedValueAsync(elevContractExtension,
+                    x => x.Title,
+                    localized.Title,
                     localized.LanguageId);
 
-                await _localizationService.SaveLocalizedValueAsync(elevContractExtension,
-                    x => x.Description,
-                    localized.Description,
+                await _localizedEntityService.SaveLocalizedValueAsync(elevContractExtension,
+                    x => x.Greeting,
+                    localized.Greeting,
+                    localized.LanguageId);
+
+                await _localizedEntityService.SaveLocalizedValueAsync(elevContractExtension,
+                    x => x.Opening,
+                    localized.Opening,
+                    localized.LanguageId);
+
+                await _localizedEntityService.SaveLocalizedValueAsync(elevContractExtension,
+                    x => x.Footer,
+                    localized.Footer,
                     localized.LanguageId);
             }
         }
@@ -74,7 +118,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             // The grid calls this action through AJAX, so a denied request gets a
             // DataTables-shaped JSON answer rather than a view.
-            if (!await _permissionService.AuthorizeAsync(ElevContractExtensionPermissionProvider.ManageElevContractExtension))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
@@ -86,7 +130,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(ElevContractExtensionPermissionProvider.ManageElevContractExtension))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //prepare model
@@ -99,7 +143,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [Nop.Web.Framework.Mvc.Filters.ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevContractExtensionModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevContractExtensionPermissionProvider.ManageElevContractExtension))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             // On validation errors nothing is written, and the form is rebuilt from the posted
@@ -142,7 +186,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         public virtual async Task<IActionResult> PrintContractExtension(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevContractExtensionPermissionProvider.ManageElevContractExtension))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //simply passing a report's id to the report designer
@@ -156,11 +200,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevContractExtensionPermissionProvider.ManageElevContractExtension))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get elev_contract_extension with the specified id
-            var elevContractExtension = await _elevContractExtensionService.GetByIdAsync(id);
+            var elevContractExtension = await _elevContractExtensionService.GetElevContractExtensionByIdAsync(id);
             // An unknown id sends the user back to the list instead of showing an error page.
             if (elevContractExtension == null)
                 return RedirectToAction("List");
@@ -184,11 +228,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevContractExtensionModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevContractExtensionPermissionProvider.ManageElevContractExtension))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get elev_contract_extension with the specified id
-            var elevContractExtension = await _elevContractExtensionService.GetByIdAsync(model.Id);
+            var elevContractExtension = await _elevContractExtensionService.GetElevContractExtensionByIdAsync(model.Id);
             // If the record was removed after the form was opened, the post is dropped and the
             // user returns to the list.
             if (elevContractExtension == null)
@@ -207,7 +251,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.Attributes.ElevContractExtensions.Updated"));
 
-                // Translated Name and Description are saved only after the main update succeeds,
+                // Translated Title, Greeting, Opening and Footer are saved only after the main update succeeds,
                 // so they are written against an entity that already holds the edited values. This
                 // also runs after the success notification is queued.
                 await UpdateAttributeLocalesAsync(elevContractExtension, model);
@@ -235,11 +279,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevContractExtensionPermissionProvider.ManageElevContractExtension))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get elev_contract_extension with the specified id
-            var elevContractExtension = await _elevContractExtensionService.GetByIdAsync(id);
+            var elevContractExtension = await _elevContractExtensionService.GetElevContractExtensionByIdAsync(id);
             // Deleting an id that no longer exists just returns to the list, so a repeated delete
             // does nothing.
             if (elevContractExtension == null)
@@ -247,7 +291,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             // The entity stays in memory after DeleteAsync, so its Id is still available for the
             // activity log message below.
-            await _elevContractExtensionService.DeleteAsync(elevContractExtension);
+            await _elevContractExtensionService.DeleteElevContractExtensionAsync(elevContractExtension);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevContractExtension",

@@ -10,12 +10,51 @@ using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Web.Framework.Models.Extensions;
-using shortid;
+using Nop.Services.Localization;
+using Nop.Web.Areas.Admin.Factories;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Framework.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
     public partial class ElevArtContractValueModelFactory : IElevArtContractValueModelFactory
     {
+        #region Fields
+
+        private readonly IBaseAdminModelFactory _baseAdminModelFactory;
+        private readonly IElevAdminModelFactory _elevAdminModelFactory;
+        private readonly IElevArtContractValueDetailService _elevArtContractValueDetailService;
+        private readonly IElevArtContractValueService _elevArtContractValueService;
+        private readonly IElevStageDetailService _elevStageDetailService;
+        private readonly IElevStageService _elevStageService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevArtContractValueModelFactory(IBaseAdminModelFactory baseAdminModelFactory,
+            IElevAdminModelFactory elevAdminModelFactory,
+            IElevArtContractValueDetailService elevArtContractValueDetailService,
+            IElevArtContractValueService elevArtContractValueService,
+            IElevStageDetailService elevStageDetailService,
+            IElevStageService elevStageService,
+            ILocalizationService localizationService,
+            ILocalizedModelFactory localizedModelFactory)
+        {
+            _baseAdminModelFactory = baseAdminModelFactory;
+            _elevAdminModelFactory = elevAdminModelFactory;
+            _elevArtContractValueDetailService = elevArtContractValueDetailService;
+            _elevArtContractValueService = elevArtContractValueService;
+            _elevStageDetailService = elevStageDetailService;
+            _elevStageService = elevStageService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+        }
+
+        #endregion
+
         /// <summary>
         /// Same contract as the copy factory: a null entity returns the given model, and an
         /// existing model keeps its own field values.
@@ -28,30 +67,29 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 //fill in model values from the entity
                 if (model == null)
                 {
-                    model = new ElevArtContractValueModel()
-                    {
-                        Id = elevArtContractValue.Id,
-                        ArtContractHId = elevArtContractValue.ArtContractHId,
-                        HValueDate = elevArtContractValue.HValueDate,
-                        HApplayDate = elevArtContractValue.HApplayDate,
-                        HDescription = elevArtContractValue.HDescription,                        
-                        DataModifiedDate = elevArtContractValue.DataModifiedDate,
-                        DataModifiedUserId = elevArtContractValue.DataModifiedUserId,
-                        DataStatus = elevArtContractValue.DataStatus
-                    };
+                    model = elevArtContractValue.ToModel<ElevArtContractValueModel>();
                 }
 
                 //prepare localized models
                 if (!excludeProperties)
                 {
-                    model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(async (locale, languageId) =>
+                    model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevArtContractValueLocalizedModel>(async (locale, languageId) =>
                     {
                         // The two false flags turn off the default-value fallback, so a language
                         // with no translation gets an empty or null description.
-                        locale.HDescription = await _localizationService.GetLocalizedAsync(elevArtContractValue, entity => entity.HDescription, languageId, false, false);
+                        locale.Name = await _localizationService.GetLocalizedAsync(elevArtContractValue, entity => entity.Name, languageId, false, false);
+                        locale.Description = await _localizationService.GetLocalizedAsync(elevArtContractValue, entity => entity.Description, languageId, false, false);
+                        locale.Body = await _localizationService.GetLocalizedAsync(elevArtContractValue, entity => entity.Body, languageId, false, false);
                     });
                 }
+
+                //prepare the grid of the value's instalments
+                model.ElevArtContractValueDetailSearchModel = new ElevArtContractValueDetailSearchModel { ElevArtContractValueId = elevArtContractValue.Id };
+                model.ElevArtContractValueDetailSearchModel.SetGridPageSize();
             }
+
+            model.AvailableCorporations = new List<SelectListItem>();
+            await _elevAdminModelFactory.PrepareElevCorporationAsync(model.AvailableCorporations);
 
             return model;
         }
@@ -69,80 +107,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 //fill in model values from the entity
                 if (model == null)
                 {
-                    model = new ElevArtContractValueDetailModel()
-                    {
-                        Id = elevArtContractValueDetail.Id,
-                        ArtContractValueId = elevArtContractValueDetail.ArtContractValueId,
-                        UnitId = elevArtContractValueDetail.UnitId,                        
-                        HValueDate = elevArtContractValueDetail.HValueDate,
-                        HApplayDate = elevArtContractValueDetail.HApplayDate,
-                        HDescription = elevArtContractValueDetail.HDescription,
-                        HValue = elevArtContractValueDetail.HValue,
-                        HValueMinDate = elevArtContractValueDetail.HValueMinDate,
-                        HValueMaxDate = elevArtContractValueDetail.HValueMaxDate,
-                        HValueMin = elevArtContractValueDetail.HValueMin,
-                        HValueMax = elevArtContractValueDetail.HValueMax,
-                        HValueUnit = elevArtContractValueDetail.HValueUnit,
-                        DataModifiedDate = elevArtContractValueDetail.DataModifiedDate,
-                        DataModifiedUserId = elevArtContractValueDetail.DataModifiedUserId,
-                        DataStatus = elevArtContractValueDetail.DataStatus
-                    };
-
-                    // The parent links are looked up only when the model is built here. A model
-                    // passed in keeps whatever parent text it already has.
-                    var artContractValue = await _elevArtContractValueService.GetById(elevArtContractValueDetail.ArtContractValueId);
-                    if (artContractValue != null)
-                    {
-                        model.ArtContractValueHDescription = artContractValue.HDescription;
-                        model.ArtContractId = artContractValue.ArtContractHId;
-
-                        var artContractH = await _elevArtContract2HService.GetById(artContractValue.ArtContractHId);
-                        if (artContractH != null)
-                        {
-                            model.ArtContractDescription = artContractH.HName;
-                            model.OrderId = artContractH.OrderHId;
-                        }
-                    }
+                    model = elevArtContractValueDetail.ToModel<ElevArtContractValueDetailModel>();
                 }
 
-                // Zero means no stage was found, and the terminal lookup below is skipped.
-                int stageTypeTmId = 0;
-                // UnitId is looked up as a stage id, so the unit description and building both
-                // come from the stage.
-                var stage = await _elevStageService.GetById(elevArtContractValueDetail.UnitId);
+                // The stage and stage detail names come from the instalment's stage and stage detail.
+                var stage = await _elevStageService.GetElevStageByIdAsync(elevArtContractValueDetail.ElevStageId);
                 if (stage != null)
                 {
-                    model.ArtContractValueUnitDescription = stage.HDescription;
-                    model.BuildingHId = stage.BuildingHId;
-                    stageTypeTmId = stage.StageTypeTmId;
-
-                    var building = await _elevBuildingService.GetById(stage.BuildingHId);
-                    if (building != null)
-                        model.BuildingHDescription = building.HDescription;
+                    model.ElevStageName = stage.Name;
                 }
 
-                // Built after the stage lookup so the unit name is the stage description. When no
-                // stage is found, the name is whatever the model already held.
-                UnitTypeModel unitTypeModel = new() { Id = model.UnitId, Name = model.ArtContractValueUnitDescription };
-                model.UnitType = unitTypeModel;
-
-                // The VAT description goes into the Address property of the VAT model.
-                VatRateModel vatRateModel = new() { Id = elevArtContractValueDetail.VatRateId, Address = elevArtContractValueDetail.VatRateDesc, VatRate = elevArtContractValueDetail.VatRate };
-                model.VatRateTypes = vatRateModel;
-
-                if (stageTypeTmId > 0)
-                {
-                    var elevTerminal = await _elevTerminalService.GetByTmId(stageTypeTmId);
-                    if (elevTerminal != null)
-                        model.StageTypeDescription = elevTerminal.HDescription;
-                }
+                var stageDetail = await _elevStageDetailService.GetElevStageDetailByIdAsync(elevArtContractValueDetail.ElevStageDetailId);
+                if (stageDetail != null)
+                    model.ElevStageDetailName = stageDetail.StageNote;
 
                 //prepare localized models
                 if (!excludeProperties)
                 {
-                    model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(async (locale, languageId) =>
+                    model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevArtContractValueDetailLocalizedModel>(async (locale, languageId) =>
                     {
-                        locale.HDescription = await _localizationService.GetLocalizedAsync(elevArtContractValueDetail, entity => entity.HDescription, languageId, false, false);
+                        locale.Name = await _localizationService.GetLocalizedAsync(elevArtContractValueDetail, entity => entity.Name, languageId, false, false);
+                        locale.PaymentCondition = await _localizationService.GetLocalizedAsync(elevArtContractValueDetail, entity => entity.PaymentCondition, languageId, false, false);
                     });
                 }
             }
@@ -153,26 +138,25 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 {
                     if (elevArtContractValue != null)
                     {
-                        model.ArtContractValueHDescription = elevArtContractValue.HDescription;
-                        model.ArtContractId = elevArtContractValue.ArtContractHId;
-
-                        var artContractH = await _elevArtContract2HService.GetById(elevArtContractValue.ArtContractHId);
-                        if (artContractH != null)
-                        {
-                            model.ArtContractDescription = artContractH.HName;
-                            model.OrderId = artContractH.OrderHId;
-                        }
+                        model.ElevArtContractValueId = elevArtContractValue.Id;
                     }
 
-                    // This branch never sets the stage type or the building description, only the
-                    // unit text and the building id.
-                    var stage = await _elevStageService.GetById(model.UnitId);
+                    // This branch sets only the stage name of the stage the model holds.
+                    var stage = await _elevStageService.GetElevStageByIdAsync(model.ElevStageId);
                     if (stage != null)
                     {
-                        model.ArtContractValueUnitDescription = stage.HDescription;
-                        model.BuildingHId = stage.BuildingHId;
+                        model.ElevStageName = stage.Name;
                     }
                 }
+            }
+
+            if (model != null)
+            {
+                //prepare available stages and the details of the chosen stage
+                model.AvailableElevStages = new List<SelectListItem>();
+                await _elevAdminModelFactory.PrepareElevStageAsync(model.AvailableElevStages);
+                model.AvailableElevStageDetails = new List<SelectListItem>();
+                await _elevAdminModelFactory.PrepareElevStageDetailForParentElevStageAsync(model.AvailableElevStageDetails, model.ElevStageId);
             }
 
             return model;
@@ -188,12 +172,30 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
         public virtual async Task<ElevArtContractValueDetailSearchModel> PrepareElevArtContractValueDetailSearchModelAsync(ElevArtContractValueDetailSearchModel searchModel)
         {
+            //prepare the filters of the payments list: paid or not, stage, customer, corporation, store
+            var allText = await _localizationService.GetResourceAsync("Admin.Common.All");
+            searchModel.AvailablePaidOrNotOptions = new List<SelectListItem>
+            {
+                new SelectListItem(allText, "0"),
+                new SelectListItem(await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.Admin.StageDetail.PaidOff"), "1"),
+                new SelectListItem(await _localizationService.GetResourceAsync("Plugins.FenriNia.Eevator.Admin.StageDetail.NotPaidOff"), "2")
+            };
+            searchModel.AvailableStagedOptions = new List<SelectListItem>();
+            await _elevAdminModelFactory.PrepareElevStageAsync(searchModel.AvailableStagedOptions, true, allText);
+            searchModel.AvailableCustomers = new List<SelectListItem>();
+            await _elevAdminModelFactory.PrepareCustomersAsync(searchModel.AvailableCustomers, true, allText);
+            searchModel.AvailableCorporations = new List<SelectListItem>();
+            await _elevAdminModelFactory.PrepareElevCorporationAsync(searchModel.AvailableCorporations, true, allText);
+            searchModel.AvailableStores = new List<SelectListItem>();
+            await _baseAdminModelFactory.PrepareStoresAsync(searchModel.AvailableStores);
+            searchModel.SetGridPageSize();
+
             return searchModel;
         }
 
         public virtual async Task<ElevArtContractValueListModel> PrepareElevArtContractValueListModelAsync(ElevArtContractValueSearchModel searchModel)
         {
-            var elevArtContractValues = await _elevArtContractValueService.GetAllAsync();
+            var elevArtContractValues = await _elevArtContractValueService.GetAllElevArtContractValuesAsync(pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
             //prepare grid model
             var model = await new ElevArtContractValueListModel().PrepareToGridAsync(searchModel, elevArtContractValues, () =>
@@ -215,7 +217,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         /// </summary>
         public virtual async Task<ElevArtContractValueDetailListModel> PrepareElevArtContractValueDetailListModelAsync(ElevArtContractValueDetailSearchModel searchModel, elev_art_contract_value elevArtContractValue)
         {
-            var elevArtContractValueDetails = (await _elevArtContractValueDetailService.GetAllByArtContractValueHId(elevArtContractValue.Id)).ToPagedList(searchModel);
+            var elevArtContractValueDetails = (await _elevArtContractValueDetailService.GetElevArtContractValueDetailsByElevArtContractValueIdAsync(elevArtContractValue.Id)).ToPagedList(searchModel);
 
             //prepare grid model
             var model = await new ElevArtContractValueDetailListModel().PrepareToGridAsync(searchModel, elevArtContractValueDetails, () =>
@@ -231,84 +233,23 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             return model;
         }
         /// <summary>
-        /// Expands each detail line into one row per calendar month between its min and max dates.
-        /// The rows are built in memory and never saved, so every generated row has Id 0.
+        /// Lists the instalments of all contract values by the search filters (due date range, customer,
+        /// store, text, stage, corporation, paid or not), latest due date first.
         /// </summary>
         public virtual async Task<ElevArtContractValueDetailListModel> PrepareElevArtContractValueDetailPaymentsListModelAsync(ElevArtContractValueDetailSearchModel searchModel)
         {
-            var elevContractValueDetails = await _elevArtContractValueDetailService.GetAllAsync(filterEntity: e => e.ArtContractValueId == searchModel.ArtContractValueId);
-
-            // The service locator is used because no date-time helper is injected into this
-            // factory.
-            var _dateTimeHelper = EngineContext.Current.Resolve<IDateTimeHelper>();
-            var timeZone = await _dateTimeHelper.GetCurrentTimeZoneAsync();
-
-            // One short id per call, shared by every generated row. Dashes and underscores become
-            // digits, and the row number is appended, giving ids like "<id>-1", "<id>-2".
-            string suShortId = ShortId.Generate(useNumbers: true, useSpecial: false).Replace("-", "0").Replace("_", "1");
-
-            List<elev_art_contract_value_detail> newList = new List<elev_art_contract_value_detail>();
-            foreach(var row in elevContractValueDetails)
-            {
-                // The casts throw if either date is null, so every line in this set must have both
-                // a min and a max date.
-                DateTime fromDate = TimeZoneInfo.ConvertTimeFromUtc((DateTime)row.HValueMinDate, timeZone);
-                DateTime toDate = TimeZoneInfo.ConvertTimeFromUtc((DateTime)row.HValueMaxDate, timeZone);
-                // Counts calendar-month steps and ignores the day. From 15 Jan to 10 Apr gives 3,
-                // and dates in the same month give 0, so that line produces no rows. Abs keeps the
-                // count positive when the dates are reversed.
-                int iMonths = Math.Abs((fromDate.Month - toDate.Month) + 12 * (fromDate.Year - toDate.Year));                
-                DateTime newFromDate = fromDate;
-
-                for(int i=0; i< iMonths; i++)
-                {
-                    // Each period starts one month after the previous boundary and ends the day
-                    // before the next month. From 15 Jan the first row is 15 Feb to 14 Mar.
-                    DateTime fromDateToAdd = newFromDate.AddMonths(1);
-                    DateTime toDateToAdd = newFromDate.AddMonths(1).AddDays(-1);
-
-
-                    // Each generated row copies the source amount HValue unchanged. The amount is
-                    // repeated on every month, not divided across them.
-                    newList.Add(new elev_art_contract_value_detail()
-                    {
-                        ArtContractValueId = row.ArtContractValueId,
-                        UnitId = row.UnitId,
-                        HValueDate = row.HValueDate,
-                        HApplayDate = row.HApplayDate,
-                        HTypeDescription = suShortId + "-" +(i+1),
-                        HDescription = row.HDescription + "  " + fromDate.ToString("MMM", System.Globalization.CultureInfo.GetCultureInfo("en-US")) + " <br/> " + fromDateToAdd.ToString("dd-MM-yyyy") + "  <-> "  + toDateToAdd.ToString("dd-MM-yyyy"),
-                        HValue = row.HValue,
-                        HValueMinDate = row.HValueMinDate,
-                        HValueMaxDate = row.HValueMaxDate,
-                        HValueMin = row.HValueMin,
-                        HValueMax = row.HValueMax,
-                        HValueUnit = row.HValueUnit,                        
-                        DataModifiedDate = row.DataModifiedDate,
-                        DataModifiedUserId = row.DataModifiedUserId,
-                        DataStatus = row.DataStatus,
-                    });
-
-
-                    // The next period starts at this period's end date. From the second row on,
-                    // each start date falls one day before the previous period's end.
-                    newFromDate = toDateToAdd;
-                }
-            }
-            // The new list keeps the source list's page index and size. PagedList applies them
-            // again to the expanded rows, so the expanded rows are paged by the same settings.
-            PagedList<elev_art_contract_value_detail> newElevContarctValueDetails = new PagedList<elev_art_contract_value_detail>(newList, elevContractValueDetails.PageIndex, elevContractValueDetails.PageSize);
-
+            var elevContractValueDetails = await _elevArtContractValueDetailService.GetAllElevArtContractValueDetailAsync(searchModel.CreatedOnFrom, searchModel.CreatedOnTo,
+                searchModel.SearchCustomerId, searchModel.SearchStoreId, searchModel.SearchText, searchModel.SearchStageId, searchModel.SearchCorporationId,
+                searchModel.Page - 1, searchModel.PageSize, searchModel.SearchPaidOrNotId == 0 ? null : searchModel.SearchPaidOrNotId == 1);
 
             //prepare grid model
-            var model = await new ElevArtContractValueDetailListModel().PrepareToGridAsync(searchModel, newElevContarctValueDetails, () =>
+            var model = await new ElevArtContractValueDetailListModel().PrepareToGridAsync(searchModel, elevContractValueDetails, () =>
             {
                 //fill in model values from the entity
-                return newElevContarctValueDetails.SelectAwait(async elevArtContractValueDetail =>
+                return elevContractValueDetails.SelectAwait(async elevArtContractValueDetail =>
                 {
-                    // The parent is fetched per row even though every row here shares the searched
-                    // ArtContractValueId.
-                    var contractValue = await _elevArtContractValueService.GetById(elevArtContractValueDetail.ArtContractValueId);
+                    // The parent is fetched per row, as the rows belong to different contract values.
+                    var contractValue = await _elevArtContractValueService.GetElevArtContractValueByIdAsync(elevArtContractValueDetail.ElevArtContractValueId);
                     return await PrepareElevArtContractValueDetailModelAsync(null, contractValue, elevArtContractValueDetail);
                 });
 

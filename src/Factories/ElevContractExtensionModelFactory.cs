@@ -3,11 +3,42 @@ using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Localization;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Framework.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories;
 
 public partial class ElevContractExtensionModelFactory : IElevContractExtensionModelFactory
 {
+    #region Fields
+
+    private readonly IElevAdminModelFactory _elevAdminModelFactory;
+    private readonly IElevContractExtensionService _elevContractExtensionService;
+    private readonly IElevContractService _elevContractService;
+    private readonly ILocalizationService _localizationService;
+    private readonly ILocalizedModelFactory _localizedModelFactory;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevContractExtensionModelFactory(IElevAdminModelFactory elevAdminModelFactory,
+        IElevContractExtensionService elevContractExtensionService,
+        IElevContractService elevContractService,
+        ILocalizationService localizationService,
+        ILocalizedModelFactory localizedModelFactory)
+    {
+        _elevAdminModelFactory = elevAdminModelFactory;
+        _elevContractExtensionService = elevContractExtensionService;
+        _elevContractService = elevContractService;
+        _localizationService = localizationService;
+        _localizedModelFactory = localizedModelFactory;
+    }
+
+    #endregion
+
     #region Methods
 
     /// <summary>
@@ -33,12 +64,10 @@ public partial class ElevContractExtensionModelFactory : IElevContractExtensionM
         ArgumentNullException.ThrowIfNull(searchModel);
 
         // Page is converted from the grid's 1-based number to the service's 0-based index, so page
-        // 1 becomes 0. The list is also filtered by store.
-        IPagedList<elev_contract_extension> elevContractExtensiones = await _elevContractExtensionService.SearchElevContractExtensionsAsync(
-             active: searchModel.SearchActive,
-            storeId: searchModel.SearchStoreId,
-            id: searchModel.Id,
-            page: searchModel.Page - 1,
+        // 1 becomes 0. The list is filtered by the searched title text.
+        IPagedList<elev_contract_extension> elevContractExtensiones = await _elevContractExtensionService.GetAllElevContractExtensionsAsync(
+            searchText: searchModel.SearchTitle,
+            pageIndex: searchModel.Page - 1,
             pageSize: searchModel.PageSize);
 
         var model = await new ElevContractExtensionListModel().PrepareToGridAsync(searchModel, elevContractExtensiones, () =>
@@ -51,7 +80,7 @@ public partial class ElevContractExtensionModelFactory : IElevContractExtensionM
                 var elevContractExtensionModel = elevContractExtension.ToModel<ElevContractExtensionModel>();
 
                 //fill in additional values (not existing in the entity)
-                elevContractExtensionModel.contract_name = (await _elevContractService.GetByIdAsync(elevContractExtension.contract_id))?.name;
+                elevContractExtensionModel.ContractName = (await _elevContractService.GetElevContractByIdAsync(elevContractExtension.ContractId))?.Title;
 
                 return elevContractExtensionModel;
             });
@@ -69,7 +98,6 @@ public partial class ElevContractExtensionModelFactory : IElevContractExtensionM
     /// <returns>elevContractExtension model</returns>
     public virtual async Task<ElevContractExtensionModel> PrepareElevContractExtensionModelAsync(ElevContractExtensionModel model, elev_contract_extension elevContractExtension, bool excludeProperties = false)
     {
-        ArgumentNullException.ThrowIfNull(elevContractExtension);
         // A posted model is kept so a failed save redisplays the user's input; otherwise the model
         // is built from the entity.
         model ??= elevContractExtension.ToModel<ElevContractExtensionModel>();
@@ -77,12 +105,15 @@ public partial class ElevContractExtensionModelFactory : IElevContractExtensionM
         //define localized model configuration action
         Func<ElevContractExtensionLocalizedModel, int, Task> localizedModelConfiguration = async (locale, languageId) =>
         {
-            //fill in model values from the entity
-            locale.custom_string = await _localizationService.GetLocalizedAsync(elevContractExtension, entity => entity.custom_string, languageId, false, false);
+            //fill in model values from the entity (a new extension has none)
+            if (elevContractExtension == null)
+                return;
+            locale.Title = await _localizationService.GetLocalizedAsync(elevContractExtension, entity => entity.Title, languageId, false, false);
+            locale.Greeting = await _localizationService.GetLocalizedAsync(elevContractExtension, entity => entity.Greeting, languageId, false, false);
+            locale.Opening = await _localizationService.GetLocalizedAsync(elevContractExtension, entity => entity.Opening, languageId, false, false);
+            locale.Footer = await _localizationService.GetLocalizedAsync(elevContractExtension, entity => entity.Footer, languageId, false, false);
         };
 
-        // This runs whether or not excludeProperties is set, so language data is always filled.
-        ElevAdminModelFactory.PrepareLanguage(model, elevContractExtension);
         //set localized models
         if (!excludeProperties)
         {
@@ -90,15 +121,37 @@ public partial class ElevContractExtensionModelFactory : IElevContractExtensionM
         }
 
         //prepare available elev_contract
-        await _elevAdminModelFactory.PrepareContractAsync(model.available_contract, model.contract_id);
-
-        // The status list is filled with no preselected value.
-        await _elevAdminModelFactory.PrepareStatusAsync(model.status_list, null);
+        await _elevAdminModelFactory.PrepareElevContractAsync(model.AvailableElevContracts = new List<SelectListItem>());
 
         return model;
     }
 
+    /// <summary>
+    /// Inserts the contract extension the model holds
+    /// </summary>
+    /// <param name="model">elevContractExtension model</param>
+    /// <returns>The inserted elevContractExtension</returns>
+    public virtual async Task<elev_contract_extension> InsertElevContractExtensionModelAsync(ElevContractExtensionModel model)
+    {
+        var elevContractExtension = model.ToEntity<elev_contract_extension>();
+        await _elevContractExtensionService.InsertElevContractExtensionAsync(elevContractExtension);
 
+        return elevContractExtension;
+    }
+
+    /// <summary>
+    /// Updates the contract extension with the values the model holds
+    /// </summary>
+    /// <param name="elevContractExtension">elevContractExtension</param>
+    /// <param name="model">elevContractExtension model</param>
+    /// <returns>The updated elevContractExtension</returns>
+    public virtual async Task<elev_contract_extension> UpdateElevContractExtensionModelAsync(elev_contract_extension elevContractExtension, ElevContractExtensionModel model)
+    {
+        elevContractExtension = model.ToEntity(elevContractExtension);
+        await _elevContractExtensionService.UpdateElevContractExtensionAsync(elevContractExtension);
+
+        return elevContractExtension;
+    }
 
 
     #endregion

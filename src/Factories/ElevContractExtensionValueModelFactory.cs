@@ -7,6 +7,9 @@ using Nop.Services.Localization;
 using Nop.Services.Media;
 using Nop.Web.Framework.Extensions;
 using Nop.Web.Framework.Models.Extensions;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Framework.Factories;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -21,7 +24,33 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevContractExtensionValueModelFactory : IElevContractExtensionValueModelFactory
     {
-        
+        #region Fields
+
+        private readonly IElevAdminModelFactory _elevAdminModelFactory;
+        private readonly IElevContractExtensionValueInstallmentsService _elevContractExtensionValueInstallmentsService;
+        private readonly IElevContractExtensionValueService _elevContractExtensionValueService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevContractExtensionValueModelFactory(IElevAdminModelFactory elevAdminModelFactory,
+            IElevContractExtensionValueInstallmentsService elevContractExtensionValueInstallmentsService,
+            IElevContractExtensionValueService elevContractExtensionValueService,
+            ILocalizationService localizationService,
+            ILocalizedModelFactory localizedModelFactory)
+        {
+            _elevAdminModelFactory = elevAdminModelFactory;
+            _elevContractExtensionValueInstallmentsService = elevContractExtensionValueInstallmentsService;
+            _elevContractExtensionValueService = elevContractExtensionValueService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>
@@ -35,10 +64,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             elev_contractextension_value elevContractExtensionValue)
         {
             //prepare search model
-            searchModel.Sum = elevContractExtensionValue.Sum;
-            // Only the sum and the number are copied; the installment grid reads these two values
-            // from the search model to head the plan of this extension value.
-            searchModel.ExtensionValueNumber = elevContractExtensionValue.ExtensionValueNumber;
+            // Only the value's id is copied; the installment grid lists the installments of that
+            // extension value.
+            searchModel.ElevContractExtensionValueId = elevContractExtensionValue.Id;
 
             //prepare page parameters
             searchModel.SetGridPageSize();
@@ -71,9 +99,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         public virtual async Task<ElevContractExtensionValueListModel> PrepareElevContractExtensionValueListModelAsync(ElevContractExtensionValueSearchModel searchModel)
         {
             //get contractext values
-            var elevContractExtensionValues = await _elevContractExtensionValueService.SearchContractExtensionValuesAsync(
-                keywords: searchModel.SearchKeywords,
-                showHidden: true,
+            var elevContractExtensionValues = await _elevContractExtensionValueService.GetAllElevContractExtensionValuesAsync(
+                searchText: searchModel.SearchTitle,
                 pageIndex: searchModel.Page - 1,
                 pageSize: searchModel.PageSize);
 
@@ -84,8 +111,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 // asks for them, and only for the current page.
                 return elevContractExtensionValues.Select(contractext =>
                 {
-                    // Dates are not converted to user time here, unlike the edit form, so list
-                    // rows show the stored values.
                     return contractext.ToModel<ElevContractExtensionValueModel>();
                 });
             });
@@ -113,80 +138,44 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     // The entity is mapped only when no model is given; a model posted back from a
                     // failed save keeps what the user typed.
                     model = elevContractExtensionValue.ToModel<ElevContractExtensionValueModel>();
-                    // Stored values are UTC; the form shows them in the user's time zone, so a
-                    // save path has to convert them back before storing.
-                    model.ExtensionValueStartDateUtc = await _dateTimeHelper.ConvertToUserTimeAsync(elevContractExtensionValue.ExtensionValueStartDateUtc, DateTimeKind.Utc);
-                    model.ExtensionValueEndtDateUtc = await _dateTimeHelper.ConvertToUserTimeAsync(elevContractExtensionValue.ExtensionValueEndtDateUtc, DateTimeKind.Utc);
-                    model.ContractNumber = elevContractExtensionValue.ContractNumber;
-
-                    model.ExtensionValueSum = elevContractExtensionValue.ExtensionValueSum;
-                    model.Tax = elevContractExtensionValue.Tax;
-                    model.ExtensioProductName = elevContractExtensionValue.ExtensioProductName;
-                    model.ExtensioProductSpecifications = elevContractExtensionValue.ExtensioProductSpecifications;
-                    model.RegistrationNumber = elevContractExtensionValue.RegistrationNumber;
-
-                    // The nested installment search model gets its sum, number and page size only
-                    // on this first-load path.
-                    PrepareElevContractExtensionValueInstallmentsSearchModel(model.ElevContractExtensionValueInstallmentsSearchModel, elevContractExtensionValue);
-
-
-                    model.IdTotalPageElement = elevContractExtensionValue.IdTotalPageElement;
                 }
 
-                // The latest lookup runs even when a posted model is passed in, so isLatest always
-                // reflects the stored state, not the posted one.
-                var latestElevContractExtensionValue = await _elevContractExtensionValueService.GetLatestExstensionValueByContractValueLinkIdAsync(elevContractExtensionValue.Id);
-                model.isLatest = false;
-                // A null result gives a null Id, which never equals an existing Id, so isLatest
-                // stays false when no latest value is found.
-                if (latestElevContractExtensionValue?.Id == elevContractExtensionValue.Id)
-                {
-                    model.isLatest = true;
-                }
+                // The nested installment search model gets the value's id and the page size, also
+                // when a posted model is redisplayed.
+                model.ElevContractExtensionValueInstallmentsSearchModel = PrepareElevContractExtensionValueInstallmentsSearchModel(new ElevContractExtensionValueInstallmentsSearchModel(), elevContractExtensionValue);
             }
-
-            // This runs for both new and existing values; for a new value with no latest match it
-            // copies whatever ContractNumber the model already has.
-            model.NumberContractEl = model.ContractNumber;
 
             //set default values for the new model
             if (elevContractExtensionValue == null)
             {
 
-                // With no arguments this uses the service's default paging and filters, so only
-                // the rows in that first page are searched for the latest match.
-                var elevContractExtensionValueLatest = await _elevContractExtensionValueService.SearchContractExtensionValuesAsync();
-                // A new value is pre-filled from the value of the same extension that is flagged
-                // latest, so the next entry carries over its contract data.
-                var isElevContractExtensionValueLatest = elevContractExtensionValueLatest.FirstOrDefault(c => c.ElevContractExtensionId == model.ContractExtensionId && c.isLatest == true);
+                // With no arguments this uses the service's default paging and filters; the values
+                // come newest first, so the first match is the latest value of the extension.
+                var elevContractExtensionValueLatest = await _elevContractExtensionValueService.GetAllElevContractExtensionValuesAsync();
+                // A new value is pre-filled from the latest value of the same extension, so the
+                // next entry carries over its tax.
+                var isElevContractExtensionValueLatest = elevContractExtensionValueLatest.FirstOrDefault(c => c.ContractExtensionId == model.ContractExtensionId);
 
                 if (isElevContractExtensionValueLatest != null)
                 {
-                    // Dates are seeded with the current UTC time and, unlike the edit path, are
-                    // not converted to user time.
-                    model.ExtensionValueEndtDateUtc = DateTime.UtcNow;
-                    model.ExtensionValueStartDateUtc = DateTime.UtcNow;
-                    // NumberContractEl is set again here because the earlier copy ran before
-                    // ContractNumber was filled from the latest value.
-                    model.NumberContractEl = model.ContractNumber = isElevContractExtensionValueLatest.ContractNumber;
-                    model.Tax = isElevContractExtensionValueLatest.Tax;
-                    model.ExtensioProductName = isElevContractExtensionValueLatest.ExtensioProductName;
-                    model.ExtensioProductSpecifications = isElevContractExtensionValueLatest.ExtensioProductSpecifications;
-                    model.RegistrationNumber = isElevContractExtensionValueLatest.RegistrationNumber;
-                    model.IdTotalPageElement = isElevContractExtensionValueLatest.IdTotalPageElement;
-                }
-                else
-                {
-                    // Without a latest value only the dates are seeded; every other field keeps
-                    // the model's defaults.
-                    model.ExtensionValueEndtDateUtc = DateTime.UtcNow;
-                    model.ExtensionValueStartDateUtc = DateTime.UtcNow;
+                    model.Tax = isElevContractExtensionValueLatest.Tax ?? 0;
                 }
             }
 
             //prepare localized models
             if (!excludeProperties)
-                model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevContractExtensionValueLocalizedModel>();
+                model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevContractExtensionValueLocalizedModel>(async (locale, languageId) =>
+                {
+                    if (elevContractExtensionValue == null)
+                        return;
+                    locale.Name = await _localizationService.GetLocalizedAsync(elevContractExtensionValue, entity => entity.Name, languageId, false, false);
+                    locale.Description = await _localizationService.GetLocalizedAsync(elevContractExtensionValue, entity => entity.Description, languageId, false, false);
+                    locale.WrittenPrice = await _localizationService.GetLocalizedAsync(elevContractExtensionValue, entity => entity.WrittenPrice, languageId, false, false);
+                });
+
+            //prepare available contract extensions and corporations
+            await _elevAdminModelFactory.PrepareElevContractExtensionAsync(model.AvailableElevContractExtensions = new List<SelectListItem>());
+            await _elevAdminModelFactory.PrepareElevCorporationAsync(model.AvailableCorporations = new List<SelectListItem>());
 
             // When both the entity and the model are null, the dereference of model above throws
             // before this is reached.
@@ -208,7 +197,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
             // All installments of the value are fetched and then paged in memory by the page and
             // page size in the search model.
-            var elevContractExtensionValueInstallmentss = (await _elevContractExtensionValueInstallmentsService.GetContractExtensionValueInstallmentsByContractExtensionValueIdAsync(elevContractExtensionValue.Id)).ToPagedList(searchModel);
+            var elevContractExtensionValueInstallmentss = (await _elevContractExtensionValueInstallmentsService.GetElevContractExtensionValueInstallmentssByElevContractExtensionValueIdAsync(elevContractExtensionValue.Id)).ToPagedList(searchModel);
 
             //prepare grid model
             var model = new ElevContractExtensionValueInstallmentsListModel().PrepareToGrid(searchModel, elevContractExtensionValueInstallmentss, () =>
@@ -235,7 +224,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             elev_contractextension_value elevContractExtensionValue, elev_contractextension_value_installments elevContractExtensionValueInstallments, bool excludeProperties = false)
         {
             // With a null installment the model is used as passed in; a null model then fails at
-            // the nested search model below.
+            // the link to the value below.
             if (elevContractExtensionValueInstallments != null)
             {
                 //fill in model values from the entity
@@ -244,20 +233,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     // As with the value form, a posted model is kept and only a first load maps
                     // from the entity.
                     model = elevContractExtensionValueInstallments.ToModel<ElevContractExtensionValueInstallmentsModel>();
-                    // The interval runs from one to two months after the server's local now, not
-                    // the user's time, in the server culture's short date format, e.g. "5/3/2024 -
-                    // 6/3/2024" for a now of 4/3/2024.
-                    model.TimeInterval = DateTime.Now.AddMonths(1).ToShortDateString() + " " + "-" + " " + DateTime.Now.AddMonths(2).ToShortDateString();
-
                 }
             }
 
-            //prepare nested search model
-            PrepareElevContractExtensionValueInstallmentsSearchModel(model.ElevContractExtensionValueInstallmentsSearchModel, elevContractExtensionValue);
+            //link the installment to its value
+            model.ElevContractExtensionValueId = elevContractExtensionValue.Id;
 
             //prepare localized models
             if (!excludeProperties)
-                model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevContractExtensionValueInstallmentsLocalizedModel>();
+                model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevContractExtensionValueInstallmentsLocalizedModel>(async (locale, languageId) =>
+                {
+                    if (elevContractExtensionValueInstallments == null)
+                        return;
+                    locale.Name = await _localizationService.GetLocalizedAsync(elevContractExtensionValueInstallments, entity => entity.Name, languageId, false, false);
+                    locale.PaymentCondition = await _localizationService.GetLocalizedAsync(elevContractExtensionValueInstallments, entity => entity.PaymentCondition, languageId, false, false);
+                });
 
             return model;
         }

@@ -30,5 +30,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         /// <param name="address">elevContractExtension</param>
         /// <returns>elevContractExtension model</returns>
         Task<ElevContractExtensionModel> PrepareElevContractExtensionModelAsync(ElevContractExtensionModel model, elev_contract_extension address, bool excludeProperties = false);
+
+        /// <summary>
+        /// Inserts the contract extension the model holds
+        /// </summary>
+        Task<elev_contract_extension> InsertElevContractExtensionModelAsync(ElevContractExtensionModel model);
+
+        /// <summary>
+        /// Updates the contract extension with the values the model holds
+        /// </summary>
+        Task<elev_contract_extension> UpdateElevContractExtensionModelAsync(elev_contract_extension elevContractExtension, ElevContractExtensionModel model);
     }
 }

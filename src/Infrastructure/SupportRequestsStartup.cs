@@ -94,6 +94,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
 
             services.AddScoped<IElevAdminModelFactory, ElevAdminModelFactory>();
             services.AddScoped<IElevBankModelFactory, ElevBankModelFactory>();
+            // I9: contract values and instalments, contract extensions and their values
+            services.AddScoped<IElevArtContractValueModelFactory, ElevArtContractValueModelFactory>();
+            services.AddScoped<IElevContractExtensionModelFactory, ElevContractExtensionModelFactory>();
+            services.AddScoped<IElevContractExtensionValueModelFactory, ElevContractExtensionValueModelFactory>();
         }
 
         /// <summary>

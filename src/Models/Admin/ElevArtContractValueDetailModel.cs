@@ -12,6 +12,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin;
 /// </summary>
 public record ElevArtContractValueDetailModel : BaseNopEntityModel, ILocalizedModel<ElevArtContractValueDetailLocalizedModel>
 {
+    #region Ctor
+
+    public ElevArtContractValueDetailModel()
+    {
+        // Starts empty, so a post without locale entries saves none.
+        Locales = new List<ElevArtContractValueDetailLocalizedModel>();
+    }
+
+    #endregion
+
     #region Properties
 
     /// <summary>

@@ -13,10 +13,12 @@ public record ElevArtContractValueModel : BaseNopEntityModel, ILocalizedModel<El
     #region Ctor
 
     /// <summary>
-    /// Lists and child models are not created here, so they stay null until filled in.
+    /// Locales start empty (a post without locale entries saves none); the other lists and child
+    /// models are not created here, so they stay null until filled in.
     /// </summary>
     public ElevArtContractValueModel()
     {
+        Locales = new List<ElevArtContractValueLocalizedModel>();
     }
     #endregion
     #region Properties

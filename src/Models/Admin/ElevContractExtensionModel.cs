@@ -13,6 +13,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
 	/// </summary>
 	public record ElevContractExtensionModel : BaseNopEntityModel, ILocalizedModel<ElevContractExtensionLocalizedModel>
     {
+		#region Ctor
+
+		public ElevContractExtensionModel()
+		{
+			// Starts empty, so a post without locale entries saves none.
+			Locales = new List<ElevContractExtensionLocalizedModel>();
+		}
+
+		#endregion
+
 		#region Properties
 
 		/// <summary>

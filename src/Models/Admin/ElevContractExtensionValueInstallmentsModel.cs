@@ -10,6 +10,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
 	/// </summary>
 	public record ElevContractExtensionValueInstallmentsModel : BaseNopEntityModel, ILocalizedModel<ElevContractExtensionValueInstallmentsLocalizedModel>
     {
+		#region Ctor
+
+		public ElevContractExtensionValueInstallmentsModel()
+		{
+			// Starts empty, so a post without locale entries saves none.
+			Locales = new List<ElevContractExtensionValueInstallmentsLocalizedModel>();
+		}
+
+		#endregion
+
 		#region Properties
 
 		[NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Name")]
