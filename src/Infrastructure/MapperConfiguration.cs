@@ -107,6 +107,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
             CreateMap<ElevArtGeneralConditionDetailModel, elev_art_general_condition_detail>();
             CreateMap<elev_art_contract_copy, ElevArtContractCopyModel>();
             CreateMap<ElevArtContractCopyModel, elev_art_contract_copy>();
+            // I9: contract values and instalments, contract extensions and their values
+            CreateMap<elev_art_contract_value, ElevArtContractValueModel>();
+            CreateMap<ElevArtContractValueModel, elev_art_contract_value>();
+            CreateMap<elev_art_contract_value_detail, ElevArtContractValueDetailModel>();
+            CreateMap<ElevArtContractValueDetailModel, elev_art_contract_value_detail>();
+            CreateMap<elev_contract_extension, ElevContractExtensionModel>();
+            CreateMap<ElevContractExtensionModel, elev_contract_extension>();
+            CreateMap<elev_contractextension_value, ElevContractExtensionValueModel>();
+            CreateMap<ElevContractExtensionValueModel, elev_contractextension_value>();
+            CreateMap<elev_contractextension_value_installments, ElevContractExtensionValueInstallmentsModel>();
+            CreateMap<ElevContractExtensionValueInstallmentsModel, elev_contractextension_value_installments>();
         }
 
         #endregion

@@ -139,6 +139,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
             services.AddScoped<IElevArtPurposeOfContractModelFactory, ElevArtPurposeOfContractModelFactory>();
             services.AddScoped<IElevArtSupplyModelFactory, ElevArtSupplyModelFactory>();
             services.AddScoped<IElevArtWarrentyModelFactory, ElevArtWarrentyModelFactory>();
+            // I9: contract values and instalments, contract extensions and their values
+            services.AddScoped<IElevArtContractValueModelFactory, ElevArtContractValueModelFactory>();
+            services.AddScoped<IElevContractExtensionModelFactory, ElevContractExtensionModelFactory>();
+            services.AddScoped<IElevContractExtensionValueModelFactory, ElevContractExtensionValueModelFactory>();
         }
 
         /// <summary>
