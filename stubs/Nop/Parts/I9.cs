@@ -13,15 +13,6 @@ namespace Nop.Services.Security
     }
 }
 
-namespace Nop.Web.Framework.Mvc
-{
-    /// <summary>A JSON answer of null (what a grid's row delete waits for).</summary>
-    public partial class NullJsonResult : JsonResult
-    {
-        public NullJsonResult() : base(null) { }
-    }
-}
-
 namespace Nop.Services.Media
 {
     public partial interface IPictureService
