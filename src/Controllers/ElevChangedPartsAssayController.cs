@@ -26,6 +26,45 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers;
 
 public partial class ElevChangedPartsAssayController : BaseAdminController
 {
+    #region Fields
+
+    private readonly ICustomerActivityService _customerActivityService;
+    private readonly IElevChangedPartsAssayDetailService _elevChangedPartsAssayDetailService;
+    private readonly IElevChangedPartsAssayModelFactory _elevChangedPartsAssayModelFactory;
+    private readonly IElevChangedPartsAssayService _elevChangedPartsAssayService;
+    private readonly ILocalizationService _localizationService;
+    private readonly ILocalizedEntityService _localizedEntityService;
+    private readonly INotificationService _notificationService;
+    private readonly IPermissionService _permissionService;
+    private readonly IProductService _productService;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevChangedPartsAssayController(ICustomerActivityService customerActivityService,
+                                           IElevChangedPartsAssayDetailService elevChangedPartsAssayDetailService,
+                                           IElevChangedPartsAssayModelFactory elevChangedPartsAssayModelFactory,
+                                           IElevChangedPartsAssayService elevChangedPartsAssayService,
+                                           ILocalizationService localizationService,
+                                           ILocalizedEntityService localizedEntityService,
+                                           INotificationService notificationService,
+                                           IPermissionService permissionService,
+                                           IProductService productService)
+    {
+        _customerActivityService = customerActivityService;
+        _elevChangedPartsAssayDetailService = elevChangedPartsAssayDetailService;
+        _elevChangedPartsAssayModelFactory = elevChangedPartsAssayModelFactory;
+        _elevChangedPartsAssayService = elevChangedPartsAssayService;
+        _localizationService = localizationService;
+        _localizedEntityService = localizedEntityService;
+        _notificationService = notificationService;
+        _permissionService = permissionService;
+        _productService = productService;
+    }
+
+    #endregion
+
 	/// <summary>
 	/// This copies every posted translation of the name onto the entity's localized values.
 	/// </summary>
@@ -35,24 +74,24 @@ public partial class ElevChangedPartsAssayController : BaseAdminController
 		{
 			// One localized name is written per language in the posted model. A language missing
 			// from model.Locales keeps whatever value it had before.
-			await _localizedEntityService.SaveLocalizedValueAsync(elevChangedPartsAssay, (elev_changed_parts_assay x) => x.name, localized.name, localized.LanguageId);
+			await _localizedEntityService.SaveLocalizedValueAsync(elevChangedPartsAssay, (elev_changed_parts_assay x) => x.Title, localized.Title, localized.LanguageId);
 		}
 	}
 
 	public virtual async Task<IActionResult> List()
 	{
-		if (!(await _permissionService.AuthorizeAsync("ManageElevChangedPartsAssay")))
+		if (!(await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance)))
 		{
 			return AccessDeniedView();
 		}
 		var model = await _elevChangedPartsAssayModelFactory.PrepareElevChangedPartsAssaySearchModelAsync(new ElevChangedPartsAssaySearchModel());
-		return View(model);
+		return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevChangedPartsAssay/List.cshtml", model);
 	}
 
 	[HttpPost]
 	public virtual async Task<IActionResult> ElevChangedPartsAssayList(ElevChangedPartsAssaySearchModel searchModel)
 	{
-		if (!(await _permissionService.AuthorizeAsync("ManageElevChangedPartsAssay")))
+		if (!(await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance)))
 		{
 			// Grid requests are answered with DataTables-shaped JSON, because an HTML
 			// access-denied page would break the grid.
@@ -64,19 +103,19 @@ public partial class ElevChangedPartsAssayController : BaseAdminController
 
 	public virtual async Task<IActionResult> Create()
 	{
-		if (!(await _permissionService.AuthorizeAsync("ManageElevChangedPartsAssay")))
+		if (!(await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance)))
 		{
 			return AccessDeniedView();
 		}
 		var model = await _elevChangedPartsAssayModelFactory.PrepareElevChangedPartsAssayModelAsync(new ElevChangedPartsAssayModel(), null);
-		return View(model);
+		return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevChangedPartsAssay/Create.cshtml", model);
 	}
 
 	[HttpPost]
 	[ParameterBasedOnFormName("save-continue", "continueEditing")]
 	public virtual async Task<IActionResult> Create(ElevChangedPartsAssayModel model, bool continueEditing)
 	{
-		if (!(await _permissionService.AuthorizeAsync("ManageElevChangedPartsAssay")))
+		if (!(await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance)))
 		{
 			return AccessDeniedView();
 		}
@@ -100,12 +139,12 @@ public partial class ElevChangedPartsAssayController : BaseAdminController
 		// When validation fails, excludeProperties keeps the posted values and only refills lists
 		// and locales before the form is shown again.
 		model = await _elevChangedPartsAssayModelFactory.PrepareElevChangedPartsAssayModelAsync(model, null, excludeProperties: true);
-		return View(model);
+		return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevChangedPartsAssay/Create.cshtml", model);
 	}
 
 	public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
 	{
-		if (!(await _permissionService.AuthorizeAsync("ManageElevChangedPartsAssay")))
+		if (!(await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance)))
 		{
 			return AccessDeniedView();
 		}
@@ -117,7 +156,7 @@ public partial class ElevChangedPartsAssayController : BaseAdminController
 			return RedirectToAction("List");
 		}
 		var model = await _elevChangedPartsAssayModelFactory.PrepareElevChangedPartsAssayModelAsync(null, elevChangedPartsAssay);
-		return View(model);
+		return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevChangedPartsAssay/Edit.cshtml", model);
 	}
 
 	[HttpPost]
@@ -125,7 +164,7 @@ public partial class ElevChangedPartsAssayController : BaseAdminController
 	[ParameterBasedOnFormName("save-continue", "continueEditing")]
 	public virtual async Task<IActionResult> Edit(ElevChangedPartsAssayModel model, bool continueEditing)
 	{
-		if (!(await _permissionService.AuthorizeAsync("ManageElevChangedPartsAssay")))
+		if (!(await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance)))
 		{
 			return AccessDeniedView();
 		}
@@ -150,13 +189,13 @@ public partial class ElevChangedPartsAssayController : BaseAdminController
 			return RedirectToAction("Edit", new { id = elevChangedPartsAssay.Id });
 		}
 		model = await _elevChangedPartsAssayModelFactory.PrepareElevChangedPartsAssayModelAsync(model, elevChangedPartsAssay, excludeProperties: true);
-		return View(model);
+		return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevChangedPartsAssay/Edit.cshtml", model);
 	}
 
 	[HttpPost]
 	public virtual async Task<IActionResult> Delete(int id)
 	{
-		if (!(await _permissionService.AuthorizeAsync("ManageElevChangedPartsAssay")))
+		if (!(await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance)))
 		{
 			return AccessDeniedView();
 		}
@@ -173,7 +212,7 @@ public partial class ElevChangedPartsAssayController : BaseAdminController
 
 	public virtual async Task<IActionResult> ElevChangedPartsAssayDetailUpdate(ElevChangedPartsAssayDetailModel model)
 	{
-		if (!(await _permissionService.AuthorizeAsync("ManageElevChangedPartsAssay")))
+		if (!(await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance)))
 		{
 			return AccessDeniedView();
 		}
@@ -192,21 +231,21 @@ public partial class ElevChangedPartsAssayController : BaseAdminController
 
 	public virtual async Task<IActionResult> ProductAddPopup(int elevChangedPartsAssayId)
 	{
-		if (!(await _permissionService.AuthorizeAsync("ManageElevChangedPartsAssay")))
+		if (!(await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance)))
 		{
 			return AccessDeniedView();
 		}
 		var model = await _elevChangedPartsAssayModelFactory.PrepareAddProductToElevChangedPartsAssaySearchModelAsync(new AddProductToElevChangedPartsAssaySearchModel
 		{
-			elev_ChangedPartsAssayId = elevChangedPartsAssayId
+			ElevChangedPartsAssayId = elevChangedPartsAssayId
 		});
-		return View(model);
+		return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevChangedPartsAssay/ProductAddPopup.cshtml", model);
 	}
 
 	[HttpPost]
 	public virtual async Task<IActionResult> ProductAddPopupList(AddProductToElevChangedPartsAssaySearchModel searchModel)
 	{
-		if (!(await _permissionService.AuthorizeAsync("ManageElevChangedPartsAssay")))
+		if (!(await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance)))
 		{
 			return await AccessDeniedDataTablesJson();
 		}
@@ -218,42 +257,42 @@ public partial class ElevChangedPartsAssayController : BaseAdminController
 	[FormValueRequired(new string[] { "save" })]
 	public virtual async Task<IActionResult> ProductAddPopup(AddProductToElevChangedPartsAssayModel model)
 	{
-		if (!(await _permissionService.AuthorizeAsync("ManageElevChangedPartsAssay")))
+		if (!(await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance)))
 		{
 			return AccessDeniedView();
 		}
 		if (model.SelectedProductIds != null)
 		{
-			// Only products whose ParentGroupedProductId is non-zero, meaning products that belong
-			// to a grouped product, become part lines. Any other selected product is skipped
-			// without notice. The code does not check for existing lines, so selecting a product
-			// that is already listed adds another line for it.
-			foreach (var product in (await _productService.GetProductsByIdsAsync(model.SelectedProductIds.ToArray())).Where(p => !p.ParentGroupedProductId.Equals(0)))
+			// Only products that stand on their own (ParentGroupedProductId is zero) become part
+			// lines; a product that belongs to a grouped product is skipped without notice. The
+			// code does not check for existing lines, so selecting a product that is already
+			// listed adds another line for it.
+			foreach (var product in (await _productService.GetProductsByIdsAsync(model.SelectedProductIds.ToArray())).Where(p => p.ParentGroupedProductId.Equals(0)))
 			{
-				// Each new line starts with a quantity of one. The quantity is stored as the
-				// string "1", not a number, so later edits go through the same text field.
+				// Each new line starts with a quantity of one.
 				elev_changed_parts_assay_detail detail = new elev_changed_parts_assay_detail
 				{
-					elev_changed_parts_assay_id = model.elevChangedPartsAssayId,
-					part_id = product.Id,
-					quantity = "1"
+					ElevChangedPartsAssayId = model.ElevChangedPartsAssayId,
+					ProductId = product.Id,
+					Quantity = 1
 				};
 				await _elevChangedPartsAssayDetailService.InsertElevChangedPartsAssayDetailAsync(detail);
 			}
 		}
 		// The popup view is returned with an empty model rather than redirecting, so the page can
 		// close itself and refresh the parent grid.
-		return View(new AddProductToElevChangedPartsAssayModel());
+		ViewBag.RefreshPage = true;
+		return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevChangedPartsAssay/ProductAddPopup.cshtml", new AddProductToElevChangedPartsAssaySearchModel());
 	}
 
 	[HttpPost]
 	public virtual async Task<IActionResult> ElevChangedPartsAssayDetails(ElevChangedPartsAssayDetailSearchModel searchModel)
 	{
-		if (!(await _permissionService.AuthorizeAsync("ManageElevChangedPartsAssay")))
+		if (!(await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance)))
 		{
 			return await AccessDeniedDataTablesJson();
 		}
-		elev_changed_parts_assay elevChangedPartsAssay = await _elevChangedPartsAssayService.GetElevChangedPartsAssayByIdAsync(searchModel.elev_changed_parts_assay_id);
+		elev_changed_parts_assay elevChangedPartsAssay = await _elevChangedPartsAssayService.GetElevChangedPartsAssayByIdAsync(searchModel.ElevChangedPartsAssayId);
 		// A missing or deleted parent answers with the grid's access-denied JSON rather than an
 		// empty list, so the caller sees a refusal and not zero rows.
 		if (elevChangedPartsAssay == null || elevChangedPartsAssay.Deleted)
@@ -267,7 +306,7 @@ public partial class ElevChangedPartsAssayController : BaseAdminController
 	[HttpPost]
 	public virtual async Task<IActionResult> ElevChangedPartsAssayDetailDelete(int id)
 	{
-		if (!(await _permissionService.AuthorizeAsync("ManageElevChangedPartsAssay")))
+		if (!(await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance)))
 		{
 			return AccessDeniedView();
 		}

@@ -1,4 +1,3 @@
-using DevExpress.AspNetCore.Reporting.ReportDesigner;
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json.Serialization;
 using Nop.Core;
@@ -8,6 +7,7 @@ using Nop.Core.Domain.Localization;
 using Nop.Core.Domain.Messages;
 using Nop.Core.Domain.Security;
 using Nop.Data;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Services.Catalog;
@@ -29,22 +29,63 @@ using Nop.Web.Framework.Mvc.Filters;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Plugin.FenriNia.Eevator.Services;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevDismissalNoticeController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly IElevDismissalNoticeDetailService _elevDismissalNoticeDetailService;
+        private readonly IElevDismissalNoticeModelFactory _elevDismissalNoticeModelFactory;
+        private readonly IElevDismissalNoticeService _elevDismissalNoticeService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IProductService _productService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevDismissalNoticeController(ICustomerActivityService customerActivityService,
+                                             IElevDismissalNoticeDetailService elevDismissalNoticeDetailService,
+                                             IElevDismissalNoticeModelFactory elevDismissalNoticeModelFactory,
+                                             IElevDismissalNoticeService elevDismissalNoticeService,
+                                             ILocalizationService localizationService,
+                                             ILocalizedEntityService localizedEntityService,
+                                             INotificationService notificationService,
+                                             IPermissionService permissionService,
+                                             IProductService productService)
+        {
+            _customerActivityService = customerActivityService;
+            _elevDismissalNoticeDetailService = elevDismissalNoticeDetailService;
+            _elevDismissalNoticeModelFactory = elevDismissalNoticeModelFactory;
+            _elevDismissalNoticeService = elevDismissalNoticeService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _productService = productService;
+        }
+
+        #endregion
+
         #region Utilities
 
         /// <summary>
-        /// Saves the tracking number once per language entry in the model. An empty Locales
-        /// collection saves nothing.
+        /// Saves the title once per language entry in the model. An empty Locales collection
+        /// saves nothing.
         /// </summary>
         protected virtual async Task UpdateAttributeLocalesAsync(elev_dismissal_notice elevDismissalNotice, ElevDismissalNoticeModel model)
         {
             foreach (var localized in model.Locales)
             {
-                await _localizationService.SaveLocalizedValueAsync(elevDismissalNotice, elevDismissal => elevDismissal.TrackingNumber, localized.TrackingNumber, localized.LanguageId);
+                await _localizedEntityService.SaveLocalizedValueAsync(elevDismissalNotice, elevDismissal => elevDismissal.Title, localized.Title, localized.LanguageId);
             }
         }
         #endregion
@@ -65,7 +106,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _elevDismissalNoticeService.PrepareElevDismissalNoticeSearchModelAsync(new ElevDismissalNoticeSearchModel());
+            var model = await _elevDismissalNoticeModelFactory.PrepareElevDismissalNoticeSearchModelAsync(new ElevDismissalNoticeSearchModel());
 
             return View("~/Plugins/FenriNia.Eevator/Eevator/Views/List.cshtml", model);
         }
@@ -79,7 +120,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
-            var model = await _elevDismissalNoticeService.PrepareElevDismissalNoticeListModelAsync(searchModel);
+            var model = await _elevDismissalNoticeModelFactory.PrepareElevDismissalNoticeListModelAsync(searchModel);
 
             return Json(model);
         }
@@ -90,15 +131,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _elevDismissalNoticeService.PrepareElevDismissalNoticeModelAsync(new ElevDismissalNoticeModel(), null);
+            var model = await _elevDismissalNoticeModelFactory.PrepareElevDismissalNoticeModelAsync(new ElevDismissalNoticeModel(), null);
 
-            // Add current datetimestamp
-            model.CurAttendanceDate = DateTime.UtcNow;
-            // Each of these reads the clock separately. The date and time defaults therefore come
-            // from almost, but not exactly, the same instant.
-            model.CurAttendanceTime = DateTime.UtcNow;
-            model.CurExitDate = DateTime.UtcNow;
-            model.CurExitTime = DateTime.UtcNow;
             return View("~/Plugins/FenriNia.Eevator/Eevator/Views/Create.cshtml", model);
         }
 
@@ -115,18 +149,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             // On validation failure nothing is stored, and the form is rebuilt and shown again.
             if (ModelState.IsValid)
             {
-                model.CreatedDate = DateTime.UtcNow;
                 var elevDismissalNotice = model.ToEntity<elev_dismissal_notice>();
-                // The tracking number is set before the insert, so the stored row and the activity
-                // log entry below both carry it.
-                elevDismissalNotice.SetTrackingNumber();
                 await _elevDismissalNoticeService.InsertElevDismissalNoticeAsync(elevDismissalNotice);
                 // Localized values are saved after the insert, because they are keyed to the
                 // entity's Id, which the insert assigns.
                 await UpdateAttributeLocalesAsync(elevDismissalNotice, model);
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewDismissalNotice",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewDismissalNotice"), elevDismissalNotice.TrackingNumber), elevDismissalNotice);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewDismissalNotice"), elevDismissalNotice.DismissalNoticeNum), elevDismissalNotice);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Eevator.ElevDismissalNotice.Added"));
 
@@ -136,7 +166,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             }
 
             //prepare model
-            model = await _elevDismissalNoticeService.PrepareElevDismissalNoticeModelAsync(model, null, true);
+            model = await _elevDismissalNoticeModelFactory.PrepareElevDismissalNoticeModelAsync(model, null, true);
 
             //if we got this far, something failed, redisplay form
             return View("~/Plugins/FenriNia.Eevator/Eevator/Views/Create.cshtml", model);
@@ -154,15 +184,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return RedirectToAction("List");
 
             //prepare model
-            var model = await _elevDismissalNoticeService.PrepareElevDismissalNoticeModelAsync(null, elevDismissalNotice);
-
-            // Add current datetimestamp
-            model.CurAttendanceDate = DateTime.UtcNow;
-            // The current-time defaults are refreshed on every edit load. They are not read from
-            // the stored notice.
-            model.CurAttendanceTime = DateTime.UtcNow;
-            model.CurExitDate = DateTime.UtcNow;
-            model.CurExitTime = DateTime.UtcNow;
+            var model = await _elevDismissalNoticeModelFactory.PrepareElevDismissalNoticeModelAsync(null, elevDismissalNotice);
 
             return View("~/Plugins/FenriNia.Eevator/Eevator/Views/Edit.cshtml", model);
         }
@@ -196,18 +218,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevDismissalNotice",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevDismissalNotice"), elevDismissalNotice.TrackingNumber), elevDismissalNotice);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevDismissalNotice"), elevDismissalNotice.DismissalNoticeNum), elevDismissalNotice);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Eevator.ElevDismissalNotice.Updated"));
 
                 return continueEditing ? RedirectToAction("Edit", new { id = elevDismissalNotice.Id }) : RedirectToAction("List");
             }
 
-            // The stored tracking number is copied back onto the model so the redisplayed form
+            // The stored notice number is copied back onto the model so the redisplayed form
             // shows the saved value rather than whatever was posted.
-            model.TrackingNumber = elevDismissalNotice.TrackingNumber;
+            model.DismissalNoticeNum = elevDismissalNotice.DismissalNoticeNum;
             //prepare model
-            model = await _elevDismissalNoticeService.PrepareElevDismissalNoticeModelAsync(model, elevDismissalNotice, true);
+            model = await _elevDismissalNoticeModelFactory.PrepareElevDismissalNoticeModelAsync(model, elevDismissalNotice, true);
 
             //if we got this far, something failed, redisplay form
             return View("~/Plugins/FenriNia.Eevator/Eevator/Views/Edit.cshtml", model);
@@ -223,7 +245,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             var elevDismissalNotice = await _elevDismissalNoticeService.GetElevDismissalNoticeByIdAsync(id);
             // A notice that still has detail lines is not deleted. The user is sent back to its
             // edit page with an error instead.
-            if (await _elevDismissalNoticeService.IsUsedInDetailsAsync(id))
+            if ((await _elevDismissalNoticeDetailService.GetElevDismissalNoticeDetailsByElevDismissalNoticeIdAsync(id)).Any())
             {
                 _notificationService.ErrorNotification(await _localizationService.GetResourceAsync("Admin.Eevator.ElevDismissalNotice.Delete.Exception"));
 
@@ -236,7 +258,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevDismissalNotice",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevDismissalNotice"), elevDismissalNotice.TrackingNumber), elevDismissalNotice);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevDismissalNotice"), elevDismissalNotice.DismissalNoticeNum), elevDismissalNotice);
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Eevator.ElevDismissalNotice.Deleted"));
 
@@ -255,7 +277,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 ?? throw new ArgumentException("No elevDismissalNotice found with the specified id");
 
             //prepare model
-            var model = await _elevDismissalNoticeService.PrepareElevDismissalNoticeDetailListModelAsync(searchModel, elevDismissalNotice);
+            var model = await _elevDismissalNoticeModelFactory.PrepareElevDismissalNoticeDetailListModelAsync(searchModel, elevDismissalNotice);
 
             return Json(model);
         }
@@ -287,13 +309,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //try to get a notice detail with the specified id
             var elevDismissalNoticeDetail = await _elevDismissalNoticeService.GetElevDismissalNoticeDetailByIdAsync(model.Id) ?? throw new ArgumentException("No product category found with the specified id");
-            // Every editable field is overwritten from the posted model, including the product,
-            // unit and parent notice ids. StockQuantity is left as captured when the line was
-            // added.
-            elevDismissalNoticeDetail.Quantity = model.Quantity;
-            elevDismissalNoticeDetail.ReceivingComments = model.ReceivingComments;
+            // Every editable field is overwritten from the posted model, including the product and
+            // parent notice ids; a fractional quantity is cut to its whole part.
+            elevDismissalNoticeDetail.Quantity = (int)(model.Quantity ?? 0);
             elevDismissalNoticeDetail.ProductId = model.ProductId;
-            elevDismissalNoticeDetail.ProductUnitId = model.ProductUnitId;
             elevDismissalNoticeDetail.ElevDismissalNoticeId = model.ElevDismissalNoticeId;
             await _elevDismissalNoticeService.UpdateElevDismissalNoticeDetailAsync(elevDismissalNoticeDetail);
             return new NullJsonResult();
@@ -304,7 +323,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _elevDismissalNoticeService.PrepareProductAddPopupModelAsync(new AddProductSearchModel());
+            var model = await _elevDismissalNoticeModelFactory.PrepareAddProductSearchModelAsync(new AddProductSearchModel { ElevDismissalNoticeId = elevDismissalNoticeId });
 
             return View("~/Plugins/FenriNia.Eevator/Eevator/Views/ProductAddPopup.cshtml", model);
         }
@@ -316,7 +335,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
-            var model = await _elevDismissalNoticeService.PrepareAddProductListModelAsync(searchModel);
+            var model = await _elevDismissalNoticeModelFactory.PrepareAddProductListModelAsync(searchModel);
 
             return Json(model);
         }
@@ -343,11 +362,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 foreach (var product in selectedProducts)
                 {
                     //insert the new notice detail
-                    await _elevDismissalNoticeService.InsertProductNoticeDetailAsync(new elev_dismissal_notice_detail
+                    await _elevDismissalNoticeService.InsertElevDismissalNoticeDetailAsync(new elev_dismissal_notice_detail
                     {
-                        StockQuantity = product.StockQuantity is > 0 ? product.StockQuantity : 0,
                         Quantity = 0,
-                        ReceivingComments = null,
                         ElevDismissalNoticeId = model.ElevDismissalNoticeId,
                         ProductId = product.Id
                     });
@@ -355,7 +372,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             }
 
             //prepare model
-            return View("~/Plugins/FenriNia.Eevator/Eevator/Views/ProductAddPopup.cshtml", new AddProductModel());
+            ViewBag.RefreshPage = true;
+            return View("~/Plugins/FenriNia.Eevator/Eevator/Views/ProductAddPopup.cshtml", new AddProductSearchModel());
         }
         #endregion
         #endregion

@@ -7,6 +7,8 @@ using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Extensions;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Services.Configuration;
 using Nop.Services.Customers;
 using Nop.Services.Localization;
@@ -24,20 +26,66 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Nop.Core;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevReceiptReportController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly ICustomerService _customerService;
+        private readonly IElevReceiptReportModelFactory _elevReceiptReportModelFactory;
+        private readonly IElevReceiptReportService _elevReceiptReportService;
+        private readonly IEmailAccountService _emailAccountService;
+        private readonly ILocalizationService _localizationService;
+        private readonly IMessageTemplateService _messageTemplateService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IStoreContext _storeContext;
+        private readonly IWorkflowMessageService _workflowMessageService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevReceiptReportController(ICustomerActivityService customerActivityService,
+                                           ICustomerService customerService,
+                                           IElevReceiptReportModelFactory elevReceiptReportModelFactory,
+                                           IElevReceiptReportService elevReceiptReportService,
+                                           IEmailAccountService emailAccountService,
+                                           ILocalizationService localizationService,
+                                           IMessageTemplateService messageTemplateService,
+                                           INotificationService notificationService,
+                                           IPermissionService permissionService,
+                                           IStoreContext storeContext,
+                                           IWorkflowMessageService workflowMessageService)
+        {
+            _customerActivityService = customerActivityService;
+            _customerService = customerService;
+            _elevReceiptReportModelFactory = elevReceiptReportModelFactory;
+            _elevReceiptReportService = elevReceiptReportService;
+            _emailAccountService = emailAccountService;
+            _localizationService = localizationService;
+            _messageTemplateService = messageTemplateService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _storeContext = storeContext;
+            _workflowMessageService = workflowMessageService;
+        }
+
+        #endregion
+
         #region Utilities
         protected virtual async Task NotifyOwnerGroupThatCustomerSignReceiptReport(elev_receipt_report elevReceiptReport)
         {
             var locales = await _localizationService.GetResourceStringAsync("eevator.elev.receipt.report.notifyownergroupabout");
-            locales = locales.Replace("«customernumber»", elevReceiptReport.customer_id.ToString());
-            locales = locales.Replace("«receiptreportid»", elevReceiptReport.ServiceRequestNumber.ToString());
+            locales = locales.Replace("«customernumber»", elevReceiptReport.CustomerId.ToString());
+            locales = locales.Replace("«receiptreportid»", elevReceiptReport.ReportNumber);
 
 
-            var ownRoleid = await _customerRoleService.GetCustomerRoleBySystemNameAsync(SystemCustomerRoleNames.Owner);
+            var ownRoleid = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.OwnerRoleName);
             var ownoleid = ownRoleid.Id;
             var CustomerRoleMapping = _customerService.GetAllCustomersAsync().Result;
 
@@ -50,7 +98,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 if (ownroleids.Contains(ownoleid))
                 {
                     ownrole = OwnerTypeItem;
-                    await _notificationService.SendNotificationAsync(ownrole, $"{locales} ", $" {locales}  ", "util", $"/Admin/Customer/Edit/{Convert.ToInt32(elevReceiptReport.customer_id)}");
+                    await SendNotificationAsync(ownrole, EevatorDefaults.NOTIFY_OWNERGROUP_THAT_CUSTOMER_SIGN_RECEIPTREPORT_TEMPLATE, locales, $"/Admin/Customer/Edit/{Convert.ToInt32(elevReceiptReport.CustomerId)}");
 
 
 
@@ -62,10 +110,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         protected virtual async Task NotifyMaintenanceGroupThatCustomerSignReceiptReport(elev_receipt_report elevReceiptReport)
         {
 
-            var locales = "تم اعتماد  بانود التسليم(الخدمة) لهذا الزبون(ورقمه) ويمكنك عمل مراجعة " + elevReceiptReport.ServiceRequestNumber + elevReceiptReport.customer_id; ;
+            var locales = "تم اعتماد  بانود التسليم(الخدمة) لهذا الزبون(ورقمه) ويمكنك عمل مراجعة " + elevReceiptReport.ReportNumber + elevReceiptReport.CustomerId; ;
 
 
-            var mainRole = await _customerRoleService.GetCustomerRoleBySystemNameAsync(SystemCustomerRoleNames.MaintenanceSalesMan);
+            var mainRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.MaintenanceRoleName);
             var mainoleid = mainRole.Id;
             var CustomerRoleMapping = _customerService.GetAllCustomersAsync().Result;
 
@@ -79,7 +127,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 {
                     maintenancerole = OwnerTypeItem;
 
-                    await _notificationService.SendNotificationAsync(maintenancerole, $"{locales} ", $" {locales}  ", "util", $"/Admin/Customer/Edit/{Convert.ToInt32(elevReceiptReport.customer_id)}");
+                    await SendNotificationAsync(maintenancerole, EevatorDefaults.NOTIFY_MAINTENANCEGROUP_THAT_CUSTOMER_SIGN_RECEIPTREPORT_TEMPLATE, locales, $"/Admin/Customer/Edit/{Convert.ToInt32(elevReceiptReport.CustomerId)}");
 
                 }
 
@@ -89,16 +137,39 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         protected virtual async Task NotifyCustomerThatOwnerSignReceiptReport(elev_receipt_report elevReceiptReport)
         {
-            var customer = await _customerService.GetCustomerByIdAsync(elevReceiptReport.customer_id);
+            var customer = await _customerService.GetCustomerByIdAsync(elevReceiptReport.CustomerId);
 
-            await _notificationService.SendNotificationAsync(customer, $"تم اعتماد  بون التسليم(الخدمة) رقم {elevReceiptReport.ServiceRequestNumber}", $"تم اعتماد  بون التسليم(الخدمة) رقم {elevReceiptReport.ServiceRequestNumber}", "/ElevReceiptReport/EditForCustomer/" + elevReceiptReport.Id);
+            await SendNotificationAsync(customer, EevatorDefaults.NOTIFY_CUSTOMER_THAT_OWNER_SIGN_RECEIPTREPORT_MESSAGE_TEMPLATE, $"تم اعتماد  بون التسليم(الخدمة) رقم {elevReceiptReport.ReportNumber}", "/Admin/ElevReceiptReport/EditForCustomer/" + elevReceiptReport.Id);
 
 
         }
 
+        /// <summary>
+        /// Queues the named message template to the customer: the text goes in as the
+        /// %Eevator.Message% token, followed by the page it is about.
+        /// </summary>
+        protected virtual async Task SendNotificationAsync(Customer customer, string templateName, string message, string url)
+        {
+            var messageTemplate = (await _messageTemplateService.GetMessageTemplatesByNameAsync(templateName)).FirstOrDefault(template => template.IsActive);
+            // Nothing is queued for a customer without an e-mail or when the template is gone.
+            if (messageTemplate == null || string.IsNullOrEmpty(customer?.Email))
+                return;
+
+            var emailAccount = await _emailAccountService.GetEmailAccountByIdAsync(messageTemplate.EmailAccountId);
+            var fullName = await _customerService.GetCustomerFullNameAsync(customer);
+            var tokens = new List<Token>
+            {
+                new Token("Store.Name", (await _storeContext.GetCurrentStoreAsync()).Name),
+                new Token("Customer.FullName", fullName),
+                new Token("Eevator.Message", $"{message} {url}")
+            };
+
+            await _workflowMessageService.SendNotificationAsync(messageTemplate, emailAccount, customer.LanguageId ?? 0, tokens, customer.Email, fullName);
+        }
+
         protected virtual async Task UpdateAttributeLocalesAsync(elev_receipt_report elevReceiptReport, ElevReceiptReportModel model)
         {
-            foreach (var otherReportModel in model.Problems)
+            foreach (var otherReportModel in model.Locales)
             {
             }
         }
@@ -106,7 +177,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         protected virtual async Task UpdateLocalesAsync(elev_receipt_report_pledge elevReceiptReportPledge, ElevReceiptReportPledgeModel model)
         {
-            foreach (var localized in model.Problems)
+            foreach (var localized in model.Locales)
             {
             }
         }
@@ -128,20 +199,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> List()
         {
-            if (!await _permissionService.AuthorizeAsync(elevPermissionProvider.ManageOnProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             var model = new ElevReceiptReportSearchModel();
 
             model = await _elevReceiptReportModelFactory.PrepareElevReceiptReportSearchModelAsync(model);
 
-            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/Elevreceiptreport/List.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevReceiptReport/List.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> ElevReceiptReportList(ElevReceiptReportSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(elevPermissionProvider.ManageOnProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return await AccessDeniedDataTablesJson();
 
             var model = await _elevReceiptReportModelFactory.PrepareElevReceiptReportListModelAsync(searchModel);
@@ -152,7 +223,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(elevPermissionProvider.ManageOnProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             var model = await _elevReceiptReportModelFactory.PrepareElevReceiptReportModelAsync(new ElevReceiptReportModel(), null);
@@ -164,18 +235,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevReceiptReportModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(elevPermissionProvider.ManageOnProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             var elevReceiptReport = model.ToEntity<elev_receipt_report>();
 
-            elevReceiptReport.StateProvinceId = 1;
-
-            elevReceiptReport.CustomerRoleId = 1;
-
-
-            elevReceiptReport.Workingduration = await _localizationService.GetResourceStringAsync("FenriNia.client.workingduration");
-            elevReceiptReport.Customer = await _customerService.GetCustomerByIdAsync(elevReceiptReport.customer_id);
             await _elevReceiptReportService.InsertElevReceiptReportAsync(elevReceiptReport);
 
             //activity log
@@ -193,7 +257,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(elevPermissionProvider.ManageOnProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a receipt report with the specified id
@@ -211,7 +275,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevReceiptReportModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(elevPermissionProvider.ManageOnProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a receipt report with the specified id
@@ -220,8 +284,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return RedirectToAction("List");
 
             elevReceiptReport = model.ToEntity(elevReceiptReport);
-
-            elevReceiptReport.Customer = await _customerService.GetCustomerByIdAsync(elevReceiptReport.customer_id);
 
             await _elevReceiptReportService.UpdateElevReceiptReportAsync(elevReceiptReport);
 
@@ -241,7 +303,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> EditForCustomer(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(elevPermissionProvider.ManageOnProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a receipt report with the specified id
@@ -257,7 +319,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> EditForCustomer(ElevReceiptReportModel model, IFormCollection form, string ReturnUrl)
         {
-            if (!await _permissionService.AuthorizeAsync(elevPermissionProvider.ManageOnProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a receipt report with the specified id
@@ -281,7 +343,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(elevPermissionProvider.ManageOnProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a receipt report with the specified id
@@ -290,14 +352,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return RedirectToAction("List");
 
             await _elevReceiptReportService.DeleteElevReceiptReportAsync(elevReceiptReport);
-            await NotifyCustomerThatOwnerSignReceiptReport(elevReceiptReport);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevReceiptReport", await _localizationService.GetResourceStringAsync("ActivityLog.DeleteElevReceiptReport"), elevReceiptReport);
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceStringAsync("Admin.Eevator.ElevReceiptReports.Deleted"));
 
-            return RedirectToAction("Index", "Home", new { area = AreaNames.Admin });
+            return RedirectToAction("List");
         }
 
         #endregion
@@ -309,17 +370,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevReceiptReportPledges(ElevReceiptReportPledgeSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(elevPermissionProvider.ManageOnProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return await AccessDeniedDataTablesJson();
 
-            var model = await _elevReceiptReportModelFactory.PrepareElevReceiptReportPledgeListModelAsync(searchModel);
+            //try to get a receipt report with the specified id
+            var elevReceiptReport = await _elevReceiptReportService.GetElevReceiptReportByIdAsync(searchModel.ElevReceiptReportId)
+                       ?? throw new ArgumentException("No elevReceiptReport found with the specified id");
+
+            var model = await _elevReceiptReportModelFactory.PrepareElevReceiptReportPledgeListModelAsync(searchModel, elevReceiptReport);
 
             return Json(model);
         }
 
         public virtual async Task<IActionResult> ElevReceiptReportPledgeCreatePopup(int elevReceiptReportId)
         {
-            if (!await _permissionService.AuthorizeAsync(elevPermissionProvider.ManageOnProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a receipt report with the specified id
@@ -327,7 +392,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                        ?? throw new ArgumentException("No elevReceiptReport  found with the specified id");
 
             //prepare model
-            var model = await _elevReceiptReportModelFactory.PrepareElevReceiptReportPledgeModelAsync(new ElevReceiptReportPledgeModel(), elevReceiptReport);
+            var model = await _elevReceiptReportModelFactory.PrepareElevReceiptReportPledgeModelAsync(new ElevReceiptReportPledgeModel { ElevReceiptReportId = elevReceiptReportId }, elevReceiptReport);
 
             return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevReceiptReport/ElevReceiptReportPledgeCreate.cshtml", model);
         }
@@ -335,7 +400,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevReceiptReportPledgeCreatePopup(ElevReceiptReportPledgeModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(elevPermissionProvider.ManageOnProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a receipt report with the specified id
@@ -369,7 +434,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         //edit
         public virtual async Task<IActionResult> ElevReceiptReportPledgeEditPopup(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(elevPermissionProvider.ManageOnProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a pledge with the specified id
@@ -377,7 +442,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                        ?? throw new ArgumentException("No attribute mapping found with the specified id");
 
             //try to get the receipt report of the pledge
-            var elevReceiptReport = await _elevReceiptReportService.GetElevReceiptReportByIdAsync(elevReceiptReportPledge.elev_receipt_report_id)
+            var elevReceiptReport = await _elevReceiptReportService.GetElevReceiptReportByIdAsync(elevReceiptReportPledge.ElevReceiptReportId)
                        ?? throw new ArgumentException("No elevator company attribute found with the specified id");
 
             //prepare model
@@ -390,7 +455,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevReceiptReportPledgeEditPopup(ElevReceiptReportPledgeModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(elevPermissionProvider.ManageOnProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a pledge with the specified id
@@ -398,7 +463,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                        ?? throw new ArgumentException("No attribute mapping found with the specified id");
 
             //try to get the receipt report of the pledge
-            var elevReceiptReport = await _elevReceiptReportService.GetElevReceiptReportByIdAsync(elevReceiptReportPledge.elev_receipt_report_id)
+            var elevReceiptReport = await _elevReceiptReportService.GetElevReceiptReportByIdAsync(elevReceiptReportPledge.ElevReceiptReportId)
                        ?? throw new ArgumentException("No elevator company attribute found with the specified id");
 
             if (ModelState.IsValid)
@@ -428,7 +493,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevReceiptReportPledgeDelete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(elevPermissionProvider.ManageOnProducts))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))
                 return AccessDeniedView();
 
             //try to get a pledge with the specified id
@@ -454,11 +519,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (elevReceiptReport == null)
                 return Content(string.Empty);
 
-            var elevReceiptReportPledges = await _elevReceiptReportService.GetElevReceiptReportPledgesAsync(Convert.ToInt32(elevReceiptReport.Id));
+            var elevReceiptReportPledges = await _elevReceiptReportService.GetElevReceiptReportPledgesByReceiptReportIdAsync(Convert.ToInt32(elevReceiptReport.Id));
 
             //prepare model
             var result = (from elevReceiptReportPledge in elevReceiptReportPledges
-                          select new { id = elevReceiptReportPledge.Id, name = elevReceiptReportPledge.elev_receipt_report_pledge_name }).ToList()
+                          select new { id = elevReceiptReportPledge.Id, name = elevReceiptReportPledge.Pledge }).ToList()
                           .Select(elevReceiptReportPledge => new
                           {
                               id = elevReceiptReportPledge.id.ToString(),

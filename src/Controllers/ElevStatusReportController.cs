@@ -20,11 +20,48 @@ using Nop.Web.Framework.Extensions;
 using Nop.Web.Framework.Models.Extensions;
 using Nop.Web.Framework.Mvc;
 using Nop.Web.Framework.Mvc.Filters;
+using Nop.Plugin.FenriNia.Eevator.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers;
 
 public partial class ElevStatusReportController : BaseAdminController
 {
+    #region Fields
+
+    private readonly ICustomerActivityService _customerActivityService;
+    private readonly IElevStatusReportModelFactory _elevStatusReportModelFactory;
+    private readonly ILocalizationService _localizationService;
+    private readonly INotificationService _notificationService;
+    private readonly IPermissionService _permissionService;
+    private readonly IProductService _productService;
+    private readonly IElevStatusReportService _ServiceElevatorStatusReport;
+    private readonly IElevStatusReportChangedItemService _ServiceElevatorStatusReportChangedItem;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevStatusReportController(ICustomerActivityService customerActivityService,
+                                      IElevStatusReportModelFactory elevStatusReportModelFactory,
+                                      ILocalizationService localizationService,
+                                      INotificationService notificationService,
+                                      IPermissionService permissionService,
+                                      IProductService productService,
+                                      IElevStatusReportService serviceElevatorStatusReport,
+                                      IElevStatusReportChangedItemService serviceElevatorStatusReportChangedItem)
+    {
+        _customerActivityService = customerActivityService;
+        _elevStatusReportModelFactory = elevStatusReportModelFactory;
+        _localizationService = localizationService;
+        _notificationService = notificationService;
+        _permissionService = permissionService;
+        _productService = productService;
+        _ServiceElevatorStatusReport = serviceElevatorStatusReport;
+        _ServiceElevatorStatusReportChangedItem = serviceElevatorStatusReportChangedItem;
+    }
+
+    #endregion
+
     /// <summary>
     /// The loop has no body yet, so locales are read but nothing is stored.
     /// </summary>
@@ -45,12 +82,12 @@ public partial class ElevStatusReportController : BaseAdminController
 
     public virtual async Task<IActionResult> List()
     {
-        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportView))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return AccessDeniedView();
 
         var model = await _elevStatusReportModelFactory.PrepareElevStatusReportSearchModelAsync(new ElevStatusReportSearchModel());
 
-        return View("~/Plugins/DordeVik/Views/Admin/ElevStatusReport/List.cshtml", model);
+        return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStatusReport/List.cshtml", model);
     }
 
     [HttpPost]
@@ -58,7 +95,7 @@ public partial class ElevStatusReportController : BaseAdminController
     {
         // Grid data calls get a DataTables-shaped denial response rather than a page, so the grid
         // can show it.
-        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportView))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return await AccessDeniedDataTablesJson();
 
         var model = await _elevStatusReportModelFactory.PrepareElevStatusReportListModelAsync(searchModel);
@@ -70,12 +107,12 @@ public partial class ElevStatusReportController : BaseAdminController
     {
         // Opening the create form needs only view permission. The create permission is checked
         // when the form is posted.
-        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportView))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return AccessDeniedView();
 
         var model = await _elevStatusReportModelFactory.PrepareElevStatusReportModelAsync(new ElevStatusReportModel(), null);
 
-        return View("~/Plugins/DordeVik/Views/Admin/ElevStatusReport/Create.cshtml", model);
+        return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStatusReport/Create.cshtml", model);
     }
 
     [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
@@ -83,46 +120,46 @@ public partial class ElevStatusReportController : BaseAdminController
     {
         // Posting a new report needs the create permission, which is separate from the view
         // permission used to open the form.
-        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportCreate))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return AccessDeniedView();
 
         if (ModelState.IsValid)
         {
             var elevStatusReport = model.ToEntity<elev_status_report>();
-            await _ServiceElevatorStatusReport.InsertAsync(elevStatusReport);
+            await _ServiceElevatorStatusReport.InsertElevStatusReportAsync(elevStatusReport);
 
             //activity log
             _ = await _customerActivityService.InsertActivityAsync("AddNewElevStatusReport", 
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevStatusReport"), elevStatusReport.elev_status_id), elevStatusReport);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevStatusReport"), elevStatusReport.Id), elevStatusReport);
 
-            await _notificationService.SuccessNotificationAsync(await _localizationService.GetResourceAsync("Admin.Catalog.Products.ElevStatusReports.Added"));
+            _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.Products.ElevStatusReports.Added"));
 
             // The redirect uses the id read from the entity after InsertAsync, so "save and
             // continue" opens the edit page of the new record.
-            return continueEditing ? RedirectToAction("edit", new { id = elevStatusReport.elev_status_id }) : RedirectToAction("List");
+            return continueEditing ? RedirectToAction("edit", new { id = elevStatusReport.Id }) : RedirectToAction("List");
         }
 
         // The form is rebuilt from the posted values with the validation errors kept, so the
         // user's input is not lost.
         model = await _elevStatusReportModelFactory.PrepareElevStatusReportModelAsync(model, null, true);
 
-        return View("~/Plugins/DordeVik/Views/Admin/ElevStatusReport/Create.cshtml", model);
+        return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStatusReport/Create.cshtml", model);
     }
 
     public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
     {
-        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportView))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return AccessDeniedView();
 
-        elev_status_report elevStatusReport = await _ServiceElevatorStatusReport.GetByElevStatusReportIdAsync(id);
+        elev_status_report elevStatusReport = await _ServiceElevatorStatusReport.GetElevStatusReportByIdAsync(id);
         // Both a missing report and one with id 0 send the user back to the list rather than
         // opening an empty form.
-        if (elevStatusReport == null || elevStatusReport.elev_status_id == 0)
+        if (elevStatusReport == null || elevStatusReport.Id == 0)
             return RedirectToAction("List");
 
         var model = await _elevStatusReportModelFactory.PrepareElevStatusReportModelAsync(null, elevStatusReport);
 
-        return View("~/Plugins/DordeVik/Views/Admin/ElevStatusReport/Edit.cshtml", model);
+        return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStatusReport/Edit.cshtml", model);
     }
 
     /// <summary>
@@ -132,11 +169,11 @@ public partial class ElevStatusReportController : BaseAdminController
     [FormValueRequired("save", "save-continue"), HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
     public virtual async Task<IActionResult> Edit(ElevStatusReportModel model, bool continueEditing)
     {
-        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportUpdate))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return AccessDeniedView();
 
-        elev_status_report elevStatusReport = await _ServiceElevatorStatusReport.GetByElevStatusReportIdAsync(model.elev_status_id);
-        if (elevStatusReport == null || elevStatusReport.elev_status_id == 0)
+        elev_status_report elevStatusReport = await _ServiceElevatorStatusReport.GetElevStatusReportByIdAsync(model.Id);
+        if (elevStatusReport == null || elevStatusReport.Id == 0)
             return RedirectToAction("List");
 
         if (ModelState.IsValid)
@@ -144,26 +181,24 @@ public partial class ElevStatusReportController : BaseAdminController
 
 
             //Copy to Entity Object
-            model.ExcludedProperties = "elev_status_id";
-            // Only the copy returned by the mapping goes to UpdateAsync, not the loaded entity.
-            // The model must therefore carry every column, because any field the form leaves empty
-            // reaches the update as its default.
-            elevStatusReport = model.ToEntity<elev_status_report>();
-            await _ServiceElevatorStatusReport.UpdateAsync(elevStatusReport);
+            // The posted values are mapped onto the loaded report, so the columns the model does
+            // not hold (Deleted, CreatedOnUtc...) keep their stored values.
+            elevStatusReport = model.ToEntity(elevStatusReport);
+            await _ServiceElevatorStatusReport.UpdateElevStatusReportAsync(elevStatusReport);
 
             //activity log
             _ = await _customerActivityService.InsertActivityAsync("EditElevStatusReport",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevStatusReport"), elevStatusReport.elev_status_id), elevStatusReport);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevStatusReport"), elevStatusReport.Id), elevStatusReport);
 
-            await _notificationService.SuccessNotificationAsync(await _localizationService.GetResourceAsync("Admin.Catalog.Products.ElevStatusReports.Updated"));
+            _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.Products.ElevStatusReports.Updated"));
 
-            return continueEditing ? RedirectToAction("edit", new { id = elevStatusReport.elev_status_id }) : RedirectToAction("List");
+            return continueEditing ? RedirectToAction("edit", new { id = elevStatusReport.Id }) : RedirectToAction("List");
         }
 
         //If we got this far, something failed, redisplay form
         model = await _elevStatusReportModelFactory.PrepareElevStatusReportModelAsync(model, elevStatusReport, true);
 
-        return View("~/Plugins/DordeVik/Views/Admin/ElevStatusReport/Edit.cshtml", model);
+        return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStatusReport/Edit.cshtml", model);
     }
 
 
@@ -171,22 +206,22 @@ public partial class ElevStatusReportController : BaseAdminController
     public virtual async Task<IActionResult> Delete(int id)
     {
         // Delete needs its own permission even for users who may view and update reports.
-        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportDelete))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return AccessDeniedView();
 
-        elev_status_report elevStatusReport = await _ServiceElevatorStatusReport.GetByElevStatusReportIdAsync(id);
-        if (elevStatusReport == null || elevStatusReport.elev_status_id == 0)
+        elev_status_report elevStatusReport = await _ServiceElevatorStatusReport.GetElevStatusReportByIdAsync(id);
+        if (elevStatusReport == null || elevStatusReport.Id == 0)
             return RedirectToAction("List");
 
         // The activity log entry below is written after the delete and reads its id from the
         // entity already in memory.
-        await _ServiceElevatorStatusReport.DeleteAsync(elevStatusReport);
+        await _ServiceElevatorStatusReport.DeleteElevStatusReportAsync(elevStatusReport);
 
         //activity log
         _ = await _customerActivityService.InsertActivityAsync("DeleteElevStatusReport",
-            string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevStatusReport"), elevStatusReport.elev_status_id), elevStatusReport);
+            string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevStatusReport"), elevStatusReport.Id), elevStatusReport);
 
-        await _notificationService.SuccessNotificationAsync(await _localizationService.GetResourceAsync("Admin.Catalog.Products.ElevStatusReports.Deleted"));
+        _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.Products.ElevStatusReports.Deleted"));
 
         return RedirectToAction("List");
     }
@@ -196,7 +231,7 @@ public partial class ElevStatusReportController : BaseAdminController
 
     public virtual async Task<IActionResult> ElevStatusReportChangedItemUpdate(ElevStatusReportChangedItemModel model)
     {
-        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportUpdate))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return AccessDeniedView();
 
         if (model == null)
@@ -204,16 +239,14 @@ public partial class ElevStatusReportController : BaseAdminController
 
         // An unknown id throws instead of redirecting, because this action is called from a grid
         // and answers with JSON.
-        var elevStatusReportChangedItem = await _ServiceElevatorStatusReportChangedItem.GetElevStatusReportChangedItemByIdAsync(model.elev_status_track_id);
+        var elevStatusReportChangedItem = await _ServiceElevatorStatusReportChangedItem.GetElevStatusReportChangedItemByIdAsync(model.Id);
         if (elevStatusReportChangedItem == null)
             throw new ArgumentException("No Elevator Status Report Changed Item Found with the specified id");
 
-        model.ExcludedProperties = "elev_status_track_id";
-        // Like the report edit, the mapped model replaces the loaded item rather than being merged
-        // into it. The lookup above serves only to reject an unknown elev_status_track_id with an
-        // exception.
-        elevStatusReportChangedItem = model.ToEntity<elev_status_report_changed_item>();
-        await _ServiceElevatorStatusReportChangedItem.UpdateAsync(elevStatusReportChangedItem);
+        // Like the report edit, the posted values are mapped onto the loaded item. The lookup above
+        // rejects an unknown id with an exception.
+        elevStatusReportChangedItem = model.ToEntity(elevStatusReportChangedItem);
+        await _ServiceElevatorStatusReportChangedItem.UpdateElevStatusReportChangedItemAsync(elevStatusReportChangedItem);
 
         // The grid expects an empty JSON result on success, not a view.
         return new NullJsonResult();
@@ -221,19 +254,19 @@ public partial class ElevStatusReportController : BaseAdminController
 
     public virtual async Task<IActionResult> ProductAddPopup(int elevStatusReportId)
     {
-        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportView))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return AccessDeniedView();
 
         //prepare filter model for this controller
-        var searchModel = await _elevStatusReportModelFactory.PrepareAddProductToElevStatusReportSearchModelAsync(new AddProductToElevStatusReportSearchModel());
+        var searchModel = await _elevStatusReportModelFactory.PrepareAddProductToElevStatusReportSearchModelAsync(new AddProductToElevStatusReportSearchModel { ElevStatusReportId = elevStatusReportId });
 
-        return View("~/Plugins/DordeVik/Views/Admin/ElevStatusReport/ProductAddPopup.cshtml", searchModel);
+        return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStatusReport/ProductAddPopup.cshtml", searchModel);
     }
 
     [HttpPost]
     public virtual async Task<IActionResult> ProductAddPopupList(AddProductToElevStatusReportSearchModel searchModel)
     {
-        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportView))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return await AccessDeniedDataTablesJson();
 
         //prepare model
@@ -246,7 +279,7 @@ public partial class ElevStatusReportController : BaseAdminController
     [FormValueRequired("save")]
     public virtual async Task<IActionResult> ProductAddPopup(AddProductToElevStatusReportModel model)
     {
-        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportUpdate))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return AccessDeniedView();
 
         //get selected products
@@ -257,19 +290,20 @@ public partial class ElevStatusReportController : BaseAdminController
         {
             foreach (var product in selectedProducts)
             {
-                // Each selected product becomes one changed item priced at the product's current
-                // price. UnitPrice and LineTotal start equal, so a product priced 12.50 gives both
-                // as 12.50. The price is copied at insert time, so later catalog price changes do
-                // not reach existing items.
+                // Each selected product becomes one changed item of quantity one priced at the
+                // product's current price. UnitPrice and Total start equal, so a product priced
+                // 12.50 gives both as 12.50. The price is copied at insert time, so later catalog
+                // price changes do not reach existing items.
                 var elevStatusReportChangedItem = new ElevStatusReportChangedItemModel
                 {
-                    elev_status_id = model.elev_status_id,
+                    ElevStatusReportId = model.ElevStatusReportId,
                     UnitPrice = product.Price,
-                    LineTotal = product.Price,
-                    product_id = product.Id
+                    Quantity = 1,
+                    Total = product.Price,
+                    ProductId = product.Id
                 };
 
-                await _ServiceElevatorStatusReportChangedItem.InsertAsync(elevStatusReportChangedItem.ToEntity<elev_status_report_changed_item>());
+                await _ServiceElevatorStatusReportChangedItem.InsertElevStatusReportChangedItemAsync(elevStatusReportChangedItem.ToEntity<elev_status_report_changed_item>());
             }
         }
 
@@ -277,21 +311,21 @@ public partial class ElevStatusReportController : BaseAdminController
         // grid. That is why the view gets back an empty search model instead of the submitted one.
         ViewBag.RefreshPage = true;
 
-        return View("~/Plugins/DordeVik/Views/Admin/ElevStatusReport/ProductAddPopup.cshtml", new AddProductToElevStatusReportSearchModel());
+        return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStatusReport/ProductAddPopup.cshtml", new AddProductToElevStatusReportSearchModel());
     }
 
     [HttpPost]
     public virtual async Task<IActionResult> ElevStatusReportChangedItems(ElevStatusReportChangedItemSearchModel searchModel)
     {
-        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportView))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return await AccessDeniedDataTablesJson();
 
         //try to get an elevator status report with the specified id
-        var elevStatusReport = await _ServiceElevatorStatusReport.GetByElevStatusReportIdAsync(searchModel.elev_status_id)
+        var elevStatusReport = await _ServiceElevatorStatusReport.GetElevStatusReportByIdAsync(searchModel.ElevStatusReportId)
             ?? throw new ArgumentException("No Elevator Status Report Found with the specified id");
 
         //prepare model
-        var model = await _elevStatusReportModelFactory.PrepareElevStatusReportChangedItemListModel(searchModel, elevStatusReport);
+        var model = await _elevStatusReportModelFactory.PrepareElevStatusReportChangedItemListModelAsync(searchModel, elevStatusReport);
 
         return Json(model);
     }
@@ -299,7 +333,7 @@ public partial class ElevStatusReportController : BaseAdminController
     [HttpPost]
     public virtual async Task<IActionResult> ElevStatusReportChangedItemDelete(int id)
     {
-        if (!await _permissionService.AuthorizeAsync(Perm.ElevStatusReportDelete))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return AccessDeniedView();
 
         // Id 0 is rejected before any lookup is made.
@@ -310,11 +344,11 @@ public partial class ElevStatusReportController : BaseAdminController
         if (elevStatusReportChangedItem == null)
             throw new ArgumentException("No Elevator Status Report Changed Item found with the specified id");
 
-        await _ServiceElevatorStatusReportChangedItem.DeleteAsync(elevStatusReportChangedItem);
+        await _ServiceElevatorStatusReportChangedItem.DeleteElevStatusReportChangedItemAsync(elevStatusReportChangedItem);
 
         //activity log
         _ = await _customerActivityService.InsertActivityAsync("DeleteElevStatusReportChangedItem",
-            string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevStatusReportChangedItem"), elevStatusReportChangedItem.elev_status_track_id), elevStatusReportChangedItem);
+            string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevStatusReportChangedItem"), elevStatusReportChangedItem.Id), elevStatusReportChangedItem);
 
         return new NullJsonResult();
     }

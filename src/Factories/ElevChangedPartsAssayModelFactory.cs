@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Microsoft.AspNetCore.Mvc.Rendering;
 using Nop.Core;
 using Nop.Core.Domain.Catalog;
 using Nop.Plugin.FenriNia.Eevator.Domain;
@@ -9,6 +10,12 @@ using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Areas.Admin.Models.Catalog;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Catalog;
+using Nop.Services.Localization;
+using Nop.Web.Areas.Admin.Factories;
+using Nop.Web.Framework.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories;
 
@@ -17,6 +24,45 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories;
 /// </summary>
 public partial class ElevChangedPartsAssayModelFactory : IElevChangedPartsAssayModelFactory
 {
+    #region Fields
+
+    private readonly IBaseAdminModelFactory _baseAdminModelFactory;
+    private readonly IElevAdminModelFactory _elevAdminModelFactory;
+    private readonly IElevChangedPartsAssayDetailService _elevChangedPartsAssayDetailService;
+    private readonly IElevChangedPartsAssayService _elevChangedPartsAssayService;
+    private readonly IElevCorporationService _elevCorporationService;
+    private readonly IElevStatusReportService _elevStatusReportService;
+    private readonly ILocalizationService _localizationService;
+    private readonly ILocalizedModelFactory _localizedModelFactory;
+    private readonly IProductService _productService;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevChangedPartsAssayModelFactory(IBaseAdminModelFactory baseAdminModelFactory,
+                                             IElevAdminModelFactory elevAdminModelFactory,
+                                             IElevChangedPartsAssayDetailService elevChangedPartsAssayDetailService,
+                                             IElevChangedPartsAssayService elevChangedPartsAssayService,
+                                             IElevCorporationService elevCorporationService,
+                                             IElevStatusReportService elevStatusReportService,
+                                             ILocalizationService localizationService,
+                                             ILocalizedModelFactory localizedModelFactory,
+                                             IProductService productService)
+    {
+        _baseAdminModelFactory = baseAdminModelFactory;
+        _elevAdminModelFactory = elevAdminModelFactory;
+        _elevChangedPartsAssayDetailService = elevChangedPartsAssayDetailService;
+        _elevChangedPartsAssayService = elevChangedPartsAssayService;
+        _elevCorporationService = elevCorporationService;
+        _elevStatusReportService = elevStatusReportService;
+        _localizationService = localizationService;
+        _localizedModelFactory = localizedModelFactory;
+        _productService = productService;
+    }
+
+    #endregion
+
     #region Utilities
 
     /// <summary>
@@ -143,7 +189,7 @@ public partial class ElevChangedPartsAssayModelFactory : IElevChangedPartsAssayM
         ArgumentNullException.ThrowIfNull(searchModel);
 
         //get elevator changed parts assays
-        var elevChangedPartsAssays = await elevChangedPartsAssayService.GetAllAsync(showHidden: true,
+        var elevChangedPartsAssays = await _elevChangedPartsAssayService.GetAllElevChangedPartsAssaysAsync(searchText: searchModel.SearchTitle,
             pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
         //prepare list model
@@ -156,13 +202,13 @@ public partial class ElevChangedPartsAssayModelFactory : IElevChangedPartsAssayM
                 var elevChangedPartsAssayModel = elevChangedPartsAssay.ToModel<ElevChangedPartsAssayModel>();
 
                 //fill in additional values (not existing in the entity)
-                elevChangedPartsAssayModel.StatusReport = elevChangedPartsAssay.StatusReportId.HasValue
-                    ? (await _elevStatusReportService.GetByIdAsync(elevChangedPartsAssay.StatusReportId.Value))?.Name
+                elevChangedPartsAssayModel.StatusReportName = elevChangedPartsAssay.ElevStatusReportId > 0
+                    ? (await _elevStatusReportService.GetElevStatusReportByIdAsync(elevChangedPartsAssay.ElevStatusReportId))?.Title
                     : string.Empty;
                 // A missing id gives an empty string, but an id whose record no longer exists
                 // gives null from the null-conditional.
-                elevChangedPartsAssayModel.ElevCorporation = elevChangedPartsAssay.ElevCorporationId.HasValue
-                    ? (await _elevCorporationService.GetByIdAsync(elevChangedPartsAssay.ElevCorporationId.Value))?.Name
+                elevChangedPartsAssayModel.CorporateName = elevChangedPartsAssay.CorporateId.HasValue
+                    ? (await _elevCorporationService.GetElevCorporationByIdAsync(elevChangedPartsAssay.CorporateId.Value))?.Name
                     : string.Empty;
 
                 // The status and company names are display text only and are not written back to
@@ -193,9 +239,9 @@ public partial class ElevChangedPartsAssayModelFactory : IElevChangedPartsAssayM
             // because the task has already finished.
             return statusReportId == null
                  ? Task.FromResult(string.Empty)
-                 : _elevStatusReportService.GetByIdAsync(statusReportId.Value)
+                 : _elevStatusReportService.GetElevStatusReportByIdAsync(statusReportId.Value)
                  is Task<elev_status_report> reportTask
-                 ? reportTask.ContinueWith(report => report.Result?.Name ?? string.Empty, TaskScheduler.Default)
+                 ? reportTask.ContinueWith(report => report.Result?.Title ?? string.Empty, TaskScheduler.Default)
                  : Task.FromResult(string.Empty);
         }
 
@@ -205,61 +251,67 @@ public partial class ElevChangedPartsAssayModelFactory : IElevChangedPartsAssayM
         {
             return corpId == null
                 ? Task.FromResult(string.Empty)
-                : _elevCorporationService.GetByIdAsync(corpId.Value)
+                : _elevCorporationService.GetElevCorporationByIdAsync(corpId.Value)
                     is Task<elev_corporation> corpTask
                     ? corpTask.ContinueWith(corp => corp.Result?.Name ?? string.Empty, TaskScheduler.Default)
                     : Task.FromResult(string.Empty);
         }
 
-        // Only the entity is required; a null model is built from it by the mapper.
-        ArgumentNullException.ThrowIfNull(elevChangedPartsAssay);
-
-        //fill in model values from the entity
-        model ??= elevChangedPartsAssay.ToModel<ElevChangedPartsAssayModel>();
-
-        // Locales, dropdowns and names are rebuilt only when excludeProperties is false; otherwise
-        // posted values are kept.
-        if (!excludeProperties)
+        // A new assay (no entity) keeps the model it was given; a null model is built from the
+        // entity by the mapper.
+        if (elevChangedPartsAssay != null)
         {
+            //fill in model values from the entity
+            model ??= elevChangedPartsAssay.ToModel<ElevChangedPartsAssayModel>();
+            model.ElevChangedPartsAssayDetailSearchModel = PrepareElevChangedPartsAssayDetailSearchModel(model.ElevChangedPartsAssayDetailSearchModel, elevChangedPartsAssay);
+        }
+
+        // Locales are rebuilt only when excludeProperties is false, so posted values are kept;
+        // dropdowns and names are filled on every call.
+        if (!excludeProperties)
             // Translations are loaded without falling back to the default value, so untranslated
             // languages stay empty.
             model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevChangedPartsAssayLocalizedModel>(async (locale, languageId) =>
                     {
-                        locale.From = await localizationService.GetLocalizedAsync(elevChangedPartsAssay, e => e.From, languageId, false, false);
+                        if (elevChangedPartsAssay != null)
+                            locale.Title = await _localizationService.GetLocalizedAsync(elevChangedPartsAssay, e => e.Title, languageId, false, false);
                     });
 
-            // These ids are read once and used both to mark the selected option and to look up the
-            // shown name.
-            var statusId = elevChangedPartsAssay.StatusReportId;
-            var corpId = elevChangedPartsAssay.ElevCorporationId;
+        // These ids are read once and used both to mark the selected option and to look up the
+        // shown name.
+        var statusId = (int?)model.ElevStatusReportId;
+        var corpId = model.CorporateId;
 
-            // Selection is reset on every item, so only the option whose value parses to the
-            // stored id is marked and a null id selects none.
-            model.AvailableStatuses = (await elevAdminModelFactory.PrepareElevStatusReportSelectListModelsAsync(statusId))
-                        .Select(status =>
-                        {
-                            var isSelected = int.TryParse(status.Value, out var itemId) && itemId == statusId;
-                            status.Selected = isSelected;
-                            return status;
-                        }).ToList();
+        // Selection is reset on every item, so only the option whose value parses to the
+        // stored id is marked and a null id selects none.
+        var statuses = new List<SelectListItem>();
+        await _elevAdminModelFactory.PrepareElevStatusReportAsync(statuses);
+        model.AvailableStatusReports = statuses
+                    .Select(status =>
+                    {
+                        var isSelected = int.TryParse(status.Value, out var itemId) && itemId == statusId;
+                        status.Selected = isSelected;
+                        return status;
+                    }).ToList();
 
-            // The name is looked up separately even though the list already holds the matching
-            // option.
-            model.StatusReport = await getElevStatusReportAsync(statusId);
+        // The name is looked up separately even though the list already holds the matching
+        // option.
+        model.StatusReportName = await getElevStatusReportAsync(statusId);
 
-            // The same selection rule as for statuses; values that are not numbers are never
-            // selected.
-            model.AvailableCorporations = (await elevAdminModelFactory.PrepareElevCorporationSelectListModelsAsync(corpId))
-                        .Select(corp =>
-                        {
-                            var isSelected = int.TryParse(corp.Value, out var itemId) && itemId == corpId;
-                            corp.Selected = isSelected;
-                            return corp;
-                        }).ToList();
+        // The same selection rule as for statuses; values that are not numbers are never
+        // selected.
+        var corporations = new List<SelectListItem>();
+        await _elevAdminModelFactory.PrepareElevCorporationAsync(corporations);
+        model.AvailableCorporates = corporations
+                    .Select(corp =>
+                    {
+                        var isSelected = int.TryParse(corp.Value, out var itemId) && itemId == corpId;
+                        corp.Selected = isSelected;
+                        return corp;
+                    }).ToList();
 
-            // An empty string results when there is no company id or the record is gone.
-            model.ElevCorporation = await getElevCorporationAsync(corpId);
-        }
+        // An empty string results when there is no company id or the record is gone.
+        model.CorporateName = await getElevCorporationAsync(corpId);
 
         return model;
     }
@@ -282,7 +334,7 @@ public partial class ElevChangedPartsAssayModelFactory : IElevChangedPartsAssayM
         ArgumentNullException.ThrowIfNull(elevChangedPartsAssay);
 
         //get elevator changed parts assay details
-        var elevChangedPartsAssayDetails = (await elevChangedPartsAssayService.GetElevChangedPartsAssayDetailsAsync(elevChangedPartsAssay.Id))
+        var elevChangedPartsAssayDetails = (await _elevChangedPartsAssayDetailService.GetElevChangedPartsAssayDetailsByElevChangedPartsAssayIdAsync(elevChangedPartsAssay.Id))
             .ToPagedList(searchModel);
 
         //prepare list model

@@ -3,11 +3,42 @@ using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Localization;
+using Nop.Web.Framework.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories;
 
 public partial class ElevChangedPartsAssayNoteModelFactory : IElevChangedPartsAssayNoteModelFactory
 {
+    #region Fields
+
+    private readonly IElevChangedPartsAssayNoteDetailService _elevChangedPartsAssayNoteDetailService;
+    private readonly IElevChangedPartsAssayNoteService _elevChangedPartsAssayNoteService;
+    private readonly IElevChangedPartsAssayService _elevChangedPartsAssayService;
+    private readonly ILocalizationService _localizationService;
+    private readonly ILocalizedModelFactory _localizedModelFactory;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevChangedPartsAssayNoteModelFactory(IElevChangedPartsAssayNoteDetailService elevChangedPartsAssayNoteDetailService,
+                                                 IElevChangedPartsAssayNoteService elevChangedPartsAssayNoteService,
+                                                 IElevChangedPartsAssayService elevChangedPartsAssayService,
+                                                 ILocalizationService localizationService,
+                                                 ILocalizedModelFactory localizedModelFactory)
+    {
+        _elevChangedPartsAssayNoteDetailService = elevChangedPartsAssayNoteDetailService;
+        _elevChangedPartsAssayNoteService = elevChangedPartsAssayNoteService;
+        _elevChangedPartsAssayService = elevChangedPartsAssayService;
+        _localizationService = localizationService;
+        _localizedModelFactory = localizedModelFactory;
+    }
+
+    #endregion
+
 
 
     #region Methods
@@ -19,7 +50,7 @@ public partial class ElevChangedPartsAssayNoteModelFactory : IElevChangedPartsAs
     /// </summary>
     protected virtual ElevChangedPartsAssayNoteDetailSearchModel PrepareElevChangedPartsAssayNoteDetailSearchModel(ElevChangedPartsAssayNoteDetailSearchModel searchModel, elev_changed_parts_assay_note elevChangedPartsAssayNote)
     {
-        searchModel.elev_changed_parts_assay_note_id = elevChangedPartsAssayNote.id;
+        searchModel.ElevChangedPartsAssayNoteId = elevChangedPartsAssayNote.Id;
 
         //set default search page size
         searchModel.SetGridPageSize();
@@ -51,10 +82,8 @@ public partial class ElevChangedPartsAssayNoteModelFactory : IElevChangedPartsAs
 
         // The grid sends a 1-based page number and the service takes a 0-based index, so page 1 is
         // sent as 0. The service does the paging, so only one page of notes is loaded.
-        IPagedList<elev_changed_parts_assay_note> elevChangedPartsAssayNotes = await _elevChangedPartsAssayNoteService.SearchElevChangedPartsAssayNotesAsync(
-            active: searchModel.SearchActive,
-            id: searchModel.Id,
-            page: searchModel.Page - 1,
+        IPagedList<elev_changed_parts_assay_note> elevChangedPartsAssayNotes = await _elevChangedPartsAssayNoteService.GetAllElevChangedPartsAssayNotesAsync(
+            pageIndex: searchModel.Page - 1,
             pageSize: searchModel.PageSize);
 
         // The row projection runs inside PrepareToGrid, and the paging totals come from the paged
@@ -82,39 +111,34 @@ public partial class ElevChangedPartsAssayNoteModelFactory : IElevChangedPartsAs
     /// <returns>elevChangedPartsAssayNote model</returns>
     public virtual async Task<ElevChangedPartsAssayNoteModel> PrepareElevChangedPartsAssayNoteModelAsync(ElevChangedPartsAssayNoteModel model, elev_changed_parts_assay_note elevChangedPartsAssayNote, bool excludeProperties = false)
     {
-        // The entity must exist even when a posted model is passed in, because the locales, the
-        // language data and the detail parent id are all read from it.
-        ArgumentNullException.ThrowIfNull(elevChangedPartsAssayNote);
         // A posted model is kept as it is after a failed save, so the user's input is not
-        // overwritten by stored values.
+        // overwritten by stored values; a new note (no entity) keeps the model it was given.
         model ??= elevChangedPartsAssayNote.ToModel<ElevChangedPartsAssayNoteModel>();
 
         //define localized model configuration action
         Func<ElevChangedPartsAssayNoteLocalizedModel, int, Task> localizedModelConfiguration = async (locale, languageId) =>
         {
             //fill in model values from the entity
-            locale.custom_string = await _localizationService.GetLocalizedAsync(elevChangedPartsAssayNote, entity => entity.custom_string, languageId, false, false);
             // The trailing false arguments stop a fallback to the default language, so an empty
             // translation stays empty and is not shown as the base text.
-            locale.label = await _localizationService.GetLocalizedAsync(elevChangedPartsAssayNote, entity => entity.label, languageId, false, false);
-            locale.error_message = await _localizationService.GetLocalizedAsync(elevChangedPartsAssayNote, entity => entity.error_message, languageId, false, false);
+            if (elevChangedPartsAssayNote != null)
+                locale.Note = await _localizationService.GetLocalizedAsync(elevChangedPartsAssayNote, entity => entity.Note, languageId, false, false);
         };
 
-        // Language data is filled even when excludeProperties is true; only the per-language
-        // locale list is skipped.
-        ElevAdminModelFactory.PrepareLanguage(model, elevChangedPartsAssayNote);
         //set localized models
         if (!excludeProperties)
         {
             model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
         }
 
-        // Passing null means no status is preselected from this model's value.
-        await _elevAdminModelFactory.PrepareStatusAsync(model.status_list, null);
+        // The note's one dropdown: the assay it belongs to.
+        foreach (var assay in await _elevChangedPartsAssayService.GetAllElevChangedPartsAssaysAsync())
+            model.AvailableElevChangedPartsAssays.Add(new SelectListItem(assay.Title, assay.Id.ToString(), assay.Id == model.ElevChangedPartsAssayId));
 
-        // The embedded detail model is tied to this note so that a new detail line added from the
+        // The embedded detail grid is tied to this note so that a new detail line added from the
         // edit page saves under the right parent.
-        model.changed_parts_assay_note_detail.elev_changed_parts_assay_note_id = elevChangedPartsAssayNote.id;
+        if (elevChangedPartsAssayNote != null)
+            model.ElevChangedPartsAssayNoteDetailSearchModel = PrepareElevChangedPartsAssayNoteDetailSearchModel(model.ElevChangedPartsAssayNoteDetailSearchModel, elevChangedPartsAssayNote);
 
         return model;
     }
@@ -132,10 +156,8 @@ public partial class ElevChangedPartsAssayNoteModelFactory : IElevChangedPartsAs
 
         // Details are loaded without paging arguments and paged in memory with ToPagedList, so
         // every detail of the note is read before one page is cut from it.
-        IPagedList<elev_changed_parts_assay_note_detail> elevChangedPartsAssayNoteDetails = (await _elevChangedPartsAssayNoteDetailService.SearchElevChangedPartsAssayNoteDetailsAsync(
-            active: searchModel.SearchActive,
-            id: searchModel.Id,
-            elevChangedPartsAssayNote: elevChangedPartsAssayNote.id)).ToPagedList(searchModel);
+        IPagedList<elev_changed_parts_assay_note_detail> elevChangedPartsAssayNoteDetails = (await _elevChangedPartsAssayNoteDetailService.GetElevChangedPartsAssayNoteDetailsByElevChangedPartsAssayNoteIdAsync(
+            elevChangedPartsAssayNote.Id)).ToPagedList(searchModel);
 
         var model = new ElevChangedPartsAssayNoteDetailListModel().PrepareToGrid(searchModel, elevChangedPartsAssayNoteDetails, () =>
         {
@@ -177,7 +199,7 @@ public partial class ElevChangedPartsAssayNoteModelFactory : IElevChangedPartsAs
 
             localizedModelConfiguration = async (locale, languageId) =>
             {
-                locale.custom_string = await _localizationService.GetLocalizedAsync(elevChangedPartsAssayNoteDetail, entity => entity.custom_string, languageId, false, false);
+                locale.Note = await _localizationService.GetLocalizedAsync(elevChangedPartsAssayNoteDetail, entity => entity.Note, languageId, false, false);
             };
         }
 
@@ -187,7 +209,7 @@ public partial class ElevChangedPartsAssayNoteModelFactory : IElevChangedPartsAs
         {
             model = new ElevChangedPartsAssayNoteDetailModel()
             {
-                elev_changed_parts_assay_note_id = elevChangedPartsAssayNote.id
+                ElevChangedPartsAssayNoteId = elevChangedPartsAssayNote.Id
             };
         }
 

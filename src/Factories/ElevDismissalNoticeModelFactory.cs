@@ -11,6 +11,9 @@ using Nop.Services.Customers;
 using Nop.Services.Helpers;
 using Nop.Services.Localization;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Web.Areas.Admin.Factories;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Areas.Admin.Models.Catalog;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Nop.Core.Domain.Orders;
 using System;
@@ -32,11 +35,40 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         protected readonly IDateTimeHelper _dateTimeHelper;
 
         protected readonly IElevDismissalNoticeService _elevDismissalNoticeService;
-        protected readonly IElevDismissalNoticeetailService _elevDismissalNoticeDetailService;
-        protected readonly IElevDismissalNoticeProductService _elevDismissalNoticeProductService;
+        protected readonly IElevDismissalNoticeDetailService _elevDismissalNoticeDetailService;
+        protected readonly IElevDismissalNoticeDetailService _elevDismissalNoticeProductService;
         protected readonly IElevAdminModelFactory _elevAdminModelFactory;
         protected readonly ILocalizationService _localizationService;
         protected readonly IProductService _productService;
+        protected readonly IBaseAdminModelFactory _baseAdminModelFactory;
+        protected readonly IElevCorporationService _elevCorporationService;
+        #endregion
+
+        #region Ctor
+
+        public ElevDismissalNoticeModelFactory(ICustomerService customerService,
+            IDateTimeHelper dateTimeHelper,
+            IElevDismissalNoticeService elevDismissalNoticeService,
+            IElevDismissalNoticeDetailService elevDismissalNoticeDetailService,
+            IElevAdminModelFactory elevAdminModelFactory,
+            ILocalizationService localizationService,
+            IProductService productService,
+            IBaseAdminModelFactory baseAdminModelFactory,
+            IElevCorporationService elevCorporationService)
+        {
+            _customerService = customerService;
+            _dateTimeHelper = dateTimeHelper;
+            _elevDismissalNoticeService = elevDismissalNoticeService;
+            _elevDismissalNoticeDetailService = elevDismissalNoticeDetailService;
+            // The notice's product lines are its detail lines, so the detail service serves both.
+            _elevDismissalNoticeProductService = elevDismissalNoticeDetailService;
+            _elevAdminModelFactory = elevAdminModelFactory;
+            _localizationService = localizationService;
+            _productService = productService;
+            _baseAdminModelFactory = baseAdminModelFactory;
+            _elevCorporationService = elevCorporationService;
+        }
+
         #endregion
 
         #region Methods
@@ -68,13 +100,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         public virtual async Task<AddProductSearchModel> PrepareAddProductSearchModelAsync(AddProductSearchModel searchModel)
         {
             //prepare available categories
-            await _elevAdminModelFactory.PrepareCategoriesAsync(searchModel.AvailableCategories);
+            await _baseAdminModelFactory.PrepareCategoriesAsync(searchModel.AvailableCategories);
 
             //prepare available manufacturers
-            await _elevAdminModelFactory.PrepareManufacturersAsync(searchModel.AvailableManufacturers);
+            await _baseAdminModelFactory.PrepareManufacturersAsync(searchModel.AvailableManufacturers);
 
             //prepare available product types
-            await _elevAdminModelFactory.PrepareProductTypesAsync(searchModel.AvailableProductTypes);
+            await _baseAdminModelFactory.PrepareProductTypesAsync(searchModel.AvailableProductTypes);
 
             //prepare "published" filter (0 - all; 1 - published only; 2 - unpublished only)
             searchModel.SearchPublishedId = 1;
@@ -108,14 +140,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             var model = new AddProductListModel().PrepareToGrid(searchModel, products, () =>
             {
                 //fill in model values from the entity
-                return products.Select(product => new ElevDismissalNoticeDetailModel()
+                return products.Select(product => new ProductModel()
                 {
-                    ProductId  = product.Id
+                    Id = product.Id,
+                    Name = product.Name
                 });
             });
 
-            // Each row carries only the product id; name, weights and costs stay at their defaults
-            // until the line is saved and reloaded.
+            // Each row carries only the product id and name.
             return model;
         }
 
@@ -130,16 +162,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             // select-list preparation.
             ArgumentNullException.ThrowIfNull(searchModel);
 
-            //prepare available transactions
-            await _elevAdminModelFactory.PrepareIntrastatStatteAsync(searchModel.AvailableStatte);
-            
             //prepare  available organizations
-            await _elevAdminModelFactory.PrepareCorporationsAsync(searchModel.AvailableCorporations);
+            await _elevAdminModelFactory.PrepareElevCorporationAsync(searchModel.AvailableCorporations);
 
             //prepare page parameters
             searchModel.SetGridPageSize();
-            // Both drop-down lists are filled before paging, so the filter form shows states and
-            // companies even when the grid is empty.
+            // The drop-down list is filled before paging, so the filter form shows companies even
+            // when the grid is empty.
             return searchModel;
         }
 
@@ -154,23 +183,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             ArgumentNullException.ThrowIfNull(searchModel);
 
             //get parameters to filter elevDismissalNotices
-            var selectedTransactionStart = !searchModel.SelectedTransactionStart.HasValue ? null
-                : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.SelectedTransactionStart.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync());
+            var selectedTransactionStart = !searchModel.CreatedOnFrom.HasValue ? null
+                : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnFrom.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync());
             // The entered dates are in the admin user's time zone and are converted to UTC before
             // filtering, so a range ending at midnight local time still matches stored UTC values.
             // An empty bound stays null and leaves that side of the range open.
-            var selectedTransactionEnd = !searchModel.SelectedTransactionEnd.HasValue ? null
-                : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.SelectedTransactionEnd.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync());
+            var selectedTransactionEnd = !searchModel.CreatedOnTo.HasValue ? null
+                : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnTo.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync());
 
 
             // Page is 1-based in the grid and pageIndex is 0-based in the service, so page 1
-            // becomes index 0. showHidden is true so the admin list includes every notice.
-            var elevDismissalNotices = await _elevDismissalNoticeService.GetElevDismissalNoticesAsync(SelectedState: searchModel.SelectedState,
-                                                                                                    SelectedCorporation: searchModel.SelectedCorporation,
-                                                                                                    Number: searchModel.SelectedNumber,
-                                                                                                    SelectedTransactionStart: selectedTransactionStart,
-                                                                                                    SelectedTransactionEnd: selectedTransactionEnd,
-                                                                                                    showHidden: true,
+            // becomes index 0.
+            var elevDismissalNotices = await _elevDismissalNoticeService.GetAllElevDismissalNoticesAsync(corporationId: searchModel.SearchCorporationId,
+                                                                                                    createdFromUtc: selectedTransactionStart,
+                                                                                                    createdToUtc: selectedTransactionEnd,
+                                                                                                    searchText: searchModel.SearchTitle,
                                                                                                     pageIndex: searchModel.Page - 1,
                                                                                                     pageSize: searchModel.PageSize);
 
@@ -183,18 +210,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 // customer leaves its name null rather than throwing.
                 return elevDismissalNotices.SelectAwait(async elevDismissalNotice =>
                 {
-                    // A notice with no expiration date shows DateOpen plus 90 days: opened on 1
-                    // March, it shows 30 May. The stored value is not changed.
                     return new ElevDismissalNoticeModel
                     {
                         Id = elevDismissalNotice.Id,
-                        DateOpen = elevDismissalNotice.DateOpen,
+                        Title = elevDismissalNotice.Title,
+                        DismissalNoticeNum = elevDismissalNotice.DismissalNoticeNum,
+                        NoticeDate = elevDismissalNotice.NoticeDate,
                         CorporationId = elevDismissalNotice.CorporationId,
-                        CorporationName = (await _elevDismissalNoticeService.GetCorporationByIdAsync(elevDismissalNotice.CorporationId))?.name,
-                        CreatedBy = (await _customerService.GetCustomerByIdAsync(elevDismissalNotice.CreatedByCustId))?.FirstName,
-                        State = elevDismissalNotice.State,
-                        StateName = _elevDismissalNoticeService.GetStateById(elevDismissalNotice.State),
-                        ExpirationDate = (DateTime?)elevDismissalNotice.ExpirationDate is null ? elevDismissalNotice.DateOpen.AddDays(90) : elevDismissalNotice.ExpirationDate
+                        CorporateName = (await _elevCorporationService.GetElevCorporationByIdAsync(elevDismissalNotice.CorporationId))?.Name,
+                        NoticeRequesterName = (await _customerService.GetCustomerByIdAsync(elevDismissalNotice.NoticeRequesterId))?.FirstName,
+                        TotalWithTax = elevDismissalNotice.TotalWithTax ?? 0
                     };
                 });
             });
@@ -211,24 +236,24 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         /// <returns>elevDismissalNotice model</returns>
         public virtual async Task<ElevDismissalNoticeModel> PrepareElevDismissalNoticeModelAsync(ElevDismissalNoticeModel model, elev_dismissal_notice elevDismissalNotice, bool excludeProperties = false)
         {
-            // Only the entity is checked for null; model is used straight away, so a null model
-            // throws a NullReferenceException on the next line.
-            ArgumentNullException.ThrowIfNull(elevDismissalNotice);
-            //prepare available article states
-            await _elevAdminModelFactory.PrepareIntrastatStatteAsync(model.AvailableStatte, defaultItemText: null);
-
-            // When the current ModelId is not among the options, a "Select" item with value 0 is
-            // appended so the drop-down still has an entry to show.
-            if (model.AvailableModels?.Any(x => x.Value == model.ModelId.ToString()) != true)
-                model.AvailableModels.Add(new SelectListItem(await _localizationService.GetResourceAsync("Admin.Common.Select"), "0"));
+            // A null model (an edit page) is built from the entity; a new notice has no entity.
+            model ??= elevDismissalNotice.ToModel<ElevDismissalNoticeModel>();
 
             //prepare available organizations
-            await _elevAdminModelFactory.PrepareCorporationsAsync(model.AvailableCorporations, defaultItemText: null);
+            await _elevAdminModelFactory.PrepareElevCorporationAsync(model.AvailableCorporates, defaultItemText: null);
 
-            // Same fallback for the company list: an unknown or zero CorporationId gets a "Select"
-            // entry with value 0.
-            if (model.AvailableCorporations?.Any(x => x.Value == model.CorporationId.ToString()) != true)
-                model.AvailableCorporations.Add(new SelectListItem(await _localizationService.GetResourceAsync("Admin.Common.Select"), "0"));
+            // An unknown CorporationId gets a "Select" entry with value 0.
+            if (model.AvailableCorporates?.Any(x => x.Value == model.CorporationId.ToString()) != true)
+                model.AvailableCorporates.Add(new SelectListItem(await _localizationService.GetResourceAsync("Admin.Common.Select"), "0"));
+
+            //prepare the drop-downs of the people, the contract and the elevator
+            await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableNoticeRequester);
+            await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableManagerOfNoticeRequester);
+            await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableAccountsDepartmentRepresentative);
+            await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableAccountsDepartmentReviewer);
+            await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableRecipient);
+            await _elevAdminModelFactory.PrepareElevContractAsync(model.AvailableContract);
+            await _elevAdminModelFactory.PrepareElevGenElevatorAsync(model.AvailableElevGenElevator);
 
 
             //fill in model values from the entity
@@ -236,16 +261,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             {
                 // Properties are always overwritten from the entity, even when excludeProperties
                 // is true, because the flag is never read.
-                model.Number = elevDismissalNotice.Number;
-                model.DateOpen = elevDismissalNotice.DateOpen;
+                model.DismissalNoticeNum = elevDismissalNotice.DismissalNoticeNum;
+                model.NoticeDate = elevDismissalNotice.NoticeDate;
                 model.CorporationId = elevDismissalNotice.CorporationId;
-                model.CorporationName = (await _elevDismissalNoticeService.GetCorporationByIdAsync(model.CorporationId))?.name;
-                model.CreatedBy = (await _customerService.GetCustomerByIdAsync(elevDismissalNotice.CreatedByCustId))?.FirstName;
-                model.State = elevDismissalNotice.State;
-                model.StateName = _elevDismissalNoticeService.GetStateById(elevDismissalNotice.State);
-                // The same 90-day default as in the list view applies here, so both screens show
-                // the same expiry date.
-                model.ExpirationDate = (DateTime?)elevDismissalNotice.ExpirationDate is null ? elevDismissalNotice.DateOpen.AddDays(90) : elevDismissalNotice.ExpirationDate;
+                model.CorporateName = (await _elevCorporationService.GetElevCorporationByIdAsync(model.CorporationId))?.Name;
+                model.NoticeRequesterName = (await _customerService.GetCustomerByIdAsync(elevDismissalNotice.NoticeRequesterId))?.FirstName;
+                model.ElevDismissalNoticeDetailSearchModel = PrepareElevDismissalNoticeDetailSearchModel(model.ElevDismissalNoticeDetailSearchModel, elevDismissalNotice);
             }
             return model;
         }
@@ -261,40 +282,32 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             ArgumentNullException.ThrowIfNull(searchModel);
             //get parameters to filter elevDismissalNoticeDetails
  
-            var elevDismissalNoticeDetails = (await _elevDismissalNoticeDetailService.GetElevDismissalNoticeDetailsAsync(ElevDismissalNoticeId: elevDismissalNotice.Id))
+            var elevDismissalNoticeDetails = (await _elevDismissalNoticeDetailService.GetElevDismissalNoticeDetailsByElevDismissalNoticeIdAsync(elevDismissalNotice.Id))
                 .ToPagedList(searchModel);
 
             // All detail lines of the notice are loaded first and then paged in memory, so the
             // cost grows with the total number of lines, not the page size.
             var model = await new ElevDismissalNoticeDetailListModel().PrepareToGridAsync(searchModel, elevDismissalNoticeDetails, () =>
             {
-                // The product is fetched three times per line, for vendor, name and tariff code. A
-                // deleted product leaves those three fields null. The int casts drop any fraction,
-                // so a quantity of 2.7 shows as 2.
+                // The product is fetched once per line for its name. A deleted product leaves the
+                // name null.
                 return elevDismissalNoticeDetails.SelectAwait(async (elevDismissalNoticeDetail) =>
                 {
                     //fill in model values from the entity
                     var elevDismissalNoticeDetailModel = new ElevDismissalNoticeDetailModel
                     {
                         ProductId = elevDismissalNoticeDetail.ProductId,
-                        ListOrdinalNumber = elevDismissalNoticeDetail.ListOrdinalNumber,
-                        ProductVendor = (await _productService.GetProductByIdAsync(elevDismissalNoticeDetail.ProductId))?.VendorId.ToString(),
+                        DisplayOrder = elevDismissalNoticeDetail.DisplayOrder ?? 0,
                         ProductName = (await _productService.GetProductByIdAsync(elevDismissalNoticeDetail.ProductId))?.Name,
-                        ProductQuantity = (int)elevDismissalNoticeDetail.ProductQuantity,
-                        ProductTariffCode = (await _productService.GetProductByIdAsync(elevDismissalNoticeDetail.ProductId))?.ProductTariffCode,
-                        ProductGrossWeight = (decimal)elevDismissalNoticeDetail.ProductGrossWeight,
-                        ProductNetWeight = (decimal)elevDismissalNoticeDetail.ProductNetWeight,
-                        ProductCost = (decimal)elevDismissalNoticeDetail.ProductCost,
-                        ProductRestrictionId = elevDismissalNoticeDetail.ProductRestrictionId,
-                        ProductMaterialGroupId = elevDismissalNoticeDetail.ProductMaterialGroupId,
-                        ProductPosition = elevDismissalNoticeDetail.ProductPosition,
-                        ProductMoveQuantity = (int)elevDismissalNoticeDetail.ProductMoveQuantity,
-                        ProductOnStock = (int)elevDismissalNoticeDetail.ProductOnStock,
-                        Id = elevDismissalNoticeDetail.ElevDismissalNoticeId,
+                        Quantity = elevDismissalNoticeDetail.Quantity,
+                        UnitPrice = elevDismissalNoticeDetail.UnitPrice,
+                        Total = elevDismissalNoticeDetail.Total,
+                        ElevDismissalNoticeId = elevDismissalNoticeDetail.ElevDismissalNoticeId,
+                        Id = elevDismissalNoticeDetail.Id,
                     };
 
-                    // Id holds the parent notice id, not the detail line's own id, so every row on
-                    // a page shares the same Id.
+                    // Id holds the detail line's own id, so the grid's update and delete reach
+                    // that line.
                     return elevDismissalNoticeDetailModel;
                 });
             });

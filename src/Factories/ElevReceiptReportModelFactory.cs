@@ -4,6 +4,10 @@ using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Services.Helpers;
 using Nop.Web.Areas.Admin.Factories;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Localization;
+using Nop.Web.Framework.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories;
 
@@ -12,6 +16,30 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories;
 /// </summary>
 public partial class ElevReceiptReportModelFactory : IElevReceiptReportModelFactory
 {
+    #region Fields
+
+    private readonly IDateTimeHelper _dateTimeHelper;
+    private readonly IElevReceiptReportService _elevReceiptReportService;
+    private readonly ILocalizationService _localizationService;
+    private readonly ILocalizedModelFactory _localizedModelFactory;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevReceiptReportModelFactory(IDateTimeHelper dateTimeHelper,
+                                         IElevReceiptReportService elevReceiptReportService,
+                                         ILocalizationService localizationService,
+                                         ILocalizedModelFactory localizedModelFactory)
+    {
+        _dateTimeHelper = dateTimeHelper;
+        _elevReceiptReportService = elevReceiptReportService;
+        _localizationService = localizationService;
+        _localizedModelFactory = localizedModelFactory;
+    }
+
+    #endregion
+
     #region Utilities
 
     /// <summary>
@@ -75,41 +103,23 @@ public partial class ElevReceiptReportModelFactory : IElevReceiptReportModelFact
             throw new ArgumentNullException(nameof(searchModel));
 
         //get parameters to filter elev receipt reports
-        var startDateValue = !searchModel.StartDate.HasValue ? null
-            : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.StartDate.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync());
+        var startDateValue = !searchModel.CreatedOnFrom.HasValue ? null
+            : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnFrom.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync());
         // One day is added to the end date so records from the whole end day are matched, for
         // example an end of 5 May becomes midnight 6 May in UTC.
-        var endDateValue = !searchModel.EndDate.HasValue ? null : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.EndDate.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync()).AddDays(1);
+        var endDateValue = !searchModel.CreatedOnTo.HasValue ? null : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnTo.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync()).AddDays(1);
 
         //get elev receipt reports
-        var elevReceiptReports = await _elevReceiptReportService.GetPaginatedListAsync(startDateValue, endDateValue, searchModel.Status, searchModel.ElevQuoteId,
+        var elevReceiptReports = await _elevReceiptReportService.GetAllElevReceiptReportsAsync(searchModel.SearchCustomerId, searchModel.SearchContractId, null, startDateValue, endDateValue, searchModel.SearchTitle,
             searchModel.Page - 1, pageSize: searchModel.PageSize);
 
         //prepare list model
         var model = new ElevReceiptReportListModel().PrepareToGrid(searchModel, elevReceiptReports, () =>
         {
-            // Date conversions block on Result for every row, so each row waits synchronously.
             return elevReceiptReports.Select(receiptReport =>
             {
                 //fill in model values from the entity
-                var elevReceiptReportModel = new ElevReceiptReportModel
-                {
-                    Id = receiptReport.Id,
-                    MarketingMaterialCollection_PostingFaceImage = receiptReport.MarketingMaterialCollection_PostingFaceImage,
-                    ServiceItems_Item_Gear_Model_Number = receiptReport.ServiceItems_Item_Gear_Model_Number,
-                    ServiceItems_Item_Gear_Serial_Number = receiptReport.ServiceItems_Item_Gear_Serial_Number,
-                    Signature = receiptReport.Signature,
-                    CreateTime = _dateTimeHelper.ConvertToUserTimeAsync(receiptReport.CreateTime, DateTimeKind.Utc).Result,
-                    UpdateTime = _dateTimeHelper.ConvertToUserTimeAsync(receiptReport.UpdateTime, DateTimeKind.Utc).Result,
-                    UserId = receiptReport.UserId,
-                    ElevQuoteId = receiptReport.ElevQuoteId,
-                    ElevReceiptReportStatusId = receiptReport.ElevReceiptReportStatusId,
-                    MachineConditionId = receiptReport.MachineConditionId,
-                    RequestTypeId = receiptReport.RequestTypeId,
-                    ElevReceiptReportStatusStr = _elevService.GetStatusString(receiptReport.ElevReceiptReportStatusId),
-                    MachineConditionStr = _elevService.GetMachineCondition(receiptReport.MachineConditionId),
-                    RequestTypeStr = _elevService.GetRequestType(receiptReport.RequestTypeId),
-                };
+                var elevReceiptReportModel = receiptReport.ToModel<ElevReceiptReportModel>();
 
                 return elevReceiptReportModel;
             });
@@ -139,31 +149,7 @@ public partial class ElevReceiptReportModelFactory : IElevReceiptReportModelFact
         if (elevReceiptReport != null)
         {
             //fill in model values from the entity
-            model = model ?? new ElevReceiptReportModel
-            {
-                Id = elevReceiptReport.Id,
-                MarketingMaterialCollection_PostingFaceImage = elevReceiptReport.MarketingMaterialCollection_PostingFaceImage,
-                ServiceItems_Item_Gear_Model_Number = elevReceiptReport.ServiceItems_Item_Gear_Model_Number,
-                ServiceItems_Item_Gear_Serial_Number = elevReceiptReport.ServiceItems_Item_Gear_Serial_Number,
-                Signature = elevReceiptReport.Signature,
-                Note_CustomerSig = elevReceiptReport.Note_CustomerSig,
-                Note_DriverSig = elevReceiptReport.Note_DriverSig,
-                Material_CollectDisputeTicket = elevReceiptReport.Material_CollectDisputeTicket,
-                Material_CollectPassport = elevReceiptReport.Material_CollectPassport,
-                Material_CollectPayment = elevReceiptReport.Material_CollectPayment,
-                Ex_MachineConditionOtherDescription = elevReceiptReport.Ex_MachineConditionOtherDescription,
-                Ex_ServiceItem_Checked = elevReceiptReport.Ex_ServiceItem_Checked,
-                CreateTime = _dateTimeHelper.ConvertToUserTimeAsync(elevReceiptReport.CreateTime, DateTimeKind.Utc).Result,
-                UpdateTime = _dateTimeHelper.ConvertToUserTimeAsync(elevReceiptReport.UpdateTime, DateTimeKind.Utc).Result,
-                UserId = elevReceiptReport.UserId,
-                ElevQuoteId = elevReceiptReport.ElevQuoteId,
-                ElevReceiptReportStatusId = elevReceiptReport.ElevReceiptReportStatusId,
-                MachineConditionId = elevReceiptReport.MachineConditionId,
-                RequestTypeId = elevReceiptReport.RequestTypeId,
-                ElevReceiptReportStatusStr = _elevService.GetStatusString(elevReceiptReport.ElevReceiptReportStatusId),
-                MachineConditionStr = _elevService.GetMachineCondition(elevReceiptReport.MachineConditionId),
-                RequestTypeStr = _elevService.GetRequestType(elevReceiptReport.RequestTypeId),
-            };
+            model = model ?? elevReceiptReport.ToModel<ElevReceiptReportModel>();
 
             //prepare nested search model
             model.ElevReceiptReportPledgeSearchModel = PrepareElevReceiptReportPledgeSearchModel(model.ElevReceiptReportPledgeSearchModel, elevReceiptReport);
@@ -171,14 +157,14 @@ public partial class ElevReceiptReportModelFactory : IElevReceiptReportModelFact
             //define localized model configuration action
             localizedModelConfiguration = async (locale, languageId) =>
             {
-                // The localized name comes from the report's Name property for each language.
-                locale.Name = await _localizationService.GetLocalizedAsync(elevReceiptReport, entity => entity.Name, languageId, false, false);
+                // The localized title comes from the report's Title property for each language.
+                locale.Title = await _localizationService.GetLocalizedAsync(elevReceiptReport, entity => entity.Title, languageId, false, false);
             };
         }
 
         //prepare localized models
         if (!excludeProperties && elevReceiptReport != null)
-            model.Locales = await _elevAdminModelFactory.PrepareElevReceiptReportLocalizedModelsAsync(localizedModelConfiguration);
+            model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
 
         // With a null report the incoming model is returned untouched, possibly null.
         return model;
@@ -196,8 +182,7 @@ public partial class ElevReceiptReportModelFactory : IElevReceiptReportModelFact
     public virtual async Task<ElevReceiptReportPledgeListModel> PrepareElevReceiptReportPledgeListModelAsync(
         ElevReceiptReportPledgeSearchModel searchModel, elev_receipt_report elevReceiptReport)
     {
-        // Both arguments are required; the pledges are loaded by the report's quote id together
-        // with its own id.
+        // Both arguments are required; the pledges are loaded by the report's id.
         if (searchModel == null)
             throw new ArgumentNullException(nameof(searchModel));
 
@@ -205,23 +190,21 @@ public partial class ElevReceiptReportModelFactory : IElevReceiptReportModelFact
             throw new ArgumentNullException(nameof(elevReceiptReport));
 
         //get elev receipt report pledges
-        var elevReceiptReportPledges = (await _elevReceiptReportService.GetReceiptReportPledgesAsync(elevReceiptReport.ElevQuoteId, elevReceiptReport.Id))
+        var elevReceiptReportPledges = (await _elevReceiptReportService.GetElevReceiptReportPledgesByReceiptReportIdAsync(elevReceiptReport.Id))
             .ToPagedList(searchModel);
 
         //prepare grid model
         var model = new ElevReceiptReportPledgeListModel().PrepareToGrid(searchModel, elevReceiptReportPledges, () =>
         {
-            // The grid rows leave PledgeTypeStr empty; only the single-pledge model fills that
-            // text.
             return elevReceiptReportPledges.Select(elevReceiptReportPledge =>
             {
                 //fill in model values from the entity
                 return new ElevReceiptReportPledgeModel
                 {
                     Id = elevReceiptReportPledge.Id,
-                    PledgeTypeId = elevReceiptReportPledge.Pledge_Id,
-                    Amount = elevReceiptReportPledge.Amount,
-                    ElevReceiptReportId = elevReceiptReportPledge.ElevReceiptReport_Id,
+                    Pledge = elevReceiptReportPledge.Pledge,
+                    DisplayOrder = elevReceiptReportPledge.DisplayOrder ?? 0,
+                    ElevReceiptReportId = elevReceiptReportPledge.ElevReceiptReportId,
                 };
             });
         });
@@ -241,7 +224,7 @@ public partial class ElevReceiptReportModelFactory : IElevReceiptReportModelFact
     /// The task result contains the elev receipt report pledge model
     /// </returns>
     public virtual async Task<ElevReceiptReportPledgeModel> PrepareElevReceiptReportPledgeModelAsync(ElevReceiptReportPledgeModel model,
-        elev_receipt_report elevReceiptReport, elev_receipt_report_pledge elevReceiptReportPledge, bool excludeProperties = false)
+        elev_receipt_report elevReceiptReport, bool excludeProperties = false, elev_receipt_report_pledge elevReceiptReportPledge = null)
     {
         // Stays null when no pledge is given, so the localized step is skipped.
         Func<ElevReceiptReportPledgeLocalizedModel, int, Task> localizedModelConfiguration = null;
@@ -252,22 +235,21 @@ public partial class ElevReceiptReportModelFactory : IElevReceiptReportModelFact
             model = model ?? new ElevReceiptReportPledgeModel
             {
                 Id = elevReceiptReportPledge.Id,
-                PledgeTypeId = elevReceiptReportPledge.Pledge_Id,
-                Amount = elevReceiptReportPledge.Amount,
-                PledgeTypeStr = _elevService.GetElevPledgeType(elevReceiptReportPledge.Pledge_Id),
-                ElevReceiptReportId = elevReceiptReportPledge.ElevReceiptReport_Id,
+                Pledge = elevReceiptReportPledge.Pledge,
+                DisplayOrder = elevReceiptReportPledge.DisplayOrder ?? 0,
+                ElevReceiptReportId = elevReceiptReportPledge.ElevReceiptReportId,
             };
 
             //define localized model configuration action
             localizedModelConfiguration = async (locale, languageId) =>
             {
-                locale.Name = await _localizationService.GetLocalizedAsync(elevReceiptReportPledge, entity => entity.Name, languageId, false, false);
+                locale.Pledge = await _localizationService.GetLocalizedAsync(elevReceiptReportPledge, entity => entity.Pledge, languageId, false, false);
             };
         }
 
         //prepare localized models
         if (!excludeProperties && elevReceiptReportPledge != null)
-            model.Locales = await _elevAdminModelFactory.PrepareElevReceiptReportPledgeLocalizedModelsAsync(localizedModelConfiguration);
+            model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
 
         // The report argument is not read here; only the pledge drives the model.
         return model;

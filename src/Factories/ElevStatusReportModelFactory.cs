@@ -20,6 +20,12 @@ using Nop.Services.Tax;
 using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Areas.Admin.Models.Catalog;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Customers;
+using Nop.Services.Helpers;
+using Nop.Web.Areas.Admin.Factories;
+using Nop.Web.Framework.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
@@ -28,6 +34,48 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevStatusReportModelFactory : IElevStatusReportModelFactory
     {
+        #region Fields
+
+        private readonly IBaseAdminModelFactory _baseAdminModelFactory;
+        private readonly ICustomerService _customerService;
+        private readonly IDateTimeHelper _dateTimeHelper;
+        private readonly IElevAdminModelFactory _elevAdminModelFactory;
+        private readonly IElevCorporationService _elevCorporationService;
+        private readonly IElevStatusReportChangedItemService _elevStatusReportChangedItemService;
+        private readonly IElevStatusReportService _elevStatusReportService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+        private readonly IProductService _productService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevStatusReportModelFactory(IBaseAdminModelFactory baseAdminModelFactory,
+                                            ICustomerService customerService,
+                                            IDateTimeHelper dateTimeHelper,
+                                            IElevAdminModelFactory elevAdminModelFactory,
+                                            IElevCorporationService elevCorporationService,
+                                            IElevStatusReportChangedItemService elevStatusReportChangedItemService,
+                                            IElevStatusReportService elevStatusReportService,
+                                            ILocalizationService localizationService,
+                                            ILocalizedModelFactory localizedModelFactory,
+                                            IProductService productService)
+        {
+            _baseAdminModelFactory = baseAdminModelFactory;
+            _customerService = customerService;
+            _dateTimeHelper = dateTimeHelper;
+            _elevAdminModelFactory = elevAdminModelFactory;
+            _elevCorporationService = elevCorporationService;
+            _elevStatusReportChangedItemService = elevStatusReportChangedItemService;
+            _elevStatusReportService = elevStatusReportService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+            _productService = productService;
+        }
+
+        #endregion
+
         #region Utilities
         protected virtual ElevStatusReportChangedItemSearchModel PrepareElevStatusReportChangedItemSearchModel(ElevStatusReportChangedItemSearchModel searchModel,
             elev_status_report elevStatusReport)
@@ -97,15 +145,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
         public virtual async Task<ElevStatusReportSearchModel> PrepareElevStatusReportSearchModelAsync(ElevStatusReportSearchModel searchModel)
         {
-            var availableStatues = await ElevStatusReportSearchModel.ElevStatusReportStatus.Pending.GetLocalizedEnumSelectListAsync(_languageService, _workContext);
-            searchModel.AvailableStatues.AddRange(availableStatues);
-            // The "All" entry is put first with value 0, and the list search treats 0 as Pending.
-            searchModel.AvailableStatues.Insert(0, new SelectListItem()
-            {
-                Text = (await _languageService.GetResourceAsync("Admin.OrderStatuses.All")),
-                Value = "0"
-            });
-
             // The grid page size must be set before the first list request uses Page and PageSize.
             searchModel.SetGridPageSize();
 
@@ -115,29 +154,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         public virtual async Task<ElevStatusReportListModel> PrepareElevStatusReportListModelAsync(ElevStatusReportSearchModel searchModel)
         {
             // Filter dates are entered in the current admin's time zone and are converted to UTC
-            // before searching. An empty StartDate or EndDate leaves that side of the range open.
-            DateTime? createdFromValue = !searchModel.StartDate.HasValue ? null
-                : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.StartDate.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync());
+            // before searching. An empty CreatedOnFrom or CreatedOnTo leaves that side of the range open.
+            DateTime? createdFromValue = !searchModel.CreatedOnFrom.HasValue ? null
+                : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnFrom.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync());
 
-            DateTime? createdToValue = !searchModel.EndDate.HasValue ? null
-                : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.EndDate.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync()).AddDays(1);
+            DateTime? createdToValue = !searchModel.CreatedOnTo.HasValue ? null
+                : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnTo.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync()).AddDays(1);
 
-            // A StatusType of 0 is the "All" entry, but it is searched as Pending. For
-            // isLockFilterId, 0 means no lock filter, 1 means unlocked only and any other value
-            // means locked only. The grid page is 1-based while the service takes a 0-based index.
-            var elevStatusReports = await _elevStatusReportService.SearchElevStatusReportsAsync(corporationId: searchModel.CorporationId,
-                categoryId: searchModel.CategoryId,
-                manufacturerId: searchModel.ManufacturerId,
-                productId: searchModel.ProductId,
-                createdFromUtc: createdFromValue,
-                createdToUtc: createdToValue,
-                state: searchModel.StatusType == 0 ? ElevStatusReportSearchModel.ElevStatusReportStatus.Pending : (ElevStatusReportSearchModel.ElevStatusReportStatus)searchModel.StatusType,
-                from: searchModel.FromId,
-                responsible: searchModel.AssignedToId,
-                phaseId: searchModel.PhaseId,
-                isLocked: searchModel.isLockFilterId == 0 ? null : searchModel.isLockFilterId == 1 ? false : true,
-                productTypeId: (short)ProductType.SimpleProduct,
-                filterUnassignedReports: searchModel.FilterUnassignedReports,
+            // The grid page is 1-based while the service takes a 0-based index.
+            var elevStatusReports = await _elevStatusReportService.GetAllElevStatusReportsAsync(startRangeUtc: createdFromValue,
+                endRangeUtc: createdToValue,
+                searchText: searchModel.SearchTitle,
                 pageIndex: searchModel.Page - 1,
                 pageSize: searchModel.PageSize);
 
@@ -150,38 +177,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     var elevStatusReportModel = elevStatusReport.ToModel<ElevStatusReportModel>();
 
                     //convert dates to the user time
-                    elevStatusReportModel.CreatedOn = await _dateTimeHelper.ConvertToUserTimeAsync(elevStatusReport.CreatedOnUtc, DateTimeKind.Utc);
-                    // UpdatedDate is treated as UTC in the same way as CreatedOnUtc.
-                    elevStatusReportModel.UpdatedOn = await _dateTimeHelper.ConvertToUserTimeAsync(elevStatusReport.UpdatedDate, DateTimeKind.Utc);
+                    if (elevStatusReport.CreatedOnUtc.HasValue)
+                        elevStatusReportModel.CreatedOn = await _dateTimeHelper.ConvertToUserTimeAsync(elevStatusReport.CreatedOnUtc.Value, DateTimeKind.Utc);
 
-                    // A report counts as having a component assist key whenever request_number is
-                    // set, whatever its value.
-                    elevStatusReportModel.componentAssistkey = elevStatusReport.request_number == null ? false : true;
+                    elevStatusReportModel.CorporateName = (await _elevCorporationService.GetElevCorporationByIdAsync(elevStatusReport.CorporateId ?? 0))?.Name;
 
-                    elevStatusReportModel.elevCorporationName = (await _elevCorporationService.GetElevCorporationByIdAsync(elevStatusReport.corporation_id))!.name;
-
-                    // The ids are cast to int for the lookup. A missing customer gives an empty
-                    // name instead of failing the row.
-                    Customer from = await _customerService.GetCustomerByIdAsync((int)elevStatusReport.from);
+                    // A report with no customer record keeps the customer name stored on it
+                    // instead of failing the row.
+                    Customer from = await _customerService.GetCustomerByIdAsync(elevStatusReport.CustomerId ?? 0);
 
                     if (from != null)
-                        elevStatusReportModel.fromName = from.FirstName + " " + from.LastName;
-                    else
-                        elevStatusReportModel.fromName = "";
-
-                    //fill in additional values (not existing in the entity)
-                    elevStatusReportModel.isCritical = elevStatusReport.isCritical ? "past SLA" : "within SLA";
-
-                    // The assignee's full name is shown in the CreatedBy column.
-                    Customer responsible = await _customerService.GetCustomerByIdAsync((int)elevStatusReport.assigned_to);
-                    if (responsible != null) elevStatusReportModel.CreatedBy = responsible.FirstName + " " + responsible.LastName;
-                    else elevStatusReportModel.CreatedBy = "";
-
-                    // Vendors with Id 3 or 1 may update locked reports, while for everyone else a
-                    // locked report is marked as not updatable. An unlocked report keeps whatever
-                    // isAlllowUpdate value the mapping produced.
-                    if ((_workContext.CurrentVendor?.Id == 3 || _workContext.CurrentVendor?.Id == 1) && elevStatusReport.isLocked == true) elevStatusReportModel.isAlllowUpdate = true;
-                    else if (elevStatusReport.isLocked == true) elevStatusReportModel.isAlllowUpdate = false;
+                        elevStatusReportModel.CustomerName = from.FirstName + " " + from.LastName;
 
                     return elevStatusReportModel;
                 });
@@ -205,23 +211,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     // The mapping replaces the passed model entirely, so any values set on it by
                     // the caller are discarded.
                     model = elevStatusReport.ToModel<ElevStatusReportModel>();
-
-                    // Editing is allowed for a locked report or for vendor Id 3 or 1. Otherwise
-                    // only a Pending report can be edited, and vendor Id 6 can never edit one.
-                    if (model.isLocked || (_workContext.CurrentVendor?.Id == 3 || _workContext.CurrentVendor?.Id == 1))
-                        model.canEditReports = true;
-                    else if (model.Status == (int)ElevStatusReportSearchModel.ElevStatusReportStatus.Pending && _workContext.CurrentVendor?.Id != 6)
-                        model.canEditReports = true;
-
-                    model.componentAssistkey = elevStatusReport.request_number == null ? false : true;
                 }
 
                 //define localized model configuration action
                 localizedModelConfiguration = async (locale, languageId) =>
                 {
-                    // The stored description is read for each language without falling back to the
+                    // The stored problem text is read for each language without falling back to the
                     // default language.
-                    locale.Description = await _languageService.GetLocalizedAsync(elevStatusReport, entity => entity.description, languageId, false, false);
+                    locale.Problem = await _localizationService.GetLocalizedAsync(elevStatusReport, entity => entity.Problem, languageId, false, false);
                 };
             }
 
@@ -230,22 +227,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             {
                 model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
 
-                //prepare available status
-                var availableStatues = await ElevStatusReportSearchModel.ElevStatusReportStatus.Pending.GetLocalizedEnumSelectListAsync(_languageService, _workContext);
-                // The enum list is assigned rather than appended, so the placeholder at index 0 is
-                // the only extra item.
-                model.AvailableStatues = availableStatues;
-                model.AvailableStatues.Insert(0, (new SelectListItem
-                {
-                    Text = await _languageService.GetResourceAsync("Admin.ElevStatusReport.ElevStatusReports.SelectStatues"),
-                    Value = "0"
-                }));
-
                 // The corporation id is copied only when an entity exists, so a new report keeps
-                // the CID it was given.
+                // the corporation it was given.
                 if (elevStatusReport != null)
-                    model.CID = (int)elevStatusReport.corporation_id;
+                    model.CorporateId = elevStatusReport.CorporateId ?? 0;
             }
+
+            //prepare the dropdowns of the report's related records
+            await _elevAdminModelFactory.PrepareElevCorporationAsync(model.AvailableCorporates);
+            await _elevAdminModelFactory.PrepareElevContractAsync(model.AvailableContracts);
+            await _elevAdminModelFactory.PrepareCustomersAsync(model.AvailableCustomers);
+            await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableTechnician);
+            await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableMaintenanceManagers);
+            await _elevAdminModelFactory.PrepareElevGenElevatorAsync(model.AvailableElevGenElevators);
 
             return model;
         }
@@ -254,7 +248,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             elev_status_report elevStatusReport)
         {
             //get changed items
-            var elevStatusReportChangedItems = (await _elevStatusReportChangedItemService.getChangedItemsWithNewValueByElevIdAsync(elevStatusReport.id))
+            var elevStatusReportChangedItems = (await _elevStatusReportChangedItemService.GetElevStatusReportChangedItemsByElevStatusReportIdAsync(elevStatusReport.Id))
                 .ToPagedList(searchModel);
 
             //prepare grid model
@@ -267,7 +261,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
                     // One product lookup is made per row. A missing product leaves ProductName
                     // null.
-                    var product = await _productService.GetProductByIdAsync(elevStatusReportChangedItem.product_id);
+                    var product = await _productService.GetProductByIdAsync(elevStatusReportChangedItem.ProductId);
                     elevStatusReportChangedItemModel.ProductName = product?.Name;
 
                     return elevStatusReportChangedItemModel;

@@ -48,6 +48,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         /// <param name="elevReceiptReportPledge">Elev receipt report pledge</param>
         /// <param name="excludeProperties">Whether to exclude populating of some properties of model</param>
         /// <returns>Elev receipt report pledge model</returns>
-        Task<ElevReceiptReportPledgeModel> PrepareElevReceiptReportPledgeModelAsync(ElevReceiptReportPledgeModel model, elev_receipt_report elevReceiptReport, elev_receipt_report_pledge elevReceiptReportPledge, bool excludeProperties = false);
+        Task<ElevReceiptReportPledgeModel> PrepareElevReceiptReportPledgeModelAsync(ElevReceiptReportPledgeModel model, elev_receipt_report elevReceiptReport, bool excludeProperties = false, elev_receipt_report_pledge elevReceiptReportPledge = null);
     }
 }

@@ -94,6 +94,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
 
             services.AddScoped<IElevAdminModelFactory, ElevAdminModelFactory>();
             services.AddScoped<IElevBankModelFactory, ElevBankModelFactory>();
+            // I11: changed-parts assays and their notes, status reports, dismissal notices, receipt reports
+            services.AddScoped<IElevChangedPartsAssayModelFactory, ElevChangedPartsAssayModelFactory>();
+            services.AddScoped<IElevChangedPartsAssayNoteModelFactory, ElevChangedPartsAssayNoteModelFactory>();
+            services.AddScoped<IElevStatusReportModelFactory, ElevStatusReportModelFactory>();
+            services.AddScoped<IElevDismissalNoticeModelFactory, ElevDismissalNoticeModelFactory>();
+            services.AddScoped<IElevReceiptReportModelFactory, ElevReceiptReportModelFactory>();
         }
 
         /// <summary>

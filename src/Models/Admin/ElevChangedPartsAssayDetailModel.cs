@@ -39,6 +39,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         /// Links the line item to its parent assessment, so it must be set on create.
         /// </summary>
         public int ElevChangedPartsAssayId { get; set; }
+        public int ElevChangedPartsAssayDetailId { get; set; }
         #endregion
     }
 }

@@ -11,6 +11,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
     public record ElevChangedPartsAssayModel : BaseNopEntityModel, ILocalizedModel<ElevChangedPartsAssayLocalizedModel>
     {
         #region Ctor
+
+        public ElevChangedPartsAssayModel()
+        {
+            AvailableStatusReports = new List<SelectListItem>();
+            AvailableCorporates = new List<SelectListItem>();
+            Locales = new List<ElevChangedPartsAssayLocalizedModel>();
+            ElevChangedPartsAssayDetailSearchModel = new ElevChangedPartsAssayDetailSearchModel();
+        }
+
         #endregion
 
         #region Properties

@@ -14,14 +14,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
 
 		public ElevChangedPartsAssayNoteModel()
 		{
+			AvailableElevChangedPartsAssays = new List<SelectListItem>();
+			Locales = new List<ElevChangedPartsAssayNoteLocalizedModel>();
+			ElevChangedPartsAssayNoteDetailSearchModel = new ElevChangedPartsAssayNoteDetailSearchModel();
 		}
 
 		/// <summary>
-		/// The assay id argument is accepted but not stored, so ElevChangedPartsAssayId stays zero
-		/// after this constructor.
+		/// Starts a note for the given assay.
 		/// </summary>
-		public ElevChangedPartsAssayNoteModel(int assayId)
+		public ElevChangedPartsAssayNoteModel(int assayId) : this()
 		{
+			ElevChangedPartsAssayId = assayId;
 		}
 
 		#endregion

@@ -9,6 +9,25 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
 {
     public partial record ElevDismissalNoticeModel : BaseNopEntityModel, ILocalizedModel<ElevDismissalNoticeLocalizedModel>
     {
+        #region Ctor
+
+        public ElevDismissalNoticeModel()
+        {
+            AvailableCorporates = new List<SelectListItem>();
+            AvailableFromDeparments = new List<SelectListItem>();
+            AvailableNoticeRequester = new List<SelectListItem>();
+            AvailableManagerOfNoticeRequester = new List<SelectListItem>();
+            AvailableAccountsDepartmentRepresentative = new List<SelectListItem>();
+            AvailableAccountsDepartmentReviewer = new List<SelectListItem>();
+            AvailableRecipient = new List<SelectListItem>();
+            AvailableContract = new List<SelectListItem>();
+            AvailableElevGenElevator = new List<SelectListItem>();
+            Locales = new List<ElevDismissalNoticeLocalizedModel>();
+            ElevDismissalNoticeDetailSearchModel = new ElevDismissalNoticeDetailSearchModel();
+        }
+
+        #endregion
+
         #region Properties
         /// <summary>
         /// The display resource key is shared with the assay screen, so renaming that resource

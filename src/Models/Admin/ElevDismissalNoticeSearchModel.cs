@@ -13,6 +13,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
     /// </summary>
     public partial record ElevDismissalNoticeSearchModel : BaseSearchModel
     {
+        #region Ctor
+
+        public ElevDismissalNoticeSearchModel()
+        {
+            AvailableFromWhatDeparmentOptions = new List<SelectListItem>();
+            AvailableCorporations = new List<SelectListItem>();
+        }
+
+        #endregion
+
         #region Properties
 
         /// <summary>

@@ -12,6 +12,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
     /// </summary>
     public record ElevReceiptReportModel : BaseNopEntityModel, ILocalizedModel<ElevReceiptReportLocalizedModel>
     {
+        public ElevReceiptReportModel()
+        {
+            Locales = new List<ElevReceiptReportLocalizedModel>();
+            ElevReceiptReportPledgeSearchModel = new ElevReceiptReportPledgeSearchModel();
+        }
+
         /// <summary>
         /// These four are public fields, not properties, so MVC model binding leaves them unset on
         /// post and they must be rebuilt before the view is shown again.
@@ -34,6 +40,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         /// </summary>
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.ElevReceiptMinutes.ReportDateUtc")]
         public DateTime? ReportDateUtc { get; set; }
+
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.List.CustomerName")]
+        public int CustomerId { get; set; }
 
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Fields.ApprovedByCustomer")]
         public bool ApprovedByCustomer { get; set; }

@@ -9,6 +9,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
     /// </summary>
     public record ElevReceiptReportPledgeModel : BaseNopEntityModel, ILocalizedModel<ElevReceiptReportPledgeLocalizedModel>
     {
+        public ElevReceiptReportPledgeModel()
+        {
+            Locales = new List<ElevReceiptReportPledgeLocalizedModel>();
+        }
+
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.ElevReceiptMinutesPledge")]
         public string Pledge { get; set; }
 

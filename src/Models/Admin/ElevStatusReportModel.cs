@@ -13,6 +13,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
     /// </summary>
     public record ElevStatusReportModel : BaseNopEntityModel, ILocalizedModel<ElevStatusReportLocalizedModel>
     {
+        #region Ctor
+
+        public ElevStatusReportModel()
+        {
+            AvailableCorporates = new List<SelectListItem>();
+            AvailableElevGenElevators = new List<SelectListItem>();
+            AvailableMaintenanceManagers = new List<SelectListItem>();
+            AvailableTechnician = new List<SelectListItem>();
+            AvailableCustomers = new List<SelectListItem>();
+            AvailableContracts = new List<SelectListItem>();
+            Locales = new List<ElevStatusReportLocalizedModel>();
+        }
+
+        #endregion
+
         #region Properties
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_status_report.Name")]
         public string Title { get; set; }
@@ -23,6 +38,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_status_report.StatusDateUtc")]
         [UIHint("DateNullable")]
         public DateTime? StatusDateUtc { get; set; }
+
+        /// <summary>
+        /// When the report was made, in the admin's time; shown in the list only.
+        /// </summary>
+        public DateTime? CreatedOn { get; set; }
 
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_status_report.IsWarrentyElevator")]
         public bool IsWarrentyElevator { get; set; }
