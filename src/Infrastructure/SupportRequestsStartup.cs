@@ -143,6 +143,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
             services.AddScoped<IElevArtContractValueModelFactory, ElevArtContractValueModelFactory>();
             services.AddScoped<IElevContractExtensionModelFactory, ElevContractExtensionModelFactory>();
             services.AddScoped<IElevContractExtensionValueModelFactory, ElevContractExtensionValueModelFactory>();
+            // I11: changed-parts assays and their notes, status reports, dismissal notices, receipt reports
+            services.AddScoped<IElevChangedPartsAssayModelFactory, ElevChangedPartsAssayModelFactory>();
+            services.AddScoped<IElevChangedPartsAssayNoteModelFactory, ElevChangedPartsAssayNoteModelFactory>();
+            services.AddScoped<IElevStatusReportModelFactory, ElevStatusReportModelFactory>();
+            services.AddScoped<IElevDismissalNoticeModelFactory, ElevDismissalNoticeModelFactory>();
+            services.AddScoped<IElevReceiptReportModelFactory, ElevReceiptReportModelFactory>();
         }
 
         /// <summary>
