@@ -137,7 +137,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
             CreateMap<ElevReceiptReportModel, elev_receipt_report>();
             CreateMap<elev_receipt_report_pledge, ElevReceiptReportPledgeModel>();
             CreateMap<ElevReceiptReportPledgeModel, elev_receipt_report_pledge>();
-            CreateMap<Nop.Core.Domain.Catalog.Product, Nop.Web.Areas.Admin.Models.Catalog.ProductModel>();
         }
 
         #endregion

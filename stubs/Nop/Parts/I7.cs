@@ -29,7 +29,11 @@ namespace Nop.Core.Domain.Catalog
 
     public partial class Product
     {
-        public ProductType ProductType { get; set; } = ProductType.SimpleProduct;
+        public ProductType ProductType
+        {
+            get => (ProductType)ProductTypeId;
+            set => ProductTypeId = (int)value;
+        }
     }
 }
 
@@ -55,14 +59,16 @@ namespace Nop.Services.Catalog
             ProductSortingEnum orderBy = ProductSortingEnum.Position, bool showHidden = false, bool? overridePublished = null)
         {
             var query = _productRepository.Table.Where(p => !p.Deleted);
-            if (categoryIds?.Any(id => id > 0) == true || manufacturerIds?.Any(id => id > 0) == true || vendorId > 0)
+            if (categoryIds?.Any(id => id > 0) == true || manufacturerIds?.Any(id => id > 0) == true)
                 query = query.Where(p => false);
+            if (vendorId > 0)
+                query = query.Where(p => p.VendorId == vendorId);
             if (overridePublished.HasValue)
                 query = query.Where(p => p.Published == overridePublished.Value);
             else if (!showHidden)
                 query = query.Where(p => p.Published);
             if (productType.HasValue)
-                query = query.Where(p => p.ProductType == productType.Value);
+                query = query.Where(p => p.ProductTypeId == (int)productType.Value);
             if (!string.IsNullOrWhiteSpace(keywords))
                 query = query.Where(p => p.Name.Contains(keywords) || p.Sku == keywords);
 
