@@ -7,7 +7,7 @@ namespace Nop.Plugin.FenriNia.Eevator
     /// scheduled tasks, roles, routes and attributes that may already be stored in the database.
     /// Changing a value here without changing the stored record breaks the link between them.
     /// </summary>
-    public class EevatorDefaults
+    public partial class EevatorDefaults
     {
         #region View Components Names
 

@@ -1,7 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using DevExpress.AspNetCore.Reporting.QueryBuilder.Native.Services;
-using DevExpress.XtraReports.UI;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Nop.Core;
@@ -56,7 +54,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         private readonly IStoreService _storeService;
         private readonly IDownloadService _downloadService;
         private readonly ICountryService _countryService;
-        private readonly IAdsxService _adsxService;
 
 
         #region Cnstr
@@ -78,8 +75,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             EmailAccountSettings emailAccountSettings,
             IStoreService storeService,
             IDownloadService downloadService,
-            ICountryService countryService,
-            IAdsxService adsxService
+            ICountryService countryService
             )
         {
             _elevContractModelFactory = elevContractModelFactory;
@@ -101,7 +97,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             _storeService = storeService;
             _downloadService = downloadService;
             _countryService = countryService;
-            _adsxService = adsxService;
         }
         #endregion
 
@@ -111,7 +106,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             var customer = await _workContext.GetCurrentCustomerAsync();
 
-            var ownerRole = await _customerService.GetCustomerRoleBySystemNameAsync(ElevatorDefaults.OwnerRoleName);
+            var ownerRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.OwnerRoleName);
             var customerList = await _customerService.GetAllCustomersAsync(customerRoleIds: new[] { ownerRole.Id });
 
             foreach (var owner in customerList)
@@ -130,7 +125,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             var customer = await _workContext.GetCurrentCustomerAsync();
 
-            var contractRole = await _customerService.GetCustomerRoleBySystemNameAsync(ElevatorDefaults.ContractRoleName);
+            var contractRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.ContractsRoleName);
             var customerList = await _customerService.GetAllCustomersAsync(customerRoleIds: new[] { contractRole.Id });
 
             foreach (var contractC in customerList)
@@ -147,7 +142,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             var customer = await _workContext.GetCurrentCustomerAsync();
 
-            var installRole = await _customerService.GetCustomerRoleBySystemNameAsync(ElevatorDefaults.InstallRoleName);
+            var installRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.InstallaionsRoleName);
             var customerList = await _customerService.GetAllCustomersAsync(customerRoleIds: new[] { installRole.Id });
 
             foreach (var installC in customerList)
@@ -164,7 +159,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             var customer = await _workContext.GetCurrentCustomerAsync();
 
-            var contractingCustomer = await _customerService.GetCustomerByIdAsync(elevContract.customerId);
+            var contractingCustomer = await _customerService.GetCustomerByIdAsync(elevContract.CustomerId);
             var contractCustomerEmail = contractingCustomer.Email;
             var customerFName = await _genericAttributeService.GetAttributeAsync<string>(contractingCustomer, NopCustomerDefaults.FirstNameAttribute);
 
@@ -183,16 +178,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     x => x.Title,
                     localized.Title,
                     localized.LanguageId);
-
-                await _localizedEntityService.SaveLocalizedValueAsync(elevContract,
-                    x => x.Text,
-                    localized.Text,
-                    localized.LanguageId);
-
-                await _localizedEntityService.SaveLocalizedValueAsync(elevContract,
-                    x => x.AdditionalDetails,
-                    localized.AdditionalDetails,
-                    localized.LanguageId);
             }
         }
         #endregion
@@ -205,18 +190,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> List()
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.ViewElevPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             var searchModel = await _elevContractModelFactory.PrepareElevContractSearchModelAsync(new ElevContractSearchModel());
 
-            return View(searchModel);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevContract/List.cshtml", searchModel);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> List(ElevContractSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.ViewElevPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return await AccessDeniedDataTablesJson();
 
             var model = await _elevContractModelFactory.PrepareElevContractListModelAsync(searchModel);
@@ -226,18 +211,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.ViewElevPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
             var model = await _elevContractModelFactory.PrepareElevContractModelAsync(new ElevContractModel(), null);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevContract/Create.cshtml", model);
         }
 
         [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Create(ElevContractModel model, bool continueEditing, IFormCollection form)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.ManageElevPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
             {
                 return AccessDeniedView();
             }
@@ -247,6 +232,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (ModelState.IsValid)
             {
                 elevContract = model.ToEntity<elev_contract>();
+                elevContract.CreatedOnUtc = DateTime.UtcNow;
+                if ((await _settingService.LoadSettingAsync<EevatorSettings>()).InstallContractAutomaticNumbering)
+                    elevContract.ContractNum = await _elevContractService.GenerateContractNumberAsync();
 
                 await _elevContractService.InsertElevContractAsync(elevContract);
 
@@ -254,7 +242,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 foreach (var localized in model.Locales)
                 {
                     await _localizedEntityService.SaveLocalizedValueAsync(elevContract, x => x.Title, localized.Title, localized.LanguageId);
-                    await _localizedEntityService.SaveLocalizedValueAsync(elevContract, x => x.Text, localized.Text, localized.LanguageId);
                 }
 
                 //resend
@@ -269,26 +256,28 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     var customerLangId = await _genericAttributeService.GetAttributeAsync<int>(customer!, NopCustomerDefaults.LanguageIdAttribute);
 
 
-                    if (parent.customerId == 451)
+                    if (parent.CustomerId == 451)
                         await _workflowMessageService.SendResendContractRequestToAdminAsync(elevContract, _emailAccountSettings.DefaultEmailAccountId);
                     else
-                        await _workflowMessageService.SendResendContractRequestToOwnerAsync(elevContract, storeId, customerEmail, customerFName + ElevatorDefaults.Space + elevContract.customerFax, customerLangId);
+                        await _workflowMessageService.SendResendContractRequestToOwnerAsync(elevContract, storeId, customerEmail, customerFName, customerLangId);
 
 
                     await NotifyCustomerThatOwnerSignContract(elevContract);
 
                     return RedirectToAction("List", "ElevContract");
                 }
-                else
+                else if (elevContract.QuoteId == 0)
                 {
+                    // A contract made without a quote gets its quote here; the link stands on the contract.
                     var quote = new elev_quote();
-                    quote.contractId = elevContract.Id;
-                    quote.requestTypeId = elevContract.requestTypeId;
-                    quote.isActive = true;
-                    quote.customerId = elevContract.customerId;
-                    quote.createdOnUtc = DateTime.UtcNow;
+                    quote.Title = elevContract.Title;
+                    quote.Status = EevatorDefaults.StatusContracted;
+                    quote.CustomerId = elevContract.CustomerId;
+                    quote.CreatedOnUtc = DateTime.UtcNow;
 
-                    await _elevQuoteService.UpdateElevQuoteAsync(quote);
+                    await _elevQuoteService.InsertElevQuoteAsync(quote);
+                    elevContract.QuoteId = quote.Id;
+                    await _elevContractService.UpdateElevContractAsync(elevContract);
                 }
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Elev.Admin.elev_contract.Saved"));
@@ -297,11 +286,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                      string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevContract"), elevContract.Title), elevContract);
 
 
-                NotifyOwnerGroupThatCustomerSignContract(elevContract);
+                await NotifyOwnerGroupThatCustomerSignContract(elevContract);
 
-                NotifyContractGroupThatCustomerSignContract(elevContract);
+                await NotifyContractGroupThatCustomerSignContract(elevContract);
 
-                NotifyInstallGroupThatCustomerSignContract(elevContract);
+                await NotifyInstallGroupThatCustomerSignContract(elevContract);
 
 
                 if (!continueEditing)
@@ -312,15 +301,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             model = await _elevContractModelFactory.PrepareElevContractModelAsync(model, null);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevContract/Create.cshtml", model);
         }
 
         public virtual async Task<IActionResult> PrintContract(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.ViewElevPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
-            return Redirect(ElevatorDefaults.PrintContractPath + id);
+            var contract = await _elevContractService.GetElevContractByIdAsync(id);
+            if (contract == null)
+                return RedirectToAction("List");
+
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevContract/PrintContract.cshtml", await _elevContractModelFactory.PrepareElevContractModelAsync(null, contract));
         }
 
         public virtual async Task<IActionResult> SendToManagerForApprove(int id)
@@ -330,7 +323,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Edit(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.ViewElevPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             var contract = await _elevContractService.GetElevContractByIdAsync(id);
@@ -339,13 +332,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             var model = await _elevContractModelFactory.PrepareElevContractModelAsync(null, contract);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevContract/Edit.cshtml", model);
         }
 
         [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Edit(ElevContractModel model, bool continueEditing, IFormCollection form)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.ViewElevPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             var elevContract = await _elevContractService.GetElevContractByIdAsync(model.Id);
@@ -355,12 +348,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (ModelState.IsValid)
             {
                 elevContract = model.ToEntity(elevContract);
-                elevContract.isActive = (int)model.statusId == 2 ? false : true;
 
                 if ((int)model.statusId == 4)
                 {
                     var quote = await _elevQuoteService.GetElevQuoteByContractIdAsync(elevContract.Id);
-                    quote.isActive = false;
+                    quote.Status = EevatorDefaults.StatusClosed;
 
                     await _elevQuoteService.UpdateElevQuoteAsync(quote);
                 }
@@ -382,7 +374,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             model = await _elevContractModelFactory.PrepareElevContractModelAsync(model, elevContract);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevContract/Edit.cshtml", model);
         }
 
 
@@ -390,7 +382,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> EditForCustomer(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.ViewElevPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             var contract = await _elevContractService.GetElevContractByIdAsync(id);
@@ -401,19 +393,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 var model = await _elevContractModelFactory.PrepareElevContractModelAsync(null, contract);
 
-                return View(model);
+                return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevContract/EditForCustomer.cshtml", model);
             }
 
 
             var model1 = await _elevContractModelFactory.PrepareElevContractModelAsync(null, contract);
 
-            return View(model1);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevContract/EditForCustomer.cshtml", model1);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> EditForCustomer(ElevContractModel model, bool continueEditing, IFormCollection form, string ReturnUrl)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.ViewElevPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             var elevContract = await _elevContractService.GetElevContractByIdAsync(model.Id);
@@ -425,17 +417,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (ModelState.IsValid)
             {
                 elevContract = model.ToEntity(elevContract) as elev_contract;
-                elevContract.price = model.cityPrice;
                 elevContract.statusId = model.statusId;
 
-                elevContract.isActive = model.statusId == 42 ? true : false;
-                elevContract.isArchived = model.statusId == 42 ? false : true;
 
                 if ((int)model.statusId == 4)
                 {
                     var quote = await _elevQuoteService.GetElevQuoteByContractIdAsync(elevContract.Id);
 
-                    quote.isActive = false;
+                    quote.Status = EevatorDefaults.StatusClosed;
 
                     await _elevQuoteService.UpdateElevQuoteAsync(elevContract, quote);
                 }
@@ -446,21 +435,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 await _elevContractService.UpdateElevContractAsync(elevContract);
 
+                // The customer's signature goes to the owner, contract and installation groups.
+                if (model.statusId == (int)ElevContractStatus.Signed)
+                {
+                    await NotifyOwnerGroupThatCustomerSignContract(elevContract);
+                    await NotifyContractGroupThatCustomerSignContract(elevContract);
+                    await NotifyInstallGroupThatCustomerSignContract(elevContract);
+                }
 
                 if (model.statusId == 43)
                 {
-                    if (requestType.requestTypeId == 2)
+                    if (requestType != null)
                     {
-                        var installRole = await _customerService.GetCustomerRoleBySystemNameAsync(ElevatorDefaults.InstallRoleName);
+                        var installRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.InstallaionsRoleName);
                         var installCustomerList = await _customerService.GetAllCustomersAsync(customerRoleIds: new[] { installRole.Id });
 
                         foreach (var installC in installCustomerList)
                         {
-                            await _workflowMessageService.SendCustomerRequestForBill(elevContract);
+                            await _workflowMessageService.SendCustomerRequestForBill(elevContract, installC.Email, await _customerService.GetCustomerFullNameAsync(installC));
                         }
                     }
 
-                    elevContract.isArchived = true;
                     await _elevContractService.UpdateElevContractAsync(elevContract);
                 }
 
@@ -475,14 +470,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                      elevContract.Title), elevContract);
 
                 if (!continueEditing)
-                    return RedirectToAction("Index", "Home", new { area = AreaNames.Elevator });
+                    return RedirectToAction("List");
 
-                return RedirectToAction("Index", "Home", new { area = AreaNames.Elevator });
+                return RedirectToAction("EditForCustomer", new { id = elevContract.Id });
             }
 
             model = await _elevContractModelFactory.PrepareElevContractModelAsync(model, elevContract);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevContract/EditForCustomer.cshtml", model);
         }
         #endregion
 
@@ -491,13 +486,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevatorPermissionProvider.ManageElevPermission))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             var contract = await _elevContractService.GetElevContractByIdAsync(id);
             var requestType = await _elevQuoteService.GetElevQuoteByContractIdAsync(id);
 
-            if (requestType.requestTypeId == 1)
+            if (requestType == null)
             {
                 if (contract == null)
                     return RedirectToAction("List");
@@ -512,13 +507,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             else
             {
                 if (contract == null)
-                    return RedirectToAction("Index", "Home", new { area = AreaNames.Elevator });
+                    return RedirectToAction("List");
 
                 await _elevContractService.DeleteElevContractAsync(contract);
 
                 var quote = await _elevQuoteService.GetElevQuoteByContractIdAsync(contract.Id);
 
-                quote.isArchived = true;
+                quote.Status = EevatorDefaults.StatusArchived;
 
                 await _elevQuoteService.UpdateElevQuoteAsync(contract, quote);
                 await _elevContractService.UpdateElevContractAsync(contract);
@@ -529,7 +524,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevContract"), contract.Title), contract);
             }
 
-            return RedirectToAction("Index", "Home", new { area = AreaNames.Elevator });
+            return RedirectToAction("List");
         }
 
         #endregion

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Nop.Services.Configuration;
 
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -28,14 +29,9 @@ using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc.Filters;
 
-using DevExpress.AspNetCore;
-using DevExpress.AspNetCore.Reporting;
-using DevExpress.XtraReports.Web.Extensions;
-using DevExpress.XtraReports.Parameters;
 using Nop.Web.Areas.Admin.Controllers;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Nop.Services.Orders;
-using DevExpress.Utils.About;
 using System;
 using Nop.Web.Framework.Validators;
 using FluentValidation;
@@ -52,17 +48,80 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevQuoteController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly ICustomerService _customerService;
+        private readonly IElevArtContractCopyService _elevArtContractCopyContractService;
+        private readonly IElevArtContractValueService _elevArtContractValuesContractService;
+        private readonly IElevArtGeneralConditionService _elevArtGeneralConditionsContractService;
+        private readonly IElevArtIntroDuctionService _ElevArtIntroductionContractService;
+        private readonly IElevArtOpeningService _ElevArtOpeningContractService;
+        private readonly IElevArtPurposeOfContractService _ElevArtPurposeOfContractContractService;
+        private readonly IElevContractService _elevContractService;
+        private readonly IElevQuoteModelFactory _elevQuoteModelFactory;
+        private readonly IElevQuoteService _elevQuoteService;
+        private readonly ILocalizationService _localizationService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly ISettingService _settingService;
+        private readonly IStoreContext _storeContext;
+        private readonly IWorkflowMessageService _workflowMessageService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevQuoteController(ICustomerActivityService customerActivityService,
+                                   ICustomerService customerService,
+                                   IElevArtContractCopyService elevArtContractCopyContractService,
+                                   IElevArtContractValueService elevArtContractValuesContractService,
+                                   IElevArtGeneralConditionService elevArtGeneralConditionsContractService,
+                                   IElevArtIntroDuctionService elevArtIntroductionContractService,
+                                   IElevArtOpeningService elevArtOpeningContractService,
+                                   IElevArtPurposeOfContractService elevArtPurposeOfContractContractService,
+                                   IElevContractService elevContractService,
+                                   IElevQuoteModelFactory elevQuoteModelFactory,
+                                   IElevQuoteService elevQuoteService,
+                                   ILocalizationService localizationService,
+                                   INotificationService notificationService,
+                                   IPermissionService permissionService,
+                                   ISettingService settingService,
+                                   IStoreContext storeContext,
+                                   IWorkflowMessageService workflowMessageService)
+        {
+            _customerActivityService = customerActivityService;
+            _customerService = customerService;
+            _elevArtContractCopyContractService = elevArtContractCopyContractService;
+            _elevArtContractValuesContractService = elevArtContractValuesContractService;
+            _elevArtGeneralConditionsContractService = elevArtGeneralConditionsContractService;
+            _ElevArtIntroductionContractService = elevArtIntroductionContractService;
+            _ElevArtOpeningContractService = elevArtOpeningContractService;
+            _ElevArtPurposeOfContractContractService = elevArtPurposeOfContractContractService;
+            _elevContractService = elevContractService;
+            _elevQuoteModelFactory = elevQuoteModelFactory;
+            _elevQuoteService = elevQuoteService;
+            _localizationService = localizationService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _settingService = settingService;
+            _storeContext = storeContext;
+            _workflowMessageService = workflowMessageService;
+        }
+
+        #endregion
+
         
         protected virtual async Task NotifyOwnerGroupThatCustomerSignQuote(elev_quote elevQuote)
         {
             var customerRoles = await _customerService.GetAllCustomerRolesAsync();
-            var ownerRole = customerRoles.FirstOrDefault(c => c.Name == "owner");
+            var ownerRole = customerRoles.FirstOrDefault(c => c.Name == EevatorDefaults.OwnerRoleName);
 
-            string customerName = (await _ecustomerCompanyService.GetCustomerCompanyAsync(elevQuote.CustomerId)).name;
+            string customerName = await _customerService.GetCustomerFullNameAsync(await _customerService.GetCustomerByIdAsync(elevQuote.CustomerId));
 
             string notificationForQuoteManager = "<div>" +
                             "<div>" +
-                           $"{customerName} has approved quotation #{elevQuote.Number}" +
+                           $"{customerName} has approved quotation #{elevQuote.QuoteId}" +
                             "</div > " +
                             "<div>" +
                              "Please refer to the attachment for details" +
@@ -80,7 +139,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 if (user.Active)
                 {
-                    await _notificationService.InsertNotification(user.WorkingLanguageId, "Quotation was signed", notificationForQuoteManager, elevQuote.Id, Core.Domain.Notifications.NotificationType.NOTIFICATION_OWNER_SIGN_QUOTE, _ecustomerCompanyService, _customerService);
+                    await _workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_OWNERGROUP_THAT_CUSTOMER_SIGN_QUOTE_TEMPLATE, user.Email, await _customerService.GetCustomerFullNameAsync(user), notificationForQuoteManager, user.LanguageId ?? 0);
                 }
             }
         }
@@ -88,10 +147,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         protected virtual async Task NotifyContractGroupThatCustomerSignQuote(elev_quote elevQuote)
         {
             var customerRoles = await _customerService.GetAllCustomerRolesAsync();
-            var ownerRole = customerRoles.FirstOrDefault(c => c.Name == "owner");
-            var elevSalesRole = customerRoles.FirstOrDefault(c => c.Name == "EleveatorSales");
+            var ownerRole = customerRoles.FirstOrDefault(c => c.Name == EevatorDefaults.OwnerRoleName);
+            var elevSalesRole = customerRoles.FirstOrDefault(c => c.Name == EevatorDefaults.ContractsRoleName);
 
-            string notificationForQuoteManager = $"Quotation #{elevQuote.Number} which you created has been signed by both parties";
+            string notificationForQuoteManager = $"Quotation #{elevQuote.QuoteId} which you created has been signed by both parties";
 
             var ownerCustomers = await _customerService.GetAllCustomersAsync(customerRoleIds: new int[]
             {
@@ -101,9 +160,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             foreach (var user in usersInOwnerRole)
             {
-                if (user.Active && (await _ecustomerEmployeeService.GetCustomerEmployeeByCustomerIdAsync(elevQuote.CreatedByCustomerId)).customer_companyId == (await _ecustomerEmployeeService.GetCustomerEmployeeByCustomerIdAsync(user.Id)).customer_companyId)
+                if (user.Active)
                 {
-                    await _notificationService.InsertNotification(user.WorkingLanguageId, "Quotation was signed", notificationForQuoteManager, elevQuote.Id, Core.Domain.Notifications.NotificationType.NOTIFICATION_OWNER_SIGN_QUOTE, _ecustomerCompanyService, _customerService);
+                    await _workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_CONTRACTGROUP_THAT_CUSTOMER_SIGNQUOTE_TEMPLATE, user.Email, await _customerService.GetCustomerFullNameAsync(user), notificationForQuoteManager, user.LanguageId ?? 0);
                 }
             }
         }
@@ -111,14 +170,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         protected virtual async Task NotifyCustomerThatOwnerSignQuote(elev_quote elevQuote)
         {
             var customerRoles = await _customerService.GetAllCustomerRolesAsync();
-            var customerRole = customerRoles.FirstOrDefault(c => c.Name == "customer");
+            var customerRole = customerRoles.FirstOrDefault(c => c.Name == EevatorDefaults.InstallCustomersRoleName);
 
-            string notificationForForQuoteAssignor = $"Quotation #{elevQuote.Number} which has been assigned to {(await _ecustomerCompanyService.GetCustomerCompanyAsync(elevQuote.CustomerId)).name} has been approved";
-            var customersToNotify = await _customerService.GetAllCustomersAsync(customerRoleIds: new int[] { customerRole.Id }, email: (await _ecustomerCompanyService.GetCustomerCompanyAsync(elevQuote.CustomerId)).email);
+            string notificationForForQuoteAssignor = $"Quotation #{elevQuote.QuoteId} which has been assigned to {await _customerService.GetCustomerFullNameAsync(await _customerService.GetCustomerByIdAsync(elevQuote.CustomerId))} has been approved";
+            var customersToNotify = await _customerService.GetAllCustomersAsync(customerRoleIds: new int[] { customerRole.Id }, email: (await _customerService.GetCustomerByIdAsync(elevQuote.CustomerId))?.Email);
 
             foreach (var customer in customersToNotify)
             {
-                await _notificationService.InsertNotification(customer.WorkingLanguageId, "Quotation was approved", notificationForForQuoteAssignor, elevQuote.Id, Core.Domain.Notifications.NotificationType.QUOTATION_APPROVED, _ecustomerCompanyService);
+                await _workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_CUSTOMER_THAT_OWNER_SIGNQUOTE_MESSAGE_TEMPLATE, customer.Email, await _customerService.GetCustomerFullNameAsync(customer), notificationForForQuoteAssignor, customer.LanguageId ?? 0);
             }
         }
 
@@ -144,32 +203,28 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> List()
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevQuotes))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
-            var model = await _elevQuoteModelFactory.PrepareElevQuoteListModelAsync(new ElevQuoteSearchModel());
-            return View("Areas/Admin/Views/ElevQuote/List.cshtml", model);
+            var model = await _elevQuoteModelFactory.PrepareElevQuoteSearchModelAsync(new ElevQuoteSearchModel());
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevQuote/List.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> List(ElevQuoteSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevQuotes))
-                return await _elevDataTablesHelperService.GetDataTablesResultAsync(() => { return Json(new { }); });
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
+                return await AccessDeniedDataTablesJson();
 
             var model = await _elevQuoteModelFactory.PrepareElevQuoteListModelAsync(searchModel);
 
-            return await _elevDataTablesHelperService.GetDataTablesResultAsync(() =>
-            {                
                 return Json(new ElevQuoteListModel
                 {
-                    draw = searchModel.Draw,
-                    recordsTotal = model.recordsTotal,
-                    recordsFiltered = model.recordsFiltered,
-                    data = model.data,
-                    status = "success"
+                    Draw = searchModel.Draw,
+                    RecordsTotal = model.RecordsTotal,
+                    RecordsFiltered = model.RecordsFiltered,
+                    Data = model.Data
                 });
-            });
 
 
         }
@@ -177,13 +232,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         // create
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevQuotes))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             const string returnUrl = EevatorDefaults.PendingQuotationPage;
-            var elevQuote = await _elevQuoteModelFactory.PrepareCreateQuoteModel(new elev_quote() { CreatedByCustomerId = _workContext.GetCurrentCustomerAsync().Result.Id, DateCreated = DateTime.UtcNow, DateModified = DateTime.UtcNow}, returnUrl, true);
+            var elevQuote = await _elevQuoteModelFactory.PrepareCreateQuoteModel(new elev_quote() { CreatedOnUtc = DateTime.UtcNow }, returnUrl, true);
 
-            return View("Areas/Admin/Views/ElevQuote/Create.cshtml", elevQuote);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevQuote/Create.cshtml", elevQuote);
         }
 
         //When we click on New quotation button in list
@@ -192,20 +247,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Create(ElevQuoteModel model, bool continueEditing, IFormCollection form)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevQuotes))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             if (await _elevQuoteModelFactory.ValidateCreateQuotation(model))
             { 
                 var elevQuote = model.ToEntity<elev_quote>();
-                elevQuote.DateCreated = DateTime.UtcNow;
-                elevQuote.DateModified = DateTime.UtcNow;
-                elevQuote.CreatedByCustomerId = (await _workContext.GetCurrentCustomerAsync()).Id;
+                elevQuote.CreatedOnUtc = DateTime.UtcNow;
+                if ((await _settingService.LoadSettingAsync<EevatorSettings>()).QuoteAutomaticNumbering)
+                    elevQuote.QuoteId = await _elevQuoteService.GenerateQuoteNumberAsync();
                 await _elevQuoteService.InsertElevQuoteAsync(elevQuote);
 
-                var cs = (await _ecustomerCompanyService.GetCustomerCompanyAsync(elevQuote.CustomerId)).name;
+                var cs = await _customerService.GetCustomerFullNameAsync(await _customerService.GetCustomerByIdAsync(elevQuote.CustomerId));
                 await _customerActivityService.InsertActivityAsync("elev_quote.create",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewQuote"), elevQuote.Id, cs, elevQuote.TotalAmmount), elevQuote);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewQuote"), elevQuote.Id, cs), elevQuote);
 
                 if (elevQuote.Status == EevatorDefaults.StatusBackFromCustomer ||
                     elevQuote.Status == EevatorDefaults.StatusAcceptedByOwner && elevQuote.LastApprovedByRole == EevatorDefaults.QuoteApprovalRoleOwner)
@@ -220,19 +275,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     return RedirectToAction("List");
                 }
 
-                model.Number = elevQuote.Number;
+                model.QuoteId = elevQuote.QuoteId;
                 model.Id = elevQuote.Id;
-                return View("Areas/Admin/Views/ElevQuote/Create.cshtml", model);
+                model = await _elevQuoteModelFactory.PrepareElevQuoteModelAsync(model, elevQuote, true);
+                return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevQuote/Create.cshtml", model);
             }
 
-            await TempData.PrepareErrorsModelAsync(TempData, ModelState);
+            _notificationService.ErrorNotification("A quotation needs its customer and, without automatic numbering, a number that no other quotation has.");
 
             //prepare model
-            model.returnUrl = EevatorDefaults.PendingQuotationPage;
+            model.ReturnUrl = EevatorDefaults.PendingQuotationPage;
             model = await _elevQuoteModelFactory.PrepareCreateQuoteModel(model,null,true);
 
             //if we got this far, something failed, redisplay form
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevQuote/Create.cshtml", model);
         }
 
 
@@ -240,7 +296,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         //When click on "Send" on edit page or on "Send" from list
         public virtual async Task<IActionResult> SendToManagerForApprove(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevQuotes))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get elev quote with the specified id
@@ -253,7 +309,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             await _elevQuoteService.UpdateElevQuoteAsync(elevQuote);
             await _customerActivityService.InsertActivityAsync("ElevQuote.SendToManageForApprove",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditQuote"), elevQuote.Number), elevQuote);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditQuote"), elevQuote.QuoteId), elevQuote);
 
             await _notificationService.SuccessNotificationAsync("Success to send quotation to manager.");
             return RedirectToAction("List");
@@ -263,7 +319,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         //get
         public virtual async Task<IActionResult> ExportToContract(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevQuotes))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get elev quote with the specified id
@@ -272,84 +328,88 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             var elevContract = new elev_contract
             { 
-                ItemOverview = elevQuote.ItemOverview,
-                DateCreated = elevQuote.DateCreated,
-                DateModified = DateTime.UtcNow,
-                CreatedByCustomerId = elevQuote.CreatedByCustomerId,
+                Title = elevQuote.Title,
+                CreatedOnUtc = DateTime.UtcNow,
+                ContractDateUtc = DateTime.UtcNow,
+                QuoteId = elevQuote.Id,
                 CustomerId = elevQuote.CustomerId,
-                Currency = elevQuote.Currency,
-                ExchangeRates = elevQuote.ExchangeRates,
-                Notice = elevQuote.Notice
+                StoreId = elevQuote.StoreId,
+                CorporateId = elevQuote.CorporationId,
+                statusId = (int)ElevContractStatus.Pending
             };
             var elevContractArt = await _localizationService.GetResourceAsync("enum.elev_quoteofcontractarcticle.article");
 
+            var defaultOpening = await _elevContractService.GetDefaultElevArtOpeningAsync();
             var elevContractOpening = new elev_art_opening()
             {
-                ContentArcticle = elevContractArt,
-                ContentArcticleType = "Text"
+                Name = defaultOpening?.Name ?? elevContractArt,
+                Body = defaultOpening?.Body
             };
-            await _ElevArtOpeningContractService.InsertElevArtContractAsync(elevContractOpening);
+            await _ElevArtOpeningContractService.InsertElevArtOpeningAsync(elevContractOpening);
 
+            var defaultContractValue = await _elevContractService.GetDefaultElevArtContractValueAsync();
             var elevContractArtContractValue = new elev_art_contract_value()
             {
 
-                ContentArcticle = elevContractArt,
-                ContentArcticleType = "Text"
+                Name = defaultContractValue?.Name ?? elevContractArt,
+                Body = defaultContractValue?.Body
             };
-            await _elevArtContractValuesContractService.InsertElevArtContractAsync(elevContractArtContractValue);
+            await _elevArtContractValuesContractService.InsertElevArtContractValueAsync(elevContractArtContractValue);
 
+            var defaultContractCopy = await _elevContractService.GetDefaultElevArtContractCopyAsync();
             var elevContractArtContractCopy = new elev_art_contract_copy()
             {
 
-                ContentArcticle = elevContractArt,
-                ContentArcticleType = "Text"
+                Name = defaultContractCopy?.Name ?? elevContractArt,
+                Body = defaultContractCopy?.Body
             };
-            await _elevArtContractCopyContractService.InsertElevArtContractAsync(elevContractArtContractCopy);
+            await _elevArtContractCopyContractService.InsertElevArtContractCopyAsync(elevContractArtContractCopy);
 
+            var defaultGeneralCondition = await _elevContractService.GetDefaultElevArtGeneralConditionAsync();
             var elevContractArtGeneralCondition = new elev_art_generalcondition()
             {
 
-                ContentArcticle = elevContractArt,
-                ContentArcticleType = "Text"
+                Name = defaultGeneralCondition?.Name ?? elevContractArt,
+                FullDescription = defaultGeneralCondition?.FullDescription
             };
-            await _elevArtGeneralConditionsContractService.InsertElevArtContractAsync(elevContractArtGeneralCondition);
+            await _elevArtGeneralConditionsContractService.InsertElevArtGeneralConditionAsync(elevContractArtGeneralCondition);
 
+            var defaultIntroDuction = await _elevContractService.GetDefaultElevArtIntroDuctionAsync();
             var elevContractArtIntro = new elev_art_introduction()
             {
 
-                ContentArcticle = elevContractArt,
-                ContentArcticleType = "Text"
+                Name = defaultIntroDuction?.Name ?? elevContractArt,
+                Body = defaultIntroDuction?.Body
             };
-            await _ElevArtIntroductionContractService.InsertElevArtContractAsync(elevContractArtIntro);
+            await _ElevArtIntroductionContractService.InsertElevArtIntroDuctionAsync(elevContractArtIntro);
 
+            var defaultPurposeOfContract = await _elevContractService.GetDefaultElevArtPurposeOfContractAsync();
             var elevContractArtPurposeOfContract = new elev_art_purposeofcontract()
             {
 
-                ContentArcticle = elevContractArt,
-                ContentArcticleType = "Text"
+                Name = defaultPurposeOfContract?.Name ?? elevContractArt,
+                Body = defaultPurposeOfContract?.Body
             };
-            await _ElevArtPurposeOfContractContractService.InsertElevArtContractAsync(elevContractArtPurposeOfContract);
+            await _ElevArtPurposeOfContractContractService.InsertElevArtPurposeOfContractAsync(elevContractArtPurposeOfContract);
 
-            await _elevContractService.UpdateElevContractAsync(elevContract);
+            elevContract.ElevArtOpeningId = elevContractOpening.Id;
+            elevContract.ElevArtContractValueId = elevContractArtContractValue.Id;
+            elevContract.ElevArtContractCopyId = elevContractArtContractCopy.Id;
+            elevContract.ElevArtGeneralConditionId = elevContractArtGeneralCondition.Id;
+            elevContract.ElevArtIntroDuctionId = elevContractArtIntro.Id;
+            elevContract.ElevArtPurposeOfContractId = elevContractArtPurposeOfContract.Id;
+            if ((await _settingService.LoadSettingAsync<EevatorSettings>()).InstallContractAutomaticNumbering)
+                elevContract.ContractNum = await _elevContractService.GenerateContractNumberAsync();
 
             await _elevContractService.InsertElevContractAsync(elevContract);
 
-            var elevContractExport = new elev_contract_export
-            {
-
-                QuoteContract = elevContract.Id,
-                Content = elevQuote.ItemOverview
-            };
-            await _elevContractExportService.InsertElevContractAsync(elevContractExport);
-
-            elevContract.DocumentNumber = elevContractExport.Id.ToString();
             return RedirectToAction("Edit", "ElevContract", new { id = elevContract.Id});
         }
 
         //For export quote to add link to customer on ExportQuote page
         public virtual async Task<IActionResult> PrintQuote(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevQuotes))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get elev quote with the specified id
@@ -363,12 +423,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 await _elevQuoteService.UpdateElevQuoteAsync(elevQuote);
             }
 
-            return RedirectToAction("Index","EevatorExport", new {elevQuote.Id});
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevQuote/PrintQuote.cshtml", await _elevQuoteModelFactory.PrepareElevQuoteModelAsync(null, elevQuote));
         }
 
         public virtual async Task<IActionResult> Edit(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevQuotes))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get elev quote with the specified id
@@ -379,13 +439,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevQuoteModelFactory.PrepareElevQuoteModelAsync(null, elevQuote);
 
-            return View("Areas/Admin/Views/ElevQuote/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevQuote/Create.cshtml", model);
         }
 
         [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Edit(ElevQuoteModel model, bool continueEditing, IFormCollection form)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevQuotes))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get elev quote with the specified id
@@ -393,11 +453,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (elevQuote == null)
                 return RedirectToAction("List");
 
-            automapper.Map(model, elevQuote);
-            elevQuote.DateModified = DateTime.UtcNow;
+            var approvedByOwner = elevQuote.ApprovedByOwner;
+            model.ToEntity(elevQuote);
             await _elevQuoteService.UpdateElevQuoteAsync(elevQuote);
+            // The owner's approval given on this form is the owner approval step.
+            if (elevQuote.ApprovedByOwner && !approvedByOwner)
+                await _elevQuoteService.ChangeStatusAsync(elevQuote, EevatorDefaults.StatusAcceptedByOwner);
             await _customerActivityService.InsertActivityAsync("ElevQuote.EditQuote",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditQuote"), elevQuote.Number), elevQuote);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditQuote"), elevQuote.QuoteId), elevQuote);
             
             await _notificationService.SuccessNotificationAsync(await _localizationService.GetResourceAsync("Plugins.FenriNia.Success.Elev.Quote.Update"));
 
@@ -405,10 +468,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             model = await _elevQuoteModelFactory.PrepareElevQuoteModelAsync(model, elevQuote);
 
             //if it has back redirection then it's also navigate to back url after save
-            if (!string.IsNullOrEmpty(model.returnUrl))
-                return Redirect(model.returnUrl);
+            if (!string.IsNullOrEmpty(model.ReturnUrl))
+                return Redirect(model.ReturnUrl);
 
-            return View("Areas/Admin/Views/ElevQuote/Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevQuote/Create.cshtml", model);
         }
 
         #region For Customer
@@ -416,7 +479,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> EditForCustomer(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevQuotes))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get elev quote with the specified id
@@ -427,13 +490,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevQuoteModelFactory.PrepareElevQuoteForCustomerModelAsync(null, elevQuote);
 
-            return View("Areas/Admin/Views/ElevQuote/CustomerSupport.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevQuote/CustomerSupport.cshtml", model);
         }
 
         [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> EditForCustomer(ElevQuoteModel model, bool continueEditing, IFormCollection form, string ReturnUrl)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevQuotes))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get elev quote with the specified id
@@ -441,9 +504,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (elevQuote == null)
                 return RedirectToAction("List");
 
-            automapper.Map(model, elevQuote);
+            model.ToEntity(elevQuote);
             elevQuote.SubmitDate = DateTime.UtcNow;
             await _elevQuoteService.UpdateElevQuoteAsync(elevQuote);
+            // The customer's signature sends the quote back to the owner group; signed by both parties
+            // it goes on to the contract group, and the customer hears that it is approved.
+            if (elevQuote.ApprovedByCustomer)
+            {
+                await _elevQuoteService.ChangeStatusAsync(elevQuote, EevatorDefaults.StatusBackFromCustomer);
+                await NotifyOwnerGroupThatCustomerSignQuote(elevQuote);
+                if (elevQuote.ApprovedByOwner)
+                {
+                    await NotifyContractGroupThatCustomerSignQuote(elevQuote);
+                    await NotifyCustomerThatOwnerSignQuote(elevQuote);
+                }
+            }
             await _customerActivityService.InsertActivityAsync("ElevQuote.EditQuote",
                 string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditQuote"), elevQuote.Id), elevQuote);
             await _notificationService.SuccessNotificationAsync(await _localizationService.GetResourceAsync("Plugins.FenriNia.Success.Elev.Quote.Update"));
@@ -452,17 +527,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             model = await _elevQuoteModelFactory.PrepareElevQuoteForCustomerModelAsync(model, elevQuote);
 
             //if it has back redirection then it's also navigate to back url after save
-            if (!string.IsNullOrEmpty(model.returnUrl))
-                return Redirect(model.returnUrl);
+            if (!string.IsNullOrEmpty(model.ReturnUrl))
+                return Redirect(model.ReturnUrl);
             else
-                return RedirectToAction("Index","ProductQuote",new {elevQuote.RemoveLink});
+                return RedirectToAction("List");
         }
         #endregion
         //delete
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(EevatorPermissionProvider.ManageElevQuotes))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageQuotesContracts))
                 return AccessDeniedView();
 
             //try to get elev quote with the specified id
@@ -486,19 +561,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             var isAdmin = await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageCustomers);
             if (!isAdmin)
             {
-                var model2 = await _ecustomerModelFactory.PrepareCustomerModelAsync(new CustomerModel(), null, isAdmin: false);
-                return await _elevDataTablesHelperService.GetDataTablesResultAsync(() => { return Json(model2); });
+                var model2 = await _elevQuoteModelFactory.PrepareCustomerMiniModelAsync(new CustomerMiniModel(), null);
+                return Json(model2);
             }
 
-            //try to get customer user with the specified id
-            var customer = await _customerService.GetCustomerByIdAsync(elevQuoteId);
-            if (customer == null)
+            //try to get the quote with the specified id
+            var elevQuote = await _elevQuoteService.GetElevQuoteByIdAsync(elevQuoteId);
+            if (elevQuote == null)
                 return RedirectToAction("List");
 
             //prepare model
-            var model = await _ecustomerModelFactory.PrepareCustomerModelAsync(null, customer, isAdmin: true);
+            var model = await _elevQuoteModelFactory.PrepareCustomerMiniModelAsync(null, elevQuote);
 
-            return View("Areas/Admin/Views/ECustomerCompany/Customer_Create.cshtml", model);
+            return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ECustomerCompany/Customer_Create.cshtml", model);
         }
         [HttpPost]
         public virtual async Task<IActionResult> CreateCustomerPopup(CustomerMiniModel model)
@@ -514,12 +589,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             var store = await _storeContext.GetCurrentStoreAsync();
             try
             {
-                Customer cus = await _customerRegistrationService.CreateCustomerPopup(model);
-                var customerRoles = IarrayToIList<CustomerRole>(await _customerService.GetAllCustomerRolesAsync(true));
+                Customer cus = new Customer { CustomerGuid = Guid.NewGuid(), Username = model.Username, Email = model.Email, FirstName = model.FirstName, LastName = model.LastName,
+                    Phone = model.Phone, Company = model.company_name, Active = true, CreatedOnUtc = DateTime.UtcNow, LastActivityDateUtc = DateTime.UtcNow, RegisteredInStoreId = store.Id };
+                await _customerService.InsertCustomerAsync(cus);
+                var customerRoles = await _customerService.GetAllCustomerRolesAsync(true);
 
                 foreach (var customerRole in customerRoles)
                 {
-                    if (customerRole.Name == EevatorDefaults.CustomerRoleName)
+                    if (customerRole.Name == EevatorDefaults.InstallCustomersRoleName)
                     {
                         customerRoles.Add(customerRole);
 
@@ -527,16 +604,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                         await _customerActivityService.InsertActivityAsync("AddNewCustomer", await _localizationService.GetResourceAsync("ActivityLog.AddNewCustomer"), cus);
 
-                        await _ecustomerCompanyService.InsertCustomerCompanyAsync(new customer_company
-                        {
-                            name = cus.LastName,
-                            tel = cus.Phone,
-                            email = cus.Email,
-                            guid = Guid.NewGuid()
-                        });
-
-                        await _notificationService.InsertNotification((await _workContext.GetCurrentCustomerAsync()).WorkingLanguageId, "New CUSTOMER  - Eleveator", $"Dear Manager, {store.Name} has created new customer {cus.LastName} working at {model.company_name}, please approve it!",
-                            EevatorDefaults.UnApprovedCustomerPage, Core.Domain.Notifications.NotificationType.New_Customer_Notification, _ecustomerCompanyService);
+                        _notificationService.SuccessNotification($"Dear Manager, {store.Name} has created new customer {cus.LastName} working at {model.company_name}, please approve it!");
 
                         return RedirectToAction("CreateCustomerPopup");
                     }
@@ -547,7 +615,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             catch
             {
                 await _notificationService.ErrorNotificationAsync("There's something wrong with this form!Please check again Email, Password and Contact Name!");
-                return View("Areas/Admin/Views/ECustomerCompany/Customer_Create_Popup.cshtml", model);
+                return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ECustomerCompany/Customer_Create_Popup.cshtml", model);
             }
         }
 
@@ -560,7 +628,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageCustomers))
                 return Challenge();
 
-            var customers = await _customerService.GetAllCustomersAsync(ignoreSubscribers: true);
+            var customers = await _customerService.GetAllCustomersAsync();
 
             var customerList = customers.Where(c => !c.Deleted).OrderBy(c => c.Email).Select(c =>
                 new SelectListItem
@@ -576,7 +644,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageCustomers))
                 return Challenge();
 
-            var customers = await _customerService.GetAllCustomersAsync(ignoreSubscribers: true);
+            var customers = await _customerService.GetAllCustomersAsync();
 
             var customerList = customers.Where(c => !c.Deleted).OrderBy(c => c.Email).Select(c =>
                 new SelectListItem

@@ -9,7 +9,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
     /// <summary>
     /// Quote record with slug and ACL support; SubjectToAcl is the flag IAclSupported requires.
     /// </summary>
-    public class elev_quote : BaseEntity, ILocalizedEntity, ISlugSupported, IAclSupported
+    public partial class elev_quote : BaseEntity, ILocalizedEntity, ISlugSupported, IAclSupported
     {
         /// <summary>
         /// A string, separate from the integer Id inherited from BaseEntity.

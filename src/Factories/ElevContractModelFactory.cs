@@ -9,11 +9,15 @@ using Nop.Services.Localization;
 using Nop.Services.Media;
 using Nop.Services.Stores;
 using Nop.Web.Framework.Extensions;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Framework.Models.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Services.Configuration;
+using Nop.Web.Framework.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
@@ -22,6 +26,57 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevContractModelFactory : IElevContractModelFactory
     {
+        #region Fields
+
+        private readonly ICustomerService _customerService;
+        private readonly IDateTimeHelper _dateTimeHelper;
+        private readonly IElevAdminModelFactory _elevAdminModelFactory;
+        private readonly IElevArtContractCopyService _elevArtContractCopyService;
+        private readonly IElevArtContractValueService _elevArtContractValueService;
+        private readonly IElevArtGeneralConditionService _elevArtGeneralconditionService;
+        private readonly IElevArtIntroDuctionService _elevArtIntroductionService;
+        private readonly IElevArtOpeningService _elevArtOpeningService;
+        private readonly IElevArtPurposeOfContractService _elevArtPurposeofcontractService;
+        private readonly IElevContractService _elevContractService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+        private readonly ISettingService _settingService;
+        private readonly IStoreService _storeService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevContractModelFactory(ICustomerService customerService,
+                                        IDateTimeHelper dateTimeHelper,
+                                        IElevAdminModelFactory elevAdminModelFactory,
+                                        IElevArtContractCopyService elevArtContractCopyService,
+                                        IElevArtContractValueService elevArtContractValueService,
+                                        IElevArtGeneralConditionService elevArtGeneralconditionService,
+                                        IElevArtIntroDuctionService elevArtIntroductionService,
+                                        IElevArtOpeningService elevArtOpeningService,
+                                        IElevArtPurposeOfContractService elevArtPurposeofcontractService,
+                                        IElevContractService elevContractService,
+                                        ILocalizedModelFactory localizedModelFactory,
+                                        ISettingService settingService,
+                                        IStoreService storeService)
+        {
+            _customerService = customerService;
+            _dateTimeHelper = dateTimeHelper;
+            _elevAdminModelFactory = elevAdminModelFactory;
+            _elevArtContractCopyService = elevArtContractCopyService;
+            _elevArtContractValueService = elevArtContractValueService;
+            _elevArtGeneralconditionService = elevArtGeneralconditionService;
+            _elevArtIntroductionService = elevArtIntroductionService;
+            _elevArtOpeningService = elevArtOpeningService;
+            _elevArtPurposeofcontractService = elevArtPurposeofcontractService;
+            _elevContractService = elevContractService;
+            _localizedModelFactory = localizedModelFactory;
+            _settingService = settingService;
+            _storeService = storeService;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>
@@ -33,16 +88,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         {
             //prepare location
             var locationSelectItemList = new List<SelectListItem>();
-            // Every location becomes one option of the filter, labelled by city name and keyed by
-            // its Id.
-            var locationItemList = await _elevLocationService.SearchLocationsAsync();
+            // Every store (where the contract is made) becomes one option of the filter, labelled by
+            // its name and keyed by its Id.
+            var locationItemList = await _storeService.GetAllStoresAsync();
 
             foreach (var locationItem in locationItemList)
             {
 
                 var selectLocationListItemItem = new SelectListItem
                 {
-                    Text = locationItem.CityName,
+                    Text = locationItem.Name,
                     Value = locationItem.Id.ToString()
                 };
 
@@ -50,14 +105,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             }
 
 
-            searchModel.AvailableLocation = locationSelectItemList;
+            searchModel.AvailableStores = locationSelectItemList;
             // A location Id of 0 matches no option, so the filter starts with no location chosen;
             // the same holds for OpeningId below.
-            searchModel.LocationId = 0;
+            searchModel.SearchStoreId = 0;
 
             //prepare art searchs
             var openingSelectItemList = new List<SelectListItem>();
-            var openingItemList = await _elevArtOpeningService.SearchArtOpeningsAsync();
+            var openingItemList = await _elevArtOpeningService.GetAllElevArtOpeningsAsync();
 
             foreach (var openingItem in openingItemList)
             {
@@ -65,7 +120,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 // The label reads as the opening article followed by its place of signature.
                 var selectOpenningListItemItem = new SelectListItem
                 {
-                    Text = "Art. 1 - " + " " + openingItem.LocalityOfSignature,
+                    Text = "Art. 1 - " + " " + openingItem.Name,
                     Value = openingItem.Id.ToString()
                 };
 
@@ -77,7 +132,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             searchModel.OpeningId = 0;
 
             //prepare statuses
-            await _baseAdminModelFactory.PrepareContractStatusesAsync(searchModel.AvailableContractStatuses, addSpecialItems: false);
+            await _elevAdminModelFactory.PrepareContractStatusesAsync(searchModel.AvailableContractStatuses, addSpecialItems: false);
 
             //prepare page parameters
             searchModel.SetGridPageSize();
@@ -93,7 +148,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         public virtual async Task<ElevContractListModel> PrepareElevContractListModelAsync(ElevContractSearchModel searchModel)
         {
             //get contracts
-            var elevContracts = await _elevContractService.SearchContractsAsync();
+            // Approval options: 0 any contract, 1 approved ones.
+            var elevContracts = await _elevContractService.GetAllElevContractsAsync(searchModel.SearchCustomerId, searchModel.ContractNum, searchModel.SearchQuouteId,
+                searchModel.CreatedOnFrom, searchModel.CreatedOnTo, searchModel.SearchText, searchModel.SearchStoreId, searchModel.Page - 1, searchModel.PageSize,
+                searchModel.SearchApprovedByCustomerId == 0 ? null : true, searchModel.SearchApprovedByOwnerId == 0 ? null : true);
 
 
             //prepare list model
@@ -107,11 +165,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     var elevContractModel = elevContract.ToModel<ElevContractModel>();
 
                     // The number used by the view is copied after mapping, so it always mirrors
-                    // ContractNumber.
-                    elevContractModel.NumberContractEl = elevContractModel.ContractNumber;
+                    // ContractNum.
+                    elevContractModel.NumberContractEl = elevContractModel.ContractNum;
 
                     //convert dates to the user time
-                    elevContractModel.CreatedDateUtc = await _dateTimeHelper.ConvertToUserTimeAsync(elevContract.CreatedDateUtc, DateTimeKind.Utc);
+                    elevContractModel.CreatedDateUtc = await _dateTimeHelper.ConvertToUserTimeAsync(elevContract.CreatedOnUtc ?? elevContract.ContractDateUtc, DateTimeKind.Utc);
 
                     return elevContractModel;
                 });
@@ -136,49 +194,32 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 {
                     // A posted model is kept as entered; only a first load maps from the contract.
                     model = elevContract.ToModel<ElevContractModel>();
-                    model.NumberContractEl = model.ContractNumber;
-                    model.CreatedDateUtc = await _dateTimeHelper.ConvertToUserTimeAsync(elevContract.CreatedDateUtc, DateTimeKind.Utc);
-                    model.Sum = elevContract.Sum;
-                    model.Tax = elevContract.Tax;
-                    model.ProductName = elevContract.ProductName;
-                    model.ProductSpecifications = elevContract.ProductSpecifications;
-                    model.Feature = elevContract.Feature;
-                    model.Colour = elevContract.Colour;
-                    model.ContractDuration = elevContract.ContractDuration;
-                    model.EndDate = elevContract.EndDate;
-                    model.Paid = elevContract.Paid;
-                    model.TotalPaidElements = elevContract.TotalPaidElements;
-                    model.ProductWarranty = elevContract.ProductWarranty;
-                    model.IdFormOfPayment = elevContract.IdFormOfPayment;
-                    model.IdClausesOfContract = elevContract.IdClausesOfContract;
-                    model.IdCorporation= elevContract.IdCorporation;
+                    model.NumberContractEl = model.ContractNum;
+                    model.CreatedDateUtc = await _dateTimeHelper.ConvertToUserTimeAsync(elevContract.CreatedOnUtc ?? elevContract.ContractDateUtc, DateTimeKind.Utc);
 
                    
                 }
                     
                 else
-                   model.NumberContractEl = model.ContractNumber;
+                   model.NumberContractEl = model.ContractNum;
 
-                // Paid is taken from the stored contract even for a posted model, so the form
-                // cannot show a value the user changed.
-                model.Paid = elevContract.Paid;
 
 
                 //prepare associated entities
                 //prepare title
-                var title = await _elevArtOpeningService.GetArtOpeningByIdAsync(elevContract.IdTitle);
+                var title = await _elevArtOpeningService.GetElevArtOpeningByIdAsync(elevContract.ElevArtOpeningId);
                 
 
                 if (title != null)
                 {
-                    model.TitleName = "Article 1   " + title.LocalityOfSignature;
+                    model.TitleName = "Article 1   " + title.Name;
 
-                    var titleStores = await _storeService.GetStoreByIdAsync(title.StoreId);
+                    var titleStores = await _storeService.GetStoreByIdAsync(elevContract.StoreId);
                     if (titleStores != null)
                     {
                         // The store is shown only when it exists; otherwise StoreId and StoreName
                         // keep their prior values.
-                        model.StoreId = title.StoreId;
+                        model.StoreId = elevContract.StoreId;
                         model.StoreName = titleStores.Name;
                     }
                 }
@@ -199,92 +240,61 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 }
 
 
-                //prepare mode of conclusion
-                var numberOfModalityConclusionElements = await _elevModeOfConclusionElementService.GetContractModeOfConclusionElementsByContractIdAsync(elevContract.Id);
-                
-
-
-                // Each element is HTML: it is prefixed with a line break and ends in "; ", e.g.
-                // two values A and B give "<br>A; <br>B; ".
-                if (numberOfModalityConclusionElements.Any())
-                {
-
-
-                    var numberOfModalityConclusionElementsListTitle = "";
-                    foreach (var numberOfModalityConclusionElement in numberOfModalityConclusionElements)
-                    {
-                        // One lookup per linked element, so the cost grows with the number of
-                        // elements on the contract.
-                        var modalityConclusion = await _elevModeOfConclusionElementService.GetModeOfConclusionElementByIdAsync(numberOfModalityConclusionElement.ModeOfConclusionElementId);
-                        
-                        if (modalityConclusion != null)
-                        {
-                            numberOfModalityConclusionElementsListTitle = numberOfModalityConclusionElementsListTitle + "<br>" + string.Concat(modalityConclusion.Value, "; ");
-
-                        }
-                    }
-
-                    model.ModalityConclusionTitle = numberOfModalityConclusionElementsListTitle;
-
-
-                }
-
-
                 //prepare generales condition
-                var generalecondition = await _elevArtGeneralconditionService.GetArtGeneralconditionByIdAsync(elevContract.IdGeneralecondition);
+                var generalecondition = await _elevArtGeneralconditionService.GetElevArtGeneralConditionByIdAsync(elevContract.ElevArtGeneralConditionId);
 
 
                 if (generalecondition != null)
                 {
-                    model.GeneralCondition = generalecondition.Text;
+                    model.GeneralCondition = generalecondition.FullDescription;
             
                 }
             
                 //prepare copy
 
 
-                var copy = await _elevArtContractCopyService.GetArtContractCopyByIdAsync(elevContract.IdCopy);
+                var copy = await _elevArtContractCopyService.GetElevArtContractCopyByIdAsync(elevContract.ElevArtContractCopyId);
 
 
                 if (copy != null)
                 {
-                    // The prefix is the contract's article heading followed by the stored amount.
-                    model.Copy = "Article 11 - " + copy.Amount;
+                    // The prefix is the contract's article heading followed by the article's name.
+                    model.Copy = "Article 11 - " + copy.Name;
 
                 }
 
                 //prepare contract value
 
-                var numberContractValue = await _elevArtContractValueService.GetArtContractValueByIdAsync(elevContract.IdValue);
+                var numberContractValue = await _elevArtContractValueService.GetElevArtContractValueByIdAsync(elevContract.ElevArtContractValueId);
 
 
                 if (numberContractValue != null)
                 {
-                    model.Value = "Article 9 - " + numberContractValue.Amount;
+                    model.Value = "Article 9 - " + numberContractValue.TotalWithTax;
 
                 }
 
                 //prepare purpose of contract
 
 
-                var purposeContract = await _elevArtPurposeofcontractService.GetArtPurposeofcontractByIdAsync(elevContract.IdPurposeOfContract);
+                var purposeContract = await _elevArtPurposeofcontractService.GetElevArtPurposeOfContractByIdAsync(elevContract.ElevArtPurposeOfContractId);
 
 
                 if (purposeContract != null)
                 {
-                    model.PorposeContract = "Article 3 - " + purposeContract.Text;
+                    model.PorposeContract = "Article 3 - " + purposeContract.Body;
 
                 }
 
 
                 //prepare introduction
 
-                var introduction = await _elevArtIntroductionService.GetArtIntroductionByIdAsync(elevContract.IdIntroduction);
+                var introduction = await _elevArtIntroductionService.GetElevArtIntroDuctionByIdAsync(elevContract.ElevArtIntroDuctionId);
 
 
                 if (introduction != null)
                 {
-                    model.Introduction = "Article 2 - " + introduction.Text;
+                    model.Introduction = "Article 2 - " + introduction.Body;
 
                 }
             }
@@ -292,6 +302,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             //prepare localized models
             if (!excludeProperties)
                 model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevContractLocalizedModel>();
+
+            //prepare the lists of the form
+            await _elevAdminModelFactory.PrepareElevQuotesAsync(model.AvailableQuotes);
+            await _elevAdminModelFactory.PrepareOpeningsAsync(model.AvailableOpenings);
+            await _elevAdminModelFactory.PrepareIntroDuctionsAsync(model.AvailableIntroDuctions);
+            await _elevAdminModelFactory.PreparePurposeOfContractsAsync(model.AvailablePurposeOfContracts);
+            await _elevAdminModelFactory.PrepareContractValuesAsync(model.AvailableContractValues);
+            await _elevAdminModelFactory.PrepareGeneralConditionsAsync(model.AvailableGeneralConditions);
+            await _elevAdminModelFactory.PrepareContractCopiesAsync(model.AvailableContractCopies);
+            await _elevAdminModelFactory.PrepareContractStatusesAsync(model.AvailableContractStatuses, false);
+            model.AvailableCustomers = (await _customerService.GetAllCustomersAsync()).Select(c => new SelectListItem(c.Email, c.Id.ToString())).ToList();
+            model.ContractAutoNumber = (await _settingService.LoadSettingAsync<EevatorSettings>()).InstallContractAutomaticNumbering;
 
             // When both contract and model are null, the dereference of model above throws.
             return model;

@@ -6,15 +6,22 @@ using Nop.Core.Domain.Directory;
 using Nop.Core.Domain.Stores;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Models.Public;
 using Nop.Services.Common;
 using Nop.Services.Directory;
 using Nop.Services.Helpers;
 using Nop.Services.Localization;
 using Nop.Services.Stores;
 using Nop.Web.Framework.Extensions;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Framework.Models.Extensions;
 using Nop.Web.Areas.Admin.Factories;
 using Nop.Web.Areas.Admin.Models.Common;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Configuration;
+using Nop.Services.Customers;
+using Nop.Web.Framework.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories;
 
@@ -23,6 +30,48 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories;
 /// </summary>
 public partial class ElevQuoteModelFactory : IElevQuoteModelFactory
 {
+    #region Fields
+
+    private readonly IBaseAdminModelFactory _baseAdminModelFactory;
+    private readonly ICustomerService _customerService;
+    private readonly IDateTimeHelper _dateTimeHelper;
+    private readonly IElevAdminModelFactory _elevAdminModelFactory;
+    private readonly IElevQuoteService _elevQuoteService;
+    private readonly ILocalizationService _localizationService;
+    private readonly ILocalizedModelFactory _localizedModelFactory;
+    private readonly ISettingService _settingService;
+    private readonly IStoreService _storeService;
+    private readonly IWorkContext _workContext;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevQuoteModelFactory(IBaseAdminModelFactory baseAdminModelFactory,
+                                 ICustomerService customerService,
+                                 IDateTimeHelper dateTimeHelper,
+                                 IElevAdminModelFactory elevAdminModelFactory,
+                                 IElevQuoteService elevQuoteService,
+                                 ILocalizationService localizationService,
+                                 ILocalizedModelFactory localizedModelFactory,
+                                 ISettingService settingService,
+                                 IStoreService storeService,
+                                 IWorkContext workContext)
+    {
+        _baseAdminModelFactory = baseAdminModelFactory;
+        _customerService = customerService;
+        _dateTimeHelper = dateTimeHelper;
+        _elevAdminModelFactory = elevAdminModelFactory;
+        _elevQuoteService = elevQuoteService;
+        _localizationService = localizationService;
+        _localizedModelFactory = localizedModelFactory;
+        _settingService = settingService;
+        _storeService = storeService;
+        _workContext = workContext;
+    }
+
+    #endregion
+
     #region Methods
 
     /// <summary>
@@ -68,8 +117,8 @@ public partial class ElevQuoteModelFactory : IElevQuoteModelFactory
             },
         };
 
-        searchModel.AvailableStatuses = availableStatuses;
-        searchModel.AvailableUsers = availableUsers;
+        searchModel.AvailableApprovedByCustomerOptions = availableStatuses;
+        searchModel.AvailableApprovedByOwnerOptions = availableUsers;
 
         searchModel.SetGridPageSize();
 
@@ -87,11 +136,11 @@ public partial class ElevQuoteModelFactory : IElevQuoteModelFactory
     public virtual async Task<ElevQuoteListModel> PrepareElevQuoteListModelAsync(ElevQuoteSearchModel searchModel)
     {
         //get parameters to filter elev quotes
-        var startDateValue = !searchModel.StartDate.HasValue ? null
-            : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.StartDate.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync());
+        var startDateValue = !searchModel.CreatedOnFrom.HasValue ? null
+            : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnFrom.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync());
         // The end date is pushed one day forward so the whole chosen end day is included; a user
         // picking 5 May gets an upper bound of midnight 6 May in UTC.
-        var endDateValue = !searchModel.EndDate.HasValue ? null : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.EndDate.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync()).AddDays(1);
+        var endDateValue = !searchModel.CreatedOnTo.HasValue ? null : (DateTime?)_dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnTo.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync()).AddDays(1);
 
         // With no current customer the user id stays 0 and that zero is passed to the paged query
         // as is.
@@ -103,9 +152,10 @@ public partial class ElevQuoteModelFactory : IElevQuoteModelFactory
         }
 
         //get elev quotes
-        var elevQuotes = await _elevManageService.GetPaginatedListAsync(userId, startDateValue, endDateValue,
-            searchModel.Status, searchModel.PayStatus, searchModel.Product, searchModel.Email,
-            searchModel.AffiliateId, searchModel.Page - 1, searchModel.PageSize, getOnlyTotalCount: false, true, null, searchModel.SearchUserId);
+        // Approval options: 0 any quote, 1 approved ones.
+        var elevQuotes = await _elevQuoteService.GetAllElevQuotesAsync(searchModel.SearchCustomerId, searchModel.QuoteId, startDateValue, endDateValue,
+            searchModel.SearchText, searchModel.SearchStoreId, searchModel.Page - 1, searchModel.PageSize,
+            searchModel.SearchApprovedByCustomerId == 0 ? null : true, searchModel.SearchApprovedByOwnerId == 0 ? null : true);
 
         //prepare list model
         var model = await new ElevQuoteListModel().PrepareToGridAsync(searchModel, elevQuotes, () =>
@@ -149,56 +199,15 @@ public partial class ElevQuoteModelFactory : IElevQuoteModelFactory
             var store = await _storeService.GetStoreByIdAsync(elevQuote.StoreId)
                            ?? (await _storeService.GetAllStoresAsync()).FirstOrDefault();
             //convert dates to the user time
-            model.CreateTime = await _dateTimeHelper.ConvertToUserTimeAsync(elevQuote.CreateTime, DateTimeKind.Utc);
-            model.UpdateTime = await _dateTimeHelper.ConvertToUserTimeAsync(elevQuote.UpdateTime, DateTimeKind.Utc);
-
-            model.ElevId = elevQuote.Id;
-
-            // The working language is awaited by blocking on Result, so this call waits
-            // synchronously inside an async method.
-            var langId = _workContext.GetWorkingLanguageAsync()?.Result.Id;
-            if (langId == null)
-            {
-                // Only reached when no language id is available; the add-ons are then requested
-                // without a language.
-                var addons = _elevService.GetElevQuoteAddonsAsync(new Domain.elev_quote_addon { ElevQuote_Id = elevQuote.Id }).Result;
-                model.ItemsAddons = addons;
-            } else
-            {
-                // The language id here is never null, so the zero fallback does not apply in
-                // practice.
-                var addons = _elevService.GetElevQuoteAddonsAsync(new Domain.elev_quote_addon { ElevQuote_Id = elevQuote.Id }, languageId: langId ?? 0).Result;
-                model.ItemsAddons = addons;
-            }
-
-            // This stores the task itself rather than its result, so the model field holds an
-            // unawaited task.
-            var elevator = _elevService.GetElevHistoryByIdAsync(elevQuote.ElevHistory_Id);
-            model.ElevatorModel = elevator;
-
-            // A directory id of zero or less means no builder is linked, and the builder model
-            // stays unset.
-            if (elevQuote.ElevQuote_Directory_Id > 0)
-            {
-                var elevatorBuilder = _elevInvManageService.GetElevMarketingForElevatorBuilderByIdAsync(elevQuote.ElevQuote_Directory_Id).Result;
-                model.ElevatorBuilderModel = elevatorBuilder;
-            }
-
-            // The filter entity sets Quantity to 2 alongside the quote id; the service decides how
-            // that value is used. The task is stored unawaited.
-            var elevQuoteServices = _elevService.GetElevQuoteServicesAsync(new Domain.elev_quote_service { ElevQuote_Id = elevQuote.Id, Quantity = 2 });
-            model.ElevQuoteServices = elevQuoteServices;
-
-            // Same filter shape as the services lookup, again stored as an unawaited task,
-            // separate from ItemsAddons above.
-            var elevQuoteAddons = _elevService.GetElevQuoteAddonsAsync(new Domain.elev_quote_addon { ElevQuote_Id = elevQuote.Id, Quantity = 2 });
-            model.ElevQuoteAddons = elevQuoteAddons;
+            if (elevQuote.CreatedOnUtc.HasValue)
+                model.CreateTime = await _dateTimeHelper.ConvertToUserTimeAsync(elevQuote.CreatedOnUtc.Value, DateTimeKind.Utc);
+            model.CustomerName = (await _customerService.GetCustomerByIdAsync(elevQuote.CustomerId))?.Email;
 
             //define localized model configuration action
             localizedModelConfiguration = async (locale, languageId) =>
             {
-                // The localized name is taken from the Notes field, not from a name field.
-                locale.Name = await _localizationService.GetLocalizedAsync(elevQuote, entity => entity.Notes, languageId, false, false);
+                // The localized title is taken from the quote's title.
+                locale.Title = await _localizationService.GetLocalizedAsync(elevQuote, entity => entity.Title, languageId, false, false);
             };
         }
 
@@ -206,16 +215,24 @@ public partial class ElevQuoteModelFactory : IElevQuoteModelFactory
         await _baseAdminModelFactory.PrepareStoresAsync(model.AvailableStores);
         //prepare available elev quote status
         await _elevAdminModelFactory.PrepareElevQuoteStatusAsync(model.AvailableStatuses, false, 1);
-        //prepare available payment  status
-        await _baseAdminModelFactory.PreparePaymentStatusesAsync(model.AvailablePaymentStatuses);
+        //prepare customers, corporations and employees
+        model.AvailableCustomers = (await _customerService.GetAllCustomersAsync()).Select(c => new SelectListItem(c.Email, c.Id.ToString())).ToList();
+        await _elevAdminModelFactory.PrepareElevCorporationAsync(model.AvailableCorporations, false);
+        await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableEmployees);
+        await _elevAdminModelFactory.PrepareSuppliesAsync(model.AvailableElevArtSupply);
+        await _elevAdminModelFactory.PrepareInstallsAsync(model.AvailableElevArtInstall);
+        await _elevAdminModelFactory.PrepareContractValuesAsync(model.AvailableElevArtContractValue);
+        await _elevAdminModelFactory.PrepareWarrentiesAsync(model.AvailableElevArtWarrenty);
+        await _elevAdminModelFactory.PrepareMaintenancesAsync(model.AvailableElevArtMaintenance);
+        await _elevAdminModelFactory.PreparePreparationWorksAsync(model.AvailableElevArtPreparationWork);
+        model.QuoteAutoNumber = (await _settingService.LoadSettingAsync<EevatorSettings>()).QuoteAutomaticNumbering;
 
         //prepare localized models
         if (!excludeProperties && elevQuote != null)
         {
-            // The model name is overwritten with the notes text only when localized properties are
-            // prepared.
-            model.Name = elevQuote.Notes;
-            model.Locales = await _elevAdminModelFactory.PrepareElevQuoteLocalizedModelsAsync(localizedModelConfiguration);
+            // The model title is set from the quote only when localized properties are prepared.
+            model.Title = elevQuote.Title;
+            model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
         }
 
         return model;
@@ -240,11 +257,11 @@ public partial class ElevQuoteModelFactory : IElevQuoteModelFactory
 
             // The customer is looked up by the quote's user id; when none is found the model stays
             // empty but is still returned.
-            var customer = await _customerService.GetCustomerByIdAsync(elevQuote.UserId);
+            var customer = await _customerService.GetCustomerByIdAsync(elevQuote.CustomerId);
 
             if (customer != null)
             {
-                model.Id = elevQuote.UserId;
+                model.Id = elevQuote.CustomerId;
                 model.Login = customer.Email;
                 // Only customers in the registered role show their e-mail; everyone else shows the
                 // translated guest label, while Login still carries the raw e-mail.
@@ -257,4 +274,46 @@ public partial class ElevQuoteModelFactory : IElevQuoteModelFactory
     }
 
     #endregion
+
+    /// <summary>
+    /// Prepare the model of a new quote from its first values, with where its form goes back to
+    /// </summary>
+    public virtual async Task<ElevQuoteModel> PrepareCreateQuoteModel(elev_quote elevQuote, string returnUrl, bool excludeProperties = false)
+    {
+        var model = elevQuote.ToModel<ElevQuoteModel>();
+        model.ReturnUrl = returnUrl;
+
+        return await PrepareCreateQuoteModel(model, null, excludeProperties);
+    }
+
+    /// <summary>
+    /// Prepare the model of the quote form: its lists, and its values from the quote where one is given
+    /// </summary>
+    public virtual async Task<ElevQuoteModel> PrepareCreateQuoteModel(ElevQuoteModel model, elev_quote elevQuote, bool excludeProperties = false)
+    {
+        return await PrepareElevQuoteModelAsync(model, elevQuote, excludeProperties);
+    }
+
+    /// <summary>
+    /// Whether a new quote can be saved: it needs its customer and, without automatic numbering, a
+    /// number that no other quote has
+    /// </summary>
+    public virtual async Task<bool> ValidateCreateQuotation(ElevQuoteModel model)
+    {
+        if (model.CustomerId <= 0)
+            return false;
+
+        if ((await _settingService.LoadSettingAsync<EevatorSettings>()).QuoteAutomaticNumbering)
+            return true;
+
+        return !string.IsNullOrWhiteSpace(model.QuoteId) && await _elevQuoteService.GetQuoteByQuoteIdAsync(model.QuoteId) == null;
+    }
+
+    /// <summary>
+    /// Prepare the quote model of the customer's approval form
+    /// </summary>
+    public virtual async Task<ElevQuoteModel> PrepareElevQuoteForCustomerModelAsync(ElevQuoteModel model, elev_quote elevQuote)
+    {
+        return await PrepareElevQuoteModelAsync(model, elevQuote, true);
+    }
 }

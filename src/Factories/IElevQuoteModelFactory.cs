@@ -1,5 +1,6 @@
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Models.Public;
 using System.Threading.Tasks;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
@@ -40,5 +41,25 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         /// <param name="excludeProperties">Whether to exclude populating of some properties of model</param>
         /// <returns>Customer mini model</returns>
         Task<CustomerMiniModel> PrepareCustomerMiniModelAsync(CustomerMiniModel model, elev_quote elevQuote, bool excludeProperties = false);
+
+        /// <summary>
+        /// Prepare the model of a new quote from its first values, with where its form goes back to
+        /// </summary>
+        Task<ElevQuoteModel> PrepareCreateQuoteModel(elev_quote elevQuote, string returnUrl, bool excludeProperties = false);
+
+        /// <summary>
+        /// Prepare the model of the quote form: its lists, and its values from the quote where one is given
+        /// </summary>
+        Task<ElevQuoteModel> PrepareCreateQuoteModel(ElevQuoteModel model, elev_quote elevQuote, bool excludeProperties = false);
+
+        /// <summary>
+        /// Whether a new quote can be saved
+        /// </summary>
+        Task<bool> ValidateCreateQuotation(ElevQuoteModel model);
+
+        /// <summary>
+        /// Prepare the quote model of the customer's approval form
+        /// </summary>
+        Task<ElevQuoteModel> PrepareElevQuoteForCustomerModelAsync(ElevQuoteModel model, elev_quote elevQuote);
     }
 }

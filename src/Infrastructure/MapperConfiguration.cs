@@ -16,6 +16,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
         {
             CreateMap<elev_bank, ElevBankModel>();
             CreateMap<ElevBankModel, elev_bank>();
+            // I8: quotes and installation contracts
+            CreateMap<elev_quote, ElevQuoteModel>();
+            CreateMap<ElevQuoteModel, elev_quote>();
+            CreateMap<elev_contract, ElevContractModel>();
+            CreateMap<ElevContractModel, elev_contract>();
         }
 
         #endregion

@@ -94,6 +94,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
 
             services.AddScoped<IElevAdminModelFactory, ElevAdminModelFactory>();
             services.AddScoped<IElevBankModelFactory, ElevBankModelFactory>();
+            // I8: quotes and installation contracts
+            services.AddScoped<IElevQuoteModelFactory, ElevQuoteModelFactory>();
+            services.AddScoped<IElevContractModelFactory, ElevContractModelFactory>();
+            services.AddScoped(serviceProvider => serviceProvider.GetRequiredService<Nop.Services.Configuration.ISettingService>()
+                .LoadSettingAsync<Nop.Core.Domain.Messages.EmailAccountSettings>().GetAwaiter().GetResult());
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using Nop.Core;
 using Nop.Data;
 using Nop.Plugin.FenriNia.Eevator.Domain;
+using Nop.Services.Configuration;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,6 +20,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         private readonly IRepository<elev_art_introduction> _elevArtIntroDuctionRepository;
         private readonly IRepository<elev_art_opening> _elevArtOpeningRepository;
         private readonly IRepository<elev_contract> _elevContractRepository;
+        private readonly ISettingService _settingService;
 
         #endregion
 
@@ -30,8 +32,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                                    IRepository<elev_art_generalcondition> elevArtGeneralconditionRepository,
                                    IRepository<elev_art_introduction> elevArtIntroDuctionRepository,
                                    IRepository<elev_art_opening> elevArtOpeningRepository,
-                                   IRepository<elev_contract> elevContractRepository)
+                                   IRepository<elev_contract> elevContractRepository,
+                                   ISettingService settingService)
         {
+            _settingService = settingService;
             _argPurposeOfContractRepository = argPurposeOfContractRepository;
             _elevArtContractCopyRepository = elevArtContractCopyRepository;
             _elevArtContractValueRepository = elevArtContractValueRepository;
@@ -47,6 +51,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 
         public virtual async Task<string> GenerateContractNumberAsync()
         {
+            // A start number in the settings sets the numbering; without one the numbers come from the date.
+            var startNumber = (await _settingService.LoadSettingAsync<EevatorSettings>()).InstallContractStartNumber;
+            var nextNumber = ElevNumbering.NextNumber(startNumber, await _elevContractRepository.Table.Select(c => c.ContractNum).ToListAsync());
+            if (nextNumber != null)
+                return nextNumber;
+
             // The date part uses the SE Asia Standard Time clock, so the prefix reads
             // yyyyMMdd/yyyy- in that zone's calendar day, not the server's.
             var datetimeNow = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, TimeZoneInfo.FindSystemTimeZoneById("SE Asia Standard Time"));

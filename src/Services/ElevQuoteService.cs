@@ -2,6 +2,7 @@ using Nop.Core;
 using Nop.Core.Domain.Customers;
 using Nop.Data;
 using Nop.Plugin.FenriNia.Eevator.Domain;
+using Nop.Services.Configuration;
 using Nop.Services.Customers;
 
 namespace Nop.Plugin.FenriNia.Eevator.Services;
@@ -14,7 +15,9 @@ public partial class ElevQuoteService : IElevQuoteService
     #region Fields
 
     private readonly ICustomerService _customerService;
+    private readonly IRepository<elev_contract> _elevContractRepository;
     private readonly IRepository<elev_quote> _elevQuoteRepository;
+    private readonly ISettingService _settingService;
     private readonly IWorkContext _workContext;
 
     #endregion
@@ -23,10 +26,14 @@ public partial class ElevQuoteService : IElevQuoteService
 
     public ElevQuoteService(ICustomerService customerService,
                             IRepository<elev_quote> elevQuoteRepository,
-                            IWorkContext workContext)
+                            IWorkContext workContext,
+                            IRepository<elev_contract> elevContractRepository,
+                            ISettingService settingService)
     {
         _customerService = customerService;
+        _elevContractRepository = elevContractRepository;
         _elevQuoteRepository = elevQuoteRepository;
+        _settingService = settingService;
         _workContext = workContext;
     }
 
@@ -34,6 +41,12 @@ public partial class ElevQuoteService : IElevQuoteService
 
     public virtual async Task<string> GenerateQuoteNumberAsync()
     {
+        // A start number in the settings sets the numbering; without one the numbers come from the Ids.
+        var startNumber = (await _settingService.LoadSettingAsync<EevatorSettings>()).QuoteStartNumber;
+        var nextNumber = ElevNumbering.NextNumber(startNumber, await _elevQuoteRepository.Table.Select(q => q.QuoteId).ToListAsync());
+        if (nextNumber != null)
+            return nextNumber;
+
         // Every quote is loaded only to read its Id, and the next number comes from the highest
         // Id, not from existing quote numbers.
         var quoteIds = (await _elevQuoteRepository.GetAllAsync(query => query)).Select(e => e.Id).ToArray();
@@ -163,5 +176,46 @@ public partial class ElevQuoteService : IElevQuoteService
     public virtual async Task UpdateElevQuoteAsync(elev_quote elevQuote)
     {
         await _elevQuoteRepository.UpdateAsync(elevQuote);
+    }
+
+    public virtual async Task ChangeStatusAsync(elev_quote elevQuote, string status)
+    {
+        elevQuote.Status = status;
+        // The owner's acceptance is the quote's owner approval, given in the owner's role.
+        if (status == EevatorDefaults.StatusAcceptedByOwner)
+        {
+            elevQuote.ApprovedByOwner = true;
+            elevQuote.LastApprovedByRole = EevatorDefaults.QuoteApprovalRoleOwner;
+        }
+
+        await UpdateElevQuoteAsync(elevQuote);
+    }
+
+    public virtual async Task<elev_quote> GetElevQuoteByContractIdAsync(int elevContractId)
+    {
+        // The link stands on the contract (its QuoteId), so the quote is found through the contract.
+        return await (from eq in _elevQuoteRepository.Table
+            join ec in _elevContractRepository.Table on eq.Id equals ec.QuoteId
+            where ec.Id == elevContractId
+            select eq).FirstOrDefaultAsync();
+    }
+
+    public virtual async Task UpdateElevQuoteAsync(elev_contract elevContract)
+    {
+        // The customer's step on the contract moves its quote on: the quote is now under contract.
+        var elevQuote = await GetElevQuoteByContractIdAsync(elevContract.Id);
+        if (elevQuote == null)
+            return;
+
+        elevQuote.Status = EevatorDefaults.StatusContracted;
+        await UpdateElevQuoteAsync(elevContract, elevQuote);
+    }
+
+    public virtual async Task UpdateElevQuoteAsync(elev_contract elevContract, elev_quote elevQuote)
+    {
+        // The quote keeps the signatures its contract has.
+        elevQuote.ApprovedByCustomer |= elevContract.ApprovedByCustomer;
+        elevQuote.ApprovedByOwner |= elevContract.ApprovedByOwner;
+        await UpdateElevQuoteAsync(elevQuote);
     }
 }

@@ -11,6 +11,26 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         Task<string> GenerateQuoteNumberAsync();
         Task InsertElevQuoteAsync(elev_quote elevQuote);
         Task UpdateElevQuoteAsync(elev_quote elevQuote);
+
+        /// <summary>
+        /// Sets the quote's status (EevatorDefaults "Quote Statuses") and saves it.
+        /// </summary>
+        Task ChangeStatusAsync(elev_quote elevQuote, string status);
+
+        /// <summary>
+        /// The quote that the contract was made from (the contract's QuoteId).
+        /// </summary>
+        Task<elev_quote> GetElevQuoteByContractIdAsync(int elevContractId);
+
+        /// <summary>
+        /// Moves the contract's quote on: it is under contract and keeps the contract's signatures.
+        /// </summary>
+        Task UpdateElevQuoteAsync(elev_contract elevContract);
+
+        /// <summary>
+        /// Saves the contract's quote with the contract's signatures.
+        /// </summary>
+        Task UpdateElevQuoteAsync(elev_contract elevContract, elev_quote elevQuote);
         Task DeleteElevQuoteAsync(elev_quote elevQuote);
         /// <summary>
         /// Takes an age in years instead of specific quotes, so quotes older than that cutoff are

@@ -16,6 +16,15 @@ public partial record ElevContractModel : BaseNopEntityModel,
     {
         // Initialized to an empty list so binding and rendering work when no translations exist.
         Locales = new List<ElevContractLocalizedModel>();
+        AvailableQuotes = new List<SelectListItem>();
+        AvailableOpenings = new List<SelectListItem>();
+        AvailableIntroDuctions = new List<SelectListItem>();
+        AvailablePurposeOfContracts = new List<SelectListItem>();
+        AvailableContractValues = new List<SelectListItem>();
+        AvailableGeneralConditions = new List<SelectListItem>();
+        AvailableContractCopies = new List<SelectListItem>();
+        AvailableCustomers = new List<SelectListItem>();
+        AvailableContractStatuses = new List<SelectListItem>();
     }
 
     #endregion
@@ -93,6 +102,37 @@ public partial record ElevContractModel : BaseNopEntityModel,
         "Plugins.FenriNia.Eevator.Admin.elev_art_contract_copy")]
     public int ElevArtContractCopyId { get; set; }
 
+    [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Common.CustomerName")]
+    public int CustomerId { get; set; }
+
+    public int StoreId { get; set; }
+
+    /// <summary>
+    /// One of ElevContractStatus, chosen from AvailableContractStatuses.
+    /// </summary>
+    [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Fields.Status")]
+    public int statusId { get; set; }
+
+    /// <summary>
+    /// Set when this contract is a resend of another contract: that contract's id.
+    /// </summary>
+    public int? extraId { get; set; }
+
+    #endregion
+
+    #region Shown only
+
+    public string NumberContractEl { get; set; }
+    public DateTime? CreatedDateUtc { get; set; }
+    public string TitleName { get; set; }
+    public string StoreName { get; set; }
+    public string CustomerName { get; set; }
+    public string GeneralCondition { get; set; }
+    public string Copy { get; set; }
+    public string Value { get; set; }
+    public string PorposeContract { get; set; }
+    public string Introduction { get; set; }
+
     #endregion
     
     #region Selections
@@ -124,6 +164,10 @@ public partial record ElevContractModel : BaseNopEntityModel,
     public IList<SelectListItem>  AvailableGeneralConditions { get; set; }
     
     public IList<SelectListItem>  AvailableContractCopies { get; set; }
+
+    public IList<SelectListItem> AvailableCustomers { get; set; }
+
+    public IList<SelectListItem> AvailableContractStatuses { get; set; }
     
 
     #endregion

@@ -9,6 +9,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
 {
     public partial record ElevContractSearchModel : BaseSearchModel
     {
+        public ElevContractSearchModel()
+        {
+            AvailableApprovedByCustomerOptions = new List<SelectListItem>();
+            AvailableApprovedByOwnerOptions = new List<SelectListItem>();
+            AvailableStores = new List<SelectListItem>();
+            AvailableOpening = new List<SelectListItem>();
+            AvailableContractStatuses = new List<SelectListItem>();
+        }
+
         #region Properties
 
         /// <summary>
@@ -84,6 +93,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         /// Lets the view hide the corporation selector backed by AvailableCorporations.
         /// </summary>
         public bool HideCorporationList { get; set; }
+
+        /// <summary>
+        /// Opening articles and contract statuses offered by the search form.
+        /// </summary>
+        public IList<SelectListItem> AvailableOpening { get; set; }
+        public int OpeningId { get; set; }
+        public IList<SelectListItem> AvailableContractStatuses { get; set; }
         #endregion
     }
 }

@@ -21,6 +21,17 @@ public partial record ElevQuoteModel : BaseNopEntityModel, ILocalizedModel<ElevQ
     public ElevQuoteModel()
     {
         Locales = new List<ElevQuoteLocalizedModel>();
+        AvailableStatuses = new List<SelectListItem>();
+        AvailableStores = new List<SelectListItem>();
+        AvailableCustomers = new List<SelectListItem>();
+        AvailableCorporations = new List<SelectListItem>();
+        AvailableEmployees = new List<SelectListItem>();
+        AvailableElevArtSupply = new List<SelectListItem>();
+        AvailableElevArtInstall = new List<SelectListItem>();
+        AvailableElevArtContractValue = new List<SelectListItem>();
+        AvailableElevArtWarrenty = new List<SelectListItem>();
+        AvailableElevArtMaintenance = new List<SelectListItem>();
+        AvailableElevArtPreparationWork = new List<SelectListItem>();
     }
 
     #endregion
@@ -28,6 +39,16 @@ public partial record ElevQuoteModel : BaseNopEntityModel, ILocalizedModel<ElevQ
     #region Properties
 
     public string ReturnUrl { get; set; }
+
+    /// <summary>
+    /// Where the quote stands in its approval steps, chosen from AvailableStatuses.
+    /// </summary>
+    [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Fields.Status")]
+    public string Status { get; set; }
+    public IList<SelectListItem> AvailableStatuses { get; set; }
+
+    [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Fields.CreatedOn")]
+    public DateTime? CreateTime { get; set; }
 
     [DataType(DataType.EmailAddress)]
     [NopResourceDisplayName("Admin.ElevQuotes.Fields.Email")]

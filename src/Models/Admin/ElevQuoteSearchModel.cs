@@ -13,6 +13,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
     /// </summary>
     public record ElevQuoteSearchModel : BaseSearchModel
     {
+        public ElevQuoteSearchModel()
+        {
+            AvailableApprovedByCustomerOptions = new List<SelectListItem>();
+            AvailableApprovedByOwnerOptions = new List<SelectListItem>();
+            AvailableStores = new List<SelectListItem>();
+        }
+
         #region Properties
         /// <summary>
         /// Free text, not a numeric key, so a partial quote number can be typed; null means no
