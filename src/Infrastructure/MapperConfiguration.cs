@@ -137,6 +137,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
             CreateMap<ElevReceiptReportModel, elev_receipt_report>();
             CreateMap<elev_receipt_report_pledge, ElevReceiptReportPledgeModel>();
             CreateMap<ElevReceiptReportPledgeModel, elev_receipt_report_pledge>();
+            // I8: quotes and installation contracts
+            CreateMap<elev_quote, ElevQuoteModel>();
+            CreateMap<ElevQuoteModel, elev_quote>();
+            CreateMap<elev_contract, ElevContractModel>();
+            CreateMap<ElevContractModel, elev_contract>();
         }
 
         #endregion

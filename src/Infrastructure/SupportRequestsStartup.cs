@@ -149,6 +149,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
             services.AddScoped<IElevStatusReportModelFactory, ElevStatusReportModelFactory>();
             services.AddScoped<IElevDismissalNoticeModelFactory, ElevDismissalNoticeModelFactory>();
             services.AddScoped<IElevReceiptReportModelFactory, ElevReceiptReportModelFactory>();
+            // I8: quotes and installation contracts
+            services.AddScoped<IElevQuoteModelFactory, ElevQuoteModelFactory>();
+            services.AddScoped<IElevContractModelFactory, ElevContractModelFactory>();
+            services.AddScoped(serviceProvider => serviceProvider.GetRequiredService<Nop.Services.Configuration.ISettingService>()
+                .LoadSettingAsync<Nop.Core.Domain.Messages.EmailAccountSettings>().GetAwaiter().GetResult());
         }
 
         /// <summary>
