@@ -12,39 +12,6 @@ namespace Nop.Core.Domain.Customers
     }
 }
 
-namespace Nop.Services.Common
-{
-    public partial interface IGenericAttributeService
-    {
-        /// <summary>The attribute of any entity, in the one-type-argument form.</summary>
-        Task<TPropType> GetAttributeAsync<TPropType>(BaseEntity entity, string key, int storeId = 0, TPropType defaultValue = default);
-    }
-
-    public partial class GenericAttributeService
-    {
-        public Task<TPropType> GetAttributeAsync<TPropType>(BaseEntity entity, string key, int storeId = 0, TPropType defaultValue = default) =>
-            GetAttributeAsync<BaseEntity, TPropType>(entity, key, storeId, defaultValue);
-    }
-}
-
-namespace Nop.Services.Helpers
-{
-    public partial interface IDateTimeHelper
-    {
-        /// <summary>The current user's time zone (the stand-in's users keep UTC).</summary>
-        Task<TimeZoneInfo> GetCurrentTimeZoneAsync();
-        DateTime ConvertToUtcTime(DateTime dt, TimeZoneInfo sourceTimeZone);
-    }
-
-    public partial class DateTimeHelper
-    {
-        public Task<TimeZoneInfo> GetCurrentTimeZoneAsync() => Task.FromResult(TimeZoneInfo.Utc);
-
-        public DateTime ConvertToUtcTime(DateTime dt, TimeZoneInfo sourceTimeZone) =>
-            TimeZoneInfo.ConvertTimeToUtc(DateTime.SpecifyKind(dt, DateTimeKind.Unspecified), sourceTimeZone);
-    }
-}
-
 namespace Nop.Services.Messages
 {
     public partial interface INotificationService
