@@ -26,15 +26,77 @@ using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Models.Extensions;
 using Nop.Web.Framework.Mvc;
 using Nop.Web.Framework.Mvc.Filters;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Nop.Plugin.FenriNia.Eevator.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevMaintenanceCardController : BaseAdminController
     {
+        #region Fields
+
+        private readonly IAddressService _addressService;
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly ICustomerService _customerService;
+        private readonly IElevContractService _elev_contractService;
+        private readonly IElevGenElevatorService _elev_elevatorService;
+        private readonly IElevMaintenanceCardService _elev_maintenance_card_visitsService;
+        private readonly IElevMaintenanceCardService _elev_maintenance_cardService;
+        private readonly IElevMaintenanceContractService _elev_maintenance_contractService;
+        private readonly IElevMaintenanceCardModelFactory _elevMaintenanceCardModelFactory;
+        private readonly IGenericAttributeService _genericAttributeService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly IMaintenanceMessageService _maintenanceMessageService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IPictureService _pictureService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevMaintenanceCardController(IAddressService addressService,
+                                             ICustomerActivityService customerActivityService,
+                                             ICustomerService customerService,
+                                             IElevContractService elev_contractService,
+                                             IElevGenElevatorService elev_elevatorService,
+                                             IElevMaintenanceCardService elev_maintenance_card_visitsService,
+                                             IElevMaintenanceCardService elev_maintenance_cardService,
+                                             IElevMaintenanceContractService elev_maintenance_contractService,
+                                             IElevMaintenanceCardModelFactory elevMaintenanceCardModelFactory,
+                                             IGenericAttributeService genericAttributeService,
+                                             ILocalizationService localizationService,
+                                             ILocalizedEntityService localizedEntityService,
+                                             IMaintenanceMessageService maintenanceMessageService,
+                                             INotificationService notificationService,
+                                             IPermissionService permissionService,
+                                             IPictureService pictureService)
+        {
+            _addressService = addressService;
+            _customerActivityService = customerActivityService;
+            _customerService = customerService;
+            _elev_contractService = elev_contractService;
+            _elev_elevatorService = elev_elevatorService;
+            _elev_maintenance_card_visitsService = elev_maintenance_card_visitsService;
+            _elev_maintenance_cardService = elev_maintenance_cardService;
+            _elev_maintenance_contractService = elev_maintenance_contractService;
+            _elevMaintenanceCardModelFactory = elevMaintenanceCardModelFactory;
+            _genericAttributeService = genericAttributeService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _maintenanceMessageService = maintenanceMessageService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _pictureService = pictureService;
+        }
+
+        #endregion
+
         #region Methods
 
         #region Delete Customer
@@ -152,56 +214,40 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             var picture = await _pictureService.GetPictureByIdAsync(elevMaintenanceCardModel.PictureId);
             if (picture != null)
-                await _pictureService.SetSeoFilenameAsync(picture.Id, await _pictureService.GetPictureSeNameAsync(elevMaintenanceCardModel.ImagenName));
+                await _pictureService.SetSeoFilenameAsync(picture.Id, await _pictureService.GetPictureSeNameAsync(elevMaintenanceCardModel.Name));
         }
 
         /// <summary>
-        /// Stores one maintenance-card notes attribute per language entry in the model. An empty
+        /// Stores the card's description per language entry in the model. An empty
         /// Locales list writes nothing.
         /// </summary>
         protected virtual async Task UpdateAttributeLocalesAsync(elev_maintenance_card elevMaintenanceCard, ElevMaintenanceCardModel model)
         {
             foreach (var localized in model.Locales)
             {
-                await _elev_maintenance_cardService.SaveAttributeAsync(elevMaintenanceCard,
-                    FikaturaAttributeDefaults.MaintenanceCardNotesAttribute,
-                    localized.MaintenanceCardNotes,
+                await _localizedEntityService.SaveLocalizedValueAsync(elevMaintenanceCard,
+                    x => x.Description,
+                    localized.Description,
                     localized.LanguageId);
             }
         }
 
         /// <summary>
-        /// Writes the four per-language visit texts for every language entry: failure, resolution,
-        /// customer remark and technician remark.
+        /// Writes the per-language visit notes for every language entry.
         /// </summary>
         protected virtual async Task UpdateLocalesAsync(elev_maintenance_card_visits elevMaintenanceCardVisit, ElevMaintenanceCardVisitsModel model)
         {
             foreach (var localized in model.Locales)
             {
-                await _elev_maintenance_card_visitsService.SaveAttributeAsync(elevMaintenanceCardVisit,
-                    FikaturaAttributeDefaults.VisitFailureAttribute,
-                    localized.VisitFailure,
-                    localized.LanguageId);
-
-                await _elev_maintenance_card_visitsService.SaveAttributeAsync(elevMaintenanceCardVisit,
-                    FikaturaAttributeDefaults.VisitFailureResolveAttribute,
-                    localized.VisitFailureResolve,
-                    localized.LanguageId);
-
-                await _elev_maintenance_card_visitsService.SaveAttributeAsync(elevMaintenanceCardVisit,
-                    FikaturaAttributeDefaults.VisitCustomerRemarkAttribute,
-                    localized.VisitCustomerRemark,
-                    localized.LanguageId);
-
-                await _elev_maintenance_card_visitsService.SaveAttributeAsync(elevMaintenanceCardVisit,
-                    FikaturaAttributeDefaults.VisitTechnichianRemarkAttribute,
-                    localized.VisitTechnichianRemark,
+                await _localizedEntityService.SaveLocalizedValueAsync(elevMaintenanceCardVisit,
+                    x => x.Notes,
+                    localized.Notes,
                     localized.LanguageId);
             }
         }
 
         /// <summary>
-        /// Notifies customers who both hold the owner role and are linked to the card's contract. A
+        /// Notifies customers who both hold the owner role and are the card's customer. A
         /// missing card throws Exception, and a missing owner role throws ArgumentException.
         /// </summary>
         protected virtual async Task NotifyOwnerGroupThatCustomerSignVisitAsync(elev_maintenance_card_visits elevMaintenanceCardVisit)
@@ -209,28 +255,25 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (elevMaintenanceCardVisit == null)
                 throw new ArgumentNullException(nameof(elevMaintenanceCardVisit));
 
-            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(elevMaintenanceCardVisit.MaintenanceCardId)
+            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(elevMaintenanceCardVisit.ElevMaintenanceCardId)
                 ?? throw new Exception($"Elev maintenance card cannot be loaded");
 
-            var ownerRole = await _customerService.GetCustomerRoleBySystemNameAsync(FikaturaAttributeDefaults.OwnerRoleName);
+            var ownerRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.OwnerRoleName);
 
             if (ownerRole is null)
-                throw new ArgumentException($"Contract Owner Role {FikaturaAttributeDefaults.OwnerRoleName} could not be loaded");
+                throw new ArgumentException($"Contract Owner Role {EevatorDefaults.OwnerRoleName} could not be loaded");
 
             // All owner-role customers are loaded, and each one is then matched against the
-            // contract's customer ids. A match triggers e-mail, in-app notice and text message. An
-            // id that appears twice in the list sends twice.
+            // card's customer id. A match triggers the e-mail.
             var ownerRoleCustomers = await _customerService.GetAllCustomersAsync(customerRoleIds: new[] { ownerRole.Id });
-            var ownerCustomersId = await _customerService.GetElevContractCustomerIdsAsync(elevMaintenanceCard.ContractId);
+            var ownerCustomersId = new List<int> { elevMaintenanceCard.CustomerId };
 
             // With no linked customer ids, nobody is notified and no error is raised.
             if (ownerCustomersId.Count > 0) {
                 foreach (var customer in ownerRoleCustomers) {
                     foreach (var customerId in ownerCustomersId) {
                         if (customer.Id == customerId) {
-                            await _messageTemplatesDevService.SendCustomerSignVisitEmailAsync(_contactData.Owner.Title, _contactData.Owner.Email, customer, elevMaintenanceCardVisit.Id, _cartDefinitionSettings);
-                            await _messageTemplatesDevService.SendCustomerSignVisitNotificationAsync(customer, elevMaintenanceCardVisit.Id, _cartDefinitionSettings);
-                            await _messageTemplatesDevService.SendCustomerSignVisitSMSAsync(_smsData.SenderAPI, _smsData.Sender, customer, elevMaintenanceCardVisit.Id, _cartDefinitionSettings);
+                            await _maintenanceMessageService.SendToCustomerAsync(EevatorDefaults.NOTIFY_OWNER_GROUP_THAT_CUSTOME_SIGN_MAINTENANCE_VISIT_TEMPLATE, customer, GetVisitMessageParameters(elevMaintenanceCard, elevMaintenanceCardVisit));
                         }
                     }
                 }
@@ -238,34 +281,31 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         }
 
         /// <summary>
-        /// Same matching as the owner group, but it uses the contract role and the contract's
-        /// contact data as sender.
+        /// Same matching as the owner group, but it uses the contract role and its template.
         /// </summary>
         protected virtual async Task NotifyContractGroupThatCustomerSignVisitAsync(elev_maintenance_card_visits elevMaintenanceCardVisit)
         {
             if (elevMaintenanceCardVisit == null)
                 throw new ArgumentNullException(nameof(elevMaintenanceCardVisit));
 
-            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(elevMaintenanceCardVisit.MaintenanceCardId)
+            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(elevMaintenanceCardVisit.ElevMaintenanceCardId)
                 ?? throw new Exception($"Elev maintenance card cannot be loaded");
 
-            var contractRole = await _customerService.GetCustomerRoleBySystemNameAsync(FikaturaAttributeDefaults.ContractRoleName);
+            var contractRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.ContractsRoleName);
 
             if (contractRole is null)
-                throw new ArgumentException($"Contract Role {FikaturaAttributeDefaults.ContractRoleName} could not be loaded");
+                throw new ArgumentException($"Contract Role {EevatorDefaults.ContractsRoleName} could not be loaded");
 
-            // Uses the same contract customer id list as the owner notice. A customer holding both
+            // Uses the same card customer id as the owner notice. A customer holding both
             // roles is therefore messaged by both methods.
             var contractRoleCustomers = await _customerService.GetAllCustomersAsync(customerRoleIds: new[] { contractRole.Id });
-            var contractCustomersId = await _customerService.GetElevContractCustomerIdsAsync(elevMaintenanceCard.ContractId);
+            var contractCustomersId = new List<int> { elevMaintenanceCard.CustomerId };
 
             if (contractCustomersId.Count > 0) {
                 foreach (var customer in contractRoleCustomers) {
                     foreach (var customerId in contractCustomersId) {
                         if (customer.Id == customerId) {
-                            await _messageTemplatesDevService.SendCustomerSignVisitEmailAsync(_contactData.Contract.Title, _contactData.Contract.Email, customer, elevMaintenanceCardVisit.Id, _cartDefinitionSettings);
-                            await _messageTemplatesDevService.SendCustomerSignVisitNotificationAsync(customer, elevMaintenanceCardVisit.Id, _cartDefinitionSettings);
-                            await _messageTemplatesDevService.SendCustomerSignVisitSMSAsync(_smsData.SenderAPI, _smsData.Sender, customer, elevMaintenanceCardVisit.Id, _cartDefinitionSettings);
+                            await _maintenanceMessageService.SendToCustomerAsync(EevatorDefaults.NOTIFY_CONTRACT_GROUP_THAT_CUSTOME_SIGN_MAINTENANCE_VISIT_TEMPLATE, customer, GetVisitMessageParameters(elevMaintenanceCard, elevMaintenanceCardVisit));
                         }
                     }
                 }
@@ -273,7 +313,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         }
 
         /// <summary>
-        /// Follows visit to card, card to contract, contract to maintenance contract. Any missing
+        /// Follows visit to card, card to its contract and maintenance contract. Any missing
         /// link throws Exception before a message goes out.
         /// </summary>
         protected virtual async Task NotifyMaintenanceGroupThatCustomerSignVisitAsync(elev_maintenance_card_visits elevMaintenanceCardVisit)
@@ -281,32 +321,28 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (elevMaintenanceCardVisit == null)
                 throw new ArgumentNullException(nameof(elevMaintenanceCardVisit));
 
-            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(elevMaintenanceCardVisit.MaintenanceCardId)
+            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(elevMaintenanceCardVisit.ElevMaintenanceCardId)
                 ?? throw new Exception($"Elev maintenance card cannot be loaded");
-            var elevContract = await _elev_contractService.GetElevContractByIdAsync(elevMaintenanceCard.ContractId)
+            var elevContract = await _elev_contractService.GetElevContractByIdAsync(elevMaintenanceCard.InstallContractId ?? 0)
                 ?? throw new Exception($"Elev Contract cannot be loaded");
-            var elevMaintenanceContract = await _elev_maintenance_contractService.GetElevMaintenanceContractByIdAsync(elevContract.MaintenanceContractId)
+            var elevMaintenanceContract = await _elev_maintenance_contractService.GetElevMaintenanceContractByIdAsync(elevMaintenanceCard.MaintenanceContractId ?? 0)
                 ?? throw new Exception($"Elev maintenance contract cannot be loaded");
 
-            var maintenanceRole = await _customerService.GetCustomerRoleBySystemNameAsync(FikaturaAttributeDefaults.MaintenanceRoleName);
+            var maintenanceRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.MaintenanceRoleName);
 
             if (maintenanceRole is null)
-                throw new ArgumentException($"Installation Role {FikaturaAttributeDefaults.MaintenanceRoleName} could not be loaded");
+                throw new ArgumentException($"Maintenance Role {EevatorDefaults.MaintenanceRoleName} could not be loaded");
 
             var maintenanceRoleCustomers = await _customerService.GetAllCustomersAsync(customerRoleIds: new[] { maintenanceRole.Id });
-            // Recipients come from the maintenance contract's customer list, not the elevator
+            // Recipients come from the maintenance contract's customer, not the elevator
             // contract's, and must also hold the maintenance role.
-            var maintenanceCustomersId = await _customerService.GetElevMaintenanceContractCustomerIdsAsync(elevMaintenanceContract.Id);
+            var maintenanceCustomersId = new List<int> { elevMaintenanceContract.CustomerId };
 
             if (maintenanceCustomersId.Count > 0) {
                 foreach (var customer in maintenanceRoleCustomers) {
                     foreach (var customerId in maintenanceCustomersId) {
                         if (customer.Id == customerId) {
-                            // E-mail sender details are the contract contact data, the same as for
-                            // the contract group.
-                            await _messageTemplatesDevService.SendCustomerSignVisitEmailAsync(_contactData.Contract.Title, _contactData.Contract.Email, customer, elevMaintenanceCardVisit.Id, _cartDefinitionSettings);
-                            await _messageTemplatesDevService.SendCustomerSignVisitNotificationAsync(customer, elevMaintenanceCardVisit.Id, _cartDefinitionSettings);
-                            await _messageTemplatesDevService.SendCustomerSignVisitSMSAsync(_smsData.SenderAPI, _smsData.Sender, customer, elevMaintenanceCardVisit.Id, _cartDefinitionSettings);
+                            await _maintenanceMessageService.SendToCustomerAsync(EevatorDefaults.NOTIFY_MAINTENANCE_GROUP_THAT_CUSTOME_SIGN_MAINTENANCE_VISIT_TEMPLATE, customer, GetVisitMessageParameters(elevMaintenanceCard, elevMaintenanceCardVisit));
                         }
                     }
                 }
@@ -314,29 +350,27 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         }
 
         /// <summary>
-        /// Thanks the visit's customer by e-mail and in-app notice only; no text message is sent.
-        /// The card is loaded only so that a missing card throws.
+        /// Thanks the visit's customer, the card's customer, by e-mail.
         /// </summary>
         protected virtual async Task NotifyCustomerThanksForSignVisit(elev_maintenance_card_visits elevMaintenanceCardVisit)
         {
             if (elevMaintenanceCardVisit == null)
                 throw new ArgumentNullException(nameof(elevMaintenanceCardVisit));
 
-            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(elevMaintenanceCardVisit.MaintenanceCardId)
+            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(elevMaintenanceCardVisit.ElevMaintenanceCardId)
                 ?? throw new Exception($"Elev maintenance card cannot be loaded");
 
-            var customer = await _customerService.GetCustomerByIdAsync(elevMaintenanceCardVisit.CustomerId);
+            var customer = await _customerService.GetCustomerByIdAsync(elevMaintenanceCard.CustomerId);
 
             if (customer is null)
                 throw new ArgumentException($"Customer could not be loaded");
 
 
-            await _messageTemplatesDevService.SendThanksToCutomerForSignVisitEmailAsync(_contactData.Contract.Title, _contactData.Contract.Email, customer,  _cartDefinitionSettings);
-            await _messageTemplatesDevService.SendThanksToCutomerForSignVisitNotificationAsync(customer, elevMaintenanceCardVisit.Id, _cartDefinitionSettings);
+            await _maintenanceMessageService.SendToCustomerAsync(EevatorDefaults.NOTIFY_CUSTOMER_THANKS_FOR_SIGN_MAINTENANCE_VISIT_TEMPLATE, customer, GetVisitMessageParameters(elevMaintenanceCard, elevMaintenanceCardVisit));
         }
 
         /// <summary>
-        /// Tells the visit's customer by e-mail and in-app notice that the visit can now be signed.
+        /// Tells the visit's customer by e-mail that the visit can now be signed.
         /// A missing card or customer throws.
         /// </summary>
         protected virtual async Task NotifyCustomerThatTechnianSignVisit(elev_maintenance_card_visits elevMaintenanceCardVisit)
@@ -344,17 +378,28 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (elevMaintenanceCardVisit == null)
                 throw new ArgumentNullException(nameof(elevMaintenanceCardVisit));
 
-            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(elevMaintenanceCardVisit.MaintenanceCardId)
+            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(elevMaintenanceCardVisit.ElevMaintenanceCardId)
                 ?? throw new Exception($"Elev maintenance card cannot be loaded");
 
-            var customer = await _customerService.GetCustomerByIdAsync(elevMaintenanceCardVisit.CustomerId);
+            var customer = await _customerService.GetCustomerByIdAsync(elevMaintenanceCard.CustomerId);
 
             if (customer is null)
                 throw new ArgumentException($"Customer could not be loaded");
 
 
-            await _messageTemplatesDevService.SendCustomerCanSignVisitEmailAsync(_contactData.Contract.Title, _contactData.Contract.Email, customer, elevMaintenanceCardVisit.Id, _cartDefinitionSettings);
-            await _messageTemplatesDevService.SendCustomerCanSignVisitNotificationAsync(customer, elevMaintenanceCardVisit.Id, _cartDefinitionSettings);
+            await _maintenanceMessageService.SendToCustomerAsync(EevatorDefaults.NOTIFY_CUSTOMER_THAT_TECHNIAN_SIGN_MAINTENANCE_VISIT_TEMPLATE, customer, GetVisitMessageParameters(elevMaintenanceCard, elevMaintenanceCardVisit));
+        }
+
+        /// <summary>
+        /// The values a visit's e-mails carry.
+        /// </summary>
+        protected virtual IDictionary<string, string> GetVisitMessageParameters(elev_maintenance_card elevMaintenanceCard, elev_maintenance_card_visits elevMaintenanceCardVisit)
+        {
+            return new Dictionary<string, string>
+            {
+                { "MaintenanceCardVisit.ID", elevMaintenanceCardVisit.Id.ToString() },
+                { "MaintenanceCardVisit.MaintenanceCardDesc", elevMaintenanceCard.Name }
+            };
         }
         #endregion
 
@@ -370,7 +415,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> List()
         {
-            if (!await _permissionService.AuthorizeAsync(FikaturaPermissionProvider.ManageElevatorMaintenanceCards))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //prepare model
@@ -383,7 +428,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public virtual async Task<IActionResult> ElevMaintenanceCardList(ElevMaintenanceCardSearchModel searchModel)
         {
             // A data-table request gets a JSON denial instead of a view, so the grid can show it.
-            if (!await _permissionService.AuthorizeAsync(FikaturaPermissionProvider.ManageElevatorMaintenanceCards))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
@@ -395,13 +440,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         #region Create / Edit / Delete
         /// <summary>
-        /// This GET checks ManageCustomers, while the POST checks ManageElevatorMaintenanceCards. A
-        /// user needs both to complete a create.
+        /// This GET and the POST both check the maintenance permission.
         /// </summary>
         public virtual async Task<IActionResult> Create()
         {
 
-            if (!await _permissionService.AuthorizeAsync(FikaturaPermissionProvider.ManageCustomers))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //prepare model
@@ -414,7 +458,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevMaintenanceCardModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(FikaturaPermissionProvider.ManageElevatorMaintenanceCards))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             // An invalid post re-runs the GET action, which builds a new empty model, so the
@@ -433,13 +477,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             // The contract and elevator are loaded only for the activity log text. A missing one
             // throws after the card is already saved.
-            var contract = await _elev_contractService.GetElevContractByIdAsync(elevMaintenanceCard.ContractId)
+            var contract = await _elev_contractService.GetElevContractByIdAsync(elevMaintenanceCard.InstallContractId ?? 0)
                 ?? throw new Exception($"Elev Contract cannot be loaded");
-            var elevator = await _elev_elevatorService.GetElevatorByIdAsync(contract.ElevatorId)
+            var elevator = await _elev_elevatorService.GetElevGenElevatorByIdAsync(elevMaintenanceCard.ElevGenElevatorId ?? 0)
                 ?? throw new Exception($"Elev cannot be loaded"); ;
 
             //activity log
-            await _customerActivityService.InsertActivityAsync(await _localizationService.GetResourceAsync("SELRABEX.Plugin.Fikatura.ActivityLogNames.AddNewElevMaintenanceCardActivityName"), string.Format(await _localizationService.GetResourceAsync("SELRABEX.Plugin.Fikatura.ActivityLogNames.AddNewElevMaintenanceCardActivityComment"), elevator.Name, contract.ContractName));
+            await _customerActivityService.InsertActivityAsync(await _localizationService.GetResourceAsync("SELRABEX.Plugin.Fikatura.ActivityLogNames.AddNewElevMaintenanceCardActivityName"), string.Format(await _localizationService.GetResourceAsync("SELRABEX.Plugin.Fikatura.ActivityLogNames.AddNewElevMaintenanceCardActivityComment"), elevator.Name, contract.ContractNum));
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("SELRABEX.Plugin.Fikatura.ActivityLogNames.AddNewElevMaintenanceCardActivityComment.Saved"));
 
@@ -448,24 +492,26 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             // The contract customer gets the installation role only if registered. The contract
             // role below is added whether or not the customer is registered.
             if (await _customerService.IsRegisteredAsync(customer)) {
-                var installationRole = await _customerService.GetCustomerRoleBySystemNameAsync(FikaturaAttributeDefaults.InstallationRoleName);
+                var installationRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.InstallaionsRoleName);
 
                 if (installationRole is null)
                     throw new Exception("Installation role could not be loaded");
 
-                await _customerService.AddCustomerRoleMappingAsync(new CustomerCustomerRoleMapping { CustomerId = customer.Id, CustomerRoleId = installationRole.Id });
+                if (!await _customerService.IsInCustomerRoleAsync(customer, installationRole.SystemName))
+                    await _customerService.AddCustomerRoleMappingAsync(new CustomerCustomerRoleMapping { CustomerId = customer.Id, CustomerRoleId = installationRole.Id });
             }
 
-            var contractRole = await _customerService.GetCustomerRoleBySystemNameAsync(FikaturaAttributeDefaults.ContractRoleName);
+            var contractRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.ContractsRoleName);
 
             if (contractRole is null)
                 throw new Exception("Contract role could not be loaded");
 
-            // Mappings are added on every create, even if the customer already holds the role.
-            await _customerService.AddCustomerRoleMappingAsync(new CustomerCustomerRoleMapping { CustomerId = customer.Id, CustomerRoleId = contractRole.Id });
+            // A mapping is added only when the customer does not hold the role yet.
+            if (!await _customerService.IsInCustomerRoleAsync(customer, contractRole.SystemName))
+                await _customerService.AddCustomerRoleMappingAsync(new CustomerCustomerRoleMapping { CustomerId = customer.Id, CustomerRoleId = contractRole.Id });
 
 
-            var elevMaintenanceContract = await _elev_maintenance_contractService.GetElevMaintenanceContractByIdAsync(contract.MaintenanceContractId)
+            var elevMaintenanceContract = await _elev_maintenance_contractService.GetElevMaintenanceContractByIdAsync(elevMaintenanceCard.MaintenanceContractId ?? 0)
                 ?? throw new Exception($"Elev maintenance contract cannot be loaded");
 
             // The variable is reused for the maintenance contract's customer, who gets the
@@ -473,12 +519,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             customer =  await _customerService.GetCustomerByIdAsync(elevMaintenanceContract.CustomerId);
 
             if (await _customerService.IsRegisteredAsync(customer)) {
-                var maintenanceRole = await _customerService.GetCustomerRoleBySystemNameAsync(FikaturaAttributeDefaults.MaintenanceRoleName);
+                var maintenanceRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.MaintenanceRoleName);
 
                 if (maintenanceRole is null)
                     throw new Exception("Maintenance role could not be loaded");
 
-                await _customerService.AddCustomerRoleMappingAsync(new CustomerCustomerRoleMapping { CustomerId = customer.Id, CustomerRoleId = maintenanceRole.Id });
+                if (!await _customerService.IsInCustomerRoleAsync(customer, maintenanceRole.SystemName))
+                    await _customerService.AddCustomerRoleMappingAsync(new CustomerCustomerRoleMapping { CustomerId = customer.Id, CustomerRoleId = maintenanceRole.Id });
             }
 
             if (!continueEditing)
@@ -493,7 +540,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
 
-            if (!await _permissionService.AuthorizeAsync(FikaturaPermissionProvider.ManageElevatorMaintenanceCards))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a maintenance card with the specified id
@@ -513,7 +560,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevMaintenanceCardModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(FikaturaPermissionProvider.ManageElevatorMaintenanceCards))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a maintenance card with the specified id
@@ -522,7 +569,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (elevMaintenanceCard == null)
                 return RedirectToAction("List");
 
-            // The role mappings are added again on every valid save, the same as in create.
+            // The role mappings a customer lacks are added on every valid save, the same as in create.
             if (ModelState.IsValid)
             {
                 elevMaintenanceCard = await _elevMaintenanceCardModelFactory.MapMaintenanceCardAsync(elevMaintenanceCard, model);
@@ -532,7 +579,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 await UpdatePictureSeoNamesAsync(model);
                 await UpdateAttributeLocalesAsync(elevMaintenanceCard, model);
 
-                var contract = await _elev_contractService.GetElevContractByIdAsync(elevMaintenanceCard.ContractId)
+                var contract = await _elev_contractService.GetElevContractByIdAsync(elevMaintenanceCard.InstallContractId ?? 0)
                 ?? throw new Exception($"Elev Contract cannot be loaded");
 
                 var customer = await _customerService.GetCustomerByIdAsync(contract.CustomerId);
@@ -540,33 +587,36 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 if(await _customerService.IsRegisteredAsync(customer))
 
                 {
-                    var installationRole = await _customerService.GetCustomerRoleBySystemNameAsync(FikaturaAttributeDefaults.InstallationRoleName);
+                    var installationRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.InstallaionsRoleName);
 
                     if (installationRole is null)
                         throw new Exception("Installation role could not be loaded");
 
-                    await _customerService.AddCustomerRoleMappingAsync(new CustomerCustomerRoleMapping { CustomerId = customer.Id, CustomerRoleId = installationRole.Id });
+                    if (!await _customerService.IsInCustomerRoleAsync(customer, installationRole.SystemName))
+                        await _customerService.AddCustomerRoleMappingAsync(new CustomerCustomerRoleMapping { CustomerId = customer.Id, CustomerRoleId = installationRole.Id });
                 }
 
-                var contractRole = await _customerService.GetCustomerRoleBySystemNameAsync(FikaturaAttributeDefaults.ContractRoleName);
+                var contractRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.ContractsRoleName);
                 if (contractRole is null)
                     throw new Exception("Contract role could not be loaded");
 
-                await _customerService.AddCustomerRoleMappingAsync(new CustomerCustomerRoleMapping { CustomerId = customer.Id, CustomerRoleId = contractRole.Id });
+                if (!await _customerService.IsInCustomerRoleAsync(customer, contractRole.SystemName))
+                    await _customerService.AddCustomerRoleMappingAsync(new CustomerCustomerRoleMapping { CustomerId = customer.Id, CustomerRoleId = contractRole.Id });
 
-                var elevMaintenanceContract = await _elev_maintenance_contractService.GetElevMaintenanceContractByIdAsync(contract.MaintenanceContractId)
+                var elevMaintenanceContract = await _elev_maintenance_contractService.GetElevMaintenanceContractByIdAsync(elevMaintenanceCard.MaintenanceContractId ?? 0)
                 ?? throw new Exception($"Elev maintenance contract cannot be loaded");
 
                 customer = await _customerService.GetCustomerByIdAsync(elevMaintenanceContract.CustomerId);
 
                 if(await _customerService.IsRegisteredAsync(customer))
                 {
-                    var maintenanceRole = await _customerService.GetCustomerRoleBySystemNameAsync(FikaturaAttributeDefaults.MaintenanceRoleName);
+                    var maintenanceRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.MaintenanceRoleName);
 
                     if (maintenanceRole is null)
                         throw new Exception("Maintenance role could not be loaded");
 
-                    await _customerService.AddCustomerRoleMappingAsync(new CustomerCustomerRoleMapping { CustomerId = customer.Id, CustomerRoleId = maintenanceRole.Id });
+                    if (!await _customerService.IsInCustomerRoleAsync(customer, maintenanceRole.SystemName))
+                        await _customerService.AddCustomerRoleMappingAsync(new CustomerCustomerRoleMapping { CustomerId = customer.Id, CustomerRoleId = maintenanceRole.Id });
 
                 }
                 
@@ -593,7 +643,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(FikaturaPermissionProvider.ManageElevatorMaintenanceCards))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(id);
@@ -616,7 +666,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> PrintMaintenanceCardReport(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(FikaturaPermissionProvider.ManageElevatorMaintenanceCards))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             // Printing is done by the report controller; this action only checks permission and
@@ -628,7 +678,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevMaintenanceCardVisitss(ElevMaintenanceCardVisitsSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(FikaturaPermissionProvider.ManageElevatorMaintenanceCards))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return await AccessDeniedDataTablesJson();
 
             var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(searchModel.ElevMaintenanceCardId);
@@ -645,7 +695,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> ElevMaintenanceCardVisitCreatePopup(int elevMaintenanceCardId)
         {
-            if (!await _permissionService.AuthorizeAsync(FikaturaPermissionProvider.ManageElevatorMaintenanceCards))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a maintenance card with the specified id
@@ -663,11 +713,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevMaintenanceCardVisitCreatePopup(ElevMaintenanceCardVisitsModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(FikaturaPermissionProvider.ManageElevatorMaintenanceCards))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a maintenance card with the specified id
-            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(model.MaintenanceCardId);
+            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(model.ElevMaintenanceCardId);
 
             if (elevMaintenanceCard == null)
                 throw new ArgumentException("No particion event found with the specified id");
@@ -680,14 +730,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 var elevMaintenanceCardVisit = model.ToEntity<elev_maintenance_card_visits>();
 
                 // The insert must come first: the per-language attributes need the new visit's id.
-                await _elev_maintenance_card_visitsService.InsertElevMaintenanceCardVisitAsync(elevMaintenanceCardVisit);
+                await _elev_maintenance_card_visitsService.InsertElevMaintenanceCardVisitsAsync(elevMaintenanceCardVisit);
 
                 //localization
                 await UpdateLocalesAsync(elevMaintenanceCardVisit, model);
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewTicketEvent",
-                    string.Format(await _localizationService.GetResourceAsync("SELRABEX.Plugin.Fikatura.ActivityLogNames.AddNewTicketEvent.Visit"), elevMaintenanceCard.CardNumber));
+                    string.Format(await _localizationService.GetResourceAsync("SELRABEX.Plugin.Fikatura.ActivityLogNames.AddNewTicketEvent.Visit"), elevMaintenanceCard.Name));
 
                 return Json(new { Result = true });
             }
@@ -704,17 +754,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         public virtual async Task<IActionResult> ElevMaintenanceCardVisitEditPopup(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(FikaturaPermissionProvider.ManageElevatorMaintenanceCards))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a visit with the specified id
-            var elevMaintenanceCardVisit = await _elev_maintenance_card_visitsService.GetElevMaintenanceCardVisitByIdAsync(id);
+            var elevMaintenanceCardVisit = await _elev_maintenance_card_visitsService.GetElevMaintenanceCardVisitsByIdAsync(id);
 
             if (elevMaintenanceCardVisit == null)
                 throw new ArgumentException("No particion event found with the specified id", nameof(id));
 
             //try to get a maintenance card with the specified id
-            var ticket = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(elevMaintenanceCardVisit.MaintenanceCardId);
+            var ticket = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(elevMaintenanceCardVisit.ElevMaintenanceCardId);
 
             if (ticket == null)
                 throw new ArgumentException("No particion event found with the specified id");
@@ -729,16 +779,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public virtual async Task<IActionResult> ElevMaintenanceCardVisitEditPopup(ElevMaintenanceCardVisitsModel model)
         {
 
-            if (!await _permissionService.AuthorizeAsync(FikaturaPermissionProvider.ManageElevatorMaintenanceCards))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a visit with the specified id
-            var elevMaintenanceCardVisit = await _elev_maintenance_card_visitsService.GetElevMaintenanceCardVisitByIdAsync(model.Id);
+            var elevMaintenanceCardVisit = await _elev_maintenance_card_visitsService.GetElevMaintenanceCardVisitsByIdAsync(model.Id);
             if (elevMaintenanceCardVisit == null)
                 throw new ArgumentException("No particion event found with the specified id");
 
             //try to get a maintenance card with the specified id
-            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(model.MaintenanceCardId);
+            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(model.ElevMaintenanceCardId);
 
             // The card is looked up by the posted MaintenanceCardId, not by the stored visit's
             // card.
@@ -751,13 +801,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 elevMaintenanceCardVisit = model.ToEntity(elevMaintenanceCardVisit);
                 
 
-                // SignedOn is set to the current UTC time on every save while VisitSigned is true,
-                // so re-saving a signed visit moves the timestamp.
-                if (elevMaintenanceCardVisit.VisitSigned is true) {
-                    elevMaintenanceCardVisit.SignedOn = DateTime.UtcNow;
-                }
-
-                await _elev_maintenance_card_visitsService.UpdateElevMaintenanceCardVisitAsync(elevMaintenanceCardVisit);
+                await _elev_maintenance_card_visitsService.UpdateElevMaintenanceCardVisitsAsync(elevMaintenanceCardVisit);
 
                 //localization
                 await UpdateLocalesAsync(elevMaintenanceCardVisit, model);
@@ -765,18 +809,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditTicketEvent",
-                    string.Format(await _localizationService.GetResourceAsync("SELRABEX.Plugin.Fikatura.ActivityLogNames.AddNewTicketEvent.Visit"), elevMaintenanceCard.CardNumber));
+                    string.Format(await _localizationService.GetResourceAsync("SELRABEX.Plugin.Fikatura.ActivityLogNames.AddNewTicketEvent.Visit"), elevMaintenanceCard.Name));
 
-                // A signed, not-closed visit notifies owners, contract holders and maintainers,
-                // then thanks the customer. A signed, closed visit sends nothing. An unsigned
-                // visit tells the customer it can be signed, on every save.
-                if (elevMaintenanceCardVisit.VisitSigned is true) {
-                    if (elevMaintenanceCardVisit.Closed is false) {
+                // A visit the customer signed notifies owners, contract holders and maintainers,
+                // then thanks the customer. A visit the customer has not signed tells the customer
+                // it can be signed, on every save.
+                if (elevMaintenanceCardVisit.CustomerSignature is true) {
                         await NotifyOwnerGroupThatCustomerSignVisitAsync(elevMaintenanceCardVisit);
                         await NotifyContractGroupThatCustomerSignVisitAsync(elevMaintenanceCardVisit);
                         await NotifyMaintenanceGroupThatCustomerSignVisitAsync(elevMaintenanceCardVisit);
                         await NotifyCustomerThanksForSignVisit(elevMaintenanceCardVisit);
-                    }
                 }
                 else
                     await NotifyCustomerThatTechnianSignVisit(elevMaintenanceCardVisit);
@@ -797,17 +839,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         public virtual async Task<IActionResult> ElevMaintenanceCardVisitsEditNoPopup(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(FikaturaPermissionProvider.ManageElevatorMaintenanceCards))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a visit with the specified id
-            var elevMaintenanceCardVisit = await _elev_maintenance_card_visitsService.GetElevMaintenanceCardVisitByIdAsync(id);
+            var elevMaintenanceCardVisit = await _elev_maintenance_card_visitsService.GetElevMaintenanceCardVisitsByIdAsync(id);
 
             if (elevMaintenanceCardVisit == null)
                 throw new ArgumentException("No particion event found with the specified id", nameof(id));
 
             //try to get a maintenance card with the specified id
-            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(elevMaintenanceCardVisit.MaintenanceCardId);
+            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(elevMaintenanceCardVisit.ElevMaintenanceCardId);
 
             if (elevMaintenanceCard == null)
                 throw new ArgumentException("No particion event found with the specified id");
@@ -822,16 +864,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public virtual async Task<IActionResult> ElevMaintenanceCardVisitsEditNoPopup(ElevMaintenanceCardVisitsModel model, string ReturnUrl)
         {
 
-            if (!await _permissionService.AuthorizeAsync(FikaturaPermissionProvider.ManageElevatorMaintenanceCards))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a visit with the specified id
-            var elevMaintenanceCardVisit = await _elev_maintenance_card_visitsService.GetElevMaintenanceCardVisitByIdAsync(model.Id);
+            var elevMaintenanceCardVisit = await _elev_maintenance_card_visitsService.GetElevMaintenanceCardVisitsByIdAsync(model.Id);
             if (elevMaintenanceCardVisit == null)
                 throw new ArgumentException("No particion event found with the specified id");
 
             //try to get a maintenance card with the specified id
-            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(model.MaintenanceCardId);
+            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(model.ElevMaintenanceCardId);
 
             if (elevMaintenanceCard == null)
                 throw new ArgumentException("No order found with the specified id");
@@ -841,26 +883,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 //fill entity from model
                 elevMaintenanceCardVisit = model.ToEntity(elevMaintenanceCardVisit);
 
-                // Here the notices go out before the update is stored. If a notice throws, the
-                // visit changes are not saved. A closed visit gets the "can sign" notice, while an
-                // open one gets the thanks.
-                if(elevMaintenanceCardVisit.VisitSigned is true)
+                // Here the notice goes out before the update is stored. If a notice throws, the
+                // visit changes are not saved. A visit the customer signed gets the thanks.
+                if(elevMaintenanceCardVisit.CustomerSignature is true)
                 {
-                    elevMaintenanceCardVisit.SignedOn = DateTime.UtcNow;
-                    if (elevMaintenanceCardVisit.Closed is true)
-                        await NotifyCustomerThatTechnianSignVisit(elevMaintenanceCardVisit);
-                    else
                         await NotifyCustomerThanksForSignVisit(elevMaintenanceCardVisit);
                 }
 
-                await _elev_maintenance_card_visitsService.UpdateElevMaintenanceCardVisitAsync(elevMaintenanceCardVisit);
+                await _elev_maintenance_card_visitsService.UpdateElevMaintenanceCardVisitsAsync(elevMaintenanceCardVisit);
 
                 //localization
                 await UpdateLocalesAsync(elevMaintenanceCardVisit, model);
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditTicketEvent",
-                    string.Format(await _localizationService.GetResourceAsync("SELRABEX.Plugin.Fikatura.ActivityLogNames.AddNewTicketEvent.Visit"), elevMaintenanceCard.CardNumber));
+                    string.Format(await _localizationService.GetResourceAsync("SELRABEX.Plugin.Fikatura.ActivityLogNames.AddNewTicketEvent.Visit"), elevMaintenanceCard.Name));
 
                 // ReturnUrl is not used; a valid save always reloads this same page.
                 return RedirectToAction("ElevMaintenanceCardVisitsEditNoPopup", new { id = model.Id });
@@ -876,24 +913,24 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevMaintenanceCardVisitsDelete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(FikaturaPermissionProvider.ManageElevatorMaintenanceCards))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a visit with the specified id
-            var elevMaintenanceCardVisit = await _elev_maintenance_card_visitsService.GetElevMaintenanceCardVisitByIdAsync(id)
+            var elevMaintenanceCardVisit = await _elev_maintenance_card_visitsService.GetElevMaintenanceCardVisitsByIdAsync(id)
                 ?? throw new ArgumentException("No particion event found with the specified id", nameof(id));
 
             //try to get a maintenance card with the specified id
-            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(elevMaintenanceCardVisit.MaintenanceCardId)
+            var elevMaintenanceCard = await _elev_maintenance_cardService.GetElevMaintenanceCardByIdAsync(elevMaintenanceCardVisit.ElevMaintenanceCardId)
                 ?? throw new ArgumentException("No particion event found with the specified id");
 
             // Only the visit row is deleted here. The activity log uses the parent card's number,
             // which is why the card is loaded first.
-            await _elev_maintenance_card_visitsService.DeleteElevMaintenanceCardVisitAsync(elevMaintenanceCardVisit);
+            await _elev_maintenance_card_visitsService.DeleteElevMaintenanceCardVisitsAsync(elevMaintenanceCardVisit);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("SELRABEX.Plugin.Fikatura.ActivityLogNames.AddNewTicketEvent.Visit",
-                string.Format(await _localizationService.GetResourceAsync("SELRABEX.Plugin.Fikatura.ActivityLogNames.AddNewTicketEvent.Visit"), elevMaintenanceCard.CardNumber));
+                string.Format(await _localizationService.GetResourceAsync("SELRABEX.Plugin.Fikatura.ActivityLogNames.AddNewTicketEvent.Visit"), elevMaintenanceCard.Name));
             // The grid's delete call expects an empty JSON body.
             return new NullJsonResult();
 

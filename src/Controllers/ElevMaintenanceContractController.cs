@@ -15,6 +15,7 @@ using Nop.Core.Domain.Directory;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Plugin.FenriNia.Eevator.Reports.Maintenance;
 using Nop.Services.Catalog;
 using Nop.Services.Common;
 using Nop.Services.Customers;
@@ -31,19 +32,73 @@ using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Models.Extensions;
 using Nop.Web.Framework.Mvc;
 using Nop.Web.Framework.Mvc.Filters;
+using Nop.Plugin.FenriNia.Eevator.Factories;
+using Nop.Services.Configuration;
+using Nop.Services.Localization;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers;
 
 public partial class ElevMaintenanceContractController : BaseAdminController
 {
+	#region Fields
+
+	private readonly IPermissionService _abstractPermissionService;
+	private readonly ICustomerActivityService _customerActivityService;
+	private readonly ICustomerService _customerService;
+	private readonly IElevMaintenanceContractService _elevMaintenanceCardVisitService;
+	private readonly IElevMaintenanceContractModelFactory _elevMaintenanceContractModelFactory;
+	private readonly IElevMaintenanceContractService _elevMaintenanceContractService;
+	private readonly IGenericAttributeService _genericAttributeService;
+	private readonly ILocalizationService _localizationService;
+	private readonly ILocalizedEntityService _localizedEntityService;
+	private readonly IMaintenanceMessageService _maintenanceMessageService;
+	private readonly INotificationService _notificationService;
+	private readonly ISettingService _settingService;
+	private readonly IWorkContext _workContext;
+
+	#endregion
+
+	#region Ctor
+
+	public ElevMaintenanceContractController(IPermissionService abstractPermissionService,
+		ICustomerActivityService customerActivityService,
+		ICustomerService customerService,
+		IElevMaintenanceContractService elevMaintenanceCardVisitService,
+		IElevMaintenanceContractModelFactory elevMaintenanceContractModelFactory,
+		IElevMaintenanceContractService elevMaintenanceContractService,
+		IGenericAttributeService genericAttributeService,
+		ILocalizationService localizationService,
+		ILocalizedEntityService localizedEntityService,
+		IMaintenanceMessageService maintenanceMessageService,
+		INotificationService notificationService,
+		ISettingService settingService,
+		IWorkContext workContext)
+	{
+		_abstractPermissionService = abstractPermissionService;
+		_customerActivityService = customerActivityService;
+		_customerService = customerService;
+		_elevMaintenanceCardVisitService = elevMaintenanceCardVisitService;
+		_elevMaintenanceContractModelFactory = elevMaintenanceContractModelFactory;
+		_elevMaintenanceContractService = elevMaintenanceContractService;
+		_genericAttributeService = genericAttributeService;
+		_localizationService = localizationService;
+		_localizedEntityService = localizedEntityService;
+		_maintenanceMessageService = maintenanceMessageService;
+		_notificationService = notificationService;
+		_settingService = settingService;
+		_workContext = workContext;
+	}
+
+	#endregion
+
 	#region Utilities
 	protected virtual async Task UpdateAttributeLocalesAsync(elev_maintenance_contract elevMaintenanceContract, ElevMaintenanceContractModel model)
 	{
 		foreach (var localized in model.Locales)
 		{
 			//form fields
-			await _elevMaintenanceContractService.UpdateLocalizedAsync(elevMaintenanceContract,
-				x => x.File_Location, localized.File_Location, localized.LanguageId);
+			await _localizedEntityService.SaveLocalizedValueAsync(elevMaintenanceContract,
+				x => x.Title, localized.Title, localized.LanguageId);
 		}
 	}
 	protected virtual async Task UpdateLocalesAsync(elev_maintenance_contract_condition elevMaintenanceCardVisit, ElevMaintenanceContractConditionModel model)
@@ -51,13 +106,17 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 		foreach (var localized in model.Locales)
 		{
 			//form fields
-			await _elevMaintenanceCardVisitService.UpdateLocalizedAsync(elevMaintenanceCardVisit,
+			await _localizedEntityService.SaveLocalizedValueAsync(elevMaintenanceCardVisit,
 				x => x.Condition, localized.Condition, localized.LanguageId);
-			await _elevMaintenanceCardVisitService.UpdateLocalizedAsync(elevMaintenanceCardVisit,
-				x => x.File_Location, localized.File_Location, localized.LanguageId);
-			await _elevMaintenanceCardVisitService.UpdateLocalizedAsync(elevMaintenanceCardVisit,
-				x => x.Description, localized.Description, localized.LanguageId);
 		}
+	}
+	/// <summary>
+	/// Records on the contract's customer which maintenance contract their page offers for signing.
+	/// </summary>
+	protected virtual async Task SaveMaintenanceContractToCustomerPageAsync(elev_maintenance_contract elevMaintenanceContract, int id)
+	{
+		var customer = await _customerService.GetCustomerByIdAsync(elevMaintenanceContract.CustomerId);
+		await _genericAttributeService.SaveAttributeAsync(customer, "MaintenanceContractToSignId", id);
 	}
 	private IActionResult RedirectToLocalReturnUrl(string returnUrl)
 	{
@@ -66,47 +125,47 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 	#region NetificationWorkflow
 	protected virtual async Task NotifyOwnerGroupThatCustomerSignMaintenanceContractAsync(elev_maintenance_contract elevMaintenanceContract)
 	{
-		var ownerRole = await _customerService.GetCustomerRoleBySystemNameAsync("Owner");
-		var ownerUsers = _customerService.GetAllCustomersAsync().Where(_ => _.Active && !_.Deleted).Where(_ => _.CustomerRoles.Contains(ownerRole).Equals(true)).ToList();
+		var ownerRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.OwnerRoleName);
+		var ownerUsers = (await _customerService.GetAllCustomersAsync(customerRoleIds: new[] { ownerRole.Id })).Where(_ => _.Active && !_.Deleted).ToList();
 
-		var parameters = new Dictionary<string, string> { { "Order_no", elevMaintenanceContract.Order_no } };
+		var parameters = new Dictionary<string, string> { { "Order_no", elevMaintenanceContract.MaintenanceContractNum } };
 		foreach (var user in ownerUsers)
 		{
 			parameters["UserName"] = user.Username;
-			await _notificationProcessService.SendNotificationAsync(CapplicationSSConstants.NotifyAppNotificationAsync, (await _customerService.GetCustomerRoleBySystemNameAsync("Owner")).Id, NotificationSSEvents.CustomerSignMaintenanceContract, parameters);
+			await _maintenanceMessageService.SendToCustomerAsync(EevatorDefaults.NOTIFY_OWNER_GROUP_THAT_CUSTOMER_SIGN_MAINTENANCE_CONTRACT_MESSAGE_TEMPLATE, user, parameters);
 		}
 	}
 	protected virtual async Task SendNotifyContractGroupThatCustomerSignMaintenanceContractAsync(elev_maintenance_contract elevMaintenanceContract)
 	{
-		var contractRole = await _customerService.GetCustomerRoleBySystemNameAsync("Contract");
-		var contractUsers = _customerService.GetAllCustomersAsync().Where(_ => _.Active && !_.Deleted).Where(_ => _.CustomerRoles.Contains(contractRole).Equals(true)).ToList();
+		var contractRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.ContractsRoleName);
+		var contractUsers = (await _customerService.GetAllCustomersAsync(customerRoleIds: new[] { contractRole.Id })).Where(_ => _.Active && !_.Deleted).ToList();
 
-		var parameters = new Dictionary<string, string> { { "Order_no", elevMaintenanceContract.Order_no } };
+		var parameters = new Dictionary<string, string> { { "Order_no", elevMaintenanceContract.MaintenanceContractNum } };
 		foreach (var user in contractUsers)
 		{
 			parameters["UserName"] = user.Username;
-			await _notificationService.SendNotificationAsync(FenriNiaMessageTemplateDefaults.NotifyMaintenanceGroupThatCustomerSignMaintenanceContractTemplateSystemName, await _localizationService.GetLanguageIdByCultureNameAsync("Ar-sa"), NotificationSystemEvents.NotifyMaintenanceGroupThatCustomerSignMaintenanceContract, parameters);
+			await _maintenanceMessageService.SendToCustomerAsync(EevatorDefaults.NOTIFY_MAINTENANCEGROUP_THAT_CUSTOMER_SIGN_MAINTENANCE_CONTRACT_TEMPLATE, user, parameters);
 		}
 	}
 	protected virtual async Task SendNotifyMaintenanceGroupThatCustomerSignMaintenanceContractAsync(elev_maintenance_contract elevMaintenanceContract)
 	{
-		var installRole = await _customerService.GetCustomerRoleBySystemNameAsync("Install");
-		var installUsers = _customerService.GetAllCustomersAsync().Where(_ => _.Active && !_.Deleted).Where(_ => _.CustomerRoles.Contains(installRole).Equals(true)).ToList();
+		var installRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.MaintenanceRoleName);
+		var installUsers = (await _customerService.GetAllCustomersAsync(customerRoleIds: new[] { installRole.Id })).Where(_ => _.Active && !_.Deleted).ToList();
 
-		var parameters = new Dictionary<string, string> { { "Order_no", elevMaintenanceContract.Order_no } };
+		var parameters = new Dictionary<string, string> { { "Order_no", elevMaintenanceContract.MaintenanceContractNum } };
 		foreach (var user in installUsers)
 		{
 			parameters["UserName"] = user.Username;
-			await _notificationService.SendNotificationAsync(FenriNiaMessageTemplateDefaults.NotifyMaintenanceGroupThatCustomerSignMaintenanceContractTemplateSystemName, await _localizationService.GetLanguageIdByCultureNameAsync("Ar-sa"), NotificationSystemEvents.NotifyMaintenanceGroupThatCustomerSignMaintenanceContract, parameters);
+			await _maintenanceMessageService.SendToCustomerAsync(EevatorDefaults.NOTIFY_MAINTENANCEGROUP_THAT_CUSTOMER_SIGN_MAINTENANCE_CONTRACT_TEMPLATE, user, parameters);
 		}
 	}
 	protected virtual async Task SendNotifyCustomerThatOwnerSignMaintenanceContractAsync(elev_maintenance_contract elevMaintenanceContract)
 	{
-		var customer = await _customerService.GetCustomerByIdAsync((await _abstractBookingService.GetMaintenanceContractAsync(elevMaintenanceContract.Id)).customer_id);
+		var customer = await _customerService.GetCustomerByIdAsync(elevMaintenanceContract.CustomerId);
 
-		var parameters = new Dictionary<string, string> { { "Registeration_Number", elevMaintenanceContract.ApprovalNo } };
+		var parameters = new Dictionary<string, string> { { "Registeration_Number", elevMaintenanceContract.MaintenanceContractNum } };
 		parameters.Add("UserName",customer.Username);
-		await _notificationService.SendNotificationAsync(FenriNiaMessageTemplateDefaults.NotifyOwnerGroupThatCustomerSignMaintenanceContractTemplateSystemName, await _localizationService.GetLanguageIdByCultureNameAsync("Ar-sa"), NotificationSystemEvents.NotifyOwnerGroupThatCustomerSignMaintenanceContract, parameters);
+		await _maintenanceMessageService.SendToCustomerAsync(EevatorDefaults.NOTIFY_CUSTOMER_THAT_OWNER_SIGN_MAINTENANCE_CONTRACT_MESSAGE_TEMPLATE, customer, parameters);
 	}
 	#endregion
 	#endregion
@@ -116,11 +175,11 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 	
 	public virtual async Task<IActionResult> ElevMaintenanceContractConditions(ElevMaintenanceContractConditionSearchModel searchModel)
 	{
-		if (!await _abstractPermissionService.AuthorizeAsync(CapplicationSSPermissions.ManageAppSubscriberSalesPermissionProvider.ManageMaintenanceContract))
+		if (!await _abstractPermissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
 			return await AccessDeniedDataTablesJson();
 
 		//try to get a maintenance contract with the specified id
-		var elevMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByIdAsync(searchModel.elev_maintenance_contract_id)
+		var elevMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByIdAsync(searchModel.ElevMaintenanceContractId)
 			?? throw new ArgumentException("No maintenance contract found with the specified id");
 
 		//prepare model
@@ -132,7 +191,7 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 	//create
 	public virtual async Task<IActionResult> ElevMaintenanceContractConditionCreatePopup(int elevMaintenanceContractId)
 	{
-		if (!await _abstractPermissionService.AuthorizeAsync(CapplicationSSPermissions.ManageAppSubscriberSalesPermissionProvider.ManageMaintenanceContract))
+		if (!await _abstractPermissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
 			return AccessDeniedView();
 
 		var elevMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByIdAsync(elevMaintenanceContractId)
@@ -148,13 +207,13 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 	
 	public virtual async Task<IActionResult> ElevMaintenanceContractConditionCreatePopup(ElevMaintenanceContractConditionModel model)
 	{
-		if (!await _abstractPermissionService.AuthorizeAsync(CapplicationSSPermissions.ManageAppSubscriberSalesPermissionProvider.ManageMaintenanceContract))
+		if (!await _abstractPermissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
 			return AccessDeniedView();
 
 		//try to get a maintenance contract with the specified id
-		var elevMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByIdAsync(model.elev_maintenance_contract_id);
+		var elevMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByIdAsync(model.ElevMaintenanceContractId);
 		//check maintenance contract exists
-		if (elevMaintenanceContract is null || !elevMaintenanceContract.Active)
+		if (elevMaintenanceContract is null)
 			return new NullJsonResult();
 
 		if (!ModelState.IsValid)
@@ -167,11 +226,10 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 
 		//fill entity from model
 		var elevMaintenanceCardVisit = model.ToEntity<elev_maintenance_contract_condition>();
-		elevMaintenanceCardVisit.Active = true;
-		await _elevMaintenanceCardVisitService.InsertAsync(elevMaintenanceCardVisit);
+		await _elevMaintenanceCardVisitService.InsertElevMaintenanceContractConditionsAsync(elevMaintenanceCardVisit);
 
 		//activity log
-		await _customerActivityService.InsertActivityAsync("AddNewelev_maintenance_contract_condition", string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewelev_maintenance_contract_condition"), elevMaintenanceCardVisit.card_no), elevMaintenanceCardVisit);
+		await _customerActivityService.InsertActivityAsync("AddNewelev_maintenance_contract_condition", string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewelev_maintenance_contract_condition"), elevMaintenanceCardVisit.Id), elevMaintenanceCardVisit);
 
 		return Json(new { Result = true });
 
@@ -179,15 +237,15 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 
 	public virtual async Task<IActionResult> ElevMaintenanceContractConditionEditPopup(int id)
 	{
-		if (!await _abstractPermissionService.AuthorizeAsync(CapplicationSSPermissions.ManageAppSubscriberSalesPermissionProvider.ManageMaintenanceContract))
+		if (!await _abstractPermissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
 			return AccessDeniedView();
 
-		var elevMaintenanceCardVisit = await _elevMaintenanceCardVisitService.GetelevMaintenanceCardVisitByIdAsync(id);
+		var elevMaintenanceCardVisit = await _elevMaintenanceCardVisitService.GetElevMaintenanceContractConditionsByIdAsync(id);
 
 		if (elevMaintenanceCardVisit == null)
 			return new NullJsonResult();
 
-		var elevMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByIdAsync(elevMaintenanceCardVisit.elev_maintenance_contract_id)
+		var elevMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByIdAsync(elevMaintenanceCardVisit.ElevMaintenanceContractId)
 			?? throw new ArgumentException("No maintenance contract found with the specified id");
 
 		//prepare model
@@ -202,18 +260,18 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 	{
 		try
 		{
-			if (!await _abstractPermissionService.AuthorizeAsync(CapplicationSSPermissions.ManageAppSubscriberSalesPermissionProvider.ManageMaintenanceContract))
+			if (!await _abstractPermissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
 				return AccessDeniedView();
 
 			//try to get a maintenance contract condition with the specified id
-			var elevMaintenanceCardVisit = await _elevMaintenanceCardVisitService.GetelevMaintenanceCardVisitByIdAsync(model.Id);
+			var elevMaintenanceCardVisit = await _elevMaintenanceCardVisitService.GetElevMaintenanceContractConditionsByIdAsync(model.Id);
 			if (elevMaintenanceCardVisit == null)
 				return new NullJsonResult();
 
 			//try to get a maintenance contract with the specified id
-			var elevMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByIdAsync(model.elev_maintenance_contract_id);
+			var elevMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByIdAsync(model.ElevMaintenanceContractId);
 			//check maintenance contract exists
-			if (elevMaintenanceContract is null || !elevMaintenanceContract.Active)
+			if (elevMaintenanceContract is null)
 				return new NullJsonResult();
 
 			if (!ModelState.IsValid)
@@ -226,10 +284,10 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 
 			//fill entity from model
 			elevMaintenanceCardVisit = model.ToEntity(elevMaintenanceCardVisit);
-			await _elevMaintenanceCardVisitService.UpdateAsync(elevMaintenanceCardVisit);
+			await _elevMaintenanceCardVisitService.UpdateElevMaintenanceContractConditionsAsync(elevMaintenanceCardVisit);
 
 			//activity log
-			await _customerActivityService.InsertActivityAsync("Updateelev_maintenance_contract_condition", string.Format(await _localizationService.GetResourceAsync("ActivityLog.Updateelev_maintenance_contract_condition"), elevMaintenanceCardVisit.card_no), elevMaintenanceCardVisit);
+			await _customerActivityService.InsertActivityAsync("Updateelev_maintenance_contract_condition", string.Format(await _localizationService.GetResourceAsync("ActivityLog.Updateelev_maintenance_contract_condition"), elevMaintenanceCardVisit.Id), elevMaintenanceCardVisit);
 			return Json(new { Result = true });
 
 		}
@@ -242,15 +300,15 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 
 	public virtual async Task<IActionResult> ElevMaintenanceContractConditionsEditNoPopup(int id)
 	{
-		if (!await _abstractPermissionService.AuthorizeAsync(CapplicationSSPermissions.ManageAppSubscriberSalesPermissionProvider.ManageMaintenanceContract))
+		if (!await _abstractPermissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
 			return AccessDeniedView();
 
-		var elevMaintenanceCardVisit = await _elevMaintenanceCardVisitService.GetelevMaintenanceCardVisitByIdAsync(id);
+		var elevMaintenanceCardVisit = await _elevMaintenanceCardVisitService.GetElevMaintenanceContractConditionsByIdAsync(id);
 
 		if (elevMaintenanceCardVisit == null)
 			return new NullJsonResult();
 
-		var elevMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByIdAsync(elevMaintenanceCardVisit.elev_maintenance_contract_id)
+		var elevMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByIdAsync(elevMaintenanceCardVisit.ElevMaintenanceContractId)
 			?? throw new ArgumentException("No maintenance contract found with the specified id");
 
 		//prepare model
@@ -266,18 +324,18 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 	{
 		try
 		{
-			if (!await _abstractPermissionService.AuthorizeAsync(CapplicationSSPermissions.ManageAppSubscriberSalesPermissionProvider.ManageMaintenanceContract))
+			if (!await _abstractPermissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
 				return AccessDeniedView();
 
 			//try to get a maintenance contract condition with the specified id
-			var elevMaintenanceCardVisit = await _elevMaintenanceCardVisitService.GetelevMaintenanceCardVisitByIdAsync(model.Id);
+			var elevMaintenanceCardVisit = await _elevMaintenanceCardVisitService.GetElevMaintenanceContractConditionsByIdAsync(model.Id);
 			if (elevMaintenanceCardVisit == null)
 				return new NullJsonResult();
 
 			//try to get a maintenance contract with the specified id
-			var elevMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByIdAsync(model.elev_maintenance_contract_id);
+			var elevMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByIdAsync(model.ElevMaintenanceContractId);
 			//check maintenance contract exists
-			if (elevMaintenanceContract is null || !elevMaintenanceContract.Active)
+			if (elevMaintenanceContract is null)
 				return new NullJsonResult();
 
 			if (!ModelState.IsValid)
@@ -290,10 +348,10 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 
 			//fill entity from model
 			elevMaintenanceCardVisit = model.ToEntity(elevMaintenanceCardVisit);
-			await _elevMaintenanceCardVisitService.UpdateAsync(elevMaintenanceCardVisit);
+			await _elevMaintenanceCardVisitService.UpdateElevMaintenanceContractConditionsAsync(elevMaintenanceCardVisit);
 
 			//activity log
-			await _customerActivityService.InsertActivityAsync("Updateelev_maintenance_contract_condition", string.Format(await _localizationService.GetResourceAsync("ActivityLog.Updateelev_maintenance_contract_condition"), elevMaintenanceCardVisit.card_no), elevMaintenanceCardVisit);
+			await _customerActivityService.InsertActivityAsync("Updateelev_maintenance_contract_condition", string.Format(await _localizationService.GetResourceAsync("ActivityLog.Updateelev_maintenance_contract_condition"), elevMaintenanceCardVisit.Id), elevMaintenanceCardVisit);
 			return RedirectToLocalReturnUrl(ReturnUrl);
 
 		}
@@ -308,21 +366,19 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 	
 	public virtual async Task<IActionResult> ElevMaintenanceContractConditionDelete(int id)
 	{
-		if (!await _abstractPermissionService.AuthorizeAsync(CapplicationSSPermissions.ManageAppSubscriberSalesPermissionProvider.ManageMaintenanceContract))
+		if (!await _abstractPermissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
 			return AccessDeniedView();
 
 		//try to get a maintenance contract condition with the specified id
-		var elevMaintenanceContractCondition = await _elevMaintenanceCardVisitService.GetelevMaintenanceCardVisitByIdAsync(id);
+		var elevMaintenanceContractCondition = await _elevMaintenanceCardVisitService.GetElevMaintenanceContractConditionsByIdAsync(id);
 		//check maintenance contract condition exists
-		if (elevMaintenanceContractCondition is null || !elevMaintenanceContractCondition.Active)
+		if (elevMaintenanceContractCondition is null)
 			return new NullJsonResult();
 
-		elevMaintenanceContractCondition.Active = false;
-		elevMaintenanceContractCondition.Stopped_date = DateTime.Now;
-		await _elevMaintenanceCardVisitService.UpdateAsync(elevMaintenanceContractCondition);
+		await _elevMaintenanceCardVisitService.DeleteElevMaintenanceContractConditionsAsync(elevMaintenanceContractCondition);
 
 		//activity log
-		await _customerActivityService.InsertActivityAsync("DeleticElevMaintenanceContractConditionializedelev_maintenance_contract_condition", string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleticElevMaintenanceContractConditionializedelev_maintenance_contract_condition"), elevMaintenanceContractCondition.card_no), elevMaintenanceContractCondition);
+		await _customerActivityService.InsertActivityAsync("Deleteelev_maintenance_contract_condition", string.Format(await _localizationService.GetResourceAsync("ActivityLog.Deleteelev_maintenance_contract_condition"), elevMaintenanceContractCondition.Id), elevMaintenanceContractCondition);
 
 		return new NullJsonResult();
 	}
@@ -332,7 +388,7 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 	//list
 	public virtual async Task<IActionResult> List()
 	{
-		if (!await _abstractPermissionService.AuthorizeAsync(CapplicationSSPermissions.ManageAppSubscriberSalesPermissionProvider.ManageMaintenanceContract))
+		if (!await _abstractPermissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
 			return AccessDeniedView();
 
 		//prepare model
@@ -344,7 +400,7 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 	[HttpPost]
 	public virtual async Task<IActionResult> List(ElevMaintenanceContractSearchModel searchModel)
 	{
-		if (!await _abstractPermissionService.AuthorizeAsync(CapplicationSSPermissions.ManageAppSubscriberSalesPermissionProvider.ManageMaintenanceContract))
+		if (!await _abstractPermissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
 			return await AccessDeniedDataTablesJson();
 
 		//prepare model
@@ -358,7 +414,7 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 
 	public virtual async Task<IActionResult> Create()
 	{
-		if (!await _abstractPermissionService.AuthorizeAsync(CapplicationSSPermissions.ManageAppSubscriberSalesPermissionProvider.ManageMaintenanceContract))
+		if (!await _abstractPermissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
 			return AccessDeniedView();
 
 		//prepare model
@@ -373,21 +429,24 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 	[FormValueRequired("save", "save-continue")]
 	public virtual async Task<IActionResult> Create(ElevMaintenanceContractModel model, bool continueEditing)
 	{
-		if (!await _abstractPermissionService.AuthorizeAsync(CapplicationSSPermissions.ManageAppSubscriberSalesPermissionProvider.ManageMaintenanceContract))
+		if (!await _abstractPermissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
 			return AccessDeniedView();
 
 		try
 		{
 			var elevMaintenanceContract = model.ToEntity<elev_maintenance_contract>();
-			if (!elevMaintenanceContract.Is_Final_Price) { elevMaintenanceContract = await _calculatePricesModelFactory.CalculatePricesAsync(elevMaintenanceContract); }
+			//number the contract as the plugin settings say
+			var eevatorSettings = await _settingService.LoadSettingAsync<EevatorSettings>();
+			if (eevatorSettings.MaintenanceContractAutomaticNumbering) { elevMaintenanceContract.MaintenanceContractNum = await _elevMaintenanceContractService.GenerateMaintenanceContractNumberAsync(eevatorSettings.MaintenanceContractStartNumber); }
+			elevMaintenanceContract.CreatedOnUtc = DateTime.UtcNow;
 
-			await _elevMaintenanceContractService.InsertAsync(elevMaintenanceContract);
+			await _elevMaintenanceContractService.InsertElevMaintenanceContractAsync(elevMaintenanceContract);
 
 			//locales
 			await UpdateAttributeLocalesAsync(elevMaintenanceContract, model);
 
 			//activity log
-			await _customerActivityService.InsertActivityAsync("AddNewelev_maintenance_contract", string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewelev_maintenance_contract"), elevMaintenanceContract.Order_no), elevMaintenanceContract);
+			await _customerActivityService.InsertActivityAsync("AddNewelev_maintenance_contract", string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewelev_maintenance_contract"), elevMaintenanceContract.MaintenanceContractNum), elevMaintenanceContract);
 
 			_notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.Products.Added"));
 
@@ -407,52 +466,52 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 	public virtual async Task<IActionResult> PrintMaintenanceContract(int id)
 	{
 
-		if (!await _abstractPermissionService.AuthorizeAsync(CapplicationSSPermissions.ManageAppSubscriberSalesPermissionProvider.ManageMaintenanceContract))
+		if (!await _abstractPermissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
 			return AccessDeniedView();
 
 		var elevMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByIdAsync(id)
 			?? throw new ArgumentException("No maintenance contract found with the specified id", nameof(id));
 
 
-		var customer_id = (await _abstractBookingService.GetMaintenanceContractAsync(elevMaintenanceContract.Id)).customer_id;
+		var customer_id = elevMaintenanceContract.CustomerId;
 		if (!await _customerService.IsRegisteredAsync(await _customerService.GetCustomerByIdAsync(customer_id)))
 			return Json(new { success = false, message = await _localizationService.GetResourceAsync("Plugins.Erp.RallaLor.Elev.EditPageFor") });
 		XtraReport rep;
-		switch ((await _maintenanceModelFactory.GetAppplicationProductModelFactoryModelAsync(new maintenance_card { id = elevMaintenanceContract.elev_maintenance_card_id })).maintenance_type_id)
+		switch (await _elevMaintenanceContractModelFactory.GetMaintenanceTypeIdAsync(elevMaintenanceContract))
 		{
 			case 1://شامل قطع الغيار
 				rep = new PrintMaintenanceContract()
 				{
 					Language = await _workContext.GetWorkingLanguageAsync(),
-					Order_No = elevMaintenanceContract.Order_no
+					Order_No = elevMaintenanceContract.MaintenanceContractNum
 				};
 				break;
 			case 2:// المعاينة والاصلاح
 				rep = new PrintMaintenanceShortTerm()
 				{
 					Language = await _workContext.GetWorkingLanguageAsync(),
-					Order_No = elevMaintenanceContract.Order_no
+					Order_No = elevMaintenanceContract.MaintenanceContractNum
 				};
 				break;
 			case 3://عقد صيانة دورية
 				rep = new PrintMaintenanceLongTerm()
 				{
 					Language = await _workContext.GetWorkingLanguageAsync(),
-					Order_No = elevMaintenanceContract.Order_no
+					Order_No = elevMaintenanceContract.MaintenanceContractNum
 				};
 				break;
 			case 4:
 				rep = new PrintPartsOnly()
 				{
 					Language = await _workContext.GetWorkingLanguageAsync(),
-					Order_No = elevMaintenanceContract.Order_no
+					Order_No = elevMaintenanceContract.MaintenanceContractNum
 				};
 				break;
 			default:
 				rep = new PrintMaintenanceContract()
 				{
 					Language = await _workContext.GetWorkingLanguageAsync(),
-					Order_No = elevMaintenanceContract.Order_no
+					Order_No = elevMaintenanceContract.MaintenanceContractNum
 				};
 				break;
 		}
@@ -477,8 +536,7 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 			var elevMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByIdAsync(id)
 				?? throw new ArgumentException("No maintenance contract found with the specified id", nameof(id));
 
-			elevMaintenanceContract.Send_To_Manager_Date = DateTime.Now;
-			await _elevMaintenanceContractService.UpdateAsync(elevMaintenanceContract);
+			await _elevMaintenanceContractService.UpdateElevMaintenanceContractAsync(elevMaintenanceContract);
 
 			return Json(new { success = true });
 		}
@@ -492,7 +550,7 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 	//edit
 	public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
 	{
-		if (!await _abstractPermissionService.AuthorizeAsync(CapplicationSSPermissions.ManageAppSubscriberSalesPermissionProvider.ManageMaintenanceContract))
+		if (!await _abstractPermissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
 			return AccessDeniedView();
 
 		//try to get a maintenance contract with the specified id
@@ -509,7 +567,7 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 	[FormValueRequired("save", "save-continue")]
 	public virtual async Task<IActionResult> Edit(ElevMaintenanceContractModel model, bool continueEditing)
 	{
-		if (!await _abstractPermissionService.AuthorizeAsync(CapplicationSSPermissions.ManageAppSubscriberSalesPermissionProvider.ManageMaintenanceContract))
+		if (!await _abstractPermissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
 			return AccessDeniedView();
 
 		//try to get a maintenance contract with the specified id
@@ -527,15 +585,13 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 		//fill entity from model
 		elevMaintenanceContract = model.ToEntity(elevMaintenanceContract);
 
-		if (!elevMaintenanceContract.Is_Final_Price) { elevMaintenanceContract = await _calculatePricesModelFactory.CalculatePricesAsync(elevMaintenanceContract); }
-
-		await _elevMaintenanceContractService.UpdateAsync(elevMaintenanceContract);
+		await _elevMaintenanceContractService.UpdateElevMaintenanceContractAsync(elevMaintenanceContract);
 
 		//locales
 		await UpdateAttributeLocalesAsync(elevMaintenanceContract, model);
 
 		//activity log
-		await _customerActivityService.InsertActivityAsync("Updateelev_maintenance_contract", string.Format(await _localizationService.GetResourceAsync("ActivityLog.Updateelev_maintenance_contract"), elevMaintenanceContract.Order_no), elevMaintenanceContract);
+		await _customerActivityService.InsertActivityAsync("Updateelev_maintenance_contract", string.Format(await _localizationService.GetResourceAsync("ActivityLog.Updateelev_maintenance_contract"), elevMaintenanceContract.MaintenanceContractNum), elevMaintenanceContract);
 
 		_notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.Products.Updated"));
 
@@ -546,7 +602,7 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 
 	public virtual async Task<IActionResult> EditForCustomer(int id, bool showtour = false)
 	{
-		if (!await _abstractPermissionService.AuthorizeAsync(CapplicationSSPermissions.ManageAppSubscriberSalesPermissionProvider.ManageMaintenanceContract))
+		if (!await _abstractPermissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
 			return AccessDeniedView();
 
 		//try to get a maintenance contract with the specified id
@@ -563,7 +619,7 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 	[HttpPost]
 	public virtual async Task<IActionResult> EditForCustomer(ElevMaintenanceContractModel model, IFormCollection form, string ReturnUrl)
 	{
-		if (!await _abstractPermissionService.AuthorizeAsync(CapplicationSSPermissions.ManageAppSubscriberSalesPermissionProvider.ManageMaintenanceContract))
+		if (!await _abstractPermissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
 			return AccessDeniedView();
 
 		//try to get a maintenance contract with the specified id
@@ -580,10 +636,8 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 
 		//fill entity from model
 		elevMaintenanceContract = model.ToEntity(elevMaintenanceContract);
-		elevMaintenanceContract.if_sign_owner_disabled = !model.if_sign_owner_disabled;
-		elevMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByIdAsync(model.Id);
 
-		await _elevMaintenanceContractService.UpdateAsync(elevMaintenanceContract);
+		await _elevMaintenanceContractService.UpdateElevMaintenanceContractAsync(elevMaintenanceContract);
 
 		//locales
 		await UpdateAttributeLocalesAsync(elevMaintenanceContract, model);
@@ -598,7 +652,7 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 		}
 
 		//activity log
-		await _customerActivityService.InsertActivityAsync("Updateelev_maintenance_contract", string.Format(await _localizationService.GetResourceAsync("ActivityLog.Updateelev_maintenance_contract"), elevMaintenanceContract.Order_no), elevMaintenanceContract);
+		await _customerActivityService.InsertActivityAsync("Updateelev_maintenance_contract", string.Format(await _localizationService.GetResourceAsync("ActivityLog.Updateelev_maintenance_contract"), elevMaintenanceContract.MaintenanceContractNum), elevMaintenanceContract);
 		return RedirectToLocalReturnUrl(ReturnUrl);
 
 	}
@@ -607,7 +661,7 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 	[HttpPost]
 	public virtual async Task<IActionResult> Delete(int id)
 	{
-		if (!await _abstractPermissionService.AuthorizeAsync(CapplicationSSPermissions.ManageAppSubscriberSalesPermissionProvider.ManageMaintenanceContract))
+		if (!await _abstractPermissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
 			return AccessDeniedView();
 
 		//try to get a maintenance contract with the specified id
@@ -615,13 +669,10 @@ public partial class ElevMaintenanceContractController : BaseAdminController
 		if (elevMaintenanceContract is null)
 			return new NullJsonResult();
 
-		elevMaintenanceContract.Active = false;
-		elevMaintenanceContract.Stopped_by = (await _workContext.GetCurrentCustomerAsync()).Id;
-		elevMaintenanceContract.stopped_date = DateTime.Now;
-		await _elevMaintenanceContractService.UpdateAsync(elevMaintenanceContract);
+		await _elevMaintenanceContractService.DeleteElevMaintenanceContractAsync(elevMaintenanceContract);
 
 		//activity log
-		await _customerActivityService.InsertActivityAsync("Deleteelev_maintenance_contract", string.Format(await _localizationService.GetResourceAsync("ActivityLog.Deleteelev_maintenance_contract"), elevMaintenanceContract.Order_no), await _workContext.GetCurrentCustomerAsync());
+		await _customerActivityService.InsertActivityAsync("Deleteelev_maintenance_contract", string.Format(await _localizationService.GetResourceAsync("ActivityLog.Deleteelev_maintenance_contract"), elevMaintenanceContract.MaintenanceContractNum), await _workContext.GetCurrentCustomerAsync());
 
 		_notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.Products.Deleted"));
 

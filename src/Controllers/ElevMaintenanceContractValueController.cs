@@ -7,6 +7,7 @@ using Nop.Core.Domain.Messages;
 using Nop.Core.Domain.Orders;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Services.Customers;
 using Nop.Services.Localization;
 using Nop.Services.Logging;
@@ -25,11 +26,69 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Nop.Plugin.FenriNia.Eevator.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {
     public partial class ElevMaintenanceContractValueController : BaseAdminController
     {
+        #region Fields
+
+        private readonly ICustomerActivityService _customerActivityService;
+        private readonly ICustomerService _customerService;
+        private readonly IElevGenElevatorService _elevatorService;
+        private readonly IElevMaintenanceCardService _elevMaintenanceCardService;
+        private readonly IElevMaintenanceContractValueModelFactory _elevMaintenanceContractDetailModelFactory;
+        private readonly IElevMaintenanceContractValueModelFactory _elevMaintenanceContractModelFactory;
+        private readonly IElevMaintenanceContractService _elevMaintenanceContractService;
+        private readonly IElevMaintenanceContractValueService _elevMaintenanceContractValueService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedEntityService _localizedEntityService;
+        private readonly IMaintenanceMessageService _maintenanceMessageService;
+        private readonly INotificationService _notificationService;
+        private readonly IPermissionService _permissionService;
+        private readonly IPictureService _pictureService;
+        private readonly IStoreContext _storeContext;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevMaintenanceContractValueController(ICustomerActivityService customerActivityService,
+                                                      ICustomerService customerService,
+                                                      IElevGenElevatorService elevatorService,
+                                                      IElevMaintenanceCardService elevMaintenanceCardService,
+                                                      IElevMaintenanceContractValueModelFactory elevMaintenanceContractDetailModelFactory,
+                                                      IElevMaintenanceContractValueModelFactory elevMaintenanceContractModelFactory,
+                                                      IElevMaintenanceContractService elevMaintenanceContractService,
+                                                      IElevMaintenanceContractValueService elevMaintenanceContractValueService,
+                                                      ILocalizationService localizationService,
+                                                      ILocalizedEntityService localizedEntityService,
+                                                      IMaintenanceMessageService maintenanceMessageService,
+                                                      INotificationService notificationService,
+                                                      IPermissionService permissionService,
+                                                      IPictureService pictureService,
+                                                      IStoreContext storeContext)
+        {
+            _customerActivityService = customerActivityService;
+            _customerService = customerService;
+            _elevatorService = elevatorService;
+            _elevMaintenanceCardService = elevMaintenanceCardService;
+            _elevMaintenanceContractDetailModelFactory = elevMaintenanceContractDetailModelFactory;
+            _elevMaintenanceContractModelFactory = elevMaintenanceContractModelFactory;
+            _elevMaintenanceContractService = elevMaintenanceContractService;
+            _elevMaintenanceContractValueService = elevMaintenanceContractValueService;
+            _localizationService = localizationService;
+            _localizedEntityService = localizedEntityService;
+            _maintenanceMessageService = maintenanceMessageService;
+            _notificationService = notificationService;
+            _permissionService = permissionService;
+            _pictureService = pictureService;
+            _storeContext = storeContext;
+        }
+
+        #endregion
+
         #region Methods
 
 
@@ -41,39 +100,51 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         }
 
         /// <summary>
+        /// Gets the elevator on the card of the maintenance contract that the value prices; an empty
+        /// elevator when the value has no contract or card yet.
+        /// </summary>
+        protected virtual async Task<elev_gen_elevator> GetElevatorOfMaintenanceContractValueAsync(elev_maintenance_contract_value elevMaintenanceContractValue)
+        {
+            var elevMaintenanceContract = await _elevMaintenanceContractService.GetElevMaintenanceContractByMaintenanceContractValueIdAsync(elevMaintenanceContractValue.Id);
+            var elevMaintenanceCard = elevMaintenanceContract == null ? null
+                : (await _elevMaintenanceCardService.GetAllElevMaintenanceCardsAsync(maintenanceContractId: elevMaintenanceContract.Id, maintenanceEnded: null)).FirstOrDefault();
+
+            return await _elevatorService.GetElevGenElevatorByIdAsync(elevMaintenanceCard?.ElevGenElevatorId ?? 0) ?? new elev_gen_elevator();
+        }
+
+        /// <summary>
         /// Notify owner group that customer pay maintenance instalment.
         /// </summary>
         /// <param name="elevMaintenanceContractValueDetail">elev_maintenance_contract_value_detail.</param>
         /// <returns>Task.</returns>
         protected virtual async Task NotifyOwnerGroupThatCustomerPayMaintenanceInstalmentAsync(elev_maintenance_contract_value_detail elevMaintenanceContractValueDetail)
         {
-            var ownerRole = await _customerService.GetCustomerRoleBySystemNameAsync("Owner");
+            var ownerRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.OwnerRoleName);
             if (ownerRole != null)
             {
-                var ownerIds = (await _customerService.GetAllCustomersAsync(customerRoleId: ownerRole.Id)).Select(x => x.Id);
+                var ownerIds = (await _customerService.GetAllCustomersAsync(customerRoleIds: new[] { ownerRole.Id })).Select(x => x.Id);
                 var elevMaintenanceContractValue = await _elevMaintenanceContractService.GetElevMaintenanceContractValueByIdAsync(elevMaintenanceContractValueDetail.ElevMaintenanceContractValueId);
 
-                var customerIdOwnersOfColl = await _elevMaintenanceContractService.GetCustomerIdsOwnersOfCollectionNotificationAsync(elevMaintenanceContractValue.ElevId, null);
-                customerIdOwnersOfColl = customerIdOwnersOfColl.Intersect(ownerIds).ToList();
+                var customerIdOwnersOfColl = ownerIds.ToList();
 
-                var customerVehicleId = elevMaintenanceContractValue.Order.CustomerId;
+                var customerVehicleId = (await _elevMaintenanceContractService.GetElevMaintenanceContractByMaintenanceContractValueIdAsync(elevMaintenanceContractValue.Id))?.CustomerId ?? 0;
                 var customerVehicle = await _customerService.GetCustomerByIdAsync(customerVehicleId);
 
-                var hometUrl = (await _storeContext.GetCurrentStoreAsync())?.Url?.TrimEnd('/') + "/ElevMaintenanceContract/ListOwnerOfCollection/";
+                var hometUrl = (await _storeContext.GetCurrentStoreAsync())?.Url?.TrimEnd('/') + "/Admin/ElevMaintenanceContractValue/ListPayments";
 
                 //specify tokens
-                var elevator1 = await _elevatorService.GetElevatorByIdAsync(elevMaintenanceContractValue.ElevId);
-                var elevatorName = elevator1.BuildingName + " - " + elevator1.UnitNo;
+                var elevator1 = await GetElevatorOfMaintenanceContractValueAsync(elevMaintenanceContractValue);
+                var elevatorName = elevator1.Name + " - " + elevator1.ElevNumber;
 
                 var placeholders = new Dictionary<string, string>
                 {
                     {"%Elev.Name%", elevatorName},
-                    {"%Elev.Instalment.Amount%", elevMaintenanceContractValueDetail.Int.ToString("N2")},
-                    {"%Customer.Name%", customerVehicle.Username},
+                    {"%Elev.Instalment.Amount%", (elevMaintenanceContractValueDetail.Payment ?? 0).ToString("N2")},
+                    {"%Customer.Name%", customerVehicle?.Username},
                     {"%Elev.Url.List%", hometUrl},
                 };
 
-                await _customerService.SendOwnerOfColUpdateInstalmentAsync(customerIdOwnersOfColl, placeholders);
+                await _maintenanceMessageService.SendToCustomersAsync(EevatorDefaults.NOTIFY_OWNERGROUP_THAT_CUSTOMER_PAY_MAINTENANCE_INSTALMENT_TEMPLATE, customerIdOwnersOfColl, placeholders);
             }
         }
 
@@ -84,33 +155,32 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// <returns>Task.</returns>
         protected virtual async Task NotifyContractGroupThatCustomerPayMaintenanceInstalmentAsync(elev_maintenance_contract_value_detail elevMaintenanceContractValueDetail)
         {
-            var contractRole = await _customerService.GetCustomerRoleBySystemNameAsync("Contract");
+            var contractRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.ContractsRoleName);
             if (contractRole != null)
             {
-                var contractIds = (await _customerService.GetAllCustomersAsync(customerRoleId: contractRole.Id)).Select(x => x.Id);
+                var contractIds = (await _customerService.GetAllCustomersAsync(customerRoleIds: new[] { contractRole.Id })).Select(x => x.Id);
                 var elevMaintenanceContractValue = await _elevMaintenanceContractService.GetElevMaintenanceContractValueByIdAsync(elevMaintenanceContractValueDetail.ElevMaintenanceContractValueId);
 
-                var customerIdOwnersOfColl = await _elevMaintenanceContractService.GetCustomerIdsOwnersOfCollectionNotificationAsync(elevMaintenanceContractValue.ElevId, null);
-                customerIdOwnersOfColl = customerIdOwnersOfColl.Intersect(contractIds).ToList();
+                var customerIdOwnersOfColl = contractIds.ToList();
 
-                var customerVehicleId = elevMaintenanceContractValue.Order.CustomerId;
+                var customerVehicleId = (await _elevMaintenanceContractService.GetElevMaintenanceContractByMaintenanceContractValueIdAsync(elevMaintenanceContractValue.Id))?.CustomerId ?? 0;
                 var customerVehicle = await _customerService.GetCustomerByIdAsync(customerVehicleId);
 
-                var hometUrl = (await _storeContext.GetCurrentStoreAsync())?.Url?.TrimEnd('/') + "/ElevMaintenanceContract/ListOwnerOfCollection/";
+                var hometUrl = (await _storeContext.GetCurrentStoreAsync())?.Url?.TrimEnd('/') + "/Admin/ElevMaintenanceContractValue/ListPayments";
 
                 //specify tokens
-                var elevator1 = await _elevatorService.GetElevatorByIdAsync(elevMaintenanceContractValue.ElevId);
-                var elevatorName = elevator1.BuildingName + " - " + elevator1.UnitNo;
+                var elevator1 = await GetElevatorOfMaintenanceContractValueAsync(elevMaintenanceContractValue);
+                var elevatorName = elevator1.Name + " - " + elevator1.ElevNumber;
 
                 var placeholders = new Dictionary<string, string>
                 {
                     {"%Elev.Name%", elevatorName},
-                    {"%Elev.Instalment.Amount%", elevMaintenanceContractValueDetail.Int.ToString("N2")},
-                    {"%Customer.Name%", customerVehicle.Username},
+                    {"%Elev.Instalment.Amount%", (elevMaintenanceContractValueDetail.Payment ?? 0).ToString("N2")},
+                    {"%Customer.Name%", customerVehicle?.Username},
                     {"%Elev.Url.List%", hometUrl},
                 };
 
-                await _customerService.SendOwnerOfColUpdateInstalmentAsync(customerIdOwnersOfColl, placeholders);
+                await _maintenanceMessageService.SendToCustomersAsync(EevatorDefaults.SEND_NOTIFY_CONTRACT_GROUP_THAT_CUSTOMER_PAY_MAINTENANCE_INSTALMENT, customerIdOwnersOfColl, placeholders);
             }
         }
 
@@ -123,19 +193,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             var elevMaintenanceContractValue = await _elevMaintenanceContractService.GetElevMaintenanceContractValueByIdAsync(elevMaintenanceContractValueDetail.ElevMaintenanceContractValueId);
 
-            var customerId = elevMaintenanceContractValue.Order.CustomerId;
+            var customerId = (await _elevMaintenanceContractService.GetElevMaintenanceContractByMaintenanceContractValueIdAsync(elevMaintenanceContractValue.Id))?.CustomerId ?? 0;
 
             //specify tokens
-            var elevator1 = await _elevatorService.GetElevatorByIdAsync(elevMaintenanceContractValue.ElevId);
-            var elevatorName = elevator1.BuildingName + " - " + elevator1.UnitNo;
+            var elevator1 = await GetElevatorOfMaintenanceContractValueAsync(elevMaintenanceContractValue);
+            var elevatorName = elevator1.Name + " - " + elevator1.ElevNumber;
 
             var placeholders = new Dictionary<string, string>
                 {
                     {"%Elev.Name%", elevatorName},
-                    {"%Elev.Instalment.Amount%", elevMaintenanceContractValueDetail.Int.ToString("N2")},
+                    {"%Elev.Instalment.Amount%", (elevMaintenanceContractValueDetail.Payment ?? 0).ToString("N2")},
                 };
 
-            await _customerService.SendCustomerThanksForPayMaintenanceInstalmentAsync(customerId, placeholders);
+            await _maintenanceMessageService.SendToCustomersAsync(EevatorDefaults.NOTIFY_CUSTOMER_THANKS_FOR_PAY_MAINTENANCE_INSTALMENT_TEMPLATE, new[] { customerId }, placeholders);
         }
 
 
@@ -151,8 +221,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 //attributes
                 await _localizedEntityService.SaveLocalizedValueAsync(elevMaintenanceContractValue,
-                    x => x.Status,
-                    localized.Status,
+                    x => x.Name,
+                    localized.Name,
                     localized.LanguageId);
             }
         }
@@ -169,8 +239,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 //attributes
                 await _localizedEntityService.SaveLocalizedValueAsync(elevMaintenanceContractValueDetail,
-                    x => x.Status,
-                    localized.Status,
+                    x => x.Name,
+                    localized.Name,
                     localized.LanguageId);
             }
         }
@@ -189,19 +259,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> List()
         {
-            if (!await _permissionService.AuthorizeAsync(ElevMaintenanceContractValuePermissionProvider.ListElevInstalments))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //prepare model
             var model = await _elevMaintenanceContractModelFactory.PrepareElevMaintenanceContractValueSearchModelAsync(new ElevMaintenanceContractValueSearchModel());
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevMaintenanceContractValue/List.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> ElevMaintenanceContractValueList(ElevMaintenanceContractValueSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevMaintenanceContractValuePermissionProvider.ListElevInstalments))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
@@ -212,52 +282,48 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> ListPayments()
         {
-            if (!await _permissionService.AuthorizeAsync(ElevMaintenanceContractValuePermissionProvider.ListBookingPayments))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //prepare model
             var model = await _elevMaintenanceContractDetailModelFactory.PrepareElevMaintenanceContractValueDetailSearchModelAsync(new ElevMaintenanceContractValueDetailSearchModel());
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevMaintenanceContractValue/ListPayments.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> ListPayments(ElevMaintenanceContractValueDetailSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevMaintenanceContractValuePermissionProvider.ListBookingPayments))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
-            var model = await _elevMaintenanceContractDetailModelFactory.PrepareElevMaintenanceContractValueDetailListModelAsync(searchModel);
+            var model = await _elevMaintenanceContractDetailModelFactory.PrepareElevMaintenanceContractValueDetailPaymentsListModelAsync(searchModel);
 
             return Json(model);
         }
 
         public virtual async Task<IActionResult> Create()
         {
-            if (!await _permissionService.AuthorizeAsync(ElevMaintenanceContractValuePermissionProvider.ManageElevInstalments))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //prepare model
             var model = await _elevMaintenanceContractModelFactory.PrepareElevMaintenanceContractValueModelAsync(new ElevMaintenanceContractValueModel(), null);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevMaintenanceContractValue/Create.cshtml", model);
         }
 
         [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevMaintenanceContractValueModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevMaintenanceContractValuePermissionProvider.ManageElevInstalments))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             if (ModelState.IsValid)
             {
                 var elevMaintenanceContractValue = model.ToEntity<elev_maintenance_contract_value>();
                 await _elevMaintenanceContractValueService.InsertElevMaintenanceContractValueAsync(elevMaintenanceContractValue);
-
-                //search engine name
-                model.SeName = await _urlRecordService.ValidateSeNameAsync(elevMaintenanceContractValue, model.SeName, model.Name, true);
-                await _urlRecordService.SaveSlugAsync(elevMaintenanceContractValue, model.SeName, 0);
 
                 //locales
                 await UpdateAttributeLocalesAsync(elevMaintenanceContractValue, model);
@@ -281,12 +347,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             model = await _elevMaintenanceContractModelFactory.PrepareElevMaintenanceContractValueModelAsync(model, null, true);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevMaintenanceContractValue/Create.cshtml", model);
         }
 
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevMaintenanceContractValuePermissionProvider.ManageElevInstalments))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a elev_maintenance_contract_value with the specified id
@@ -296,16 +362,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //prepare model
             var model = await _elevMaintenanceContractModelFactory.PrepareElevMaintenanceContractValueModelAsync(null, elevMaintenanceContractValue);
-            model.ShowTour = showtour;
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevMaintenanceContractValue/Edit.cshtml", model);
         }
 
         [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
         [FormValueRequired("save", "save-continue")]
         public virtual async Task<IActionResult> Edit(ElevMaintenanceContractValueModel model, bool continueEditing)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevMaintenanceContractValuePermissionProvider.ManageElevInstalments))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a elev_maintenance_contract_value with the specified id
@@ -315,11 +380,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             if (ModelState.IsValid)
             {
-                elevMaintenanceContractValue = await _elevMaintenanceContractValueService.UpdateElevMaintenanceContractValueAsync(model, elevMaintenanceContractValue);
-
-                //search engine name
-                model.SeName = await _urlRecordService.ValidateSeNameAsync(elevMaintenanceContractValue, model.SeName, elevMaintenanceContractValue.Status, true);
-                await _urlRecordService.SaveSlugAsync(elevMaintenanceContractValue, model.SeName, 0);
+                elevMaintenanceContractValue = model.ToEntity(elevMaintenanceContractValue);
+                await _elevMaintenanceContractValueService.UpdateElevMaintenanceContractValueAsync(elevMaintenanceContractValue);
 
                 //locales
                 await UpdateAttributeLocalesAsync(elevMaintenanceContractValue, model);
@@ -327,7 +389,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditVehicle",
                     string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditVehicle"),
-                        await _localizationService.GetResourceAsync("vehicle.vehicle"), await _urlRecordService.GetSeNameAsync(elevMaintenanceContractValue)), elevMaintenanceContractValue);
+                        await _localizationService.GetResourceAsync("vehicle.vehicle"), elevMaintenanceContractValue.Name), elevMaintenanceContractValue);
 
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.Categories.Updated"));
 
@@ -344,13 +406,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             model = await _elevMaintenanceContractModelFactory.PrepareElevMaintenanceContractValueModelAsync(model, elevMaintenanceContractValue, true);
 
             //if we got this far, something failed, redisplay form
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevMaintenanceContractValue/Edit.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> Delete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevMaintenanceContractValuePermissionProvider.ManageElevInstalments))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a elev_maintenance_contract_value with the specified id
@@ -375,7 +437,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> ElevMaintenanceContractValueDetails(ElevMaintenanceContractValueDetailSearchModel searchModel)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevMaintenanceContractValuePermissionProvider.ListElevInstalments))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return await AccessDeniedDataTablesJson();
 
             //try to get a elev_maintenance_contract_value with the specified id
@@ -391,7 +453,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> ElevMaintenanceContractValueDetailCreatePopup(int elevMaintenanceContractValueId)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevMaintenanceContractValuePermissionProvider.ManageElevInstalments))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a elev_maintenance_contract_value with the specified id
@@ -402,13 +464,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevMaintenanceContractDetailModelFactory.PrepareElevMaintenanceContractValueDetailModelAsync(new ElevMaintenanceContractValueDetailModel(), elevMaintenanceContractValue, null);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevMaintenanceContractValue/ElevMaintenanceContractValueDetailCreatePopup.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> ElevMaintenanceContractValueDetailCreatePopup(ElevMaintenanceContractValueDetailModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevMaintenanceContractValuePermissionProvider.ManageElevInstalments))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a elev_maintenance_contract_value with the specified id
@@ -420,7 +482,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 //fill entity from model
                 var elevMaintenanceContractValueDetail = model.ToEntity<elev_maintenance_contract_value_detail>();
-                elevMaintenanceContractValueDetail.CreatedOnUtc = DateTime.UtcNow;
 
                 //validate picture
                 await _elevMaintenanceContractModelFactory.ValidatePictureAsync(model);
@@ -433,7 +494,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevInstalment",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevInstalment"), elevMaintenanceContractValueDetail.Int), elevMaintenanceContractValueDetail);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevInstalment"), elevMaintenanceContractValueDetail.Payment), elevMaintenanceContractValueDetail);
 
                 //notify owner group that customer paid instalment for maintenance contract
 
@@ -447,19 +508,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 ViewBag.RefreshPage = true;
 
-                return View(model);
+                return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevMaintenanceContractValue/ElevMaintenanceContractValueDetailCreatePopup.cshtml", model);
             }
 
             //prepare model
             model = await _elevMaintenanceContractDetailModelFactory.PrepareElevMaintenanceContractValueDetailModelAsync(model, elevMaintenanceContractValue, null, true);
 
             //if we got this far, something failed, redisplay form
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevMaintenanceContractValue/ElevMaintenanceContractValueDetailCreatePopup.cshtml", model);
         }
 
         public virtual async Task<IActionResult> ElevMaintenanceContractValueDetailEditPopup(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevMaintenanceContractValuePermissionProvider.ManageElevInstalments))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a elev_maintenance_contract_value with the specified id
@@ -475,13 +536,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevMaintenanceContractDetailModelFactory.PrepareElevMaintenanceContractValueDetailModelAsync(null, elevMaintenanceContractValue, elevMaintenanceContractValueDetail);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevMaintenanceContractValue/ElevMaintenanceContractValueDetailEditPopup.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> ElevMaintenanceContractValueDetailEditPopup(ElevMaintenanceContractValueDetailModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevMaintenanceContractValuePermissionProvider.ManageElevInstalments))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a elev_maintenance_contract_value with the specified id
@@ -498,8 +559,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 //fill entity from model
                 elevMaintenanceContractValueDetail.ElevMaintenanceContractValueId = model.ElevMaintenanceContractValueId;
-                elevMaintenanceContractValueDetail.Int = model.Int;
-                elevMaintenanceContractValueDetail.Status = model.Status;
+                elevMaintenanceContractValueDetail = model.ToEntity(elevMaintenanceContractValueDetail);
 
                 //validate picture
                 await _elevMaintenanceContractModelFactory.ValidatePictureAsync(model);
@@ -515,23 +575,23 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevInstalment",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevInstalment"), elevMaintenanceContractValueDetail.Int), elevMaintenanceContractValueDetail);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevInstalment"), elevMaintenanceContractValueDetail.Payment), elevMaintenanceContractValueDetail);
 
                 ViewBag.RefreshPage = true;
 
-                return View(model);
+                return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevMaintenanceContractValue/ElevMaintenanceContractValueDetailEditPopup.cshtml", model);
             }
 
             //prepare model
             model = await _elevMaintenanceContractDetailModelFactory.PrepareElevMaintenanceContractValueDetailModelAsync(model, elevMaintenanceContractValue, elevMaintenanceContractValueDetail, true);
 
             //if we got this far, something failed, redisplay form
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevMaintenanceContractValue/ElevMaintenanceContractValueDetailEditPopup.cshtml", model);
         }
 
         public virtual async Task<IActionResult> EditInstalment(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevMaintenanceContractValuePermissionProvider.ManageElevInstalments))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a elev_maintenance_contract_value with the specified id
@@ -547,13 +607,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevMaintenanceContractDetailModelFactory.PrepareElevMaintenanceContractValueDetailModelAsync(null, elevMaintenanceContractValue, elevMaintenanceContractValueDetail);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevMaintenanceContractValue/EditInstalment.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> EditInstalment(ElevMaintenanceContractValueDetailModel model)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevMaintenanceContractValuePermissionProvider.ManageElevInstalments))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a elev_maintenance_contract_value with the specified id
@@ -570,13 +630,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 //fill entity from model
                 elevMaintenanceContractValueDetail.ElevMaintenanceContractValueId = model.ElevMaintenanceContractValueId;
-                elevMaintenanceContractValueDetail.Int = model.Int;
-                elevMaintenanceContractValueDetail.Status = model.Status;
+                elevMaintenanceContractValueDetail = model.ToEntity(elevMaintenanceContractValueDetail);
 
                 // upload the picture
                 if (model.PictureFormFile != null && model.PictureFormFile.Length > 0)
                 {
-                    var picture = await _pictureService.InsertPictureAsync(model.PictureFormFile, await _pictureService.GetPictureSeNameAsync(model.Int.ToString()));
+                    var picture = await _pictureService.InsertPictureAsync(model.PictureFormFile, await _pictureService.GetPictureSeNameAsync(model.Payment.ToString()));
                     elevMaintenanceContractValueDetail.PictureId = picture.Id;
                 }
 
@@ -594,7 +653,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevInstalment",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevInstalment"), elevMaintenanceContractValueDetail.Int), elevMaintenanceContractValueDetail);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevInstalment"), elevMaintenanceContractValueDetail.Payment), elevMaintenanceContractValueDetail);
 
                 return RedirectToAction("Edit", new { id = model.ElevMaintenanceContractValueId });
             }
@@ -603,12 +662,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             model = await _elevMaintenanceContractDetailModelFactory.PrepareElevMaintenanceContractValueDetailModelAsync(model, elevMaintenanceContractValue, elevMaintenanceContractValueDetail, true);
 
             //if we got this far, something failed, redisplay form
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevMaintenanceContractValue/EditInstalment.cshtml", model);
         }
 
         public virtual async Task<IActionResult> EditInstalmentNoPopup(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevMaintenanceContractValuePermissionProvider.ManageElevInstalments))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a elev_maintenance_contract_value with the specified id
@@ -624,13 +683,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevMaintenanceContractDetailModelFactory.PrepareElevMaintenanceContractValueDetailModelAsync(null, elevMaintenanceContractValue, elevMaintenanceContractValueDetail);
 
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevMaintenanceContractValue/EditInstalmentNoPopup.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> EditInstalmentNoPopup(ElevMaintenanceContractValueDetailModel model, string ReturnUrl)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevMaintenanceContractValuePermissionProvider.ManageElevInstalments))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a elev_maintenance_contract_value with the specified id
@@ -647,13 +706,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 //fill entity from model
                 elevMaintenanceContractValueDetail.ElevMaintenanceContractValueId = model.ElevMaintenanceContractValueId;
-                elevMaintenanceContractValueDetail.Int = model.Int;
-                elevMaintenanceContractValueDetail.Status = model.Status;
+                elevMaintenanceContractValueDetail = model.ToEntity(elevMaintenanceContractValueDetail);
 
                 // upload the picture
                 if (model.PictureFormFile != null && model.PictureFormFile.Length > 0)
                 {
-                    var picture = await _pictureService.InsertPictureAsync(model.PictureFormFile, await _pictureService.GetPictureSeNameAsync(model.Int.ToString()));
+                    var picture = await _pictureService.InsertPictureAsync(model.PictureFormFile, await _pictureService.GetPictureSeNameAsync(model.Payment.ToString()));
                     elevMaintenanceContractValueDetail.PictureId = picture.Id;
                 }
 
@@ -671,7 +729,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevInstalment",
-                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevInstalment"), elevMaintenanceContractValueDetail.Int), elevMaintenanceContractValueDetail);
+                    string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevInstalment"), elevMaintenanceContractValueDetail.Payment), elevMaintenanceContractValueDetail);
 
                 if (!string.IsNullOrEmpty(ReturnUrl) && Url.IsLocalUrl(ReturnUrl))
                     return Redirect(ReturnUrl);
@@ -683,13 +741,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             model = await _elevMaintenanceContractDetailModelFactory.PrepareElevMaintenanceContractValueDetailModelAsync(model, elevMaintenanceContractValue, elevMaintenanceContractValueDetail, true);
 
             //if we got this far, something failed, redisplay form
-            return View(model);
+            return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevMaintenanceContractValue/EditInstalmentNoPopup.cshtml", model);
         }
 
         [HttpPost]
         public virtual async Task<IActionResult> ElevMaintenanceContractValueDetailDelete(int id)
         {
-            if (!await _permissionService.AuthorizeAsync(ElevMaintenanceContractValuePermissionProvider.ManageElevInstalments))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
                 return AccessDeniedView();
 
             //try to get a elev_maintenance_contract_value with the specified id
@@ -702,7 +760,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevInstalment",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevInstalment"), elevMaintenanceContractValueDetail.Int), elevMaintenanceContractValueDetail);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevInstalment"), elevMaintenanceContractValueDetail.Payment), elevMaintenanceContractValueDetail);
 
             return new NullJsonResult();
         }
@@ -713,7 +771,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             var elevMaintenanceContractValue = await _elevMaintenanceContractValueService.GetElevMaintenanceContractValueByIdAsync(int.Parse(elevMaintenanceContractValueId));
             var vehicleItemPrices = await _elevMaintenanceContractValueService.GetElevMaintenanceContractValueDetailsByElevMaintenanceContractValueIdAsync(elevMaintenanceContractValue.Id);
             var result = (from p in vehicleItemPrices
-                          select new { id = p.Id.ToString(), name = p.Int.ToString("N2") }).ToList();
+                          select new { id = p.Id.ToString(), name = (p.Payment ?? 0).ToString("N2") }).ToList();
             if (addSelectStateItem ?? false)
             {
                 var defaultItemText = await _localizationService.GetResourceAsync("Admin.Common.Select");

@@ -14,13 +14,48 @@ using Nop.Web.Areas.Admin.Factories;
 using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc;
 using Nop.Web.Framework.Mvc.Filters;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Data;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers;
 
 public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminController
 {
+    #region Fields
+
+    private readonly ICustomerActivityService _customerActivityService;
+    private readonly IRepository<elev_warranty_maintenance_certificate> _elevWarrantyMaintenanceCertificate;
+    private readonly IElevWarrantyMaintenanceCertificateModelFactory _elevWarrantyMaintenanceCertificateModelFactory;
+    private readonly ILocalizationService _localizationService;
+    private readonly ILocalizedEntityService _localizedEntityService;
+    private readonly INotificationService _notificationService;
+    private readonly IPermissionService _permissionService;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevWarrantyMaintenanceCertificateController(ICustomerActivityService customerActivityService,
+                                                        IRepository<elev_warranty_maintenance_certificate> elevWarrantyMaintenanceCertificate,
+                                                        IElevWarrantyMaintenanceCertificateModelFactory elevWarrantyMaintenanceCertificateModelFactory,
+                                                        ILocalizationService localizationService,
+                                                        ILocalizedEntityService localizedEntityService,
+                                                        INotificationService notificationService,
+                                                        IPermissionService permissionService)
+    {
+        _customerActivityService = customerActivityService;
+        _elevWarrantyMaintenanceCertificate = elevWarrantyMaintenanceCertificate;
+        _elevWarrantyMaintenanceCertificateModelFactory = elevWarrantyMaintenanceCertificateModelFactory;
+        _localizationService = localizationService;
+        _localizedEntityService = localizedEntityService;
+        _notificationService = notificationService;
+        _permissionService = permissionService;
+    }
+
+    #endregion
+
     /// <summary>
-    /// Saves five translatable address and text fields for each language entry in model.Locales.
+    /// Saves the six translatable text fields for each language entry in model.Locales.
     /// Each field is saved separately, so a failure partway through leaves earlier fields and
     /// languages already stored. An empty Locales list changes nothing.
     /// </summary>
@@ -30,28 +65,33 @@ public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminCon
         {
 
             await _localizedEntityService.SaveLocalizedValueAsync(elevWarrantyMaintenanceCertificate,
-                x => x.customer_address,
-                localized.customer_address,
+                x => x.Title,
+                localized.Title,
                 localized.LanguageId);
 
             await _localizedEntityService.SaveLocalizedValueAsync(elevWarrantyMaintenanceCertificate,
-                x => x.customer_address_base,
-                localized.customer_address_base,
+                x => x.Header,
+                localized.Header,
                 localized.LanguageId);
 
             await _localizedEntityService.SaveLocalizedValueAsync(elevWarrantyMaintenanceCertificate,
-                x => x.from_address,
-                localized.from_address,
+                x => x.ProjectName,
+                localized.ProjectName,
                 localized.LanguageId);
             
             await _localizedEntityService.SaveLocalizedValueAsync(elevWarrantyMaintenanceCertificate,
-                x => x.name_of_system,
-                localized.name_of_system,
+                x => x.ProjectAddress,
+                localized.ProjectAddress,
                 localized.LanguageId);
             
             await _localizedEntityService.SaveLocalizedValueAsync(elevWarrantyMaintenanceCertificate,
-                x => x.period,
-                localized.period,
+                x => x.WarrantyNote,
+                localized.WarrantyNote,
+                localized.LanguageId);
+
+            await _localizedEntityService.SaveLocalizedValueAsync(elevWarrantyMaintenanceCertificate,
+                x => x.MaintenanceNote,
+                localized.MaintenanceNote,
                 localized.LanguageId);
 
         }
@@ -62,13 +102,13 @@ public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminCon
     /// </summary>
     public virtual async Task<IActionResult> List()
     {
-        if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.AccessAdminPanel))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return AccessDeniedView();
 
         //prepare model
         var model = await _elevWarrantyMaintenanceCertificateModelFactory.PrepareElevWarrantyMaintenanceCertificateSearchModelAsync(new ElevWarrantyMaintenanceCertificateSearchModel());
 
-        return View(model);
+        return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevWarrantyMaintenanceCertificate/List.cshtml", model);
     }
 
     /// <summary>
@@ -77,7 +117,7 @@ public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminCon
     [HttpPost]
     public virtual async Task<IActionResult> List(ElevWarrantyMaintenanceCertificateSearchModel searchModel)
     {
-        if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.AccessAdminPanel))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return await AccessDeniedDataTablesJson();
 
         //prepare model
@@ -88,13 +128,13 @@ public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminCon
 
     public virtual async Task<IActionResult> Create()
     {
-        if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.AccessAdminPanel))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return AccessDeniedView();
 
         //prepare model
         var model = await _elevWarrantyMaintenanceCertificateModelFactory.PrepareElevWarrantyMaintenanceCertificateModelAsync(new ElevWarrantyMaintenanceCertificateModel(), null);
 
-        return View(model);
+        return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevWarrantyMaintenanceCertificate/Create.cshtml", model);
     }
 
     /// <summary>
@@ -105,7 +145,7 @@ public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminCon
     [FormValueRequired("save", "save-continue")]
     public virtual async Task<IActionResult> Create(ElevWarrantyMaintenanceCertificateModel model, bool continueEditing)
     {
-        if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.AccessAdminPanel))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return AccessDeniedView();
 
         // When validation fails, the factory rebuilds the form from the posted model, so entered
@@ -120,22 +160,22 @@ public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminCon
 
             //activity log
             await _customerActivityService.InsertActivityAsync("AddNewElevWarrantyMaintenanceCertificate",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevWarrantyMaintenanceCertificate"), elevWarrantyMaintenanceCertificate.f_id), elevWarrantyMaintenanceCertificate);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevWarrantyMaintenanceCertificate"), elevWarrantyMaintenanceCertificate.Id), elevWarrantyMaintenanceCertificate);
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Plugin.FenriNia.Eevator.Domain.elev_warranty_maintenance_certificates.ElevWarrantyMaintenanceCertificate.Added"));
 
             if (!continueEditing)
                 return RedirectToAction("List");
 
-            // The redirect depends on f_id being set by InsertAsync.
-            return RedirectToAction("Edit",new  {id = elevWarrantyMaintenanceCertificate.f_id});
+            // The redirect depends on Id being set by InsertAsync.
+            return RedirectToAction("Edit",new  {id = elevWarrantyMaintenanceCertificate.Id});
         }
 
         //prepare model
         model = await _elevWarrantyMaintenanceCertificateModelFactory.PrepareElevWarrantyMaintenanceCertificateModelAsync(model, null, true);
 
         //if we got this far, something failed, redisplay form
-        return View(model);
+        return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevWarrantyMaintenanceCertificate/Create.cshtml", model);
     }
 
     /// <summary>
@@ -143,33 +183,33 @@ public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminCon
     /// </summary>
     public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
     {
-        if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.AccessAdminPanel))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return AccessDeniedView();
 
         //try to get a elevWarrantyMaintenanceCertificate with the specified id
         var elevWarrantyMaintenanceCertificate = await _elevWarrantyMaintenanceCertificate.GetByIdAsync(id);
-        // Soft-deleted certificates cannot be opened and send the user back to the list.
-        if (elevWarrantyMaintenanceCertificate == null || elevWarrantyMaintenanceCertificate.Deleted)
+        // An unknown certificate cannot be opened and sends the user back to the list.
+        if (elevWarrantyMaintenanceCertificate == null)
             return RedirectToAction("List");
 
         //prepare model
         var model = await _elevWarrantyMaintenanceCertificateModelFactory.PrepareElevWarrantyMaintenanceCertificateModelAsync(null, elevWarrantyMaintenanceCertificate);
 
-        return View(model);
+        return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevWarrantyMaintenanceCertificate/Edit.cshtml", model);
     }
 
     [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
     [FormValueRequired("save", "save-continue")]
     public virtual async Task<IActionResult> Edit(ElevWarrantyMaintenanceCertificateModel model, bool continueEditing)
     {
-        if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.AccessAdminPanel))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return AccessDeniedView();
 
         //try to get a elevWarrantyMaintenanceCertificate with the specified id
-        var elevWarrantyMaintenanceCertificate = await _elevWarrantyMaintenanceCertificate.GetByIdAsync(model.f_id);
-        // The certificate is fetched again on post. A missing or soft-deleted record ends the edit
+        var elevWarrantyMaintenanceCertificate = await _elevWarrantyMaintenanceCertificate.GetByIdAsync(model.Id);
+        // The certificate is fetched again on post. A missing record ends the edit
         // without saving.
-        if (elevWarrantyMaintenanceCertificate == null || elevWarrantyMaintenanceCertificate.Deleted)
+        if (elevWarrantyMaintenanceCertificate == null)
             return RedirectToAction("List");
 
         if (ModelState.IsValid)
@@ -183,27 +223,27 @@ public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminCon
 
             //activity log
             await _customerActivityService.InsertActivityAsync("EditElevWarrantyMaintenanceCertificate",
-                string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevWarrantyMaintenanceCertificate"), elevWarrantyMaintenanceCertificate.f_id), elevWarrantyMaintenanceCertificate);
+                string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevWarrantyMaintenanceCertificate"), elevWarrantyMaintenanceCertificate.Id), elevWarrantyMaintenanceCertificate);
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Plugin.FenriNia.Eevator.Domain.elev_warranty_maintenance_certificates.ElevWarrantyMaintenanceCertificate.Updated"));
 
             if (!continueEditing)
                 return RedirectToAction("List");
 
-            return RedirectToAction("Edit",new  {id = elevWarrantyMaintenanceCertificate.f_id});
+            return RedirectToAction("Edit",new  {id = elevWarrantyMaintenanceCertificate.Id});
         }
 
         //prepare model
         model = await _elevWarrantyMaintenanceCertificateModelFactory.PrepareElevWarrantyMaintenanceCertificateModelAsync(model, elevWarrantyMaintenanceCertificate, true);
 
         //if we got this far, something failed, redisplay form
-        return View(model);
+        return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevWarrantyMaintenanceCertificate/Edit.cshtml", model);
     }
 
     [HttpPost]
     public virtual async Task<IActionResult> Delete(int id)
     {
-        if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.AccessAdminPanel))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return AccessDeniedView();
 
         //try to get a elevWarrantyMaintenanceCertificate with the specified id
@@ -212,12 +252,11 @@ public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminCon
         if (elevWarrantyMaintenanceCertificate == null)
             return RedirectToAction("List");
 
-        // The Deleted flag is not checked before deleting.
         await _elevWarrantyMaintenanceCertificate.DeleteAsync(elevWarrantyMaintenanceCertificate);
 
         //activity log
         await _customerActivityService.InsertActivityAsync("DeleteElevWarrantyMaintenanceCertificate",
-            string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevWarrantyMaintenanceCertificate"), elevWarrantyMaintenanceCertificate.f_id), elevWarrantyMaintenanceCertificate);
+            string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevWarrantyMaintenanceCertificate"), elevWarrantyMaintenanceCertificate.Id), elevWarrantyMaintenanceCertificate);
 
         _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Plugin.FenriNia.Eevator.Domain.elev_warranty_maintenance_certificates.ElevWarrantyMaintenanceCertificate.Deleted"));
 
@@ -225,14 +264,14 @@ public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminCon
     }
     
     /// <summary>
-    /// After the permission check this action only returns to the list. No document is produced
-    /// here.
+    /// After the permission check this action forwards the id to the report page, which answers
+    /// with the certificate's report.
     /// </summary>
     public virtual async Task<IActionResult> PrintWarrantyMaintenanceCertificate(int id)
     {
-        if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.AccessAdminPanel))
+        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
             return AccessDeniedView();
 
-        return RedirectToAction("List");
+        return Redirect(Url.Action("ReportWarrantyMaintenanceCertificate", "Report", new { id = id }));
     }
 }

@@ -17,6 +17,11 @@ using Nop.Services.Seo;
 using Nop.Web.Areas.Admin.Factories;
 using Nop.Web.Areas.Admin.Models.Common;
 using Nop.Services.Security;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Framework.Factories;
+using Nop.Web.Framework.Models.Extensions;
+using Nop.Plugin.FenriNia.Eevator.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories;
 
@@ -25,6 +30,45 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories;
 /// </summary>
 public partial class ElevMaintenanceCardModelFactory : IElevMaintenanceCardModelFactory
 {
+    #region Fields
+
+    private readonly ICustomerService _customerService;
+    private readonly IDateTimeHelper _dateTimeHelper;
+    private readonly IElevAdminModelFactory _elevAdminModelFactory;
+    private readonly IElevGenElevatorService _elevGenElevatorService;
+    private readonly IElevMaintenanceCardService _elevMaintenanceCardService;
+    private readonly IElevMaintenanceCardService _elevMaintenanceCardVisitsService;
+    private readonly IElevMaintenanceContractService _elevMaintenanceContractService;
+    private readonly ILocalizationService _localizationService;
+    private readonly ILocalizedModelFactory _localizedModelFactory;
+
+    #endregion
+
+    #region Ctor
+
+    public ElevMaintenanceCardModelFactory(ICustomerService customerService,
+                                           IDateTimeHelper dateTimeHelper,
+                                           IElevAdminModelFactory elevAdminModelFactory,
+                                           IElevGenElevatorService elevGenElevatorService,
+                                           IElevMaintenanceCardService elevMaintenanceCardService,
+                                           IElevMaintenanceCardService elevMaintenanceCardVisitsService,
+                                           IElevMaintenanceContractService elevMaintenanceContractService,
+                                           ILocalizationService localizationService,
+                                           ILocalizedModelFactory localizedModelFactory)
+    {
+        _customerService = customerService;
+        _dateTimeHelper = dateTimeHelper;
+        _elevAdminModelFactory = elevAdminModelFactory;
+        _elevGenElevatorService = elevGenElevatorService;
+        _elevMaintenanceCardService = elevMaintenanceCardService;
+        _elevMaintenanceCardVisitsService = elevMaintenanceCardVisitsService;
+        _elevMaintenanceContractService = elevMaintenanceContractService;
+        _localizationService = localizationService;
+        _localizedModelFactory = localizedModelFactory;
+    }
+
+    #endregion
+
     #region Visits
 
     /// <summary>
@@ -36,10 +80,8 @@ public partial class ElevMaintenanceCardModelFactory : IElevMaintenanceCardModel
     protected virtual ElevMaintenanceCardVisitsSearchModel PrepareElevMaintenanceCardVisitsSearchModel(ElevMaintenanceCardVisitsSearchModel searchModel,
         elev_maintenance_card elevMaintenanceCard)
     {
-        // A card is required even though only the page size is set here. Preparing a card edit
-        // form without a card therefore fails at this point.
-        if (elevMaintenanceCard == null)
-            throw new ArgumentNullException(nameof(elevMaintenanceCard));
+        // The grid lists the visits of this card; a new card (no entity yet) has none.
+        searchModel.ElevMaintenanceCardId = elevMaintenanceCard?.Id ?? 0;
 
         //prepare page parameters
         searchModel.SetGridPageSize();
@@ -74,86 +116,46 @@ public partial class ElevMaintenanceCardModelFactory : IElevMaintenanceCardModel
     /// <returns>Elev maintenance card list model</returns>
     public virtual async Task<ElevMaintenanceCardListModel> PrepareElevMaintenanceCardListModelAsync(ElevMaintenanceCardSearchModel searchModel)
     {
-        // The list cannot be built without the search model. It supplies both the store filter and
+        // The list cannot be built without the search model. It supplies both the filters and
         // the paging values.
         if (searchModel == null)
             throw new ArgumentNullException(nameof(searchModel));
 
-        DateTime? startDateValue = searchModel.StartDate == null ? null
-            : (await _dateTimeHelper.ConvertToUserTimeAsync(searchModel.StartDate.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync()));
+        DateTime? startDateValue = searchModel.CreatedOnFrom == null ? null
+            : _dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnFrom.Value);
 
-        DateTime? endDateValue = searchModel.EndDate == null ? null
-            : (await _dateTimeHelper.ConvertToUserTimeAsync(searchModel.EndDate.Value, await _dateTimeHelper.GetCurrentTimeZoneAsync()));
+        DateTime? endDateValue = searchModel.CreatedOnTo == null ? null
+            : _dateTimeHelper.ConvertToUtcTime(searchModel.CreatedOnTo.Value);
 
         //get elev maintenance cards
-        var elevMaintenanceCards = await _elevMaintenanceCardService.GetAllElevMaintenanceCardAsync(storeId: searchModel.SearchStoreId);
+        var elevMaintenanceCards = await _elevMaintenanceCardService.GetAllElevMaintenanceCardsAsync(customerId: searchModel.SearchCustomerId,
+            installContractId: searchModel.SearchInstallContractId, maintenanceContractId: searchModel.SearchMaintenanceContractId,
+            elevatorNum: searchModel.SearchElevatorNum, maintenanceEnded: null, startRangeUtc: startDateValue, endRangeUtc: endDateValue,
+            searchText: searchModel.SearchText, pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
         //prepare grid model
         var model = await new ElevMaintenanceCardListModel().PrepareToGridAsync(searchModel, elevMaintenanceCards, () =>
         {
-            // Each card is projected one at a time. Every row awaits its own customer, contract
-            // and maintenance-contract lookups, so the number of lookups grows with the number of
-            // cards returned.
+            // Each card is projected one at a time. Every row awaits its own customer,
+            // maintenance-contract and elevator lookups, so the number of lookups grows with the
+            // number of cards returned.
             return elevMaintenanceCards.SelectAwait(async elevMaintenanceCard =>
             {
                 //fill in model values from the entity
-                var elevMaintenanceCardModel = _dtoMapperService.From<elev_maintenance_card, ElevMaintenanceCardModel>(elevMaintenanceCard);
-                // A blank or whitespace-only delay is shown as "0 Hours and 0 Minutes". Any other
-                // stored value is reformatted by ElevMaintenanceCardDelay, replacing the raw value
-                // the mapper copied.
-                elevMaintenanceCardModel.visit_date_delay = !string.IsNullOrWhiteSpace(elevMaintenanceCard.visit_date_delay) ? ElevMaintenanceCardDelay(elevMaintenanceCard.visit_date_delay) : "0 Hours and 0 Minutes";
-                // The customer is looked up by the card's customer_gen_id. Its email and full name
+                var elevMaintenanceCardModel = elevMaintenanceCard.ToModel<ElevMaintenanceCardModel>();
+                // The customer is looked up by the card's CustomerId. Its email and full name
                 // overwrite whatever the mapper produced for those display columns.
-                var customer = await _customerService.GetCustomerByIdAsync(elevMaintenanceCard.customer_gen_id);
-                elevMaintenanceCardModel.CustomerEmail = customer.Email;
-                // The contract document link is set only when a matching contract record exists.
-                // Without one, ContractUrl keeps the value from the mapped model.
-                var nopContractMandoob = await _nopContractMandoobService.GetByGenIdAsync(elevMaintenanceCard.contract_gen_id);
-                if (nopContractMandoob != null)
-                {
-                    elevMaintenanceCardModel.ContractUrl = $"https://www.erp.example/uploads/OtherAttachment/{nopContractMandoob.attach_file}";
-                }
-                // The maintenance-contract link follows the same rule. It is looked up by
-                // elev_maint_contract_gen_id and left untouched when no record is found.
-                var elevMaintenanceContractMandoob = await _elevMaintenanceContractService.GetByGenIdAsync(elevMaintenanceCard.elev_maint_contract_gen_id);
+                var customer = await _customerService.GetCustomerByIdAsync(elevMaintenanceCard.CustomerId);
+                elevMaintenanceCardModel.CustomerEmail = customer?.Email;
+                // The contract number shown is the maintenance contract's. It is looked up by
+                // MaintenanceContractId and left untouched when no record is found.
+                var elevMaintenanceContractMandoob = await _elevMaintenanceContractService.GetElevMaintenanceContractByIdAsync(elevMaintenanceCard.MaintenanceContractId ?? 0);
                 if (elevMaintenanceContractMandoob != null)
                 {
-                    elevMaintenanceCardModel.ContractMaintenanceUrl = $"https://www.erp.example/uploads/OtherAttachment/{elevMaintenanceContractMandoob.attach_file}";
+                    elevMaintenanceCardModel.ContractName = elevMaintenanceContractMandoob.MaintenanceContractNum;
                 }
-                elevMaintenanceCardModel.CustomerName = customer.GetFullName();
-                // The status names are compared as exact, case-sensitive strings. Each later
-                // signing stage adds one more signer block to the same column. "Engineer Signed"
-                // shows the third party only. "Technical Supervisor Signed" adds the second party.
-                // "Customer Signed" adds the customer as first party.
-                if (elevMaintenanceCard.status_name == "Engineer Signed")
-                {
-                    // The names are HTML-encoded because this column carries markup rendered as
-                    // HTML. The logo fragments returned by the workflow service are inserted as
-                    // they are.
-                    elevMaintenanceCardModel.mt_techresp2_gen_idName = $"<div>{WebUtility.HtmlEncode(elevMaintenanceCard.mt_techresp2_gen_name)} {await _workflowMessageService.Get3rdPartyLogoURL()}</div> ";
-                }
-
-                else if (elevMaintenanceCard.status_name == "Technical Supervisor Signed")
-                {
-                    // The second block is centred with the text-center class. The third-party
-                    // block comes first, matching the single-signer layout above.
-                    elevMaintenanceCardModel.mt_techresp2_gen_idName = $"<div>{WebUtility.HtmlEncode(elevMaintenanceCard.mt_techresp2_gen_name)} {await _workflowMessageService.Get3rdPartyLogoURL()}</div> <div class='text-center'>{WebUtility.HtmlEncode(elevMaintenanceCard.mt_techresp_gen_name)} {await _workflowMessageService.Get2ndPartyLogoURL()}</div>";
-                }
-
-                else if (elevMaintenanceCard.status_name == "Customer Signed")
-                {
-                    // The second-party and customer entries share one div. The customer name
-                    // follows the second-party logo without a separating space.
-                    elevMaintenanceCardModel.mt_techresp2_gen_idName = $"<div>{WebUtility.HtmlEncode(elevMaintenanceCard.mt_techresp2_gen_name)} {await _workflowMessageService.Get3rdPartyLogoURL()}</div> <div>{WebUtility.HtmlEncode(elevMaintenanceCard.mt_techresp_gen_name)} {await _workflowMessageService.Get2ndPartyLogoURL()}{WebUtility.HtmlEncode(elevMaintenanceCard.customer_gen_name)} {await _workflowMessageService.Get1stPartyLogoURL()}</div>";
-                }
-                else
-                {
-                    // Any other status, including "Not Signed", gets plain names with no logos.
-                    // This is the only branch that sets mt_techresp_gen_idName.
-                    elevMaintenanceCardModel.mt_techresp_gen_idName = elevMaintenanceCard.mt_techresp_gen_name;
-                    elevMaintenanceCardModel.mt_techresp2_gen_idName = WebUtility.HtmlEncode(elevMaintenanceCard.mt_techresp2_gen_name);
-                }
-
+                elevMaintenanceCardModel.ElevatorName = (await _elevGenElevatorService.GetElevGenElevatorByIdAsync(elevMaintenanceCard.ElevGenElevatorId ?? 0))?.Name;
+                elevMaintenanceCardModel.CustomerName = await _customerService.GetCustomerFullNameAsync(customer);
                 // The projected row is returned to PrepareToGridAsync. That method pairs it with
                 // the paging data from the search model.
                 return elevMaintenanceCardModel;
@@ -173,12 +175,8 @@ public partial class ElevMaintenanceCardModelFactory : IElevMaintenanceCardModel
     public virtual async Task<ElevMaintenanceCardModel> PrepareElevMaintenanceCardModelAsync(ElevMaintenanceCardModel model,
        elev_maintenance_card elevMaintenanceCard, bool excludeProperties = false)
     {
-        if (model == null)
-            throw new ArgumentNullException(nameof(model));
-
-        // The Saturday box gets a two-digits-before, two-after numeric format regardless of
-        // whether a card is loaded.
-        model.numberBoxSaturday.Format = "00.00";
+        //fill in model values from the entity when no model is given
+        model ??= elevMaintenanceCard?.ToModel<ElevMaintenanceCardModel>() ?? throw new ArgumentNullException(nameof(model));
 
 
         // The visit-frequency choices are 0, 1, 2, 4, 6 and 12 months. Each uses the same string
@@ -190,12 +188,6 @@ public partial class ElevMaintenanceCardModelFactory : IElevMaintenanceCardModel
         var item6 = new SelectListItem { Text = "6", Value = "6", Group = new SelectListGroup { Name = "SchecklistVisitMonths", Disabled = false } };
         var item12 = new SelectListItem { Text = "12", Value = "12", Group = new SelectListGroup { Name = "SchecklistVisitMonths", Disabled = false } };
 
-        // Both time pickers start at the server's local current time in 12-hour form, for example
-        // "2:05 PM". This happens for new and existing cards alike. The stored times go to
-        // visit_time_to and visit_time_from, which are separate properties.
-        model.VisitTimeTo = DateTime.Now.ToString("h:mm tt");
-        model.VisitTimeFrom = DateTime.Now.ToString("h:mm tt");
-
         // The options are added in ascending order, which is the order the picker shows them.
         IList<SelectListItem> schecklistVisitMonthsList = new List<SelectListItem>();
         schecklistVisitMonthsList.Add(item0);
@@ -205,248 +197,19 @@ public partial class ElevMaintenanceCardModelFactory : IElevMaintenanceCardModel
         schecklistVisitMonthsList.Add(item6);
         schecklistVisitMonthsList.Add(item12);
 
-        model.SchecklistVisitMonthsList = schecklistVisitMonthsList;
-
-        // Stored values are copied only when a card is given and excludeProperties is false. In
+        // The stored id is copied only when a card is given and excludeProperties is false. In
         // every other case, including a card passed with excludeProperties true, the defaults
         // below are applied instead.
         if (!excludeProperties && elevMaintenanceCard != null)
         {
             //fill in model values from the entity
-            model.id = elevMaintenanceCard.Id;
-            model.form_num = elevMaintenanceCard.form_num;
-            model.assignFile = elevMaintenanceCard.assignFile;
-            model.genFile = elevMaintenanceCard.genFile;
-            // Dates are stored as UTC and converted to the current user's time zone for display.
-            // The edit form therefore shows local values, and any save path has to convert back.
-            model.form_date = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCard.form_date, DateTimeKind.Utc);
-            model.status_name = elevMaintenanceCard.status_name;
-            model.status_code = elevMaintenanceCard.status_code;
-            model.mt_town = elevMaintenanceCard.mt_town;
-            // The warranty amount is copied twice: once into the number-box property here and once
-            // into warr_amt_cont further down.
-            model.numberBoxWarrAmtCont = elevMaintenanceCard.warr_amt_cont;
-            model.visit_schedule = elevMaintenanceCard.visit_schedule;
-            model.visit_date_visit_in_this_month_date = elevMaintenanceCard.visit_date_visit_in_this_month_date;
-            model.customer_gen_id = elevMaintenanceCard.customer_gen_id;
-            model.customer_gen_name = elevMaintenanceCard.customer_gen_name;
-            model.listElevatorsJson = elevMaintenanceCard.listElevatorsJson;
-
-            model.visit_time_to = elevMaintenanceCard.visit_time_to;
-
-
-            model.visit_time_from = elevMaintenanceCard.visit_time_from;
-
-
-
-            model.contract_gen_id = elevMaintenanceCard.contract_gen_id;
-            model.contract_gen_No_System = elevMaintenanceCard.contract_gen_No_System;
-            model.contract_gen_No_Free_Text = elevMaintenanceCard.contract_gen_No_Free_Text;
-            model.contract_gen_name = elevMaintenanceCard.contract_gen_name;
-
-            model.elev_maint_contract_gen_id = elevMaintenanceCard.elev_maint_contract_gen_id;
-            model.elev_maint_contract_gen_No_System = elevMaintenanceCard.elev_maint_contract_gen_No_System;
-            model.elev_maint_contract_gen_No_Free_Text = elevMaintenanceCard.elev_maint_contract_gen_No_Free_Text;
-            model.elev_maint_contract_gen_name = elevMaintenanceCard.elev_maint_contract_gen_name;
-
-            model.engineer_name_gen_id = elevMaintenanceCard.engineer_name_gen_id;
-            model.engineer_name_gen_name = elevMaintenanceCard.engineer_name_gen_name;
-
-            model.repairman_name_gen_id = elevMaintenanceCard.repairman_name_gen_id;
-            model.repairman_name_gen_name = elevMaintenanceCard.repairman_name_gen_name;
-
-            model.company_name = elevMaintenanceCard.company_name;
-            model.elevator_gen_id = elevMaintenanceCard.elevator_gen_id;
-            model.elevator_name = elevMaintenanceCard.elevator_name;
-            model.warr_responsibility = elevMaintenanceCard.warr_responsibility;
-            model.warr_amt_cont = elevMaintenanceCard.warr_amt_cont;
-            model.warr_father_co_name = elevMaintenanceCard.warr_father_co_name;
-            model.warr_father_co_address = elevMaintenanceCard.warr_father_co_address;
-            model.warr_installationDate = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCard.warr_installationDate, DateTimeKind.Utc);
-            model.warr_expiration_date = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCard.warr_expiration_date, DateTimeKind.Utc);
-            model.warr_amt_pay_after_exp = elevMaintenanceCard.warr_amt_pay_after_exp;
-
-            // Nullable numeric columns fall back to 0. The number-box controls then always receive
-            // a value, even when nothing was stored.
-            model.numberBoxElevatorNumber = elevMaintenanceCard.elevator_number ?? 0;
-            model.elev_maint_contract_expiration_date = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCard.elev_maint_contract_expiration_date, DateTimeKind.Utc);
-            model.elev_maint_contract_doneByPartner = elevMaintenanceCard.elev_maint_contract_doneByPartner;
-            model.elev_maint_contract_elevType = elevMaintenanceCard.elev_maint_contract_elevType;
-            model.elev_maint_contract_brand = elevMaintenanceCard.elev_maint_contract_brand;
-            model.elev_maint_contract_speed = elevMaintenanceCard.elev_maint_contract_speed;
-
-            model.numberBoxElevMaintContractAmt = elevMaintenanceCard.elev_maint_contract_cont_amt ?? 0;
-            model.numberBoxElevMaintContractAmtPerMonth = elevMaintenanceCard.elev_maint_contract_cont_amt_per_month ?? 0;
-            model.elev_maint_contract_responsibility = elevMaintenanceCard.elev_maint_contract_responsibility;
-            model.elev_maint_contract_addSubWarr = elevMaintenanceCard.elev_maint_contract_addSubWarr;
-
-            model.mt_sch_visitReportURL = elevMaintenanceCard.mt_sch_visitReportURL;
-            model.mt_sch_visitReport_UploadVisitreport = elevMaintenanceCard.mt_sch_visitReport_UploadVisitreport;
-
-            // The customer's birth date and last visit date are converted from UTC like the other
-            // stored dates.
-            model.nop_customers_birthdate = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCard.nop_customers_birthdate, DateTimeKind.Utc);
-            model.nop_customers__lastVisitDate = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCard.nop_customers__lastVisitDate, DateTimeKind.Utc);
-            model.cust_add_city = elevMaintenanceCard.cust_add_city;
-            model.cust_add_address1 = elevMaintenanceCard.cust_add_address1;
-            model.nop_customers__document = elevMaintenanceCard.nop_customers__document;
-            model.cust_country_name = elevMaintenanceCard.cust_country_name;
-
-            model.mt_techresp_gen_id = elevMaintenanceCard.mt_techresp_gen_id;
-            model.mt_techresp_gen_name = elevMaintenanceCard.mt_techresp_gen_name;
-
-            model.mt_techresp2_gen_id = elevMaintenanceCard.mt_techresp2_gen_id;
-            model.mt_techresp2_gen_name = elevMaintenanceCard.mt_techresp2_gen_name;
-
-            model.mt_techresp3_gen_id = elevMaintenanceCard.mt_techresp3_gen_id;
-            model.mt_techresp3_gen_name = elevMaintenanceCard.mt_techresp3_gen_name;
-
-            model.order_so_sales_order_elev_num = elevMaintenanceCard.order_so_sales_order_elev_num;
-            model.order_so_sales_order_elev_date = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCard.order_so_sales_order_elev_date, DateTimeKind.Utc);
-            model.order_so_customer_name_gen_name = elevMaintenanceCard.order_so_customer_name_gen_name;
-            model.order_so__x0636__x0627__x062a__x0634__x0648__x0631__x062a = elevMaintenanceCard.order_so__x0636__x0627__x062a__x0634__x0648__x0631__x062a;
-            model.order_so_notes = elevMaintenanceCard.order_so_notes;
-
-            model.virtual_text10 = elevMaintenanceCard.virtual_text10;
-            model.virtual_text11 = elevMaintenanceCard.virtual_text11;
-            model.virtual_text23 = elevMaintenanceCard.virtual_text23;
-            model.virtual_text7 = elevMaintenanceCard.virtual_text7;
-            model.virtual_text25 = elevMaintenanceCard.virtual_text25;
-            model.virtual_text24 = elevMaintenanceCard.virtual_text24;
-            model.cust_doc_city = elevMaintenanceCard.cust_doc_city;
-            model.sec_doc_city = elevMaintenanceCard.sec_doc_city;
-            model.cust_doc_address = elevMaintenanceCard.cust_doc_address;
-            model.cust_doc_address_second = elevMaintenanceCard.cust_doc_address_second;
-            model.ForeomanVirtualName = elevMaintenanceCard.ForeomanVirtualName;
-            model.FonfirmationalForemanCustomerName = elevMaintenanceCard.FonfirmationalForemanCustomerName;
-
-            // The two virtual numbers follow the same rule: null becomes 0.
-            model.numberBoxVirtual_number1 = elevMaintenanceCard.virtual_number1 ?? 0;
-            model.numberBoxVirtual_number2 = elevMaintenanceCard.virtual_number2 ?? 0;
-
-            model.virtual_text13 = elevMaintenanceCard.virtual_text13;
-            model.virtual_text17 = elevMaintenanceCard.virtual_text17;
-            model.virtual_text21 = elevMaintenanceCard.virtual_text21;
-            model.virtual_text12 = elevMaintenanceCard.virtual_text12;
-            model.virtual_text18 = elevMaintenanceCard.virtual_text18;
-            model.virtual_text22 = elevMaintenanceCard.virtual_text22;
-            model.nop_customer__customerType = elevMaintenanceCard.nop_customer__customerType;
-            model.nop_customer_email = elevMaintenanceCard.nop_customer_email;
-            model.nop_customer_mobile = elevMaintenanceCard.nop_customer_mobile;
-            model.virtual_text19 = elevMaintenanceCard.virtual_text19;
-            model.virtual_text20 = elevMaintenanceCard.virtual_text20;
-            model.customer_gen_lang = elevMaintenanceCard.customer_gen_lang;
-            model.customer_gen_note = elevMaintenanceCard.customer_gen_note;
-            model.customer_gen_notification_method = elevMaintenanceCard.customer_gen_notification_method;
-            model.mt_sch_visitReport_SelectionOrdered = elevMaintenanceCard.mt_sch_visitReport_SelectionOrdered;
-
-            // The stored value is an integer flag shown as a radio. Only 1 maps to true; 0, 2 or
-            // any other value shows as false.
-            model.mt_extra_trip_Reason_for_no_performance = elevMaintenanceCard.mt_extra_trip_Reason_for_no_performance == 1; // radio
-
-
-            model.mt_startTime_date = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCard.mt_startTime_date, DateTimeKind.Utc);
-            model.mt_endTime_date = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCard.mt_endTime_date, DateTimeKind.Utc);
-
-            model.visit_Date = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCard.visit_Date, DateTimeKind.Utc);
-            // The delay is copied raw here. The list view is the only place that reformats it into
-            // hours and minutes.
-            model.visit_date_delay = elevMaintenanceCard.visit_date_delay;
-
-            model.visit_Date_First_Call_Date = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCard.visit_Date_First_Call_Date, DateTimeKind.Utc);
-            // Call times are kept as stored strings, with no time-zone conversion. Only their date
-            // parts are converted.
-            model.visit_Date_First_Call_Time = elevMaintenanceCard.visit_Date_First_Call_Time;
-
-            model.visit_Date_Second_Call_Date = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCard.visit_Date_Second_Call_Date, DateTimeKind.Utc);
-            model.visit_Date_Second_Call_Time = elevMaintenanceCard.visit_Date_Second_Call_Time;
-
-            model.visit_weekday_date = elevMaintenanceCard.visit_weekday_date;
-            model.visit_current_date = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCard.visit_current_date, DateTimeKind.Utc);
-            model.visit_current_time = elevMaintenanceCard.visit_current_time;
-
-            model.mt_status = elevMaintenanceCard.mt_status;
-            model.mt_techresp_note = elevMaintenanceCard.mt_techresp_note;
-            model.nop_Customers__unFinishedNotes = elevMaintenanceCard.nop_Customers__unFinishedNotes;
-            model.customer_gen_eval = elevMaintenanceCard.customer_gen_eval;
-            model.order_so_customer_name_gen_c_type = elevMaintenanceCard.order_so_customer_name_gen_c_type;
-            model.CreatedByUserName = elevMaintenanceCard.CreatedByUserName;
-            model.CreatedByUserIP = elevMaintenanceCard.CreatedByUserIP;
-
-            model.mt_status_signed_add_note = elevMaintenanceCard.mt_status_signed_add_note;
-            model.mt_extra_trip_NotificationMethod = elevMaintenanceCard.mt_extra_trip_NotificationMethod;
-
-            model.mt_task_details = elevMaintenanceCard.mt_task_details;
-
-            // The five virtual dates follow the same UTC-to-user-time rule as the named date
-            // fields.
-            model.virtual_date1 = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCard.virtual_date1, DateTimeKind.Utc);
-            model.virtual_date2 = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCard.virtual_date2, DateTimeKind.Utc);
-            model.virtual_date3 = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCard.virtual_date3, DateTimeKind.Utc);
-            model.virtual_date4 = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCard.virtual_date4, DateTimeKind.Utc);
-            model.virtual_date5 = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCard.virtual_date5, DateTimeKind.Utc);
-
-
-
+            model.Id = elevMaintenanceCard.Id;
         }
-
-
         else
         {
-            // A new form starts unsigned. In the list views this status falls into the plain-name
-            // branch, with no signer logos.
-            model.status_name = "Not Signed";
-            // A new card defaults to a one-month visit frequency. That is one of the values
-            // offered in the frequency list.
-            model.SchecklistVisitMonths = 1;
-            model.mt_techresp_note = "There are no important notes";
-            // DateTime.Today is the server's local date at midnight, not a converted user date.
-            model.form_date = DateTime.Today;
-            model.nop_customer__customerType = "Company";
-            model.numberBoxVirtual_number1 = 0;
-            model.numberBoxVirtual_number2 = 0;
-            model.numberBoxWarrAmtCont = 0;
-            model.numberBoxElevatorNumber = 0;
-            model.numberBoxElevMaintContractAmt = 0;
-            model.numberBoxElevMaintContractAmtPerMonth = 0;
-            model.nop_customers_birthdate = DateTime.Today;
-            // The monthly material amount starts at zero, and the yearly amount is twelve times
-            // it. A monthly 150 would give a yearly 1800; with the zero default both are 0.
-            decimal materialValue = decimal.Zero;
-            model.monthMaterialAmount = materialValue;
-            model.yearMaterialAmount = materialValue * 12;
-            // The text fields are set to empty strings rather than left null, so the form binds an
-            // empty value.
-            model.ForeomanVirtualName = "";
-            model.virtual_text23 = "Quranic Teacher";
-            model.virtual_text24 = "";
-            model.virtual_text25 = "";
-             model.FonfirmationalForemanCustomerName = "Foreman";
-
-
-
-
-            // Every weekday box starts with today's day of the month as two digits, for example
-            // "07" on the seventh.
-            model.numberBoxSaturday.Value = DateTime.Now.ToString("dd");
-            model.numberBoxSunday.Value = DateTime.Now.ToString("dd");
-            model.numberBoxMonday.Value = DateTime.Now.ToString("dd");
-            model.numberBoxTuesday.Value = DateTime.Now.ToString("dd");
-            model.numberBoxWednesday.Value = DateTime.Now.ToString("dd");
-            model.numberBoxThursday.Value = DateTime.Now.ToString("dd");
-            model.numberBoxFriday.Value = DateTime.Now.ToString("dd");
-            model.numberBoxLastMonthNumberOfVisit.Value = DateTime.Now.ToString("dd");
-
-            // The second set of weekday boxes gets the same day-of-month default as the first.
-            model.numberBoxSaturday2.Value = DateTime.Now.ToString("dd");
-            model.numberBoxSunday2.Value = DateTime.Now.ToString("dd");
-            model.numberBoxMonday2.Value = DateTime.Now.ToString("dd");
-            model.numberBoxTuesday2.Value = DateTime.Now.ToString("dd");
-            model.numberBoxWednesday2.Value = DateTime.Now.ToString("dd");
-            model.numberBoxThursday2.Value = DateTime.Now.ToString("dd");
-            model.numberBoxFriday2.Value = DateTime.Now.ToString("dd");
-
-
+            // A new card starts today. DateTime.Today is the server's local date at midnight,
+            // not a converted user date.
+            model.MaintenanceStartDateUtc = DateTime.Today;
         }
 
         //prepare nested search models
@@ -454,8 +217,7 @@ public partial class ElevMaintenanceCardModelFactory : IElevMaintenanceCardModel
 
         // These values override the grid page size set by the nested search preparation. The
         // visits grid opens on page 1 with two rows per page.
-        model.ElevMaintenanceCardVisitsSearchModel.Page = 1;
-        model.ElevMaintenanceCardVisitsSearchModel.PageSize = 2;
+        model.ElevMaintenanceCardVisitsSearchModel.SetGridPageSize(2);
 
         // The month picker always lists all twelve English month names in calendar order, under
         // the "LastMonth" group.
@@ -553,15 +315,29 @@ public partial class ElevMaintenanceCardModelFactory : IElevMaintenanceCardModel
 
         }
 
-        // The list is assigned after the loop, so it always holds exactly twelve entries.
-        model.LastMonthList = monthItemsList;
+        //prepare localized models
+        if (!excludeProperties)
+            model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevMaintenanceCardLocalizedModel>(async (locale, languageId) =>
+            {
+                if (elevMaintenanceCard == null)
+                    return;
+                locale.Name = await _localizationService.GetLocalizedAsync(elevMaintenanceCard, entity => entity.Name, languageId, false, false);
+                locale.Description = await _localizationService.GetLocalizedAsync(elevMaintenanceCard, entity => entity.Description, languageId, false, false);
+            });
 
-        // Each role flag is set from the current user's admin-panel access check. A user either
-        // has all four or none of them.
-        model.IsUser = await _permissionService.AuthorizeAsync(StandardPermission.Security.ACCESS_ADMIN_PANEL);
-        model.IsAdmin = await _permissionService.AuthorizeAsync(StandardPermission.Security.ACCESS_ADMIN_PANEL);
-        model.IsModerator = await _permissionService.AuthorizeAsync(StandardPermission.Security.ACCESS_ADMIN_PANEL);
-        model.IsExecutive_Technical_Director = await _permissionService.AuthorizeAsync(StandardPermission.Security.ACCESS_ADMIN_PANEL);
+        //prepare the dropdowns
+        model.AvailableCustomers = new List<SelectListItem>();
+        await _elevAdminModelFactory.PrepareCustomersAsync(model.AvailableCustomers);
+        model.AvailableTechnians = new List<SelectListItem>();
+        await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableTechnians);
+        model.AvailableMaintenanceManagers = new List<SelectListItem>();
+        await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableMaintenanceManagers);
+        model.AvailableInstallContracts = new List<SelectListItem>();
+        await _elevAdminModelFactory.PrepareElevContractAsync(model.AvailableInstallContracts);
+        model.AvailableMaintenanceContracts = new List<SelectListItem>();
+        await _elevAdminModelFactory.PrepareElevMaintenanceContractAsync(model.AvailableMaintenanceContracts);
+        model.AvailableElevGenElevators = new List<SelectListItem>();
+        await _elevAdminModelFactory.PrepareElevGenElevatorAsync(model.AvailableElevGenElevators);
 
 
         return model;
@@ -586,67 +362,22 @@ public partial class ElevMaintenanceCardModelFactory : IElevMaintenanceCardModel
             throw new ArgumentNullException(nameof(elevMaintenanceCard));
 
         //get elev maintenance card visitss
-        var elevMaintenanceCardVisitss = await _elevMaintenanceCardVisitsService.GetAllElevMaintenanceCardVisitsAsync(elevMaintenanceCard.Id,
-            0, 0, 0, visit_current_date_date: searchModel.visit_current_date_From,
-            page: searchModel.Page - 1, pageSize: searchModel.PageSize);
+        var elevMaintenanceCardVisitss = (await _elevMaintenanceCardVisitsService.GetElevMaintenanceCardVisitsByMaintenanceCardIdAsync(elevMaintenanceCard.Id))
+            .ToPagedList(searchModel);
 
         //prepare grid model
         var model = await new ElevMaintenanceCardVisitsListModel().PrepareToGridAsync(searchModel, elevMaintenanceCardVisitss, () =>
         {
-            // Visits are projected one by one. Each row awaits its own user and contract lookups.
+            // Visits are projected one by one. Each row awaits its own technician lookup.
             return elevMaintenanceCardVisitss.SelectAwait(async elevMaintenanceCardVisits =>
             {
                 //fill in model values from the entity
-                var elevMaintenanceCardVisitsModel = _dtoMapperService.From<elev_maintenance_card_visits, ElevMaintenanceCardVisitsModel>(elevMaintenanceCardVisits);
+                var elevMaintenanceCardVisitsModel = elevMaintenanceCardVisits.ToModel<ElevMaintenanceCardVisitsModel>();
 
-                // The visit time is copied again after mapping, so this field always matches the
-                // entity.
-                elevMaintenanceCardVisitsModel.visit_current_time = elevMaintenanceCardVisits.visit_current_time;
-
-
-                // The user shown for a visit is the customer who created it, looked up by
-                // created_by_user_id, not the card's customer.
-                var customer = await _customerService.GetCustomerByIdAsync(elevMaintenanceCardVisits.created_by_user_id);
-                elevMaintenanceCardVisitsModel.UserEmail = customer.Email;
-                // The contract links come from the parent card. They are the same for every visit
-                // row on the page.
-                var nopContractMandoob = await _nopContractMandoobService.GetByGenIdAsync(elevMaintenanceCard.contract_gen_id);
-                if (nopContractMandoob != null)
-                {
-                    elevMaintenanceCardVisitsModel.ContractUrl = $"https://www.erp.example/uploads/OtherAttachment/{nopContractMandoob.attach_file}";
-                }
-                // The maintenance-contract link is set only when a record with the card's id
-                // exists.
-                var elevMaintenanceContractMandoob = await _elevMaintenanceContractService.GetByGenIdAsync(elevMaintenanceCard.elev_maint_contract_gen_id);
-                if (elevMaintenanceContractMandoob != null)
-                {
-                    elevMaintenanceCardVisitsModel.ContractMaintenanceUrl = $"https://www.erp.example/uploads/OtherAttachment/{elevMaintenanceContractMandoob.attach_file}";
-                }
-                elevMaintenanceCardVisitsModel.UserName = customer.GetFullName();
-
-                // The visit's own status drives the signer markup. It uses the same three stages
-                // and the same HTML encoding as the card list.
-                if (elevMaintenanceCardVisits.status_name == "Engineer Signed")
-                {
-                    elevMaintenanceCardVisitsModel.mt_techresp2_gen_idName = $"<div>{WebUtility.HtmlEncode(elevMaintenanceCardVisits.mt_techresp2_gen_name)} {await _workflowMessageService.Get3rdPartyLogoURL()}</div> ";
-                }
-
-                else if (elevMaintenanceCardVisits.status_name == "Technical Supervisor Signed")
-                {
-                    elevMaintenanceCardVisitsModel.mt_techresp2_gen_idName = $"<div>{WebUtility.HtmlEncode(elevMaintenanceCardVisits.mt_techresp2_gen_name)} {await _workflowMessageService.Get3rdPartyLogoURL()}</div> <div class='text-center'>{WebUtility.HtmlEncode(elevMaintenanceCardVisits.mt_techresp_gen_name)} {await _workflowMessageService.Get2ndPartyLogoURL()}</div>";
-                }
-
-                else if (elevMaintenanceCardVisits.status_name == "Customer Signed")
-                {
-                    elevMaintenanceCardVisitsModel.mt_techresp2_gen_idName = $"<div>{WebUtility.HtmlEncode(elevMaintenanceCardVisits.mt_techresp2_gen_name)} {await _workflowMessageService.Get3rdPartyLogoURL()}</div> <div>{WebUtility.HtmlEncode(elevMaintenanceCardVisits.mt_techresp_gen_name)} {await _workflowMessageService.Get2ndPartyLogoURL()}{WebUtility.HtmlEncode(elevMaintenanceCardVisits.customer_gen_name)} {await _workflowMessageService.Get1stPartyLogoURL()}</div>";
-                }
-                else
-                {
-                    // Other statuses show plain names without logos. mt_techresp_gen_idName is set
-                    // only in this branch.
-                    elevMaintenanceCardVisitsModel.mt_techresp_gen_idName = elevMaintenanceCardVisits.mt_techresp_gen_name;
-                    elevMaintenanceCardVisitsModel.mt_techresp2_gen_idName = WebUtility.HtmlEncode(elevMaintenanceCardVisits.mt_techresp2_gen_name);
-                }
+                // The user shown for a visit is its technician, looked up by
+                // TechnicianId, not the card's customer.
+                var customer = await _customerService.GetCustomerByIdAsync(elevMaintenanceCardVisits.TechnicianId);
+                elevMaintenanceCardVisitsModel.TechnicianName = await _customerService.GetCustomerFullNameAsync(customer);
 
                 return elevMaintenanceCardVisitsModel;
             });
@@ -667,84 +398,82 @@ public partial class ElevMaintenanceCardModelFactory : IElevMaintenanceCardModel
         elev_maintenance_card elevMaintenanceCard, elev_maintenance_card_visits elevMaintenanceCardVisits, bool excludeProperties = false)
     {
         // The parent card is required even when a visit is given, matching the list method's
-        // precondition.
-        if (model == null)
-            throw new ArgumentNullException(nameof(model));
+        // precondition. Without a model the visit's values fill a new one.
+        model ??= elevMaintenanceCardVisits?.ToModel<ElevMaintenanceCardVisitsModel>() ?? throw new ArgumentNullException(nameof(model));
 
         if (elevMaintenanceCard == null)
             throw new ArgumentNullException(nameof(elevMaintenanceCard));
 
-        // Stored visit values are used only when a visit is given and excludeProperties is false.
-        // Otherwise the defaults below apply.
+        // The stored id is used only when a visit is given and excludeProperties is false.
+        // Otherwise the defaults below apply to a model that is not excluded from them.
         if (!excludeProperties && elevMaintenanceCardVisits != null)
         {
             //fill in model values from the entity
-            model.id = elevMaintenanceCardVisits.Id;
-            model.id_contract_num1___Next = elevMaintenanceCardVisits.id_contract_num1___Next;
-            model.mt_parent_code = elevMaintenanceCardVisits.mt_parent_code;
-            model.mt_code = elevMaintenanceCardVisits.mt_code;
-            
-
-            // Visit dates are stored as UTC and converted to the user's time zone, like the card
-            // dates.
-            model.form_date = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCardVisits.form_date, DateTimeKind.Utc);
-            model.status_name = elevMaintenanceCardVisits.status_name;
-            model.status_code = elevMaintenanceCardVisits.status_code;
-            model.form_num = elevMaintenanceCardVisits.form_num;
-
-            model.nop_customers_birthdate = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCardVisits.nop_customers_birthdate, DateTimeKind.Utc);
-            model.nop_customers__lastVisitDate = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCardVisits.nop_customers__lastVisitDate, DateTimeKind.Utc);
-
-            model.mt_startTime_date = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCardVisits.mt_startTime_date, DateTimeKind.Utc);
-            model.mt_endTime_date = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCardVisits.mt_endTime_date, DateTimeKind.Utc);
-            model.visit_Date = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCardVisits.visit_Date, DateTimeKind.Utc);
-
-
-            model.visit_Date_First_Call_Date = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCardVisits.visit_Date_First_Call_Date, DateTimeKind.Utc);
-            // Call times stay as stored strings. Only the call dates are converted.
-            model.visit_Date_First_Call_Time = elevMaintenanceCardVisits.visit_Date_First_Call_Time;
-
-            model.visit_Date_Second_Call_Date = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCardVisits.visit_Date_Second_Call_Date, DateTimeKind.Utc);
-            model.visit_Date_Second_Call_Time = elevMaintenanceCardVisits.visit_Date_Second_Call_Time;
-
-            model.visit_weekday_date = elevMaintenanceCardVisits.visit_weekday_date;
-            model.visit_current_date = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceCardVisits.visit_current_date, DateTimeKind.Utc);
-            model.visit_current_time = elevMaintenanceCardVisits.visit_current_time;
-            model.mt_status = elevMaintenanceCardVisits.mt_status;
-            model.mt_task_details = elevMaintenanceCardVisits.mt_task_details;
-            model.warr_nom_years = elevMaintenanceCardVisits.warr_nom_years;
-            // The integer radio flag maps to true only when it equals 1.
-            model.mt_extra_trip_Reason_for_no_performance = elevMaintenanceCardVisits.mt_extra_trip_Reason_for_no_performance == 1; // radio
-            model.mt_extra_trip_NotificationMethod = elevMaintenanceCardVisits.mt_extra_trip_NotificationMethod;
+            model.Id = elevMaintenanceCardVisits.Id;
         }
 
-        else
+        else if (!excludeProperties)
         {
-            // A new visit starts unsigned, with the no-performance radio cleared.
-            model.status_name = "Not Signed";
-            model.mt_extra_trip_Reason_for_no_performance = false; // radio
-
-            // The date defaults use the server's local current time, including the time of day.
-            // The card form's form_date default uses midnight instead.
-            model.form_date = DateTime.Now;
-            model.visit_Date = DateTime.Now;
-            model.nop_customers_birthdate = DateTime.Now;
-            model.nop_customers__lastVisitDate = DateTime.Now;
-            model.mt_startTime_date = DateTime.Now;
-            model.mt_endTime_date = DateTime.Now;
-            model.visit_Date_First_Call_Date = DateTime.Now;
-            model.visit_Date_Second_Call_Date = DateTime.Now;
+            // A new visit starts unsigned, dated now. The date default uses the server's local
+            // current time, including the time of day.
+            model.VisitDateUtc = DateTime.Now;
 
         }
 
-        // The role flags come from the same admin-panel check as on the card form, so all four
-        // always have the same value.
-        model.IsUser = await _permissionService.AuthorizeAsync(StandardPermission.Security.ACCESS_ADMIN_PANEL);
-        model.IsAdmin = await _permissionService.AuthorizeAsync(StandardPermission.Security.ACCESS_ADMIN_PANEL);
-        model.IsModerator = await _permissionService.AuthorizeAsync(StandardPermission.Security.ACCESS_ADMIN_PANEL);
-        model.IsExecutive_Technical_Director = await _permissionService.AuthorizeAsync(StandardPermission.Security.ACCESS_ADMIN_PANEL);
+        // The visit belongs to the card; its technicians are the employees.
+        model.ElevMaintenanceCardId = elevMaintenanceCard.Id;
+        model.AvailableTechnicians = new List<SelectListItem>();
+        await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableTechnicians);
+
+        //prepare localized models
+        if (!excludeProperties)
+            model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevMaintenanceCardVisitsLocalizedModel>(async (locale, languageId) =>
+            {
+                if (elevMaintenanceCardVisits != null)
+                    locale.Notes = await _localizationService.GetLocalizedAsync(elevMaintenanceCardVisits, entity => entity.Notes, languageId, false, false);
+            });
 
         return model;
+    }
+
+    /// <summary>
+    /// Prepare elev maintenance card visits model for a visit and the identifier of its card
+    /// </summary>
+    /// <param name="model">Elev maintenance card visits model</param>
+    /// <param name="elevMaintenanceCardVisits">Elev maintenance card visits</param>
+    /// <param name="elevMaintenanceCardId">Elev maintenance card identifier; null for the visit's own card</param>
+    /// <param name="excludeProperties">Whether to exclude populating of some properties of model</param>
+    /// <returns>Elev maintenance card visits model</returns>
+    public virtual async Task<ElevMaintenanceCardVisitsModel> PrepareElevMaintenanceCardVisitsModelAsync(ElevMaintenanceCardVisitsModel model,
+        elev_maintenance_card_visits elevMaintenanceCardVisits, int? elevMaintenanceCardId, bool excludeProperties = false)
+    {
+        var elevMaintenanceCard = await _elevMaintenanceCardService.GetElevMaintenanceCardByIdAsync(elevMaintenanceCardId ?? elevMaintenanceCardVisits?.ElevMaintenanceCardId ?? 0);
+
+        return await PrepareElevMaintenanceCardVisitsModelAsync(model, elevMaintenanceCard, elevMaintenanceCardVisits, excludeProperties);
+    }
+
+    /// <summary>
+    /// Map a new elev maintenance card from its model
+    /// </summary>
+    /// <param name="model">Elev maintenance card model</param>
+    /// <returns>Elev maintenance card</returns>
+    public virtual Task<elev_maintenance_card> MapMaintenanceCardAsync(ElevMaintenanceCardModel model)
+    {
+        var elevMaintenanceCard = model.ToEntity<elev_maintenance_card>();
+        elevMaintenanceCard.CreatedOnUtc = DateTime.UtcNow;
+
+        return Task.FromResult(elevMaintenanceCard);
+    }
+
+    /// <summary>
+    /// Map the model's values onto an elev maintenance card
+    /// </summary>
+    /// <param name="elevMaintenanceCard">Elev maintenance card</param>
+    /// <param name="model">Elev maintenance card model</param>
+    /// <returns>Elev maintenance card</returns>
+    public virtual Task<elev_maintenance_card> MapMaintenanceCardAsync(elev_maintenance_card elevMaintenanceCard, ElevMaintenanceCardModel model)
+    {
+        return Task.FromResult(model.ToEntity(elevMaintenanceCard));
     }
     #endregion
 

@@ -1,10 +1,18 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using Nop.Plugin.FenriNia.Eevator.Services;
+using Nop.Services.Customers;
+using Nop.Services.Helpers;
+using Nop.Services.Localization;
+using Nop.Web.Areas.Admin.Factories;
+using Nop.Web.Framework.Factories;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
 using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Plugin.FenriNia.Eevator.Factories;
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
 {
@@ -13,6 +21,48 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevMaintenanceContractModelFactory : IElevMaintenanceContractModelFactory
     {
+        #region Fields
+
+        private readonly IBaseAdminModelFactory _baseAdminModelFactory;
+        private readonly ICustomerService _customerService;
+        private readonly IDateTimeHelper _dateTimeHelper;
+        private readonly IElevAdminModelFactory _elevAdminModelFactory;
+        private readonly IElevMaintenanceCardService _elevMaintenanceCardService;
+        private readonly IElevMaintenanceContractService _elevMaintenanceContractConditionService;
+        private readonly IElevMaintenanceContractService _elevMaintenanceContractService;
+        private readonly IElevTypeService _elevTypeService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevMaintenanceContractModelFactory(IBaseAdminModelFactory baseAdminModelFactory,
+                                                   ICustomerService customerService,
+                                                   IDateTimeHelper dateTimeHelper,
+                                                   IElevAdminModelFactory elevAdminModelFactory,
+                                                   IElevMaintenanceCardService elevMaintenanceCardService,
+                                                   IElevMaintenanceContractService elevMaintenanceContractConditionService,
+                                                   IElevMaintenanceContractService elevMaintenanceContractService,
+                                                   IElevTypeService elevTypeService,
+                                                   ILocalizationService localizationService,
+                                                   ILocalizedModelFactory localizedModelFactory)
+        {
+            _baseAdminModelFactory = baseAdminModelFactory;
+            _customerService = customerService;
+            _dateTimeHelper = dateTimeHelper;
+            _elevAdminModelFactory = elevAdminModelFactory;
+            _elevMaintenanceCardService = elevMaintenanceCardService;
+            _elevMaintenanceContractConditionService = elevMaintenanceContractConditionService;
+            _elevMaintenanceContractService = elevMaintenanceContractService;
+            _elevTypeService = elevTypeService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>
@@ -33,7 +83,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 throw new ArgumentNullException(nameof(elevMaintenanceContract));
 
             //get elevator maintenance contract conditions
-            var elevMaintenanceContractConditions = (await _elevMaintenanceContractConditionService.GetAllElevMaintenanceContractConditionsAsync(elevMaintenanceContract.Id)).ToPagedList(searchModel);
+            var elevMaintenanceContractConditions = (await _elevMaintenanceContractConditionService.GetElevMaintenanceContractConditionsByMaintenanceContractIdAsync(elevMaintenanceContract.Id)).ToPagedList(searchModel);
 
             //prepare grid model
             var model = await new ElevMaintenanceContractConditionListModel().PrepareToGridAsync(searchModel, elevMaintenanceContractConditions, () =>
@@ -72,8 +122,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             if (elevMaintenanceContract == null)
                 throw new ArgumentNullException(nameof(elevMaintenanceContract));
 
-            // With a null condition and a null model, the model stays null and reading its Locales
-            // below throws unless excludeProperties is set.
+            // With a null condition and a null model, the model stays null and setting its
+            // contract below throws.
             if (elevMaintenanceContractCondition != null)
             {
                 //fill in model values from the entity
@@ -84,9 +134,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 {
                     // The two false arguments ask only for the stored translation for that
                     // language, with no fallback to the default value.
-                    locale.Name = await _localizationService.GetLocalizedAsync(elevMaintenanceContractCondition, entity => entity.Name, languageId, false, false);
+                    locale.Condition = await _localizationService.GetLocalizedAsync(elevMaintenanceContractCondition, entity => entity.Condition, languageId, false, false);
                 };
             }
+
+            //the condition belongs to the contract
+            model.ElevMaintenanceContractId = elevMaintenanceContract.Id;
 
             //prepare localized models
             if (!excludeProperties)
@@ -103,7 +156,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         /// <returns>Elevator repair condition search model</returns>
         protected virtual ElevMaintenanceContractConditionSearchModel PrepareElevMaintenanceContractConditionSearchModel(ElevMaintenanceContractConditionSearchModel searchModel, elev_maintenance_contract elevMaintenanceContract)
         {
-            // The contract is checked but not used further; a null contract still fails before the
+            // The grid lists the conditions of this contract; a null contract fails before the
             // page size is set.
             if (searchModel == null)
                 throw new ArgumentNullException(nameof(searchModel));
@@ -112,6 +165,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 throw new ArgumentNullException(nameof(elevMaintenanceContract));
 
             //prepare page parameters
+            searchModel.ElevMaintenanceContractId = elevMaintenanceContract.Id;
             searchModel.SetGridPageSize();
 
             return searchModel;
@@ -147,7 +201,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 {
                     // The translation is read per language, so each locale tab shows only what was
                     // saved for it.
-                    locale.Name = await _localizationService.GetLocalizedAsync(elevMaintenanceContractCondition, entity => entity.Name, languageId, false, false);
+                    locale.Condition = await _localizationService.GetLocalizedAsync(elevMaintenanceContractCondition, entity => entity.Condition, languageId, false, false);
                 };
             }
 
@@ -174,7 +228,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 throw new ArgumentNullException(nameof(searchModel));
 
             //设置赋值
-            searchModel.ElevTypes = (await _elevAdminModelFactory.PrepareTypeDropDownListAsync()).ToList();
+            searchModel.AvailableElevTypes = new List<SelectListItem>();
+            await _elevAdminModelFactory.PrepareElevTypeAsync(searchModel.AvailableElevTypes);
 
             //prepare page parameters
             searchModel.SetGridPageSize();
@@ -196,43 +251,42 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 throw new ArgumentNullException(nameof(searchModel));
 
             //get elevator repair repair
-            var elevMaintenanceContractes = await _elevMaintenanceContractService.GetAllElevMaintenanceContractAsync();
+            var elevMaintenanceContractes = await _elevMaintenanceContractService.GetAllElevMaintenanceContractsAsync(customerId: searchModel.SearchCustomertId,
+                contractNum: searchModel.SearchContractNum, elevatorTypeId: searchModel.SearchElevTypeId,
+                startRangeUtc: searchModel.CreatedOnFrom, endRangeUtc: searchModel.CreatedOnTo, searchText: searchModel.SearchTitle,
+                pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
             //prepare grid model
             var model = await new ElevMaintenanceContractListModel().PrepareToGridAsync(searchModel, elevMaintenanceContractes, () =>
             {
-                // All contracts are loaded and passed in unpaged, so this projection runs for
-                // every row, with three lookups each.
+                // Only the current page of contracts is loaded, and this projection runs for
+                // every row of it, with two lookups each.
                 return elevMaintenanceContractes.SelectAwait(async elevMaintenanceContract =>
                 {
-                    // The customer is looked up per row; the display text below reads Email and
-                    // Username without a null check, so a contract with a missing customer fails
-                    // the whole list.
+                    // The customer is looked up per row; a contract with a missing customer shows
+                    // an empty customer text.
                     var customer = await _customerService.GetCustomerByIdAsync(elevMaintenanceContract.CustomerId);
                     //fill in model values from the entity
                     var elevMaintenanceContractModel = elevMaintenanceContract.ToModel<ElevMaintenanceContractModel>();
 
                     //convert dates to the user time
-                    var dateTime = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceContract.MaintenanceBeginDate, DateTimeKind.Utc);
+                    var dateTime = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceContract.MaintenanceContractStartDateUtc, DateTimeKind.Utc);
                     // Stored dates are treated as UTC and shown in the current user's time zone;
                     // the model then holds local time, not UTC.
-                    elevMaintenanceContractModel.MaintenanceBeginDate = dateTime;
-                    elevMaintenanceContractModel.text = customer.Email+ "(" + customer.Username + ")";
+                    elevMaintenanceContractModel.MaintenanceContractStartDateUtc = dateTime;
+                    elevMaintenanceContractModel.CustomerName = customer?.Email+ "(" + customer?.Username + ")";
 
-                    // A missing elevator type leaves ElevNo as mapped from the entity rather than
+                    // A missing elevator type leaves ElevTypeName as mapped from the entity rather than
                     // failing the row.
-                    elev_type elevTypes = await _elevTypeService.GetElevTypeAsync(elevMaintenanceContract.Elev_Type_Id);
+                    elev_type elevTypes = await _elevTypeService.GetElevTypeByIdAsync(elevMaintenanceContract.ElevTypeId);
                     if (elevTypes != null)
                     {
-                        elevMaintenanceContractModel.ElevNo = elevTypes.Name;
+                        elevMaintenanceContractModel.ElevTypeName = elevTypes.Name;
                     }
 
-                    dateTime = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceContract.MaintenanceEndDate, DateTimeKind.Utc);
-                    elevMaintenanceContractModel.MaintenanceEndDate = dateTime;
+                    dateTime = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceContract.MaintenanceContractEndDateUtc, DateTimeKind.Utc);
+                    elevMaintenanceContractModel.MaintenanceContractEndDateUtc = dateTime;
 
-                    // Creation time is converted the same way, so every date in the grid is in one
-                    // time zone.
-                    elevMaintenanceContractModel.CreatedOn = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceContract.CreatedOn, DateTimeKind.Utc);
                     return elevMaintenanceContractModel;
                 });
             });
@@ -257,40 +311,29 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             Func<ElevMaintenanceContractLocalizedModel, int, Task> localizedModelConfiguration = null;
 
             // For a new contract no values are set and no localized models are built; the caller's
-            // model is returned as passed in.
+            // model gets only its dropdowns.
             if (elevMaintenanceContract != null)
             {
                 //fill in model values from the entity
                 model = model ?? elevMaintenanceContract.ToModel<ElevMaintenanceContractModel>();
 
-                // Default customer settings are taken for the contract's creator, not for the user
-                // viewing the form, and the "percent" key selects which setting applies.
-                model.BaseElevCustomerDefaultSetting = await _baseElevCustomerDefaultService.GetCurrentBaseElevCustomerDefaultSettingModelAsync(elevMaintenanceContract.CreatedBy, "percent");
-
-                // The status is copied here because the mapped model may not carry it under
-                // StatusId.
-                model.StatusId = elevMaintenanceContract.Status;
-
                 // Dates are converted to user time for the form; saving them back needs the
                 // reverse conversion to UTC to avoid drift by the zone offset.
-                var dateTime = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceContract.MaintenanceBeginDate, DateTimeKind.Utc);
-                model.MaintenanceBeginDate = dateTime;
+                var dateTime = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceContract.MaintenanceContractStartDateUtc, DateTimeKind.Utc);
+                model.MaintenanceContractStartDateUtc = dateTime;
 
-                dateTime = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceContract.MaintenanceEndDate, DateTimeKind.Utc);
-                model.MaintenanceEndDate = dateTime;
+                dateTime = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceContract.MaintenanceContractEndDateUtc, DateTimeKind.Utc);
+                model.MaintenanceContractEndDateUtc = dateTime;
 
-                dateTime = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceContract.CreatedOn, DateTimeKind.Utc);
-                model.CreatedOn = dateTime;
+                //prepare nested search model
+                PrepareElevMaintenanceContractConditionSearchModel(model.ElevMaintenanceContractConditionSearchModel, elevMaintenanceContract);
 
                 //define localized model configuration action
                 localizedModelConfiguration = async (locale, languageId) =>
                 {
-                    // Each of the four remarks is read for the given language only, with no
-                    // fallback, so untranslated remarks show empty in that tab.
-                    locale.UpRemark = await _localizationService.GetLocalizedAsync(elevMaintenanceContract, entity => entity.UpRemark, languageId, false, false);
-                    locale.AcceptRemark = await _localizationService.GetLocalizedAsync(elevMaintenanceContract, entity => entity.AcceptRemark, languageId, false, false);
-                    locale.XzRemark = await _localizationService.GetLocalizedAsync(elevMaintenanceContract, entity => entity.XzRemark, languageId, false, false);
-                    locale.Remark = await _localizationService.GetLocalizedAsync(elevMaintenanceContract, entity => entity.Remark, languageId, false, false);
+                    // The title is read for the given language only, with no
+                    // fallback, so an untranslated title shows empty in that tab.
+                    locale.Title = await _localizationService.GetLocalizedAsync(elevMaintenanceContract, entity => entity.Title, languageId, false, false);
                 };
             }
 
@@ -299,8 +342,41 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 if (localizedModelConfiguration != null)
                     model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
 
-            // The returned model can be null when both the model and the contract were null.
+            //prepare the dropdowns
+            model.AvailableStores = new List<SelectListItem>();
+            await _baseAdminModelFactory.PrepareStoresAsync(model.AvailableStores);
+            model.AvailableElevMaintenanceContractValues = new List<SelectListItem>();
+            await _elevAdminModelFactory.PrepareElevMaintenanceContractValueAsync(model.AvailableElevMaintenanceContractValues);
+            model.AvailableElevatorTypes = new List<SelectListItem>();
+            await _elevAdminModelFactory.PrepareElevTypeAsync(model.AvailableElevatorTypes);
+            model.AvailableCustomers = new List<SelectListItem>();
+            await _elevAdminModelFactory.PrepareCustomersAsync(model.AvailableCustomers);
+            model.AvailableMaintenanceManagers = new List<SelectListItem>();
+            await _elevAdminModelFactory.PrepareEmployeesAsync(model.AvailableMaintenanceManagers);
+            model.AvailableCorporations = new List<SelectListItem>();
+            await _elevAdminModelFactory.PrepareElevCorporationAsync(model.AvailableCorporations);
+
             return model;
+        }
+
+        /// <summary>
+        /// Gets the maintenance type of the contract, from the flags of its first maintenance card:
+        /// 1 paid maintenance (spare parts included), 2 quick maintenance (inspection and repair),
+        /// 3 free maintenance (periodic); 0 when the contract has no card or no flag is set
+        /// </summary>
+        /// <param name="elevMaintenanceContract">Elevator maintenance contract</param>
+        /// <returns>The maintenance type identifier</returns>
+        public virtual async Task<int> GetMaintenanceTypeIdAsync(elev_maintenance_contract elevMaintenanceContract)
+        {
+            var elevMaintenanceCard = (await _elevMaintenanceCardService.GetAllElevMaintenanceCardsAsync(maintenanceContractId: elevMaintenanceContract.Id, maintenanceEnded: null)).LastOrDefault();
+
+            return elevMaintenanceCard switch
+            {
+                { PaidMaintenanceType: true } => 1,
+                { QuickMaintenanceType: true } => 2,
+                { FreeMaintenanceType: true } => 3,
+                _ => 0
+            };
         }
         #endregion
     }

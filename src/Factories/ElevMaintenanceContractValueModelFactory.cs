@@ -13,6 +13,9 @@ using Nop.Services.Customers;
 using Nop.Services.Helpers;
 using Nop.Services.Localization;
 using Nop.Web.Framework.Models.Extensions;
+using Nop.Services.Media;
+using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
+using Nop.Web.Framework.Factories;
 
 
 namespace Nop.Plugin.FenriNia.Eevator.Factories
@@ -22,6 +25,36 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     /// </summary>
     public partial class ElevMaintenanceContractValueModelFactory : IElevMaintenanceContractValueModelFactory
     {
+        #region Fields
+
+        private readonly IDateTimeHelper _dateTimeHelper;
+        private readonly IElevMaintenanceContractValueDetailService _elevContractValueDetailService;
+        private readonly IElevMaintenanceContractValueService _elevContractValueService;
+        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizedModelFactory _localizedModelFactory;
+        private readonly IPictureService _pictureService;
+
+        #endregion
+
+        #region Ctor
+
+        public ElevMaintenanceContractValueModelFactory(IDateTimeHelper dateTimeHelper,
+                                                        IElevMaintenanceContractValueDetailService elevContractValueDetailService,
+                                                        IElevMaintenanceContractValueService elevContractValueService,
+                                                        ILocalizationService localizationService,
+                                                        ILocalizedModelFactory localizedModelFactory,
+                                                        IPictureService pictureService)
+        {
+            _dateTimeHelper = dateTimeHelper;
+            _elevContractValueDetailService = elevContractValueDetailService;
+            _elevContractValueService = elevContractValueService;
+            _localizationService = localizationService;
+            _localizedModelFactory = localizedModelFactory;
+            _pictureService = pictureService;
+        }
+
+        #endregion
+
 
         #region Methods
 
@@ -34,11 +67,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         protected virtual ElevMaintenanceContractValueDetailSearchModel PrepareElevMaintenanceContractValueDetailSearchModel(ElevMaintenanceContractValueDetailSearchModel searchModel,
             elev_maintenance_contract_value elevMaintenanceContractValue)
         {
-            // Only the page size is set on the search model.
+            // The grid lists the instalments of this value; only the value and the page size are set
+            // on the search model.
             if (searchModel is null)
                 throw new ArgumentNullException(nameof(searchModel));
 
             //prepare page parameters
+            searchModel.ElevMaintenanceContractValueId = elevMaintenanceContractValue?.Id ?? 0;
             searchModel.SetGridPageSize();
 
             return searchModel;
@@ -94,18 +129,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
             //get parameters to filter comments
             var elevContractValueDetails = await _elevContractValueDetailService.GetAllElevMaintenanceContractValueDetailAsync(
-                orderByContractValueDetail: searchModel.OrderByContractValueDetail,
-                orderTypeContractValueDetail: searchModel.OrderTypeContractValueDetail,
-                getOnlyTotalCount: true,
-                getOnlyTotalSumma: true,
-                elevMaintenanceContractValueId: searchModel.ElevMaintenanceContractValueId,
-                genesisMounth: searchModel.GenesisMounth,
-                genesisYear: searchModel.GenesisYear,
-                genesisMounthEnd: searchModel.GenesisMounthEnd,
-                genesisYearEnd: searchModel.GenesisYearEnd,
-                showOnlyAccepted: searchModel.ShowOnlyAccepted,
-                customerId: searchModel.CustomerId,
-                managerId: searchModel.ManagerId,
+                createdFromUtc: searchModel.CreatedOnFrom,
+                createdToUtc: searchModel.CreatedOnTo,
+                customerId: searchModel.SearchCustomerId,
+                storeId: searchModel.SearchStoreId,
+                searchText: searchModel.SearchText,
+                searchCorporationId: searchModel.SearchCorporationId,
                 pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
             //prepare list model
@@ -117,20 +146,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 return elevContractValueDetails.SelectAwait(async elevContractValueDetail =>
                 {
                     //fill in model values from the entity
-                    var elevContractValueDetailModel = new ElevMaintenanceContractValueDetailModel
-                    {
-                        Id = elevContractValueDetail.id,
-                        AmountValue = elevContractValueDetail.amount_value
-                    };
+                    var elevContractValueDetailModel = elevContractValueDetail.ToModel<ElevMaintenanceContractValueDetailModel>();
 
                     // Each row makes its own contract lookup, so a page of N details makes N extra
                     // service calls.
-                    var elevContractValue = await _elevContractValueService.GetElevMaintenanceContractValueByIdAsync(elevContractValueDetail.contract_value_id);
-                    // If the parent contract is not found, ContractName keeps its default and the
-                    // row is still listed. Otherwise it is built as number "/" additional number "
-                    // от " date, with the date in day.month.four-digit-year form.
+                    var elevContractValue = await _elevContractValueService.GetElevMaintenanceContractValueByIdAsync(elevContractValueDetail.ElevMaintenanceContractValueId);
+                    // If the parent contract value is not found, ContractName keeps its default and the
+                    // row is still listed. Otherwise it is the value's name.
                     if (elevContractValue != null)
-                        elevContractValueDetailModel.ContractName = elevContractValue.contract_name_number + "/" + elevContractValue.contract_name_number_add + " от " + elevContractValue.genesis_date.ToString("dd.MM.yyyy");
+                        elevContractValueDetailModel.ContractName = elevContractValue.Name;
 
                     return elevContractValueDetailModel;
                 });
@@ -154,27 +178,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             var showHidden = true;
 
             //get elev maintenance contract values
-            var elevContractValues = await _elevContractValueService.GetAllElevMaintenanceContractValueAsync(
-                showHidden: showHidden,
-                  orderByContractValue: searchModel.OrderByContractValue,
-                  orderTypeContractValue: searchModel.OrderTypeContractValue,
-                  getOnlyTotalCount: false,
-                  getOnlyTotalSumma: false,
-                  roleId: null,
-                  nameContractValue: searchModel.NameContractValue,
+            var elevContractValues = await _elevContractValueService.GetAllElevMaintenanceContractValuesAsync(
+                  searchText: searchModel.SearchTitle,
                  pageIndex: searchModel.Page - 1,
-                 pageSize: searchModel.PageSize,
-                 managerId: searchModel.ManagerId);
+                 pageSize: searchModel.PageSize);
 
             //prepare list model
             var model = new ElevMaintenanceContractValueListModel().PrepareToGrid(searchModel, elevContractValues, () =>
             {
                 //fill in model values from the entity
-                return elevContractValues.Select(elevContractValue => new ElevMaintenanceContractValueModel
-                {
-                    Id = elevContractValue.id,
-                    genesis_date = elevContractValue.genesis_date
-                });
+                return elevContractValues.Select(elevContractValue => elevContractValue.ToModel<ElevMaintenanceContractValueModel>());
             });
 
             return model;
@@ -190,14 +203,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         public virtual async Task<ElevMaintenanceContractValueModel> PrepareElevMaintenanceContractValueModelAsync(ElevMaintenanceContractValueModel model,
             elev_maintenance_contract_value elevMaintenanceContractValue, bool excludeProperties = false)
         {
-            // Runs once per language. The contract's two number parts go into the locale's Name
-            // and Sum without fallback to default-language values.
-            model.LocalizedNames = await _localizedModelFactory.PrepareLocalizedModelsAsync(async (locale, languageId) =>
+            //fill in model values from the entity when no model is given
+            model ??= elevMaintenanceContractValue.ToModel<ElevMaintenanceContractValueModel>();
+
+            // Runs once per language. The value's name goes into the locale's Name
+            // without fallback to default-language values.
+            model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevMaintenanceContractValueLocalizedModel>(async (locale, languageId) =>
             {
-                locale.Name = await _localizationService.GetLocalizedAsync(elevMaintenanceContractValue, entity => entity.contract_name_number, languageId, false, false);
-                locale.Sum = await _localizationService.GetLocalizedAsync(elevMaintenanceContractValue, entity => entity.contract_name_number_add, languageId, false, false);
+                if (elevMaintenanceContractValue != null)
+                    locale.Name = await _localizationService.GetLocalizedAsync(elevMaintenanceContractValue, entity => entity.Name, languageId, false, false);
 
             });
+
+            //prepare nested search model
+            PrepareElevMaintenanceContractValueDetailSearchModel(model.ElevMaintenanceContractValueDetailSearchModel, elevMaintenanceContractValue);
 
             return model;
         }
@@ -217,20 +236,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 throw new ArgumentNullException(nameof(searchModel));
 
             //get elev contract value detail comments
-            var elevContractValueDetails = await _elevContractValueDetailService.GetAllElevMaintenanceContractValueDetailAsync(
-                orderByContractValueDetail: searchModel.OrderByContractValueDetail,
-                orderTypeContractValueDetail: searchModel.OrderTypeContractValueDetail,
-                getOnlyTotalCount: true,
-                getOnlyTotalSumma: true,
-                elevMaintenanceContractValueId: elevMaintenanceContractValue.id,
-                genesisMounth: searchModel.GenesisMounth,
-                genesisYear: searchModel.GenesisYear,
-                genesisMounthEnd: searchModel.GenesisMounthEnd,
-                genesisYearEnd: searchModel.GenesisYearEnd,
-                showOnlyAccepted: searchModel.ShowOnlyAccepted,
-                customerId: searchModel.CustomerId,
-                managerId: searchModel.ManagerId,
-                pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
+            var elevContractValueDetails = (await _elevContractValueDetailService.GetElevMaintenanceContractValueDetailsByElevMaintenanceContractValueIdAsync(
+                elevMaintenanceContractValue.Id)).ToPagedList(searchModel);
 
             //prepare list model
             var model = await new ElevMaintenanceContractValueDetailListModel().PrepareToGridAsync(searchModel, elevContractValueDetails, () =>
@@ -240,19 +247,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 return elevContractValueDetails.SelectAwait(async elevContractValueDetail =>
                 {
                     //fill in model values from the entity
-                    var elevContractValueDetailModel = new ElevMaintenanceContractValueDetailModel
-                    {
-                        Id = elevContractValueDetail.id,
-                        AmountValue = elevContractValueDetail.amount_value
-                    };
+                    var elevContractValueDetailModel = elevContractValueDetail.ToModel<ElevMaintenanceContractValueDetailModel>();
 
                     // One service call per row; a page of N details costs N additional lookups.
-                    var elevContractValue = await _elevContractValueService.GetElevMaintenanceContractValueByIdAsync(elevContractValueDetail.contract_value_id);
+                    var elevContractValue = await _elevContractValueService.GetElevMaintenanceContractValueByIdAsync(elevContractValueDetail.ElevMaintenanceContractValueId);
                     // A missing parent leaves ContractName at its default instead of failing the
-                    // row. The text is number, "/", additional number, " от ", then the date as
-                    // dd.MM.yyyy.
+                    // row. The text is the value's name.
                     if (elevContractValue != null)
-                        elevContractValueDetailModel.ContractName = elevContractValue.contract_name_number + "/" + elevContractValue.contract_name_number_add + " от " + elevContractValue.genesis_date.ToString("dd.MM.yyyy");
+                        elevContractValueDetailModel.ContractName = elevContractValue.Name;
 
                     return elevContractValueDetailModel;
                 });
@@ -265,6 +267,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         public virtual async Task<ElevMaintenanceContractValueDetailModel> PrepareElevMaintenanceContractValueDetailModelAsync(ElevMaintenanceContractValueDetailModel model,
             elev_maintenance_contract_value elevMaintenanceContractValue, elev_maintenance_contract_value_detail elevMaintenanceContractValueDetail, bool excludeProperties = false)
         {
+            //fill in model values from the entity when no model is given; the instalment belongs to the value
+            model ??= elevMaintenanceContractValueDetail.ToModel<ElevMaintenanceContractValueDetailModel>();
+            model.ElevMaintenanceContractValueId = elevMaintenanceContractValue.Id;
+
             //elev type values
             var amountTypes = new List<SelectListItem>() 
             {
@@ -283,41 +289,39 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             // form post without choosing an amount type.
             amountTypes.Insert(0, new SelectListItem { Text = "Please chose", Value = "" });
 
-            // Items are appended to whatever AvailableAmountTypes already holds, so preparing the
-            // same model twice lists every choice twice.
-            foreach (var amountType in amountTypes)
-            {
-                // Selection uses exact, case-sensitive string equality with model.AmountType. A
-                // null or unknown AmountType leaves no item selected, because an empty string
-                // never equals null.
-                model.AvailableAmountTypes.Add(new SelectListItem
-                {
-                    Selected = (amountType.Value.Equals(model.AmountType)) ? true : false,
-                    Text = amountType.Text,
-                    Value = amountType.Value
-                });
-            }
-
             // The callback runs once per language. Passing false, false returns the stored
             // translation only, with no fallback to the default-language value, so untranslated
             // languages show empty.
-            model.LocalizedNames = await _localizedModelFactory.PrepareLocalizedModelsAsync(async (locale, languageId) =>
+            model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevMaintenanceContractValueDetailLocalizedModel>(async (locale, languageId) =>
             {
-                locale.Comment = await _localizationService.GetLocalizedAsync(elevMaintenanceContractValueDetail, entity => entity.payment_details, languageId, false, false);
+                if (elevMaintenanceContractValueDetail == null)
+                    return;
+                locale.Name = await _localizationService.GetLocalizedAsync(elevMaintenanceContractValueDetail, entity => entity.Name, languageId, false, false);
+                locale.PaymentCondition = await _localizationService.GetLocalizedAsync(elevMaintenanceContractValueDetail, entity => entity.PaymentCondition, languageId, false, false);
             });
 
             // With excludeProperties set, the values already on the model are kept, such as values
             // posted back when a form is shown again.
-            if (!excludeProperties)
+            if (!excludeProperties && elevMaintenanceContractValueDetail != null)
             {
-                model.AmountValue = elevMaintenanceContractValueDetail.amount_value;
+                model.Payment = elevMaintenanceContractValueDetail.Payment ?? 0;
                 // Only the date part is passed, so the time of day is dropped. Midnight UTC is
                 // then shifted into the user's time zone, which can land on the previous or next
                 // calendar day.
-                model.CreatedDate = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceContractValueDetail.genesis_date.Date, DateTimeKind.Utc);
+                model.DueDate = await _dateTimeHelper.ConvertToUserTimeAsync(elevMaintenanceContractValueDetail.DueDate.Date, DateTimeKind.Utc);
             }
 
             return model;
+        }
+
+        /// <summary>
+        /// Validates the instalment's picture: true when none is set or the picture exists
+        /// </summary>
+        /// <param name="model">Elev maintenance contract value detail model</param>
+        /// <returns>Whether the picture is valid</returns>
+        public virtual async Task<bool> ValidatePictureAsync(ElevMaintenanceContractValueDetailModel model)
+        {
+            return model.PictureId == 0 || await _pictureService.GetPictureByIdAsync(model.PictureId) != null;
         }
 
         #endregion

@@ -45,4 +45,19 @@ public interface IElevMaintenanceCardModelFactory
     /// <param name="model">ElevMaintenanceCard visits model</param>
     /// <returns>ElevMaintenanceCard visits model</returns>
     Task<ElevMaintenanceCardVisitsModel> PrepareElevMaintenanceCardVisitsModelAsync(ElevMaintenanceCardVisitsModel model, elev_maintenance_card elevMaintenanceCard, elev_maintenance_card_visits elevMaintenanceCardVisits, bool excludeProperties = false);
+
+    /// <summary>
+    /// Prepare ElevMaintenanceCard visits model for a visit and the identifier of its card (null for the visit's own card)
+    /// </summary>
+    Task<ElevMaintenanceCardVisitsModel> PrepareElevMaintenanceCardVisitsModelAsync(ElevMaintenanceCardVisitsModel model, elev_maintenance_card_visits elevMaintenanceCardVisits, int? elevMaintenanceCardId, bool excludeProperties = false);
+
+    /// <summary>
+    /// Map a new ElevMaintenanceCard from its model
+    /// </summary>
+    Task<elev_maintenance_card> MapMaintenanceCardAsync(ElevMaintenanceCardModel model);
+
+    /// <summary>
+    /// Map the model's values onto an ElevMaintenanceCard
+    /// </summary>
+    Task<elev_maintenance_card> MapMaintenanceCardAsync(elev_maintenance_card elevMaintenanceCard, ElevMaintenanceCardModel model);
 }

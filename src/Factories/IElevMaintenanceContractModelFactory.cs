@@ -39,4 +39,9 @@ public partial interface IElevMaintenanceContractModelFactory
     /// <param name="excludeProperties">exclude properties</param>
     /// <returns>ElevMaintenanceContract model</returns>
     Task<ElevMaintenanceContractModel> PrepareElevMaintenanceContractModelAsync(ElevMaintenanceContractModel model, elev_maintenance_contract address, bool excludeProperties = false);
+
+    /// <summary>
+    /// Gets the maintenance type of the contract (1 spare parts included, 2 inspection and repair, 3 periodic, 4 parts only; 0 none)
+    /// </summary>
+    Task<int> GetMaintenanceTypeIdAsync(elev_maintenance_contract elevMaintenanceContract);
 }

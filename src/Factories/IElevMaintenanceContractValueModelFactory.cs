@@ -60,4 +60,9 @@ public interface IElevMaintenanceContractValueModelFactory
     /// <param name="model">ElevMaintenanceContractValueDetail model</param>
     /// <returns>ElevMaintenanceContractValueDetail model</returns>
     Task<ElevMaintenanceContractValueDetailModel> PrepareElevMaintenanceContractValueDetailModelAsync(ElevMaintenanceContractValueDetailModel model, elev_maintenance_contract_value elevMaintenanceContractValue, elev_maintenance_contract_value_detail elevMaintenanceContractValueDetail, bool excludeProperties = false);
+
+    /// <summary>
+    /// Validates the instalment's picture: true when none is set or the picture exists
+    /// </summary>
+    Task<bool> ValidatePictureAsync(ElevMaintenanceContractValueDetailModel model);
 }

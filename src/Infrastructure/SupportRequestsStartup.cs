@@ -94,6 +94,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
 
             services.AddScoped<IElevAdminModelFactory, ElevAdminModelFactory>();
             services.AddScoped<IElevBankModelFactory, ElevBankModelFactory>();
+            // I10: maintenance cards, maintenance contracts and their values, warranty certificates
+            services.AddScoped<IElevMaintenanceCardModelFactory, ElevMaintenanceCardModelFactory>();
+            services.AddScoped<IElevMaintenanceContractModelFactory, ElevMaintenanceContractModelFactory>();
+            services.AddScoped<IElevMaintenanceContractValueModelFactory, ElevMaintenanceContractValueModelFactory>();
+            services.AddScoped<IElevWarrantyMaintenanceCertificateModelFactory, ElevWarrantyMaintenanceCertificateModelFactory>();
+            services.AddScoped<IMaintenanceMessageService, MaintenanceMessageService>();
+            services.AddScoped<DevExpress.XtraReports.Web.Extensions.ReportStorageWebExtension, Reports.EevatorReportStorage>();
         }
 
         /// <summary>

@@ -121,11 +121,26 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// Input: null
         /// Output: string
         /// </remarks>
-        public virtual async Task<string> GenerateMaintenanceContractNumberAsync()
+        public virtual async Task<string> GenerateMaintenanceContractNumberAsync(string startNumber = null)
         {
             // Loads every contract with no filter (pageSize defaults to int.MaxValue) only to
             // count them, so this cost grows with the table.
             var existingRecords = await GetAllElevMaintenanceContractsAsync();
+
+            // A start number ending in digits ("1000", "MC-0001") starts a running sequence: the next
+            // number follows the highest one stored with the same prefix and is never below the start,
+            // keeping the start's digit count.
+            var startDigits = new string((startNumber ?? string.Empty).Reverse().TakeWhile(char.IsDigit).Reverse().ToArray());
+            if (startDigits.Length > 0)
+            {
+                var prefix = startNumber[..^startDigits.Length];
+                var next = existingRecords
+                    .Where(c => c.MaintenanceContractNum?.StartsWith(prefix) == true && long.TryParse(c.MaintenanceContractNum[prefix.Length..], out _))
+                    .Select(c => long.Parse(c.MaintenanceContractNum[prefix.Length..]) + 1)
+                    .Append(long.Parse(startDigits)).Max();
+
+                return prefix + next.ToString(new string('0', startDigits.Length));
+            }
             var count = existingRecords.Count + 1;
 
             // The number is today's date in the current culture's short date format (DateTime.Now

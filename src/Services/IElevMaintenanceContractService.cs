@@ -11,9 +11,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
     {
         /// <summary>
         /// Produces the number stored on a new contract, which
-        /// GetMaintenanceContractByContractNumAsync later uses as a lookup key.
+        /// GetMaintenanceContractByContractNumAsync later uses as a lookup key. A start number that
+        /// ends in digits (as the settings give it) starts a running sequence.
         /// </summary>
-        Task<string> GenerateMaintenanceContractNumberAsync();
+        Task<string> GenerateMaintenanceContractNumberAsync(string startNumber = null);
         Task InsertElevMaintenanceContractAsync(elev_maintenance_contract elevMaintenanceContract);
         Task UpdateElevMaintenanceContractAsync(elev_maintenance_contract elevMaintenanceContract);
         Task DeleteElevMaintenanceContractAsync(elev_maintenance_contract elevMaintenanceContract);

@@ -34,6 +34,12 @@ public record ElevMaintenanceCardModel : BaseNopEntityModel, ILocalizedModel<Ele
     [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_maintenance_card.TechnianId")]
     public int TechnianId { get; set; }
 
+    /// <summary>
+    /// The card's customer, whom the visit e-mails address.
+    /// </summary>
+    [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_maintenance_card.SearchCustomerId")]
+    public int CustomerId { get; set; }
+
     public string ContractName { get; set;} = null!;
     
     // elevator param
@@ -130,18 +136,19 @@ public record ElevMaintenanceCardModel : BaseNopEntityModel, ILocalizedModel<Ele
     public IList<SelectListItem> AvailableInstallContracts { get; set; }
     public IList<SelectListItem> AvailableMaintenanceContracts { get; set; }
     public IList<SelectListItem> AvailableElevGenElevators { get; set; }
+    public IList<SelectListItem> AvailableCustomers { get; set; }
 
 
 
     /// <summary>
     /// Nested search model for the visits list shown on the card's page.
     /// </summary>
-    public ElevMaintenanceCardVisitsSearchModel ElevMaintenanceCardVisitsSearchModel { get; set; }
+    public ElevMaintenanceCardVisitsSearchModel ElevMaintenanceCardVisitsSearchModel { get; set; } = new();
 
     /// <summary>
     /// One entry per language, matched to a language by LanguageId.
     /// </summary>
-    public IList<ElevMaintenanceCardLocalizedModel> Locales { get; set; }
+    public IList<ElevMaintenanceCardLocalizedModel> Locales { get; set; } = new List<ElevMaintenanceCardLocalizedModel>();
     
     #endregion
 }

@@ -52,7 +52,7 @@ public partial record ElevMaintenanceCardVisitsModel : BaseNopEntityModel, ILoca
     /// One entry per language; only Notes is translated, while CustomerNotes is kept in a single
     /// language.
     /// </summary>
-    public IList<ElevMaintenanceCardVisitsLocalizedModel> Locales { get; set; }
+    public IList<ElevMaintenanceCardVisitsLocalizedModel> Locales { get; set; } = new List<ElevMaintenanceCardVisitsLocalizedModel>();
 }
 
 public partial record ElevMaintenanceCardVisitsLocalizedModel : ILocalizedLocaleModel

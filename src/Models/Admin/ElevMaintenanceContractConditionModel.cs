@@ -25,7 +25,7 @@ public partial record ElevMaintenanceContractConditionModel : BaseNopEntityModel
     /// <summary>
     /// Per-language copies of Condition; LanguageId picks the language of each entry.
     /// </summary>
-    public IList<ElevMaintenanceContractConditionLocalizedModel> Locales { get; set; }
+    public IList<ElevMaintenanceContractConditionLocalizedModel> Locales { get; set; } = new List<ElevMaintenanceContractConditionLocalizedModel>();
 }
 
 public partial record ElevMaintenanceContractConditionLocalizedModel : ILocalizedLocaleModel

@@ -77,6 +77,13 @@ public partial record ElevMaintenanceContractModel : BaseNopEntityModel, ILocali
     public bool ApprovedByOwner { get; set; }
 
     /// <summary>
+    /// Set on the customer's signing page: the owner's approval is not given there, so saving it
+    /// notifies the owner group that the customer signed; otherwise the customer is told that the
+    /// owner signed. It is not stored.
+    /// </summary>
+    public bool if_sign_owner_disabled { get; set; }
+
+    /// <summary>
     /// Dropdown sources; none are posted back, so all must be refilled when the form is shown
     /// again.
     /// </summary>
@@ -91,9 +98,9 @@ public partial record ElevMaintenanceContractModel : BaseNopEntityModel, ILocali
     /// Nested search model that drives the conditions grid on the edit page; its contract id should
     /// match Id.
     /// </summary>
-    public ElevMaintenanceContractConditionSearchModel ElevMaintenanceContractConditionSearchModel { get; set; }
+    public ElevMaintenanceContractConditionSearchModel ElevMaintenanceContractConditionSearchModel { get; set; } = new();
 
-    public IList<ElevMaintenanceContractLocalizedModel> Locales { get; set; }
+    public IList<ElevMaintenanceContractLocalizedModel> Locales { get; set; } = new List<ElevMaintenanceContractLocalizedModel>();
 }
 
 public partial record ElevMaintenanceContractLocalizedModel : ILocalizedLocaleModel

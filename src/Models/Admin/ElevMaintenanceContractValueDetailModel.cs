@@ -19,6 +19,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         /// </summary>
         public int ElevMaintenanceContractValueId { get; set; }
 
+        /// <summary>
+        /// Name of the contract value the instalment belongs to, shown in the payments list.
+        /// </summary>
+        public string ContractName { get; set; }
+
         public string ReturnUrl { get; set; }
 
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Name")]
@@ -61,10 +66,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Common.Picture")]
         public int PictureId { get; set; }
 
+        /// <summary>
+        /// The payment receipt's picture uploaded with the instalment; stored as PictureId.
+        /// </summary>
+        public Microsoft.AspNetCore.Http.IFormFile PictureFormFile { get; set; }
+
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.PayOrder")]
         public int PayOrder { get; set; }
 
-        public IList<ElevMaintenanceContractValueDetailLocalizedModel> Locales { get; set; }
+        public IList<ElevMaintenanceContractValueDetailLocalizedModel> Locales { get; set; } = new List<ElevMaintenanceContractValueDetailLocalizedModel>();
 
     }
 }

@@ -30,12 +30,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_maintenance_contract_value.WrittenPrice")]
         public string WrittenPrice { get; set; }
 
-        public IList<ElevMaintenanceContractValueLocalizedModel> Locales { get; set; }
+        public IList<ElevMaintenanceContractValueLocalizedModel> Locales { get; set; } = new List<ElevMaintenanceContractValueLocalizedModel>();
 
         /// <summary>
         /// This must be populated, including its parent identifier, before the instalment grid is
         /// rendered.
         /// </summary>
-        public ElevMaintenanceContractValueDetailSearchModel ElevMaintenanceContractValueDetailSearchModel { get; set; }
+        public ElevMaintenanceContractValueDetailSearchModel ElevMaintenanceContractValueDetailSearchModel { get; set; } = new();
     }
 }

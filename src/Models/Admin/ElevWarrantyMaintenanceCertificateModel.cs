@@ -88,7 +88,7 @@ public partial record ElevWarrantyMaintenanceCertificateModel : BaseNopEntityMod
     /// Per-language versions of Title, Header, project and note texts; the other fields are not
     /// translated.
     /// </summary>
-    public IList<ElevWarrantyMaintenanceCertificateLocalizedModel> Locales { get; set; }
+    public IList<ElevWarrantyMaintenanceCertificateLocalizedModel> Locales { get; set; } = new List<ElevWarrantyMaintenanceCertificateLocalizedModel>();
 
     #endregion
 }
