@@ -154,6 +154,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
             services.AddScoped<IElevContractModelFactory, ElevContractModelFactory>();
             services.AddScoped(serviceProvider => serviceProvider.GetRequiredService<Nop.Services.Configuration.ISettingService>()
                 .LoadSettingAsync<Nop.Core.Domain.Messages.EmailAccountSettings>().GetAwaiter().GetResult());
+            // I10: maintenance cards, maintenance contracts and their values, warranty certificates
+            services.AddScoped<IElevMaintenanceCardModelFactory, ElevMaintenanceCardModelFactory>();
+            services.AddScoped<IElevMaintenanceContractModelFactory, ElevMaintenanceContractModelFactory>();
+            services.AddScoped<IElevMaintenanceContractValueModelFactory, ElevMaintenanceContractValueModelFactory>();
+            services.AddScoped<IElevWarrantyMaintenanceCertificateModelFactory, ElevWarrantyMaintenanceCertificateModelFactory>();
+            services.AddScoped<IMaintenanceMessageService, MaintenanceMessageService>();
+            services.AddScoped<DevExpress.XtraReports.Web.Extensions.ReportStorageWebExtension, Reports.EevatorReportStorage>();
         }
 
         /// <summary>
