@@ -22,7 +22,6 @@ namespace DevExpress.XtraReports.Web.Extensions
 namespace DevExpress.AspNetCore.Reporting
 {
     /// <summary>The report viewer's page for the reports the admin pages print.</summary>
-    [Area("Admin")]
     public partial class ReportController : Controller
     {
         public Task<IActionResult> ReportMaintenanceCard(int id) => ShowStoredReportAsync($"{nameof(ReportMaintenanceCard)}?id={id}");

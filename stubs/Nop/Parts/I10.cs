@@ -43,7 +43,6 @@ namespace Nop.Services.Customers
     {
         Task<IList<CustomerPassword>> GetCustomerPasswordsAsync(int? customerId = null);
         Task DeleteCustomerPasswordAsync(CustomerPassword customerPassword);
-        Task<IList<Address>> GetAddressesByCustomerIdAsync(int customerId);
         Task RemoveCustomerAddressesAsync(Customer customer, IEnumerable<Address> addresses);
     }
 
@@ -56,10 +55,6 @@ namespace Nop.Services.Customers
                 .OrderByDescending(p => p.CreatedOnUtc).ToListAsync();
 
         public Task DeleteCustomerPasswordAsync(CustomerPassword customerPassword) => Repository<CustomerPassword>().DeleteAsync(customerPassword);
-
-        public async Task<IList<Address>> GetAddressesByCustomerIdAsync(int customerId) =>
-            await Repository<Address>().Table
-                .Where(a => _addressMappingRepository.Table.Any(m => m.CustomerId == customerId && m.AddressId == a.Id)).ToListAsync();
 
         public async Task RemoveCustomerAddressesAsync(Customer customer, IEnumerable<Address> addresses)
         {
@@ -163,17 +158,6 @@ namespace Nop.Web.Framework.Controllers
                 TempData["nop.selected-tab-name"] = tabName;
             else
                 ViewData["nop.selected-tab-name"] = tabName;
-        }
-    }
-}
-
-namespace Nop.Web.Framework.Mvc
-{
-    /// <summary>An empty JSON answer ("null") for grid calls that need no data back.</summary>
-    public partial class NullJsonResult : Microsoft.AspNetCore.Mvc.JsonResult
-    {
-        public NullJsonResult() : base(null)
-        {
         }
     }
 }

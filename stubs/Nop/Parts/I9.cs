@@ -13,33 +13,3 @@ namespace Nop.Services.Security
     }
 }
 
-namespace Nop.Services.Media
-{
-    public partial interface IPictureService
-    {
-        Task<string> GetPictureSeNameAsync(string name);
-        Task<Picture> SetSeoFilenameAsync(int pictureId, string seoFilename);
-    }
-
-    public partial class PictureService
-    {
-        /// <summary>The name made fit for a file name: lower case letters and digits, words joined by '-'.</summary>
-        public Task<string> GetPictureSeNameAsync(string name)
-        {
-            var words = System.Text.RegularExpressions.Regex.Split((name ?? string.Empty).Trim().ToLowerInvariant(), @"[^\p{L}\p{Nd}]+")
-                .Where(w => w.Length > 0);
-            return Task.FromResult(string.Join("-", words));
-        }
-
-        /// <summary>Stores the picture's SEO file name; null when no picture has the id.</summary>
-        public async Task<Picture> SetSeoFilenameAsync(int pictureId, string seoFilename)
-        {
-            var picture = await GetPictureByIdAsync(pictureId);
-            if (picture == null)
-                return null;
-            picture.SeoFilename = seoFilename;
-            await _pictureRepository.UpdateAsync(picture);
-            return picture;
-        }
-    }
-}
