@@ -89,5 +89,31 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         public decimal AmountAfterDeductions { get; set; }
 
         public decimal FirstInstalment { get; set; }
+
+        #region Message tokens
+
+        public string brand_type { get; set; }
+        public string contact_counter_type { get; set; }
+        public string control_panel_terminal_type { get; set; }
+        public string cps_type { get; set; }
+        public string department_name { get; set; }
+        public string driver_system_type { get; set; }
+        public string generator_type { get; set; }
+        public string lifting_accessories_type { get; set; }
+        public string machine_room_type { get; set; }
+        public string mfc_display_type { get; set; }
+        public string mfc_type { get; set; }
+        public string model_type { get; set; }
+        public string operating_system_type { get; set; }
+        public string others_type { get; set; }
+        public string package_type { get; set; }
+        public decimal? total_after_discount { get; set; }
+        public decimal? total_before_discount { get; set; }
+        public string traction_system_type { get; set; }
+        public string undefined_item { get; set; }
+        public string undefined_line { get; set; }
+        public string value_type { get; set; }
+
+        #endregion
     }
 }

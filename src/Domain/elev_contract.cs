@@ -60,4 +60,17 @@ public partial class elev_contract : BaseEntity, ILocalizedEntity, ISlugSupporte
     public bool ThePaymentIsDoneByTransferAccount { get; set; }
 
     public bool ThePaymentIsByMonthPostDatedCheque { get; set; }
+
+    #region Message tokens
+
+    public string address { get; set; }
+    public string city { get; set; }
+    public string company_email { get; set; }
+    public string company_mobile { get; set; }
+    public string company_name { get; set; }
+    public string company_number { get; set; }
+    public string customer_ref { get; set; }
+    public DateTime? date_contract_to { get; set; }
+
+    #endregion
 }

@@ -26,5 +26,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         public int ElevMaintenanceCardId { get; set; }
 
         public int fridays { get; set; }
+
+        #region Message tokens
+
+        public decimal? total_hours { get; set; }
+
+        #endregion
     }
 }

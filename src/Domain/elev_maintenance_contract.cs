@@ -61,5 +61,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         public bool affirmative_quote { get; set; }
 
         public DateTime? affirmative_quote_date { get; set; }
+
+        #region Message tokens
+
+        public string address { get; set; }
+        public string city { get; set; }
+        public string company_email { get; set; }
+        public string company_mobile { get; set; }
+        public string company_name { get; set; }
+        public string company_number { get; set; }
+        public string customer_ref { get; set; }
+
+        #endregion
     }
 }

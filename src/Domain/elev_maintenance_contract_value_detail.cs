@@ -32,5 +32,29 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         public int PictureId { get; set; }
 
         public decimal AmountAfterDeductions { get; set; }
+
+        #region Message tokens
+
+        public string brand_type { get; set; }
+        public string cps_type { get; set; }
+        public string department_name { get; set; }
+        public string generator_type { get; set; }
+        public string machine_room_type { get; set; }
+        public string machinery_type { get; set; }
+        public string mfc_type { get; set; }
+        public string miscelleneous_items_type { get; set; }
+        public string model_type { get; set; }
+        public string protective_package_type { get; set; }
+        public string service_agreement_type { get; set; }
+        public string speed_governor_type { get; set; }
+        public decimal? total_after_discount { get; set; }
+        public decimal? total_before_discount { get; set; }
+        public string traction_system_gear_type { get; set; }
+        public string undefined_items_type { get; set; }
+        public string undefined_line { get; set; }
+        public decimal? undefined_value { get; set; }
+        public string vfa_type { get; set; }
+
+        #endregion
     }
 }

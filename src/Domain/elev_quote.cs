@@ -44,5 +44,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         public bool Deleted { get; set; }
         public bool SubjectToAcl { get; set; }
         public DateTime? CreatedOnUtc { get; set; }
+
+        #region Message tokens
+
+        public decimal? installation { get; set; }
+        public decimal? office { get; set; }
+        public decimal? other_supports { get; set; }
+        public decimal? testing { get; set; }
+        public decimal? total_price { get; set; }
+        public decimal? transportation { get; set; }
+        public decimal? warrenty { get; set; }
+
+        #endregion
     }
 }

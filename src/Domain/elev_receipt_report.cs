@@ -37,5 +37,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         public bool invoice { get; set; }
 
         public decimal main_recipe { get; set; }
+
+        #region Message tokens
+
+        public string current_location { get; set; }
+        public int quantity { get; set; }
+        public decimal? total_price { get; set; }
+
+        #endregion
     }
 }

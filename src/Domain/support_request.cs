@@ -41,4 +41,13 @@ public class support_request : BaseEntity
     public DateTime? UpdatedOnUtc { get; set; }
 
     #endregion
+
+    #region Message tokens
+
+    public int department_id { get; set; }
+    public int priority_id { get; set; }
+    public string subject { get; set; }
+    public int support_status_id { get; set; }
+
+    #endregion
 }

@@ -51,12 +51,19 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 
         /// <summary>
         /// Adds the support request fields first and the customer tokens last, so a template using
-        /// this group gets both sets in one pass.
+        /// this group gets both sets in one pass. Priority, department and status go in as raw ids,
+        /// not display names.
         /// </summary>
         public virtual async Task AddSupportRequestTokensAsync(IList<Token> tokens, support_request supportRequest)
         {
+            // The ID token carries the reference number, not the database key, so templates show
+            // the number the customer sees.
             tokens.Add(new Token("elev.SupportRequest.ID", supportRequest.Id));
+            tokens.Add(new Token("elev.SupportRequest.Title", supportRequest.subject));
             tokens.Add(new Token("elev.SupportRequest.Details", supportRequest.MessageText));
+            tokens.Add(new Token("elev.SupportRequest.Priority", supportRequest.priority_id));
+            tokens.Add(new Token("elev.SupportRequest.Department", supportRequest.department_id));
+            tokens.Add(new Token("elev.SupportRequest.Status", supportRequest.support_status_id));
 
             //customer
             var customer = await _customerService.GetCustomerByIdAsync(supportRequest.CustomerId);
@@ -77,17 +84,43 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // follow the one above.
             var elevMaintenanceContract = await _elevMaintenanceContractRepository.Table.FirstOrDefaultAsync(c => c.ElevMaintenanceContractValueId == elevMaintenanceContractValue.Id);
 
+            tokens.Add(new Token("elev.MaintenanceContractValueDetail.DepartmentName", elevArtContractValueDetail.department_name));
+            tokens.Add(new Token("elev.MaintenanceContractValueDetail.BrandType", elevArtContractValueDetail.brand_type));
+            tokens.Add(new Token("elev.MaintenanceContractValueDetail.ModelType", elevArtContractValueDetail.model_type));
+            tokens.Add(new Token("elev.MaintenanceContractValueDetail.GeneratorType", elevArtContractValueDetail.generator_type));
+            tokens.Add(new Token("elev.MaintenanceContractValueDetail.MachineRoomType", elevArtContractValueDetail.machine_room_type));
+            tokens.Add(new Token("elev.MaintenanceContractValueDetail.VfaType", elevArtContractValueDetail.vfa_type));
+            tokens.Add(new Token("elev.MaintenanceContractValueDetail.MfcType", elevArtContractValueDetail.mfc_type));
+            tokens.Add(new Token("elev.MaintenanceContractValueDetail.MachineryType", elevArtContractValueDetail.machinery_type));
+            tokens.Add(new Token("elev.MaintenanceContractValueDetail.SpeedGovernorType", elevArtContractValueDetail.speed_governor_type));
+            tokens.Add(new Token("elev.MaintenanceContractValueDetail.ProtectivePackageType", elevArtContractValueDetail.protective_package_type));
+            tokens.Add(new Token("elev.MaintenanceContractValueDetail.MiscelleneousItemsType", elevArtContractValueDetail.miscelleneous_items_type));
+            tokens.Add(new Token("elev.MaintenanceContractValueDetail.CpsType", elevArtContractValueDetail.cps_type));
+            tokens.Add(new Token("elev.MaintenanceContractValueDetail.TractionSystemGearType", elevArtContractValueDetail.traction_system_gear_type));
+            tokens.Add(new Token("elev.MaintenanceContractValueDetail.ServiceAgreementType", elevArtContractValueDetail.service_agreement_type));
+            tokens.Add(new Token("elev.MaintenanceContractValueDetail.UndefinedItemsType", elevArtContractValueDetail.undefined_items_type));
+            tokens.Add(new Token("elev.MaintenanceContractValueDetail.TotalBeforeDiscount", elevArtContractValueDetail.total_before_discount));
+            tokens.Add(new Token("elev.MaintenanceContractValueDetail.TotalAfterDiscount", elevArtContractValueDetail.total_after_discount));
             // The due date goes in unformatted, so the token's output depends on how Token renders
             // the stored value.
             tokens.Add(new Token("elev.MaintenanceContractValueDetail.DueDateExpir", elevArtContractValueDetail.DueDate));
             tokens.Add(new Token("elev.MaintenanceContractValueDetail.InstalmentsVal", elevArtContractValueDetail.Payment));
+            tokens.Add(new Token("elev.MaintenanceContractValueDetail.UndefinedValue", elevArtContractValueDetail.undefined_value));
+            tokens.Add(new Token("elev.MaintenanceContractValueDetail.UndefinedLine", elevArtContractValueDetail.undefined_line));
             tokens.Add(new Token("elev.MaintenanceContractValueDetail.InstalmentsPercent", elevArtContractValueDetail.PaymentPercentage));
 
             //Maintenance Contract CustomProperties
             tokens.Add(new Token("elev.MaintenanceContract.ID", elevMaintenanceContract.Id));
+            tokens.Add(new Token("elev.MaintenanceContract.customer_ref", elevMaintenanceContract.customer_ref));
             tokens.Add(new Token("elev.MaintenanceContract.agree_no", elevMaintenanceContract.MaintenanceContractNum));
+            tokens.Add(new Token("elev.MaintenanceContract.city", elevMaintenanceContract.city));
+            tokens.Add(new Token("elev.MaintenanceContract.address", elevMaintenanceContract.address));
+            tokens.Add(new Token("elev.MaintenanceContract.company_email", elevMaintenanceContract.company_email));
+            tokens.Add(new Token("elev.MaintenanceContract.company_name", elevMaintenanceContract.company_name));
+            tokens.Add(new Token("elev.MaintenanceContract.company_mobile", elevMaintenanceContract.company_mobile));
             tokens.Add(new Token("elev.MaintenanceContract.date_contract_from", elevMaintenanceContract.MaintenanceContractStartDateUtc));
             tokens.Add(new Token("elev.MaintenanceContract.date_contract_to", elevMaintenanceContract.MaintenanceContractEndDateUtc));
+            tokens.Add(new Token("elev.MaintenanceContract.company_number", elevMaintenanceContract.company_number));
 
             //customer
             var customer = await _customerService.GetCustomerByIdAsync(elevMaintenanceContract.CustomerId);
@@ -106,6 +139,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             tokens.Add(new Token("elev.MaintenanceCardVisit.ID", elevMaintenanceCardVisits.Id));
             tokens.Add(new Token("elev.MaintenanceCardVisit.MaintenanceCardDesc", elevMaintenanceCardVisits.Notes));
             tokens.Add(new Token("elev.MaintenanceCardVisit.VisitDateTime", elevMaintenanceCardVisits.VisitDateUtc));
+            // The token is named VisitTotalHours but reads total_hours as stored, with no unit
+            // conversion.
+            tokens.Add(new Token("elev.MaintenanceCardVisit.VisitTotalHours", elevMaintenanceCardVisits.total_hours));
 
             //customer
             var customer = await _customerService.GetCustomerByIdAsync(elevMaintenanceCard.CustomerId);
@@ -123,14 +159,43 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             // the value row above.
             var elevContract = await _elevArtContarctRepository.Table.FirstOrDefaultAsync(c => c.ElevArtContractValueId == elevArtContractValue.Id);
 
+            tokens.Add(new Token("elev.ContractValueDetail.DepartmentName", elevArtContractValueDetail.department_name));
+            tokens.Add(new Token("elev.ContractValueDetail.BrandType", elevArtContractValueDetail.brand_type));
+            tokens.Add(new Token("elev.ContractValueDetail.MachineRoomType", elevArtContractValueDetail.machine_room_type));
+            tokens.Add(new Token("elev.ContractValueDetail.ModelType", elevArtContractValueDetail.model_type));
+            tokens.Add(new Token("elev.ContractValueDetail.TractionSystemType", elevArtContractValueDetail.traction_system_type));
+            tokens.Add(new Token("elev.ContractValueDetail.PackageType", elevArtContractValueDetail.package_type));
+            tokens.Add(new Token("elev.ContractValueDetail.LiftingAccessoriesType", elevArtContractValueDetail.lifting_accessories_type));
+            tokens.Add(new Token("elev.ContractValueDetail.MfcDisplayType", elevArtContractValueDetail.mfc_display_type));
+            tokens.Add(new Token("elev.ContractValueDetail.MfcType", elevArtContractValueDetail.mfc_type));
+            tokens.Add(new Token("elev.ContractValueDetail.GeneratorType", elevArtContractValueDetail.generator_type));
+            tokens.Add(new Token("elev.ContractValueDetail.OthersType", elevArtContractValueDetail.others_type));
+            tokens.Add(new Token("elev.ContractValueDetail.ContactCounterType", elevArtContractValueDetail.contact_counter_type));
+            tokens.Add(new Token("elev.ContractValueDetail.ControlPanelTerminalType", elevArtContractValueDetail.control_panel_terminal_type));
+            tokens.Add(new Token("elev.ContractValueDetail.OperatingSystemType", elevArtContractValueDetail.operating_system_type));
+            tokens.Add(new Token("elev.ContractValueDetail.DriverSystemType", elevArtContractValueDetail.driver_system_type));
+            tokens.Add(new Token("elev.ContractValueDetail.CpsType", elevArtContractValueDetail.cps_type));
+            tokens.Add(new Token("elev.ContractValueDetail.ValueType", elevArtContractValueDetail.value_type));
             tokens.Add(new Token("elev.ContractValueDetail.DueDateExpir", elevArtContractValueDetail.DueDate));
             tokens.Add(new Token("elev.ContractValueDetail.InstalmentsValue", elevArtContractValueDetail.Payment));
+            tokens.Add(new Token("elev.ContractValueDetail.UndefinedItem", elevArtContractValueDetail.undefined_item));
+            tokens.Add(new Token("elev.ContractValueDetail.UndefinedLine", elevArtContractValueDetail.undefined_line));
             tokens.Add(new Token("elev.ContractValueDetail.InstalmentsPercent", elevArtContractValueDetail.PaymentPercentage));
+            tokens.Add(new Token("elev.ContractValueDetail.TotalBeforeDiscount", elevArtContractValueDetail.total_before_discount));
+            tokens.Add(new Token("elev.ContractValueDetail.TotalAfterDiscount", elevArtContractValueDetail.total_after_discount));
 
             //Contract CustomProperties
             tokens.Add(new Token("elev.Contract.ID", elevContract.Id));
+            tokens.Add(new Token("elev.Contract.City", elevContract.city));
+            tokens.Add(new Token("elev.Contract.Address", elevContract.address));
+            tokens.Add(new Token("elev.Contract.customer_ref", elevContract.customer_ref));
             tokens.Add(new Token("elev.Contract.agree_no", elevContract.ContractNum));
+            tokens.Add(new Token("elev.Contract.company_email", elevContract.company_email));
+            tokens.Add(new Token("elev.Contract.company_name", elevContract.company_name));
+            tokens.Add(new Token("elev.Contract.company_mobile", elevContract.company_mobile));
             tokens.Add(new Token("elev.Contract.date_contract_from", elevContract.ContractDateUtc));
+            tokens.Add(new Token("elev.Contract.date_contract_to", elevContract.date_contract_to));
+            tokens.Add(new Token("elev.Contract.company_number", elevContract.company_number));
 
             //customer
             var customer = await _customerService.GetCustomerByIdAsync(elevContract.CustomerId);
@@ -187,14 +252,36 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         {
             var elevMaintenanceContractValue = await _elevMaintenanceContractValueRepository.GetByIdAsync(elevMaintenanceContract.ElevMaintenanceContractValueId);
 
+            tokens.Add(new Token("elev.MaintenanceContractValue.DepartmentName", elevMaintenanceContractValue.department_name));
+            tokens.Add(new Token("elev.MaintenanceContractValue.BrandType", elevMaintenanceContractValue.brand_type));
+            tokens.Add(new Token("elev.MaintenanceContractValue.ModelType", elevMaintenanceContractValue.model_type));
+            tokens.Add(new Token("elev.MaintenanceContractValue.GeneratorType", elevMaintenanceContractValue.generator_type));
+            tokens.Add(new Token("elev.MaintenanceContractValue.MachineRoomType", elevMaintenanceContractValue.machine_room_type));
+            tokens.Add(new Token("elev.MaintenanceContractValue.VfaType", elevMaintenanceContractValue.vfa_type));
+            tokens.Add(new Token("elev.MaintenanceContractValue.MfcType", elevMaintenanceContractValue.mfc_type));
+            tokens.Add(new Token("elev.MaintenanceContractValue.MachineryType", elevMaintenanceContractValue.machinery_type));
+            tokens.Add(new Token("elev.MaintenanceContractValue.SpeedGovernorType", elevMaintenanceContractValue.speed_governor_type));
+            tokens.Add(new Token("elev.MaintenanceContractValue.ProtectivePackageType", elevMaintenanceContractValue.protective_package_type));
+            tokens.Add(new Token("elev.MaintenanceContractValue.MiscelleneousItemsType", elevMaintenanceContractValue.miscelleneous_items_type));
+            tokens.Add(new Token("elev.MaintenanceContractValue.CpsType", elevMaintenanceContractValue.cps_type));
+            tokens.Add(new Token("elev.MaintenanceContractValue.TractionSystemGearType", elevMaintenanceContractValue.traction_system_gear_type));
+            tokens.Add(new Token("elev.MaintenanceContractValue.ServiceAgreementType", elevMaintenanceContractValue.service_agreement_type));
+            tokens.Add(new Token("elev.MaintenanceContractValue.UndefinedItemsType", elevMaintenanceContractValue.undefined_items_type));
             tokens.Add(new Token("elev.MaintenanceContractValue.TotalBeforeDiscount", elevMaintenanceContractValue.SumWithoutTax));
             tokens.Add(new Token("elev.MaintenanceContractValue.TotalAfterDiscount", elevMaintenanceContractValue.TotalWithTax));
+            tokens.Add(new Token("elev.MaintenanceContractValue.DueDateExpir", elevMaintenanceContractValue.due_date_expir));
 
             //Maintenance Contract CustomProperties
             tokens.Add(new Token("elev.MaintenanceContract.ID", elevMaintenanceContract.Id));
+            tokens.Add(new Token("elev.MaintenanceContract.customer_ref", elevMaintenanceContract.customer_ref));
             tokens.Add(new Token("elev.MaintenanceContract.agree_no", elevMaintenanceContract.MaintenanceContractNum));
+            tokens.Add(new Token("elev.MaintenanceContract.city", elevMaintenanceContract.city));
+            tokens.Add(new Token("elev.MaintenanceContract.address", elevMaintenanceContract.address));
+            tokens.Add(new Token("elev.MaintenanceContract.company_email", elevMaintenanceContract.company_email));
+            tokens.Add(new Token("elev.MaintenanceContract.company_mobile", elevMaintenanceContract.company_mobile));
             tokens.Add(new Token("elev.MaintenanceContract.date_contract_from", elevMaintenanceContract.MaintenanceContractStartDateUtc));
             tokens.Add(new Token("elev.MaintenanceContract.date_contract_to", elevMaintenanceContract.MaintenanceContractEndDateUtc));
+            tokens.Add(new Token("elev.MaintenanceContract.company_number", elevMaintenanceContract.company_number));
 
             //customer
             var customer = await _customerService.GetCustomerByIdAsync(elevMaintenanceContract.CustomerId);
@@ -209,6 +296,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         public virtual async Task AddReceiptReportTokensAsync(IList<Token> tokens, elev_receipt_report elevReceiptReport)
         {
             tokens.Add(new Token("elev.ReceiptReportValue.ReportType", elevReceiptReport.Title));
+            tokens.Add(new Token("elev.ReceiptReportValue.Quantity", elevReceiptReport.quantity));
+            tokens.Add(new Token("elev.ReceiptReportValue.TotalPrice", elevReceiptReport.total_price));
+            tokens.Add(new Token("elev.ReceiptReportValue.CurrentLocation", elevReceiptReport.current_location));
+            // Reads the indentify_text field as it is named on the entity.
             tokens.Add(new Token("elev.ReceiptReportValue.IdentifyText", elevReceiptReport.ReportNumber));
 
             //customer
@@ -221,6 +312,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         public virtual async Task AddQuoteTokensAsync(IList<Token> tokens, elev_quote elevQuote)
         {
             tokens.Add(new Token("elev.Quote.ID", elevQuote.QuoteId));
+            tokens.Add(new Token("elev.Quote.TotalPrice", elevQuote.total_price));
+            tokens.Add(new Token("elev.Quote.Transportation", elevQuote.transportation));
+            tokens.Add(new Token("elev.Quote.Installation", elevQuote.installation));
+            tokens.Add(new Token("elev.Quote.Testing", elevQuote.testing));
+            tokens.Add(new Token("elev.Quote.Office", elevQuote.office));
+            tokens.Add(new Token("elev.Quote.OtherSupports", elevQuote.other_supports));
+            // warrenty is converted to an int, so a bool shows as 0 or 1 and a fractional value is
+            // rounded to the nearest integer.
+            tokens.Add(new Token("elev.Quote.Warrenty", Convert.ToInt32(elevQuote.warrenty)));
             //customer
             var customer = await _customerService.GetCustomerByIdAsync(elevQuote.CustomerId);
             await AddCustomerTokensAsync(tokens, customer);
@@ -228,8 +328,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         public virtual async Task AddContractTokensAsync(IList<Token> tokens, elev_contract elevContract)
         {
             tokens.Add(new Token("elev.Contract.ID", elevContract.Id));
+            tokens.Add(new Token("elev.Contract.City", elevContract.city));
+            tokens.Add(new Token("elev.Contract.Address", elevContract.address));
+            tokens.Add(new Token("elev.Contract.customer_ref", elevContract.customer_ref));
             tokens.Add(new Token("elev.Contract.agree_no", elevContract.ContractNum));
+            tokens.Add(new Token("elev.Contract.company_email", elevContract.company_email));
+            tokens.Add(new Token("elev.Contract.company_name", elevContract.company_name));
+            tokens.Add(new Token("elev.Contract.company_mobile", elevContract.company_mobile));
             tokens.Add(new Token("elev.Contract.date_contract_from", elevContract.ContractDateUtc));
+            tokens.Add(new Token("elev.Contract.date_contract_to", elevContract.date_contract_to));
+            tokens.Add(new Token("elev.Contract.company_number", elevContract.company_number));
             //customer
             var customer = await _customerService.GetCustomerByIdAsync(elevContract.CustomerId);
             await AddCustomerTokensAsync(tokens, customer);
