@@ -165,6 +165,19 @@ namespace Nop.Plugin.FenriNia.Eevator
                 ["Plugins.Widgets.Eevator.Fields.ElevToRetire"] = "Need to notify administrator",
                 ["Plugins.Widgets.Eevator.Fields.ElevToRetire.Hint"] = "on Lift to Retire on the support job."
             });
+
+            //configure page
+            await _localizationService.AddOrUpdateLocaleResourceAsync(new Dictionary<string, string>
+            {
+                ["Plugins.FenriNia.SettingsObject.ShowCreateSupportRequestLink"] = "Show the link to create a support call",
+                ["Plugins.FenriNia.SettingsObject.PublicViewProductsRequestsSupport"] = "Product views before the support notice",
+                ["Plugins.FenriNia.SettingsObject.QuoteAutomaticNumbering"] = "Number quotes automatically",
+                ["Plugins.FenriNia.SettingsObject.QuoteStartNumber"] = "First quote number",
+                ["Plugins.FenriNia.SettingsObject.InstallContractAutomaticNumbering"] = "Number installation contracts automatically",
+                ["Plugins.FenriNia.SettingsObject.InstallContractStartNumber"] = "First installation contract number",
+                ["Plugins.FenriNia.SettingsObject.MaintenanceContractAutomaticNumbering"] = "Number maintenance contracts automatically",
+                ["Plugins.FenriNia.SettingsObject.MaintenanceContractStartNumber"] = "First maintenance contract number"
+            });
             #endregion
 
             await _permissionService.InstallPermissionsAsync(new SupportRequestsPermissionProvider());

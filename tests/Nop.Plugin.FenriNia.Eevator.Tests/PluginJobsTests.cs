@@ -32,7 +32,7 @@ public class PluginJobsTests
     {
         using var host = new HostFactory();
         var client = host.Client();
-        Assert.Contains("QuoteStartNumber", await client.GetStringAsync("/Admin/Eevator/Configure"));
+        Assert.Contains("First quote number", await client.GetStringAsync("/Admin/Eevator/Configure"));
         await PostFormAsync(client, "/Admin/Eevator/Configure", ("QuoteAutomaticNumbering", "true"), ("QuoteStartNumber", "Q-100"), ("save", ""));
         var settings = await host.RowsAsync<Setting>();
         Assert.Equal("Q-100", settings.Single(s => s.Name == "eevatorsettings.quotestartnumber").Value);
