@@ -35,5 +35,15 @@ namespace Nop.Plugin.FenriNia.Eevator
         /// Catalog category of the hooks offered in the guides and hooks product popup
         /// </summary>
         public int ElevGenHook { get; set; }
+
+        /// <summary>
+        /// Whether the uploaded files lie on a network share; their virtual paths then start at RootDir
+        /// </summary>
+        public bool IsNetworkPath { get; set; }
+
+        /// <summary>
+        /// Root of the virtual paths of uploaded files on a network share
+        /// </summary>
+        public string RootDir { get; set; }
     }
 }

@@ -42,6 +42,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         private readonly ICustomerActivityService _customerActivityService;
         private readonly ICustomerService _customerService;
+        private readonly EevatorSettings _serverConfigSettings;
         private readonly IElevArtContractValueDetailService _elevArtContractValueDetailService;
         private readonly IElevArtContractValueModelFactory _elevArtContractValueModelFactory;
         private readonly IElevArtContractValueService _elevArtContractValueService;
@@ -60,12 +61,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         private readonly IWorkContext _workContext;
         private readonly IWorkflowMessageService _workflowMessageService;
 
+        /// <summary>
+        /// Path stored for a language that has no uploaded file: none
+        /// </summary>
+        private readonly string _dbPath = string.Empty;
+
         #endregion
 
         #region Ctor
 
         public ElevArtContractValueController(ICustomerActivityService customerActivityService,
             ICustomerService customerService,
+            EevatorSettings eevatorSettings,
             IElevArtContractValueDetailService elevArtContractValueDetailService,
             IElevArtContractValueModelFactory elevArtContractValueModelFactory,
             IElevArtContractValueService elevArtContractValueService,
@@ -86,6 +93,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             _customerActivityService = customerActivityService;
             _customerService = customerService;
+            _serverConfigSettings = eevatorSettings;
             _elevArtContractValueDetailService = elevArtContractValueDetailService;
             _elevArtContractValueModelFactory = elevArtContractValueModelFactory;
             _elevArtContractValueService = elevArtContractValueService;
@@ -113,8 +121,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             elev_art_contract_value_detail elevArtContractValueDetail)
         {
             var picture =
-                await _pictureService.GetPictureByIdAsync(
-                    elevArtContractValueDetail.PictureId);
+                await _pictureService.GetPdfPictureByElevArtContractValueDetailIdAsync(
+                    elevArtContractValueDetail.Id);
+
+            if (picture != null)
+                await _pictureService.SetSeoFilenameAsync(picture.Id,
+                    await _pictureService.GetPictureSeNameAsync(elevArtContractValueDetail.Name));
+
+            picture =
+                await _pictureService.GetSignedPdfPictureByElevArtContractValueDetailIdAsync(
+                    elevArtContractValueDetail.Id);
 
             if (picture != null)
                 await _pictureService.SetSeoFilenameAsync(picture.Id,
@@ -316,8 +332,249 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             elev_art_contract_value elevArtContractValue,
             ElevArtContractValueModel model)
         {
+            //get and save network path of file
+            //remember all file uplod control must have Path appended in its file upload identity
+
             foreach (var localized in model.Locales)
             {
+                var value = localized.paths;
+
+                var value2 = localized.singedPaths;
+
+                    if (!string.IsNullOrEmpty(value))
+                    {
+                        value = value.Trim();
+
+                        //construct new virtual path
+                        var parts = value.Split(new[] { "_", ".pdf" }, StringSplitOptions.RemoveEmptyEntries);
+
+                        var pdfBuilder = new StringBuilder("\"");
+
+                        var i = 0;
+                        for (i = 0; i < parts.Count(); i++)
+                        {
+                            if (i == (parts.Count() - 1))
+                            {
+                                pdfBuilder.Append("_");
+                                pdfBuilder.Append(parts[i]);
+                                pdfBuilder.Append(".pdf");
+                                pdfBuilder.Append("\"");
+                                break;
+                            }
+
+                            if (i == parts.Count() - 2)
+                            {
+                                pdfBuilder.Append("_");
+                                pdfBuilder.Append(parts[i]);
+                                continue;
+                            }
+
+                            if (i == 0)
+                            {
+                                pdfBuilder.Append(parts[i]);
+                                continue;
+                            }
+
+                            pdfBuilder.Append("_");
+                            pdfBuilder.Append(parts[i]);
+
+                        }
+
+
+                        var virtualPathParts = pdfBuilder.Replace("Fixed", "").ToString().Split(new[] { "bin$", "clientapp$" }, StringSplitOptions.RemoveEmptyEntries);
+
+                        var virtualPathBuilder = new StringBuilder();
+
+
+                        var parts4 = new string[] { };
+
+                        var virtualhPath = string.Empty;
+
+                        if (_serverConfigSettings.IsNetworkPath)
+                        {
+
+                            if (!value2.Contains("noPath"))
+                            {
+                                parts4 = value.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
+
+                                virtualhPath = (_serverConfigSettings.RootDir + "userfiles" + parts4[parts4.Count() - 1]).Replace(@"\", "/").Replace("Fixed", "");
+
+                            }
+
+
+                        }
+                        else
+                        {
+
+
+                            if (!value2.Contains("noPath"))
+                            {
+                                parts4 = value.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
+                                virtualPathBuilder.Append(virtualPathParts[virtualPathParts.Count() - 1]);
+                                virtualPathBuilder.Append("userfiles");
+                                virtualPathBuilder.Append(parts4[parts4.Count() - 1]);
+
+                                virtualPathBuilder.Replace("//", "/").Replace("\\", ".");
+
+                                virtualhPath = virtualPathBuilder.ToString().Replace("Fixed", "");
+                            }
+                          
+
+                        }
+
+                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValue,
+                        x => x.virtual_physical_path,
+                        virtualhPath.Replace("Fixed", ""),
+                        localized.LanguageId);
+
+
+                        if (_serverConfigSettings.IsNetworkPath)
+                        {
+
+                            if (!value2.Contains("noSignedPath"))
+                            {
+                                parts4 = value2.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
+
+                                virtualhPath = (_serverConfigSettings.RootDir + "userfiles" + parts4[parts4.Count() - 1]).Replace(@"\", "/").Replace("Fixed", "");
+                            }
+                          
+
+                        }
+                        else
+                        {
+
+
+                            if (!value2.Contains("noSignedPath"))
+                            {
+                                parts4 = value2.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
+                                virtualPathBuilder.Clear();
+                                virtualPathBuilder.Append(virtualPathParts[virtualPathParts.Count() - 1]);
+                                virtualPathBuilder.Append("userfiles");
+                                virtualPathBuilder.Append(parts4[parts4.Count() - 1]);
+
+                                virtualPathBuilder.Replace("//", "/").Replace("\\", ".");
+
+                                virtualhPath = virtualPathBuilder.ToString().Replace("Fixed", "");
+                            }
+
+                           
+
+                        }
+
+                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValue,
+                      x => x.signed_virtual_physical_path,
+                      virtualhPath.Replace("Fixed", ""),
+                      localized.LanguageId);
+                    }
+                    else
+                    {
+
+                        var vValue = "";
+
+                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValue,
+                            x => x.virtual_physical_path,
+                            (string.IsNullOrEmpty(vValue)) ? _dbPath : vValue,
+                            localized.LanguageId);
+
+                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValue,
+                            x => x.signed_virtual_physical_path,
+                            (string.IsNullOrEmpty(vValue)) ? _dbPath : vValue,
+                            localized.LanguageId);
+
+                    }
+
+
+                    if (!string.IsNullOrEmpty(value2))
+                    {
+                        value2 = value2.Trim();
+
+                        //construct new virtual path
+                        var parts = value2.Split(new[] { "_", ".pdf" }, StringSplitOptions.RemoveEmptyEntries);
+
+                        var pdfBuilder = new StringBuilder("\"");
+
+                        var i = 0;
+                        for (i = 0; i < parts.Count(); i++)
+                        {
+                            if (i == (parts.Count() - 1))
+                            {
+                                pdfBuilder.Append("_");
+                                pdfBuilder.Append(parts[i]);
+                                pdfBuilder.Append(".pdf");
+                                pdfBuilder.Append("\"");
+                                break;
+                            }
+
+                            if (i == parts.Count() - 2)
+                            {
+                                pdfBuilder.Append("_");
+                                pdfBuilder.Append(parts[i]);
+                                continue;
+                            }
+
+                            if (i == 0)
+                            {
+                                pdfBuilder.Append(parts[i]);
+                                continue;
+                            }
+
+                            pdfBuilder.Append("_");
+                            pdfBuilder.Append(parts[i]);
+
+                        }
+
+
+                        var virtualPathParts = pdfBuilder.Replace("Fixed", "").ToString().Split(new[] { "bin$", "clientapp$" }, StringSplitOptions.RemoveEmptyEntries);
+
+                        var virtualPathBuilder = new StringBuilder();
+
+
+                        var parts4 = new string[] { };
+
+                        var virtualhPath = string.Empty;
+
+
+
+                        if (_serverConfigSettings.IsNetworkPath)
+                        {
+
+                            parts4 = value2.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
+
+                            virtualhPath = (_serverConfigSettings.RootDir + "userfiles" + parts4[parts4.Count() - 1]).Replace(@"\", "/").Replace("Fixed", "");
+
+                        }
+                        else
+                        {
+                            parts4 = value2.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
+                            virtualPathBuilder.Append(virtualPathParts[virtualPathParts.Count() - 1]);
+                            virtualPathBuilder.Append("userfiles");
+                            virtualPathBuilder.Append(parts4[parts4.Count() - 1]);
+
+                            virtualPathBuilder.Replace("//", "/").Replace("\\", ".");
+
+                            virtualhPath = virtualPathBuilder.ToString().Replace("Fixed", "");
+
+                        }
+
+                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValue,
+                        x => x.signed_virtual_physical_path,
+                        virtualhPath.Replace("Fixed", ""),
+                        localized.LanguageId);
+
+                    }
+                    else
+                    {
+
+                        var vpValue = "";
+
+                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValue,
+                            x => x.signed_virtual_physical_path,
+                            (string.IsNullOrEmpty(vpValue)) ? _dbPath : vpValue,
+                            localized.LanguageId);
+
+                    }
+
+
                 await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValue,
                     x => x.Name,
                     localized.Name,
@@ -341,8 +598,248 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             elev_art_contract_value_detail elevArtContractValueDetail,
             ElevArtContractValueDetailModel model)
         {
+            //get and save network path of file
+            //remember all file uplod control must have Path appended in its file upload identity
+
             foreach (var localized in model.Locales)
             {
+                var value = localized.paths;
+
+                var value2 = localized.singedPaths;
+
+                    if (!string.IsNullOrEmpty(value))
+                    {
+                        value = value.Trim();
+
+                        //construct new virtual path
+                        var parts = value.Split(new[] { "_", ".pdf" }, StringSplitOptions.RemoveEmptyEntries);
+
+                        var pdfBuilder = new StringBuilder("\"");
+
+                        var i = 0;
+                        for (i = 0; i < parts.Count(); i++)
+                        {
+                            if (i == (parts.Count() - 1))
+                            {
+                                pdfBuilder.Append("_");
+                                pdfBuilder.Append(parts[i]);
+                                pdfBuilder.Append(".pdf");
+                                pdfBuilder.Append("\"");
+                                break;
+                            }
+
+                            if (i == parts.Count() - 2)
+                            {
+                                pdfBuilder.Append("_");
+                                pdfBuilder.Append(parts[i]);
+                                continue;
+                            }
+
+                            if (i == 0)
+                            {
+                                pdfBuilder.Append(parts[i]);
+                                continue;
+                            }
+
+                            pdfBuilder.Append("_");
+                            pdfBuilder.Append(parts[i]);
+
+                        }
+
+
+                        var virtualPathParts = pdfBuilder.Replace("Fixed", "").ToString().Split(new[] { "bin$", "clientapp$" }, StringSplitOptions.RemoveEmptyEntries);
+
+                        var virtualPathBuilder = new StringBuilder();
+
+
+                        var parts4 = new string[] { };
+
+                        var virtualhPath = string.Empty;
+
+                        if (_serverConfigSettings.IsNetworkPath)
+                        {
+                            if (!value2.Contains("noPath"))
+                            {
+                                parts4 = value.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
+
+                                virtualhPath = (_serverConfigSettings.RootDir + "userfiles" + parts4[parts4.Count() - 1]).Replace(@"\", "/").Replace("Fixed", "");
+                            }
+
+
+                        }
+                        else
+                        {
+
+
+                            if (!value2.Contains("noPath"))
+                            {
+                                parts4 = value.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
+                                virtualPathBuilder.Append(virtualPathParts[virtualPathParts.Count() - 1]);
+                                virtualPathBuilder.Append("userfiles");
+                                virtualPathBuilder.Append(parts4[parts4.Count() - 1]);
+
+                                virtualPathBuilder.Replace("//", "/").Replace("\\", ".");
+
+                                virtualhPath = virtualPathBuilder.ToString().Replace("Fixed", "");
+                            }
+
+                             
+
+                        }
+
+                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValueDetail,
+                        x => x.virtual_physical_path,
+                        virtualhPath.Replace("Fixed", ""),
+                        localized.LanguageId);
+
+
+                        if (_serverConfigSettings.IsNetworkPath)
+                        {
+
+                            if (!value2.Contains("noSignedPath"))
+                            {
+                                parts4 = value2.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
+
+                                virtualhPath = (_serverConfigSettings.RootDir + "userfiles" + parts4[parts4.Count() - 1]).Replace(@"\", "/").Replace("Fixed", "");
+                            }
+                                
+
+                        }
+                        else
+                        {
+
+
+                            if (!value2.Contains("noSignedPath"))
+                            {
+                                parts4 = value2.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
+                                virtualPathBuilder.Clear();
+                                virtualPathBuilder.Append(virtualPathParts[virtualPathParts.Count() - 1]);
+                                virtualPathBuilder.Append("userfiles");
+                                virtualPathBuilder.Append(parts4[parts4.Count() - 1]);
+
+                                virtualPathBuilder.Replace("//", "/").Replace("\\", ".");
+
+                                virtualhPath = virtualPathBuilder.ToString().Replace("Fixed", "");
+                            }
+
+                                
+
+                        }
+
+                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValueDetail,
+                      x => x.signed_virtual_physical_path,
+                      virtualhPath.Replace("Fixed", ""),
+                      localized.LanguageId);
+                    }
+                    else
+                    {
+
+                        var vValue = "";
+
+                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValueDetail,
+                            x => x.virtual_physical_path,
+                            (string.IsNullOrEmpty(vValue)) ? _dbPath : vValue,
+                            localized.LanguageId);
+
+                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValueDetail,
+                            x => x.signed_virtual_physical_path,
+                            (string.IsNullOrEmpty(vValue)) ? _dbPath : vValue,
+                            localized.LanguageId);
+
+                    }
+
+
+                    if (!string.IsNullOrEmpty(value2))
+                    {
+                        value2 = value2.Trim();
+
+                        //construct new virtual path
+                        var parts = value2.Split(new[] { "_", ".pdf" }, StringSplitOptions.RemoveEmptyEntries);
+
+                        var pdfBuilder = new StringBuilder("\"");
+
+                        var i = 0;
+                        for (i = 0; i < parts.Count(); i++)
+                        {
+                            if (i == (parts.Count() - 1))
+                            {
+                                pdfBuilder.Append("_");
+                                pdfBuilder.Append(parts[i]);
+                                pdfBuilder.Append(".pdf");
+                                pdfBuilder.Append("\"");
+                                break;
+                            }
+
+                            if (i == parts.Count() - 2)
+                            {
+                                pdfBuilder.Append("_");
+                                pdfBuilder.Append(parts[i]);
+                                continue;
+                            }
+
+                            if (i == 0)
+                            {
+                                pdfBuilder.Append(parts[i]);
+                                continue;
+                            }
+
+                            pdfBuilder.Append("_");
+                            pdfBuilder.Append(parts[i]);
+
+                        }
+
+
+                        var virtualPathParts = pdfBuilder.Replace("Fixed", "").ToString().Split(new[] { "bin$", "clientapp$" }, StringSplitOptions.RemoveEmptyEntries);
+
+                        var virtualPathBuilder = new StringBuilder();
+
+
+                        var parts4 = new string[] { };
+
+                        var virtualhPath = string.Empty;
+
+
+
+                        if (_serverConfigSettings.IsNetworkPath)
+                        {
+
+                            parts4 = value2.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
+
+                            virtualhPath = (_serverConfigSettings.RootDir + "userfiles" + parts4[parts4.Count() - 1]).Replace(@"\", "/").Replace("Fixed", "");
+
+                        }
+                        else
+                        {
+                            parts4 = value2.Split(new[] { "userfiles" }, StringSplitOptions.RemoveEmptyEntries);
+                            virtualPathBuilder.Append(virtualPathParts[virtualPathParts.Count() - 1]);
+                            virtualPathBuilder.Append("userfiles");
+                            virtualPathBuilder.Append(parts4[parts4.Count() - 1]);
+
+                            virtualPathBuilder.Replace("//", "/").Replace("\\", ".");
+
+                            virtualhPath = virtualPathBuilder.ToString().Replace("Fixed", "");
+
+                        }
+
+                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValueDetail,
+                        x => x.signed_virtual_physical_path,
+                        virtualhPath.Replace("Fixed", ""),
+                        localized.LanguageId);
+
+                    }
+                    else
+                    {
+
+                        var vpValue = "";
+
+                        await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValueDetail,
+                            x => x.signed_virtual_physical_path,
+                            (string.IsNullOrEmpty(vpValue)) ? _dbPath : vpValue,
+                            localized.LanguageId);
+
+                    }
+
+
                 await _localizedEntityService.SaveLocalizedValueAsync(elevArtContractValueDetail,
                     x => x.Name,
                     localized.Name,

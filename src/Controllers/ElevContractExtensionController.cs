@@ -38,7 +38,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         private readonly IElevContractExtensionModelFactory _elevContractExtensionModel;
         private readonly IElevContractExtensionService _elevContractExtensionService;
         private readonly ILocalizationService _localizationService;
-        private readonly ILocalizedEntityService _localizedEntityService;
         private readonly INotificationService _notificationService;
         private readonly IPermissionService _permissionService;
 
@@ -50,7 +49,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             IElevContractExtensionModelFactory elevContractExtensionModel,
             IElevContractExtensionService elevContractExtensionService,
             ILocalizationService localizationService,
-            ILocalizedEntityService localizedEntityService,
             INotificationService notificationService,
             IPermissionService permissionService)
         {
@@ -58,7 +56,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             _elevContractExtensionModel = elevContractExtensionModel;
             _elevContractExtensionService = elevContractExtensionService;
             _localizationService = localizationService;
-            _localizedEntityService = localizedEntityService;
             _notificationService = notificationService;
             _permissionService = permissionService;
         }
@@ -76,22 +73,22 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             foreach (var localized in model.Locales)
             {
-                await _localizedEntityService.SaveLocalizedValueAsync(elevContractExtension,
+                await _localizationService.SaveLocalizedValueAsync(elevContractExtension,
                     x => x.Title,
                     localized.Title,
                     localized.LanguageId);
 
-                await _localizedEntityService.SaveLocalizedValueAsync(elevContractExtension,
+                await _localizationService.SaveLocalizedValueAsync(elevContractExtension,
                     x => x.Greeting,
                     localized.Greeting,
                     localized.LanguageId);
 
-                await _localizedEntityService.SaveLocalizedValueAsync(elevContractExtension,
+                await _localizationService.SaveLocalizedValueAsync(elevContractExtension,
                     x => x.Opening,
                     localized.Opening,
                     localized.LanguageId);
 
-                await _localizedEntityService.SaveLocalizedValueAsync(elevContractExtension,
+                await _localizationService.SaveLocalizedValueAsync(elevContractExtension,
                     x => x.Footer,
                     localized.Footer,
                     localized.LanguageId);

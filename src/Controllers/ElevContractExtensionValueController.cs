@@ -29,7 +29,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
     /// addressed by its full plugin path, so moving the plugin's view folder means editing every
     /// path string below.
     /// </summary>
-    public partial class ElevContractExtensionValueController : BaseAdminController
+    public class ElevContractExtensionValueController : BaseAdminController
     {
         #region Fields
 
@@ -70,8 +70,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         #region Methods
 
         /// <summary>
-        /// Saves the localized Name, Description and WrittenPrice of each locale entry of the model.
-        /// model.Locales must not be null, or foreach throws before anything else runs.
+        /// Walks each locale entry of the model. model.Locales must not be null, or foreach throws
+        /// before anything else runs.
+        /// Each entry's Name, Description and WrittenPrice are saved.
         /// </summary>
         protected virtual async Task UpdateAttributeLocalesAsync(elev_contractextension_value elevContractExtensionValue, ElevContractExtensionValueModel model)
         {
@@ -84,8 +85,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         }
 
         /// <summary>
-        /// Same locale walk for installments (Name and PaymentCondition). model.Locales must not be
-        /// null here either.
+        /// Same locale walk for installments. model.Locales must not be null here either.
+        /// Each entry's Name and PaymentCondition are saved.
         /// </summary>
         protected virtual async Task UpdateLocalesAsync(elev_contractextension_value_installments elevContractExtensionValueInstallments, ElevContractExtensionValueInstallmentsModel model)
         {

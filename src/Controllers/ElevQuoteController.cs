@@ -29,6 +29,7 @@ using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc.Filters;
 
+using DevExpress.AspNetCore.Reporting;
 using Nop.Web.Areas.Admin.Controllers;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Nop.Services.Orders;

@@ -61,5 +61,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         /// </summary>
         ///<example>654</example>
         public int? CorporateId { get; set; }
+
+        /// <summary>
+        /// Gets or sets the virtual path of the PDF (localized per language)
+        /// </summary>
+        public string virtual_physical_path { get; set; }
+
+        /// <summary>
+        /// Gets or sets the virtual path of the signed PDF (localized per language)
+        /// </summary>
+        public string signed_virtual_physical_path { get; set; }
     }
 }

@@ -89,5 +89,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         public decimal AmountAfterDeductions { get; set; }
 
         public decimal FirstInstalment { get; set; }
+
+        /// <summary>
+        /// Gets or sets the virtual path of the PDF (localized per language)
+        /// </summary>
+        public string virtual_physical_path { get; set; }
+
+        /// <summary>
+        /// Gets or sets the virtual path of the signed PDF (localized per language)
+        /// </summary>
+        public string signed_virtual_physical_path { get; set; }
     }
 }

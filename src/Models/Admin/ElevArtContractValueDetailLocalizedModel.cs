@@ -20,5 +20,16 @@ public record ElevArtContractValueDetailLocalizedModel : ILocalizedLocaleModel
 
     [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_art_contract_value_detail.PaymentCondition")]
     public string PaymentCondition { get; set; }
+
+    /// <summary>
+    /// Physical path of the uploaded PDF of this language ("noPath" when none)
+    /// </summary>
+    public string paths { get; set; }
+
+    /// <summary>
+    /// Physical path of the uploaded signed PDF of this language ("noSignedPath" when none)
+    /// </summary>
+    public string singedPaths { get; set; }
+
     #endregion
 }

@@ -26,5 +26,15 @@ public partial record ElevArtContractValueLocalizedModel : ILocalizedLocaleModel
     [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Common.Body")]
     public string Body { get; set; }
 
+    /// <summary>
+    /// Physical path of the uploaded PDF of this language ("noPath" when none)
+    /// </summary>
+    public string paths { get; set; }
+
+    /// <summary>
+    /// Physical path of the uploaded signed PDF of this language ("noSignedPath" when none)
+    /// </summary>
+    public string singedPaths { get; set; }
+
     #endregion
 }
