@@ -90,6 +90,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
 
         public decimal FirstInstalment { get; set; }
 
+        /// <summary>
+        /// Gets or sets the virtual path of the PDF (localized per language)
+        /// </summary>
+        public string virtual_physical_path { get; set; }
+
+        /// <summary>
+        /// Gets or sets the virtual path of the signed PDF (localized per language)
+        /// </summary>
+        public string signed_virtual_physical_path { get; set; }
+
         #region Message tokens
 
         public string brand_type { get; set; }
