@@ -102,7 +102,7 @@ public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminCon
     /// </summary>
     public virtual async Task<IActionResult> List()
     {
-        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
+        if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.AccessAdminPanel))
             return AccessDeniedView();
 
         //prepare model
@@ -117,7 +117,7 @@ public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminCon
     [HttpPost]
     public virtual async Task<IActionResult> List(ElevWarrantyMaintenanceCertificateSearchModel searchModel)
     {
-        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
+        if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.AccessAdminPanel))
             return await AccessDeniedDataTablesJson();
 
         //prepare model
@@ -128,7 +128,7 @@ public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminCon
 
     public virtual async Task<IActionResult> Create()
     {
-        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
+        if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.AccessAdminPanel))
             return AccessDeniedView();
 
         //prepare model
@@ -145,7 +145,7 @@ public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminCon
     [FormValueRequired("save", "save-continue")]
     public virtual async Task<IActionResult> Create(ElevWarrantyMaintenanceCertificateModel model, bool continueEditing)
     {
-        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
+        if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.AccessAdminPanel))
             return AccessDeniedView();
 
         // When validation fails, the factory rebuilds the form from the posted model, so entered
@@ -183,7 +183,7 @@ public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminCon
     /// </summary>
     public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
     {
-        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
+        if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.AccessAdminPanel))
             return AccessDeniedView();
 
         //try to get a elevWarrantyMaintenanceCertificate with the specified id
@@ -202,7 +202,7 @@ public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminCon
     [FormValueRequired("save", "save-continue")]
     public virtual async Task<IActionResult> Edit(ElevWarrantyMaintenanceCertificateModel model, bool continueEditing)
     {
-        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
+        if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.AccessAdminPanel))
             return AccessDeniedView();
 
         //try to get a elevWarrantyMaintenanceCertificate with the specified id
@@ -243,7 +243,7 @@ public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminCon
     [HttpPost]
     public virtual async Task<IActionResult> Delete(int id)
     {
-        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
+        if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.AccessAdminPanel))
             return AccessDeniedView();
 
         //try to get a elevWarrantyMaintenanceCertificate with the specified id
@@ -269,7 +269,7 @@ public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminCon
     /// </summary>
     public virtual async Task<IActionResult> PrintWarrantyMaintenanceCertificate(int id)
     {
-        if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
+        if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.AccessAdminPanel))
             return AccessDeniedView();
 
         return Redirect(Url.Action("ReportWarrantyMaintenanceCertificate", "Report", new { id = id }));

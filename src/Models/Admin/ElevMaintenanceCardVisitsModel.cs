@@ -53,6 +53,43 @@ public partial record ElevMaintenanceCardVisitsModel : BaseNopEntityModel, ILoca
     /// language.
     /// </summary>
     public IList<ElevMaintenanceCardVisitsLocalizedModel> Locales { get; set; } = new List<ElevMaintenanceCardVisitsLocalizedModel>();
+
+    /// <summary>
+    /// The visit form's fields as the other ERP's visit named them; the same names stand on the
+    /// visit entity, so the mapper carries them both ways.
+    /// </summary>
+    public int status_code { get; set; }
+    public int warr_nom_years { get; set; }
+    public string id_contract_num1___Next { get; set; }
+    public string mt_parent_code { get; set; }
+    public string mt_code { get; set; }
+    public string status_name { get; set; }
+    public string form_num { get; set; }
+    public string visit_Date_First_Call_Time { get; set; }
+    public string visit_Date_Second_Call_Time { get; set; }
+    public string visit_weekday_date { get; set; }
+    public string visit_current_time { get; set; }
+    public string mt_status { get; set; }
+    public string mt_task_details { get; set; }
+    public string mt_extra_trip_NotificationMethod { get; set; }
+    public DateTime form_date { get; set; }
+    public DateTime nop_customers_birthdate { get; set; }
+    public DateTime nop_customers__lastVisitDate { get; set; }
+    public DateTime mt_startTime_date { get; set; }
+    public DateTime mt_endTime_date { get; set; }
+    public DateTime visit_Date { get; set; }
+    public DateTime visit_Date_First_Call_Date { get; set; }
+    public DateTime visit_Date_Second_Call_Date { get; set; }
+    public DateTime visit_current_date { get; set; }
+    public bool mt_extra_trip_Reason_for_no_performance { get; set; }
+
+    /// <summary>
+    /// Role flags of the current user for the form.
+    /// </summary>
+    public bool IsUser { get; set; }
+    public bool IsAdmin { get; set; }
+    public bool IsModerator { get; set; }
+    public bool IsExecutive_Technical_Director { get; set; }
 }
 
 public partial record ElevMaintenanceCardVisitsLocalizedModel : ILocalizedLocaleModel
