@@ -430,7 +430,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             }).ToList();
             if (addSelectStateItem.HasValue && addSelectStateItem.Value)
             {
-                var label = await _localizationService.GetResourceAsync("Admin.Common.Select.only.one");
+                var label = !string.IsNullOrEmpty(elevAdditionalWork.Prompt)
+                    ? elevAdditionalWork.Prompt
+                    : await _localizationService.GetResourceAsync("Admin.Common.Select.only.one");
                 result.Insert(0, new { id = 0, name = label });
             }
 

@@ -42,7 +42,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         protected virtual async Task UpdateAttributeLocalesAsync(elev_art_generalcondition elevArtGeneralCondition, ElevArtGeneralConditionModel model)
         {
-            foreach (var localized in model.Locales ?? new List<ElevArtGeneralConditionLocalizedModel>())
+            foreach (var localized in model.Locales)
             {
                 await _localizedEntityService.SaveLocalizedValueAsync(elevArtGeneralCondition,
                                                                x => x.Name,
@@ -64,7 +64,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         protected virtual async Task UpdateLocalesAsync(elev_art_general_condition_detail elevArtGeneralConditionDetail, ElevArtGeneralConditionDetailModel model)
         {
-            foreach (var localized in model.Locales ?? new List<ElevArtGeneralConditionDetailLocalizedModel>())
+            foreach (var localized in model.Locales)
             {
                 await _localizedEntityService.SaveLocalizedValueAsync(elevArtGeneralConditionDetail,
                                                                x => x.GeneralCondition,
@@ -125,6 +125,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (ModelState.IsValid)
             {
                 elev_art_generalcondition elevArtGeneralCondition = model.ToEntity<elev_art_generalcondition>();
+                // New records start with no deleted reason. Both timestamps use the same local
+                // clock.
+                elevArtGeneralCondition.Createdat = DateTime.Now;
+                elevArtGeneralCondition.Deletedreason = null;
+                elevArtGeneralCondition.Updatedat = DateTime.Now;
+
                 // The insert must come before the locales and activity log, because both need the
                 // generated Id.
                 await _elevArtGeneralConditionService.InsertElevArtGeneralConditionAsync(elevArtGeneralCondition);
@@ -174,6 +180,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 // Maps the posted values onto the loaded entity, so fields the model does not
                 // carry keep their stored values.
                 elevArtGeneralCondition = model.ToEntity(elevArtGeneralCondition);
+                // Created and updated times come from the posted model when present. A missing
+                // value falls back to the current local time instead of keeping the stored one.
+                elevArtGeneralCondition.Createdat = model.Createdat == null ? DateTime.Now : (DateTime)model.Createdat;
+                // A deleted reason is kept only while the Deleted flag is set. Clearing the flag
+                // wipes any stored reason.
+                elevArtGeneralCondition.Deletedreason = elevArtGeneralCondition.Deleted ? model.Deletedreason : null;
+                elevArtGeneralCondition.Updatedat = model.Updatedat == null ? DateTime.Now : (DateTime)model.Updatedat;
 
                 await _elevArtGeneralConditionService.UpdateElevArtGeneralConditionAsync(elevArtGeneralCondition);
 
@@ -270,6 +283,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 // Sets the foreign key explicitly from the posted parent id, which was just
                 // checked to exist.
                 elevArtGeneralConditionDetail.ElevArtGeneralConditionId = model.ElevArtGeneralConditionId;
+                elevArtGeneralConditionDetail.Createdat = DateTime.Now;
+                elevArtGeneralConditionDetail.Deletedreason = null;
+                elevArtGeneralConditionDetail.Updatedat = DateTime.Now;
 
                 await _elevArtGeneralConditionService.InsertElevArtGeneralConditionDetailAsync(elevArtGeneralConditionDetail);
 
@@ -331,6 +347,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (ModelState.IsValid)
             {
                 elevArtGeneralConditionDetail = model.ToEntity(elevArtGeneralConditionDetail);
+                // Same rule as for the parent record: a reason is kept only while Deleted is set.
+                // Unlike the parent, the update time is always the current time.
+                elevArtGeneralConditionDetail.Deletedreason = elevArtGeneralConditionDetail.Deleted ? model.Deletedreason : null;
+                elevArtGeneralConditionDetail.Updatedat = DateTime.Now;
 
                 await _elevArtGeneralConditionService.UpdateElevArtGeneralConditionDetailAsync(elevArtGeneralConditionDetail);
 

@@ -30,7 +30,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         protected virtual async Task UpdateAttributeLocalesAsync(elev_art_install elevArtInstall, ElevArtInstallModel model)
         {
-            foreach (var locale in model.Locales ?? new List<ElevArtInstallLocalizedModel>())
+            foreach (var locale in model.Locales)
             {
                 await _localizedEntityService.SaveLocalizedValueAsync(elevArtInstall,
                     x => x.Name,
@@ -113,6 +113,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 //fill entity from model
                 var elevArtInstall = model.ToEntity<elev_art_install>();
 
+                // Both stamps come from the same conversion, so a new row starts with equal
+                // created and updated times, give or take the gap between the two calls.
+                elevArtInstall.created_date = _dateTimeHelper.ConvertToUtcTime(DateTime.Now, await _dateTimeHelper.GetCurrentTimeZoneAsync());
+                elevArtInstall.updated_date = _dateTimeHelper.ConvertToUtcTime(DateTime.Now, await _dateTimeHelper.GetCurrentTimeZoneAsync());
+
                 // Insert must run before the locale and log steps, since both rely on the id
                 // assigned here.
                 await _elevArtInstallService.InsertElevArtInstallAsync(elevArtInstall);
@@ -188,6 +193,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 //Update entity from model
                 elevArtInstall = model.ToEntity(elevArtInstall);
+                // Only updated_date is touched; ToEntity maps onto the loaded entity, and
+                // created_date is set nowhere in this action.
+                elevArtInstall.updated_date = _dateTimeHelper.ConvertToUtcTime(DateTime.Now, await _dateTimeHelper.GetCurrentTimeZoneAsync());
 
                 await _elevArtInstallService.UpdateElevArtInstallAsync(elevArtInstall);
 

@@ -33,6 +33,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         private readonly IElevArtInstallService _elevArtInstallService;
         private readonly IElevArtInstallModelFactory _elevArtInstallModelFactory;
         private readonly ICustomerActivityService _customerActivityService;
+        private readonly IDateTimeHelper _dateTimeHelper;
         private readonly ILocalizationService _localizationService;
         private readonly ILocalizedEntityService _localizedEntityService;
         private readonly INotificationService _notificationService;
@@ -45,6 +46,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public ElevArtInstallController(IElevArtInstallService elevArtInstallService,
             IElevArtInstallModelFactory elevArtInstallModelFactory,
             ICustomerActivityService customerActivityService,
+            IDateTimeHelper dateTimeHelper,
             ILocalizationService localizationService,
             ILocalizedEntityService localizedEntityService,
             INotificationService notificationService,
@@ -54,6 +56,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             _elevArtInstallService = elevArtInstallService;
             _elevArtInstallModelFactory = elevArtInstallModelFactory;
             _customerActivityService = customerActivityService;
+            _dateTimeHelper = dateTimeHelper;
             _localizationService = localizationService;
             _localizedEntityService = localizedEntityService;
             _notificationService = notificationService;

@@ -29,7 +29,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         protected virtual async Task UpdateAttributeLocalesAsync(elev_art_introduction elevArtIntroDuction, ElevArtIntroDuctionModel model)
         {
-            foreach (var locale in model.Locales ?? new List<ElevArtIntroDuctionLocalizedModel>())
+            foreach (var locale in model.Locales)
             {
                 await _localizedEntityService.SaveLocalizedValueAsync(elevArtIntroDuction,
                     x => x.Name,
@@ -108,6 +108,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 //fill entity from model
                 var elevArtIntroDuction = model.ToEntity<elev_art_introduction>();
 
+                // These timestamps are taken directly in UTC. The two calls can differ by a few
+                // ticks.
+                elevArtIntroDuction.created_dt = DateTime.UtcNow;
+                elevArtIntroDuction.updated_dt = DateTime.UtcNow;
+
                 // The row has to be inserted first so that Id exists for
                 // translations, the log entry and the redirect.
                 await _elevArtIntroDuctionService.InsertElevArtIntroDuctionAsync(elevArtIntroDuction);
@@ -181,6 +186,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 //Update entity from model
                 elevArtIntroDuction = model.ToEntity(elevArtIntroDuction);
+                // Only the update stamp is refreshed. created_dt stays whatever the mapped entity
+                // carries.
+                elevArtIntroDuction.updated_dt = DateTime.UtcNow;
 
                 // The base row is saved before translations, so the translations are written
                 // against the persisted entity.

@@ -45,32 +45,41 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         #region Fields
 
         private readonly ICustomerActivityService _customerActivityService;
+        private readonly IDateTimeHelper _dateTimeHelper;
         private readonly IElevArtMaintenanceModelFactory _elevArtMaintenanceModelFactory;
         private readonly IElevArtMaintenanceService _elevArtMaintenanceService;
         private readonly ILocalizationService _localizationService;
         private readonly ILocalizedEntityService _localizedEntityService;
         private readonly INotificationService _notificationService;
         private readonly IPermissionService _permissionService;
+        private readonly IStoreContext _storeContext;
+        private readonly IWorkContext _workContext;
 
         #endregion
 
         #region Ctor
 
         public ElevArtMaintenanceController(ICustomerActivityService customerActivityService,
+            IDateTimeHelper dateTimeHelper,
             IElevArtMaintenanceModelFactory elevArtMaintenanceModelFactory,
             IElevArtMaintenanceService elevArtMaintenanceService,
             ILocalizationService localizationService,
             ILocalizedEntityService localizedEntityService,
             INotificationService notificationService,
-            IPermissionService permissionService)
+            IPermissionService permissionService,
+            IStoreContext storeContext,
+            IWorkContext workContext)
         {
             _customerActivityService = customerActivityService;
+            _dateTimeHelper = dateTimeHelper;
             _elevArtMaintenanceModelFactory = elevArtMaintenanceModelFactory;
             _elevArtMaintenanceService = elevArtMaintenanceService;
             _localizationService = localizationService;
             _localizedEntityService = localizedEntityService;
             _notificationService = notificationService;
             _permissionService = permissionService;
+            _storeContext = storeContext;
+            _workContext = workContext;
         }
 
         #endregion
@@ -150,9 +159,21 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             if (ModelState.IsValid)
             {
-                // Maps the posted model onto a new entity.
+                // The current customer supplies the user id stamped on the record. The same
+                // customer is fetched again below to resolve the time zone.
+                var user = _workContext.GetCurrentCustomerAsync().Result;
+                
+                // Maps the posted model onto a new entity. The user, store and send-time fields
+                // are then overwritten, so any posted values for them are discarded.
                 var elevArtMaintenance = model.ToEntity<elev_art_maintenance>();
                 
+                elevArtMaintenance.nop_user_id = user.Id;
+                elevArtMaintenance.nop_store_id = _storeContext.GetCurrentStoreAsync().Result.Id;
+                // The send time is stored as the current user's local time, not UTC. For a user on
+                // UTC+2, a save at 10:00 UTC stores 12:00.
+                elevArtMaintenance.sent_date = _dateTimeHelper.ConvertToUserTimeAsync(DateTime.UtcNow, 
+                                     await _dateTimeHelper.GetUTCToUserTimeZoneInfoAsync(_workContext.GetCurrentCustomerAsync().Result)).Result;
+
                 await _elevArtMaintenanceService.InsertElevArtMaintenanceAsync(elevArtMaintenance);
                 await UpdateLocalesAsync(elevArtMaintenance, model);
 
@@ -175,7 +196,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         }
         
         /// <summary>
-        /// The showtour flag is passed through to ViewBag unchanged. An unknown id sends the user
+        /// The showtour flag is passed through to the model unchanged. An unknown id sends the user
         /// back to the list instead of showing an error.
         /// </summary>
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
@@ -189,7 +210,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                                     
             //prepare model
             var model = await _elevArtMaintenanceModelFactory.PrepareElevArtMaintenanceModelAsync(null, elevArtMaintenance);
-            ViewBag.ShowTour = showtour;
+            model.ShowTour = showtour;
                         
             return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtMaintenance/Edit.cshtml", model);
         }
@@ -214,8 +235,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             if (ModelState.IsValid)
             {
-                // Posted values are copied onto the loaded entity.
+                var user = _workContext.GetCurrentCustomerAsync().Result;
+
+                // Posted values are copied onto the loaded entity. Editing then re-stamps the
+                // user, store and send time with the current editor's values, so the original
+                // author and time are not kept.
                 elevArtMaintenance = model.ToEntity(elevArtMaintenance);
+                elevArtMaintenance.nop_user_id = user.Id;
+                elevArtMaintenance.nop_store_id = _storeContext.GetCurrentStoreAsync().Result.Id;
+                elevArtMaintenance.sent_date = _dateTimeHelper.ConvertToUserTimeAsync(DateTime.UtcNow, 
+                                     await _dateTimeHelper.GetUTCToUserTimeZoneInfoAsync(_workContext.GetCurrentCustomerAsync().Result)).Result;
 
                 // Every column of the entity is written.
                 await _elevArtMaintenanceService.UpdateElevArtMaintenanceAsync(elevArtMaintenance);

@@ -123,8 +123,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         }
 
         /// <summary>
-        /// Openings store no user, store or time stamp. Only the posted fields (and their
-        /// per-language values) are saved.
+        /// Unlike maintenance records, openings store no user, store or time stamp. Only the posted
+        /// fields are saved.
         /// </summary>
         [HttpPost]
         [ParameterBasedOnFormName("save-continue", "continueEditing")]
@@ -161,7 +161,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         }
 
         /// <summary>
-        /// An unknown id returns the user to the list. The showtour flag is copied into ViewBag
+        /// An unknown id returns the user to the list. The showtour flag is copied onto the model
         /// as given.
         /// </summary>
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
@@ -175,7 +175,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //prepare model
             var model = await _elevArtOpeningModelFactory.PrepareElevArtOpeningModelAsync(null, elevArtOpening);
-            ViewBag.ShowTour = showtour;
+            model.ShowTour = showtour;
 
             return View("~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevArtOpening/Edit.cshtml", model);
         }

@@ -72,7 +72,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// </summary>
         protected virtual async Task UpdateAttributeLocalesAsync(elev_art_supply elevArtSupply, ElevArtSupplyModel model)
         {
-            foreach (var localized in model.Locales ?? new List<ElevArtSupplyLocalizedModel>())
+            foreach (var localized in model.Locales)
             {
                 await _localizedEntityService.SaveLocalizedValueAsync(elevArtSupply,
                     x => x.Name,
@@ -116,12 +116,70 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost, ParameterBasedOnFormName("save-continue", "continueEditing")]
         public virtual async Task<IActionResult> Create(ElevArtSupplyModel model, bool continueEditing)
         {
-            // The end date is derived before the insert, so the first stored row already holds
-            // it.
+            // The warranty fields are derived before the insert, so the first stored row already
+            // holds the due date and its text.
+            // The supply end date is derived there too.
             if (ModelState.IsValid)
             {
                 //fill entity from model
                 var elevArtSupply = model.ToEntity<elev_art_supply>();
+
+                // The calculation runs only when both the installation date and the duration are
+                // set. Otherwise the derived fields are stored exactly as mapped from the model.
+                if (elevArtSupply.InstallationDate.HasValue && elevArtSupply.warrantyDuration.HasValue)
+                {
+                    var dateTimeHelper = EngineContext.Current.Resolve<IDateTimeHelper>();
+                    var dateTimeNow = DateTime.UtcNow;
+                    // The due date is the installation date plus warrantyDuration months. For
+                    // example, 15 Jan 2023 plus 18 months gives 15 Jul 2024. AddMonths clamps the
+                    // day to the end of the month, so 31 Jan plus 1 month gives 28 or 29 Feb.
+                    var duedateasutctime = dateTimeHelper.ConvertToUtcTime(elevArtSupply.InstallationDate.Value.AddMonths(elevArtSupply.warrantyDuration.Value));
+                    var duedateaslocaltime = elevArtSupply.InstallationDate.Value.AddMonths(elevArtSupply.warrantyDuration.Value);
+                    // A duration of -1 moves the comparison time 1000 years ahead, so the expiry
+                    // text is always built. AddMonths(-1) still sets the due date one month before
+                    // installation.
+                    var adminNotifyTime = elevArtSupply.warrantyDuration == -1 ? duedateasutctime.AddYears(1000) : duedateasutctime;
+                    // The due date is read as local time in the current user's time zone and
+                    // converted to UTC before it is stored.
+                    elevArtSupply.warrantyDueDate = dateTimeHelper.ConvertToUtcTime(duedateaslocaltime, await dateTimeHelper.GetCurrentTimeZoneAsync());
+                    // The suffix comes from the local due day. 1, 21 and 31 give "st", 2 and 22
+                    // give "nd", 3 and 23 give "rd", and every other day, including 11, 12 and 13,
+                    // gives "th".
+                    var ordinal = "th";
+                    if (duedateaslocaltime.Day == 1 || duedateaslocaltime.Day == 21 || duedateaslocaltime.Day == 31)
+                    {
+                        ordinal = "st";
+                    }
+                    else
+                    if (duedateaslocaltime.Day == 2 || duedateaslocaltime.Day == 22)
+                    {
+                        ordinal = "nd";
+                    }
+                    else
+                    if (duedateaslocaltime.Day == 3 || duedateaslocaltime.Day == 23)
+                    {
+                        ordinal = "rd";
+                    }
+
+                    // The expiry text is built only while the due date is still at or after now
+                    // (UTC). A past due date leaves it empty. For a due date of 15 Jul 2024 the
+                    // text is "Expiry<br><strong>15 Jul. 2024</strong><br>July 15 th". The HTML
+                    // tags are part of the stored text.
+                    elevArtSupply.warrantyDueDateDescriptive =
+                        (adminNotifyTime >= dateTimeNow) ?
+                        string.Format("Expiry<br><strong>{0}</strong><br>{1} {2}",
+                                      elevArtSupply.warrantyDueDate.Value.ToString("dd MMM. yyyy"),
+                                      elevArtSupply.warrantyDueDate.Value.ToString("MMMM d"),
+                                       ordinal
+                                       ) : "";
+
+                    // The duration description comes first, then a newline. Even when the expiry
+                    // part is empty, the stored value still holds the duration text and the
+                    // newline.
+                    elevArtSupply.warrantyDueDateDescriptive =
+                        elevArtSupply.warrantyDurationDescriptive + Environment.NewLine +
+                        elevArtSupply.warrantyDueDateDescriptive;
+                }
 
                 // The calculation runs only when both the start date and the period are set.
                 // Otherwise the end date is stored exactly as mapped from the model.
@@ -203,8 +261,66 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 // The comparison uses the string forms of the fields. A null value becomes an
                 // empty string, so a change between null and a value also counts. When neither
-                // field changed, or one of them is now empty, the end date is left as the mapping
-                // set it.
+                // field changed, the derived due date and text are left as the mapping set them.
+                if (orig_elevArtSupply.InstallationDate.ToString().Trim().ToLower() != elevArtSupply.InstallationDate.ToString().Trim().ToLower() ||
+                    orig_elevArtSupply.warrantyDuration.ToString().Trim().ToLower() != elevArtSupply.warrantyDuration.ToString().Trim().ToLower())
+                // A field cleared to empty leaves the derived fields as the mapping set them.
+                if (elevArtSupply.InstallationDate.HasValue && elevArtSupply.warrantyDuration.HasValue)
+                {
+
+                    var dateTimeHelper = EngineContext.Current.Resolve<Nop.Services.Helpers.IDateTimeHelper>();
+                    var dateTimeNow = DateTime.UtcNow;
+                    // This uses the same calculation as Create. The due date is the installation
+                    // date plus the duration in months, with the day clamped to the end of the
+                    // month.
+                    var duedateasutctime = dateTimeHelper.ConvertToUtcTime(elevArtSupply.InstallationDate.Value.AddMonths(elevArtSupply.warrantyDuration.Value));
+                    var duedateaslocaltime = elevArtSupply.InstallationDate.Value.AddMonths(elevArtSupply.warrantyDuration.Value);
+                    // A duration of -1 pushes the comparison time 1000 years ahead, so the expiry
+                    // text is never left blank by the date check.
+                    var adminNotifyTime = elevArtSupply?.warrantyDuration == -1 ? duedateasutctime.AddYears(1000) : duedateasutctime;
+                    // The local due date is converted to UTC in the current user's time zone. The
+                    // value stored is UTC.
+                    elevArtSupply.warrantyDueDate = dateTimeHelper.ConvertToUtcTime(duedateaslocaltime, await dateTimeHelper.GetCurrentTimeZoneAsync());
+                    // The day suffix follows the local due day. 11, 12 and 13 fall through to
+                    // "th".
+                    var ordinal = "th";
+                    if (duedateaslocaltime.Day == 1 || duedateaslocaltime.Day == 21 || duedateaslocaltime.Day == 31)
+                    {
+                        ordinal = "st";
+                    }
+                    else
+                    if (duedateaslocaltime.Day == 2 || duedateaslocaltime.Day == 22)
+                    {
+                        ordinal = "nd";
+                    }
+                    else
+                    if (duedateaslocaltime.Day == 3 || duedateaslocaltime.Day == 23)
+                    {
+                        ordinal = "rd";
+                    }
+
+                    // The expiry HTML is built only while the due date is at or after now (UTC).
+                    // Otherwise this part is empty.
+                    elevArtSupply.warrantyDueDateDescriptive =
+                        (adminNotifyTime >= dateTimeNow) ?
+                        string.Format("Expiry<br><strong>{0}</strong><br>{1} {2}",
+                                      elevArtSupply.warrantyDueDate.Value.ToString("dd MMM. yyyy"),
+                                      elevArtSupply.warrantyDueDate.Value.ToString("MMMM d"),
+                                       ordinal
+                                       ) : "";
+
+
+                    // The duration text and a newline always come first, even when the expiry part
+                    // is empty.
+                    elevArtSupply.warrantyDueDateDescriptive =
+                        elevArtSupply.warrantyDurationDescriptive + Environment.NewLine +
+                        elevArtSupply.warrantyDueDateDescriptive;
+
+
+                }
+
+                // The supply start date and period are compared the same way. When neither
+                // changed, or one of them is now empty, the end date is left as the mapping set it.
                 if ((orig_elevArtSupply.SupplyStartDateUtc.ToString().Trim().ToLower() != elevArtSupply.SupplyStartDateUtc.ToString().Trim().ToLower() ||
                     orig_elevArtSupply.SupplyPeriodDays.ToString().Trim().ToLower() != elevArtSupply.SupplyPeriodDays.ToString().Trim().ToLower())
                     && elevArtSupply.SupplyStartDateUtc.HasValue && elevArtSupply.SupplyPeriodDays.HasValue)
@@ -220,8 +336,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 }
                
 
-                // The update writes both the mapped fields and any recalculated end date in one
-                // call.
+                // The update writes both the mapped fields and any recalculated warranty fields in
+                // one call.
                 await _elevArtSupplyService.UpdateElevArtSupplyAsync(elevArtSupply);
                 await UpdateAttributeLocalesAsync(elevArtSupply, model);
 

@@ -143,9 +143,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 //fill entity from product
                 var elevMaterialRequest = model.ToEntity<elev_material_request>();
 
-                // A new request is stamped now; the request date is today unless one was posted.
+                // A new request always starts with every status flag cleared, whatever the posted
+                // model holds.
                 elevMaterialRequest.CreatedOnUtc = DateTime.UtcNow;
+                elevMaterialRequest.UpdatedOnUtc = DateTime.UtcNow;
+                elevMaterialRequest.IsRequestPlaced = false;
+                elevMaterialRequest.IsUserAccepted = false;
+                elevMaterialRequest.IsAdminAccepted = false;
+                elevMaterialRequest.IsComplete = false;
+                elevMaterialRequest.IsConverted = false;
+                // The request is stamped now; the request date is today unless one was posted.
                 elevMaterialRequest.RequestDateUtc ??= DateTime.UtcNow;
+                elevMaterialRequest.IsTransitionDone = false;
                 
                 //save the new material request
                 await _elevMaterialRequestService.InsertElevMaterialRequestAsync(elevMaterialRequest);
@@ -209,6 +218,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 //fill entity from model
                 elevMaterialRequest = model.ToEntity(elevMaterialRequest);
+                // Only the update timestamp is set here; status flags come from the model
+                // mapping and the creation time stays as stored.
+                elevMaterialRequest.UpdatedOnUtc = DateTime.UtcNow;
+
                 await _elevMaterialRequestService.UpdateElevMaterialRequestAsync(elevMaterialRequest);
 
                 //activity log
@@ -269,6 +282,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //fill entity from model
             elevMaterialRequestDetail = model.ToEntity(elevMaterialRequestDetail);
+            elevMaterialRequestDetail.UpdatedOnUtc = DateTime.UtcNow;
 
             await _elevMaterialRequestDetailService.UpdateElevMaterialRequestDetailAsync(elevMaterialRequestDetail);
 
@@ -335,11 +349,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 // lines saved.
                 foreach (var product in selectedProducts)
                 {
-                    // Each selected product becomes one new line with one unit requested.
+                    // Each selected product becomes one new line with one unit requested and
+                    // nothing yet taken from stock or ordered; the description is the product name
+                    // in bold followed by its full description as HTML.
                     var elevMaterialRequestDetail = new elev_material_request_detail()
                     {                                                
                         Quantity = 1,
+                        QuantityFromStock = 0,
+                        QuantityOrdered = 0,                        
                         ProductId = product.Id,
+                        Description = "<strong>" + product.Name + " </strong>" + "<br>" + product.FullDescription,
                         DisplayOrder = seqIncrement,
                         ElevMaterialRequestId = model.ElevMaterialRequestId
                     };

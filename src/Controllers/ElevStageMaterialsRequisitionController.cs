@@ -237,7 +237,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     var elevStageMaterialsRequisitionDetail = new elev_stage_materials_requisition_detail
                     {
                         ElevStageMaterialsRequisitionId = elevStageMaterialsRequisition.Id,
-                        ProductId = Convert.ToInt32(id)
+                        ProductId = Convert.ToInt32(id),
+                        Planned = true,
+                        Status = false,
+                        CreatedOnUtc = DateTime.UtcNow
                     };
                     await _elevStageMaterialsRequisitionService.InsertElevStageMaterialsRequisitionDetailAsync(elevStageMaterialsRequisitionDetail);
                 }
@@ -467,7 +470,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     var elevStageMaterialsRequisitionDetail = new elev_stage_materials_requisition_detail
                     {
                         ElevStageMaterialsRequisitionId = model.ElevStageMaterialsRequisitionId,
-                        ProductId = Convert.ToInt32(product.Id)
+                        ProductId = Convert.ToInt32(product.Id),
+                        Planned = false,
+                        Status = false,
+                        CreatedOnUtc = DateTime.UtcNow
                     };
                     await _elevStageMaterialsRequisitionService.InsertElevStageMaterialsRequisitionDetailAsync(elevStageMaterialsRequisitionDetail);
                 }

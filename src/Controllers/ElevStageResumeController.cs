@@ -16,6 +16,7 @@ using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc;
 using Nop.Web.Framework.Mvc.Filters;
+using Nop.Plugin.FenriNia.Eevator.Models;
 using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Plugin.FenriNia.Eevator.Factories;
 
@@ -26,6 +27,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         #region Fields
 
         private readonly ICustomerActivityService _customerActivityService;
+        private readonly IDateTimeHelper _dateTimeHelper;
         private readonly IElevStageResumeModelFactory _elevationInfoModelFactory;
         private readonly IElevStageResumeService _elevationInfoService;
         private readonly IElevStageDetailService _elevStageDetailService;
@@ -38,6 +40,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         #region Ctor
 
         public ElevStageResumeController(ICustomerActivityService customerActivityService,
+                                         IDateTimeHelper dateTimeHelper,
                                          IElevStageResumeModelFactory elevationInfoModelFactory,
                                          IElevStageResumeService elevationInfoService,
                                          IElevStageDetailService elevStageDetailService,
@@ -46,6 +49,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                                          IPermissionService permissionService)
         {
             _customerActivityService = customerActivityService;
+            _dateTimeHelper = dateTimeHelper;
             _elevationInfoModelFactory = elevationInfoModelFactory;
             _elevationInfoService = elevationInfoService;
             _elevStageDetailService = elevStageDetailService;
@@ -114,6 +118,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 //fill entity from model
                 var elevStageResume = model.ToEntity<elev_stage_resume>();
+                // The stamp is the server's current clock, read in the current user's time zone
+                // and converted to UTC. Any date_time value posted with the form is overwritten.
+                elevStageResume.date_time = _dateTimeHelper.ConvertToUtcTime(DateTime.Now, await _dateTimeHelper.GetCurrentTimeZoneAsync());
                 // The stage detail is the one the entry names. If no detail is found, the
                 // resume entry is still saved but no stage timing changes.
                 elev_stage_detail stage_detail = await _elevStageDetailService.GetElevStageDetailByIdAsync(elevStageResume.StageId);
@@ -160,8 +167,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //try to get a elevStageResume with the specified id
             var elevStageResume = await _elevationInfoService.GetElevStageResumeByIdAsync(id);
-            // Missing entries are sent back to the list instead of being shown.
-            if (elevStageResume == null)
+            // Missing or soft-deleted entries are sent back to the list instead of being shown.
+            if (elevStageResume == null || elevStageResume.deleted)
                 return RedirectToAction("List");
 
             //prepare model
@@ -179,7 +186,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //try to get a elevStageResume with the specified id
             var elevStageResume = await _elevationInfoService.GetElevStageResumeByIdAsync(model.Id);
-            if (elevStageResume == null)
+            if (elevStageResume == null || elevStageResume.deleted)
                 return RedirectToAction("List");
 
             // Edit only rewrites the entry itself. The stage detail is not updated here, even
@@ -187,7 +194,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (ModelState.IsValid)
             {
                 //fill entity from model
-                elevStageResume = model.ToEntity(elevStageResume);
+                elevStageResume = Nop.Plugin.FenriNia.Eevator.Models.ElevStageResumeModelExtensions.ToEntity<elev_stage_resume>(model, elevStageResume);
+                // Saving refreshes date_time to the current UTC time, so it records the last
+                // change, not the original entry.
+                elevStageResume.date_time = _dateTimeHelper.ConvertToUtcTime(DateTime.Now, await _dateTimeHelper.GetCurrentTimeZoneAsync());
 
                 await _elevationInfoService.UpdateElevStageResumeAsync(elevStageResume);
 
@@ -221,8 +231,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //try to get a elevStageResume with the specified id
             var elevStageResume = await _elevationInfoService.GetElevStageResumeByIdAsync(id);
-            // A missing entry is treated as nothing to do.
-            if (elevStageResume == null)
+            // An entry that is already deleted or missing is treated as nothing to do.
+            if (elevStageResume == null || elevStageResume.deleted)
                 return RedirectToAction("List");
 
             // The log message is built from the entry object after the delete call.

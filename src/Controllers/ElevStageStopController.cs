@@ -16,6 +16,7 @@ using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc;
 using Nop.Web.Framework.Mvc.Filters;
+using Nop.Plugin.FenriNia.Eevator.Models;
 using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Plugin.FenriNia.Eevator.Factories;
 
@@ -26,6 +27,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         #region Fields
 
         private readonly ICustomerActivityService _customerActivityService;
+        private readonly IDateTimeHelper _dateTimeHelper;
         private readonly IElevStageStopModelFactory _elevationInfoModelFactory;
         private readonly IElevStageStopService _elevationInfoService;
         private readonly IElevStageDetailService _elevStageDetailService;
@@ -38,6 +40,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         #region Ctor
 
         public ElevStageStopController(ICustomerActivityService customerActivityService,
+                                       IDateTimeHelper dateTimeHelper,
                                        IElevStageStopModelFactory elevationInfoModelFactory,
                                        IElevStageStopService elevationInfoService,
                                        IElevStageDetailService elevStageDetailService,
@@ -46,6 +49,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                                        IPermissionService permissionService)
         {
             _customerActivityService = customerActivityService;
+            _dateTimeHelper = dateTimeHelper;
             _elevationInfoModelFactory = elevationInfoModelFactory;
             _elevationInfoService = elevationInfoService;
             _elevStageDetailService = elevStageDetailService;
@@ -113,6 +117,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 //fill entity from model
                 var elevStageStop = model.ToEntity<elev_stage_stop>();
+                // The stamp is now in the user's time zone converted to UTC, replacing any posted
+                // date_time.
+                elevStageStop.date_time = _dateTimeHelper.ConvertToUtcTime(DateTime.Now, await _dateTimeHelper.GetCurrentTimeZoneAsync());
                 // The stage detail is the one the stop names. When no detail exists, the stop
                 // is still saved with no update of the detail.
                 elev_stage_detail stage_detail = await _elevStageDetailService.GetElevStageDetailByIdAsync(elevStageStop.StageId);
@@ -158,8 +165,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //try to get a elevStageStop with the specified id
             var elevStageStop = await _elevationInfoService.GetElevStageStopByIdAsync(id);
-            // Missing entries redirect to the list.
-            if (elevStageStop == null)
+            // Missing or soft-deleted entries redirect to the list.
+            if (elevStageStop == null || elevStageStop.deleted)
                 return RedirectToAction("List");
 
             //prepare model
@@ -177,7 +184,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //try to get a elevStageStop with the specified id
             var elevStageStop = await _elevationInfoService.GetElevStageStopByIdAsync(model.Id);
-            if (elevStageStop == null)
+            if (elevStageStop == null || elevStageStop.deleted)
                 return RedirectToAction("List");
 
             // Edit leaves the stage detail untouched, so changing the stop date here does not
@@ -185,7 +192,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (ModelState.IsValid)
             {
                 //fill entity from model
-                elevStageStop = model.ToEntity(elevStageStop);
+                elevStageStop = Nop.Plugin.FenriNia.Eevator.Models.ElevStageStopModelExtensions.ToEntity<elev_stage_stop>(model, elevStageStop);
+                // date_time is reset to the current UTC time on every save.
+                elevStageStop.date_time = _dateTimeHelper.ConvertToUtcTime(DateTime.Now, await _dateTimeHelper.GetCurrentTimeZoneAsync());
                 await _elevationInfoService.UpdateElevStageStopAsync(elevStageStop);
 
                 //activity log
@@ -218,8 +227,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //try to get a elevStageStop with the specified id
             var elevStageStop = await _elevationInfoService.GetElevStageStopByIdAsync(id);
-            // Missing entries are skipped.
-            if (elevStageStop == null)
+            // Missing or already deleted entries are skipped.
+            if (elevStageStop == null || elevStageStop.deleted)
                 return RedirectToAction("List");
 
             await _elevationInfoService.DeleteElevStageStopAsync(elevStageStop);

@@ -38,5 +38,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         /// to local time only when displaying.
         /// </summary>
         public DateTime CreatedOnUtc { get; set; }
+
+        /// <summary>
+        /// Gets or sets the label offered first when one of the work's details is picked; empty
+        /// uses the common "select one" text
+        /// </summary>
+        public string Prompt { get; set; }
     }
 }

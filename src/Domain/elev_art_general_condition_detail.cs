@@ -1,3 +1,4 @@
+using System;
 using Nop.Core;
 using Nop.Core.Domain.Localization;
 
@@ -23,5 +24,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         /// Id of the owning elev_art_generalcondition record.
         /// </summary>
         public int ElevArtGeneralConditionId { get; set; }
+
+        /// <summary>
+        /// Gets or sets when the record was created and last updated (server local time)
+        /// </summary>
+        public DateTime? Createdat { get; set; }
+        public DateTime? Updatedat { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the record is marked deleted, and why; the reason is kept only
+        /// while the flag is set
+        /// </summary>
+        public bool Deleted { get; set; }
+        public string Deletedreason { get; set; }
     }
 }

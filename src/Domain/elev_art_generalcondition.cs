@@ -1,3 +1,4 @@
+using System;
 using Nop.Core;
 using Nop.Core.Domain.Localization;
 
@@ -31,5 +32,18 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         /// </summary>
         ///<example>FALSE</example>
         public bool? DefaultRecord { get; set; }
+
+        /// <summary>
+        /// Gets or sets when the record was created and last updated (server local time)
+        /// </summary>
+        public DateTime? Createdat { get; set; }
+        public DateTime? Updatedat { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the record is marked deleted, and why; the reason is kept only
+        /// while the flag is set
+        /// </summary>
+        public bool Deleted { get; set; }
+        public string Deletedreason { get; set; }
     }
 }

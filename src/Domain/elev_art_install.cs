@@ -56,5 +56,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         /// </summary>
         ///<example>FALSE</example>
         public bool? InstallFinished { get; set; }
+
+        /// <summary>
+        /// Gets or sets when the record was created and last updated (UTC)
+        /// </summary>
+        public DateTime? created_date { get; set; }
+        public DateTime? updated_date { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using Nop.Core;
 using Nop.Core.Domain.Localization;
 
@@ -31,5 +32,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         /// </summary>
         ///<example>FALSE</example>
         public bool? DefaultRecord { get; set; }
+
+        /// <summary>
+        /// Gets or sets when the record was created and last updated (UTC)
+        /// </summary>
+        public DateTime? created_dt { get; set; }
+        public DateTime? updated_dt { get; set; }
     }
 }

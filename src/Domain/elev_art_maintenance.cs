@@ -56,5 +56,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         /// </summary>
         ///<example>FALSE</example>
         public bool? MaintenanceFinished { get; set; }
+
+        /// <summary>
+        /// Gets or sets the customer and store that last saved the record, and when (in that
+        /// customer's local time)
+        /// </summary>
+        public int nop_user_id { get; set; }
+        public int nop_store_id { get; set; }
+        public DateTime? sent_date { get; set; }
     }
 }

@@ -21,4 +21,15 @@ public class elev_art_supply : BaseEntity, ILocalizedEntity
     public int? SupplyPeriodDays { get; set; }
     public DateTime? SupplyEndDateUtc { get; set; }
     public bool? SupplyFinished { get; set; } = false;
+
+    /// <summary>
+    /// Warranty of the supplied equipment: the installation date plus warrantyDuration months
+    /// (-1 for no end) gives warrantyDueDate; warrantyDueDateDescriptive holds the duration text
+    /// and the expiry text built from them.
+    /// </summary>
+    public DateTime? InstallationDate { get; set; }
+    public int? warrantyDuration { get; set; }
+    public string warrantyDurationDescriptive { get; set; }
+    public DateTime? warrantyDueDate { get; set; }
+    public string warrantyDueDateDescriptive { get; set; }
 }

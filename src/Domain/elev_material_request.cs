@@ -25,5 +25,22 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         public int RequesterId { get; set; } 
         public int ContractId { get; set; } 
         public DateTime CreatedOnUtc { get; set; }
+
+        /// <summary>
+        /// Gets or sets the date and time of the last update
+        /// </summary>
+        public DateTime? UpdatedOnUtc { get; set; }
+
+        /// <summary>
+        /// Gets or sets the status flags of the request's handling (placed, accepted by the
+        /// requester, accepted by an administrator, complete, converted, transition done); a new
+        /// request starts with all of them cleared
+        /// </summary>
+        public bool IsRequestPlaced { get; set; }
+        public bool IsUserAccepted { get; set; }
+        public bool IsAdminAccepted { get; set; }
+        public bool IsComplete { get; set; }
+        public bool IsConverted { get; set; }
+        public bool IsTransitionDone { get; set; }
     }
 }

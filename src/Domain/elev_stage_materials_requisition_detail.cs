@@ -39,5 +39,17 @@ public class elev_stage_materials_requisition_detail : BaseEntity, ILocalizedEnt
     /// Gets or sets the display order.
     /// </summary>
     public int? DisplayOrder { get; set; }
+
+    /// <summary>
+    /// Gets or sets whether the line was planned from the stage (true) or added by hand (false)
+    /// </summary>
+    public bool Planned { get; set; }
+
+    /// <summary>
+    /// Gets or sets the line's status flag; a new line starts false
+    /// </summary>
+    public bool Status { get; set; }
+
+    public System.DateTime? CreatedOnUtc { get; set; }
     #endregion
 }

@@ -25,5 +25,15 @@ public class elev_stage_resume : BaseEntity
     /// </summary>
     public DateTime? ResumeDateUtc { get; set; }
 
+    /// <summary>
+    /// Gets or sets when the entry was last saved (UTC).
+    /// </summary>
+    public DateTime? date_time { get; set; }
+
+    /// <summary>
+    /// Gets or sets whether the entry is marked deleted; such an entry is neither shown nor changed.
+    /// </summary>
+    public bool deleted { get; set; }
+
     #endregion
 }

@@ -320,7 +320,7 @@ public partial class ElevMaterialRequestModelFactory : IElevMaterialRequestModel
             model ??= elevMaterialRequest.ToModel<ElevMaterialRequestModel>();
 
             //prepare nested search model
-            model.ElevMaterialRequestDetailSearchModel = PrepareElevMaterialRequestDetailSearchModel(new ElevMaterialRequestDetailSearchModel(), elevMaterialRequest);
+            PrepareElevMaterialRequestDetailSearchModel(model.ElevMaterialRequestDetailSearchModel, elevMaterialRequest);
         }
 
         //set default values for the new model

@@ -286,6 +286,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 model.ElevStopTypeName = (await _elevStopTypeService.GetElevStopTypeByIdAsync(elevStageDetail.ElevStopTypeId ?? 0))?.Name;
                 model.ElevDoorTypeName = (await _elevDoorTypeService.GetElevDoorTypeByIdAsync(elevStageDetail.ElevDoorTypeId ?? 0))?.Name;
                 model.TechnicianName = (await _customerService.GetCustomerByIdAsync(elevStageDetail.TechnicianId))?.Email;
+                model.StageName = elevStage?.Name;
 
                 // Every language gets the same note text, because notes are not stored per
                 // language.
@@ -302,6 +303,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 model.StageStartDateUtc ??= DateTime.UtcNow;
                 // A new line belongs to the parent stage. Without a parent stage the id stays 0.
                 model.ElevStageId = elevStage?.Id ?? 0;
+
+                // Without a parent stage the name stays null.
+                model.StageName = elevStage?.Name;
 
             }
 

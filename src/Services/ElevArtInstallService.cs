@@ -78,10 +78,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         public virtual async Task<IPagedList<elev_art_install>> GetAllElevArtInstallAsync(DateTime? createdFromUtc = null,
             DateTime? createdToUtc = null, string searchText = null, bool? installFinished = null, int pageIndex = 0, int pageSize = int.MaxValue)
         {
-            // The search text and the finished flag narrow this query (the entity has no created
-            // date for the date bounds).
+            // The created-date bounds, the search text and the finished flag narrow this query.
             var query = _elevArtInstallRepository.Table;
 
+            if (createdFromUtc.HasValue)
+                query = query.Where(x => x.created_date >= createdFromUtc.Value);
+            if (createdToUtc.HasValue)
+                query = query.Where(x => x.created_date <= createdToUtc.Value);
 
             if (!string.IsNullOrEmpty(searchText))
                 query = query.Where(x => x.Name.Contains(searchText));

@@ -33,6 +33,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_additional_work.PaymentCondition")]
         public string PaymentCondition { get; set; }
 
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_additional_work.Prompt")]
+        public string Prompt { get; set; }
+
         public DateTime CreatedOnUtc { get; set; }
 
         public IList<ElevAdditionalWorkLocalizedModel> Locales { get; set; }

@@ -9,6 +9,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin;
 /// </summary>
 public record ElevArtGeneralConditionDetailModel : BaseNopEntityModel, ILocalizedModel<ElevArtGeneralConditionDetailLocalizedModel>
 {
+    #region Ctor
+
+    public ElevArtGeneralConditionDetailModel()
+    {
+        Locales = new List<ElevArtGeneralConditionDetailLocalizedModel>();
+    }
+
+    #endregion
+
     /// <summary>
     /// Owning general condition; detail lines are listed by this id.
     /// </summary>
@@ -25,4 +34,10 @@ public record ElevArtGeneralConditionDetailModel : BaseNopEntityModel, ILocalize
     public int DisplayOrder { get; set; }
 
     public IList<ElevArtGeneralConditionDetailLocalizedModel> Locales { get; set; }
+
+    [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Fields.Deleted")]
+    public bool Deleted { get; set; }
+
+    [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Fields.Deletedreason")]
+    public string Deletedreason { get; set; }
 }

@@ -9,6 +9,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin;
 /// </summary>
 public partial record ElevArtGeneralConditionModel : BaseNopEntityModel, ILocalizedModel<ElevArtGeneralConditionLocalizedModel>
 {
+    #region Ctor
+
+    public ElevArtGeneralConditionModel()
+    {
+        Locales = new List<ElevArtGeneralConditionLocalizedModel>();
+    }
+
+    #endregion
+
     #region Properties
 
     [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Name")]
@@ -29,6 +38,19 @@ public partial record ElevArtGeneralConditionModel : BaseNopEntityModel, ILocali
 
     [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Common.DefaultRecord")]
     public bool DefaultRecord { get; set; }
+
+    /// <summary>
+    /// Created and updated times as posted back by the edit form; an empty value becomes the
+    /// current time on save.
+    /// </summary>
+    public DateTime? Createdat { get; set; }
+    public DateTime? Updatedat { get; set; }
+
+    [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Fields.Deleted")]
+    public bool Deleted { get; set; }
+
+    [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Fields.Deletedreason")]
+    public string Deletedreason { get; set; }
 
     #endregion
 }

@@ -9,6 +9,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin;
 /// </summary>
 public partial record ElevArtInstallModel : BaseNopEntityModel, ILocalizedModel<ElevArtInstallLocalizedModel>
 {
+    #region Ctor
+
+    public ElevArtInstallModel()
+    {
+        Locales = new List<ElevArtInstallLocalizedModel>();
+    }
+
+    #endregion
+
     #region Properties
 
     [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Name")]

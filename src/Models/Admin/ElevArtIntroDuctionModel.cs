@@ -9,6 +9,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin;
 /// </summary>
 public partial record ElevArtIntroDuctionModel : BaseNopEntityModel, ILocalizedModel<ElevArtIntroDuctionLocalizedModel>
 {
+    #region Ctor
+
+    public ElevArtIntroDuctionModel()
+    {
+        Locales = new List<ElevArtIntroDuctionLocalizedModel>();
+    }
+
+    #endregion
+
     #region Properties
 
     [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Name")]

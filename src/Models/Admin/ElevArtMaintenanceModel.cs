@@ -71,6 +71,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         /// start
         /// </summary>
         public DateTime? MaintenanceStartDateUtc { get; set; }
+
+        /// <summary>
+        /// Whether the edit page was opened from the admin tour
+        /// </summary>
+        public bool ShowTour { get; set; }
         #endregion
     }
 }

@@ -39,6 +39,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         /// DefaultRecord;
         /// </summary>
         public bool DefaultRecord { get; set; }
+
+        /// <summary>
+        /// Whether the edit page was opened from the admin tour
+        /// </summary>
+        public bool ShowTour { get; set; }
         #endregion
     }
 }

@@ -14,6 +14,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
 
     public partial record ElevArtSupplyModel : BaseNopEntityModel, ILocalizedModel<ElevArtSupplyLocalizedModel>
     {
+        #region Ctor
+
+        public ElevArtSupplyModel()
+        {
+            Locales = new List<ElevArtSupplyLocalizedModel>();
+        }
+
+        #endregion
 
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Name")]
         public string Name { get; set; }
@@ -59,6 +67,20 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         /// </summary>
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Fields.QouteStartDate")]
         public DateTime? SupplyStartDateUtc { get; set; }
+
+        /// <summary>
+        /// Warranty of the supplied equipment; the due date and its text are derived on save and
+        /// kept on the entity only, so an edit does not overwrite them with empty values.
+        /// </summary>
+        [UIHint("DateNullable")]
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Fields.InstallationDate")]
+        public DateTime? InstallationDate { get; set; }
+
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Fields.WarrantyDuration")]
+        public int? warrantyDuration { get; set; }
+
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Fields.WarrantyDurationDescriptive")]
+        public string warrantyDurationDescriptive { get; set; }
     }
 
     public partial record ElevArtSupplyLocalizedModel : ILocalizedLocaleModel

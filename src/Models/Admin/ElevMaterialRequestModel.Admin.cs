@@ -12,6 +12,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin;
 /// </summary>
 public partial record ElevMaterialRequestModel : BaseNopEntityModel, ILocalizedModel<ElevMaterialRequestLocalizedModel>
 {
+    #region Ctor
+
+    public ElevMaterialRequestModel()
+    {
+        ElevMaterialRequestDetailSearchModel = new ElevMaterialRequestDetailSearchModel();
+    }
+
+    #endregion
+
     #region Properties
 
     /// <summary>
@@ -28,6 +37,27 @@ public partial record ElevMaterialRequestModel : BaseNopEntityModel, ILocalizedM
 
     [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_material_request.ForDamage")]
     public bool ForDamage { get; set; }
+
+    /// <summary>
+    /// Status flags of the request's handling; a new request starts with all of them cleared.
+    /// </summary>
+    [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_material_request.IsRequestPlaced")]
+    public bool IsRequestPlaced { get; set; }
+
+    [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_material_request.IsUserAccepted")]
+    public bool IsUserAccepted { get; set; }
+
+    [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_material_request.IsAdminAccepted")]
+    public bool IsAdminAccepted { get; set; }
+
+    [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_material_request.IsComplete")]
+    public bool IsComplete { get; set; }
+
+    [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_material_request.IsConverted")]
+    public bool IsConverted { get; set; }
+
+    [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_material_request.IsTransitionDone")]
+    public bool IsTransitionDone { get; set; }
 
     /// <summary>
     /// Each identifier here is paired with a name string that is shown only for display. The name

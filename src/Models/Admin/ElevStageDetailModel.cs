@@ -55,6 +55,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         /// </summary>
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_stage_detail.TechnicianId")]
         public string TechnicianName { get; set; }
+
+        /// <summary>
+        /// Name of the parent stage, shown with each line
+        /// </summary>
+        public string StageName { get; set; }
         /// <summary>
         /// Select list options for the pickers. They must be filled before the view is rendered.
         /// </summary>
