@@ -10,6 +10,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Tests;
 /// <summary>The host program on a database file of its own.</summary>
 public class HostFactory : WebApplicationFactory<Program>
 {
+    /// <summary>Many hosts run side by side: file changes are polled, so they do not use up the machine's file watchers.</summary>
+    static HostFactory() => Environment.SetEnvironmentVariable("DOTNET_USE_POLLING_FILE_WATCHER", "true");
+
     public string DatabaseFile { get; } = Path.Combine(Path.GetTempPath(), $"eevator-{Guid.NewGuid():N}.db");
 
     protected override void ConfigureWebHost(IWebHostBuilder builder)
