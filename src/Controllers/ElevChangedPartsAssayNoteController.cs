@@ -82,6 +82,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             //prepare model
             var model = new ElevChangedPartsAssayNoteSearchModel();
+            model.AvailableActiveOptions.Add(new Microsoft.AspNetCore.Mvc.Rendering.SelectListItem(){Text="Select option", Value="-1"});
+            model.AvailableActiveOptions.Add(new Microsoft.AspNetCore.Mvc.Rendering.SelectListItem(){Text="Yes", Value="1"});
+            model.AvailableActiveOptions.Add(new Microsoft.AspNetCore.Mvc.Rendering.SelectListItem(){Text="No", Value="0"});
             
             return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevChangedPartsAssayNote/List.cshtml", model);
         }
@@ -99,6 +102,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             //prepare model
             var model = await _elevChangedPartsAssayNoteModelFactory.PrepareElevChangedPartsAssayNoteModelAsync(new ElevChangedPartsAssayNoteModel(), null);
+            model.AvailableActiveOptions.Add(new Microsoft.AspNetCore.Mvc.Rendering.SelectListItem(){Text="Select option", Value="-1"});
+            model.AvailableActiveOptions.Add(new Microsoft.AspNetCore.Mvc.Rendering.SelectListItem(){Text="Yes", Value="1"});
+            model.AvailableActiveOptions.Add(new Microsoft.AspNetCore.Mvc.Rendering.SelectListItem(){Text="No", Value="0"});
             
 
             return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevChangedPartsAssayNote/Create.cshtml", model);
@@ -119,7 +125,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
 
             //save
-            await _elevChangedPartsAssayNoteService.InsertElevChangedPartsAssayNoteAsync(elevChangedPartsAssayNote);
+            elevChangedPartsAssayNote.Datecreated = DateTime.UtcNow;
+            elevChangedPartsAssayNote.Dateupdated = DateTime.UtcNow;
+            await _elevChangedPartsAssayNoteService.InsertAsync(elevChangedPartsAssayNote);
 
             //locales
             await UpdateAttributeLocalesAsync(elevChangedPartsAssayNote, model);
@@ -137,12 +145,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
             //try to get a ELEV_CHANGED_PARTS_ASSAY_NOTE with the specified id
-            var elevChangedPartsAssayNote = await _elevChangedPartsAssayNoteService.GetElevChangedPartsAssayNoteByIdAsync(id);
+            var elevChangedPartsAssayNote = await _elevChangedPartsAssayNoteService.GetByIdAsync(id);
             if (elevChangedPartsAssayNote == null)
                 return RedirectToAction("List");
 
             //prepare model
             var model = await _elevChangedPartsAssayNoteModelFactory.PrepareElevChangedPartsAssayNoteModelAsync(null, elevChangedPartsAssayNote);
+            model.AvailableActiveOptions.Add(new Microsoft.AspNetCore.Mvc.Rendering.SelectListItem(){Text="Select option", Value="-1"});
+            model.AvailableActiveOptions.Add(new Microsoft.AspNetCore.Mvc.Rendering.SelectListItem(){Text="Yes", Value="1"});
+            model.AvailableActiveOptions.Add(new Microsoft.AspNetCore.Mvc.Rendering.SelectListItem(){Text="No", Value="0"});
             
 
             return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevChangedPartsAssayNote/Edit.cshtml", model);
@@ -165,7 +176,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             elevChangedPartsAssayNote = model.ToEntity(elevChangedPartsAssayNote);
             
-            await _elevChangedPartsAssayNoteService.UpdateElevChangedPartsAssayNoteAsync(elevChangedPartsAssayNote);
+            elevChangedPartsAssayNote.Dateupdated = DateTime.UtcNow;
+            await _elevChangedPartsAssayNoteService.UpdateAsync(elevChangedPartsAssayNote);
 
             //locales
             await UpdateAttributeLocalesAsync(elevChangedPartsAssayNote, model);
@@ -185,11 +197,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public virtual async Task<IActionResult> Delete(int id)
         {
             //try to get a ELEV_CHANGED_PARTS_ASSAY_NOTE with the specified id
-            var elevChangedPartsAssayNote = await _elevChangedPartsAssayNoteService.GetElevChangedPartsAssayNoteByIdAsync(id);
+            var elevChangedPartsAssayNote = await _elevChangedPartsAssayNoteService.GetByIdAsync(id);
             if (elevChangedPartsAssayNote == null)
                 return RedirectToAction("List");
 
-            await _elevChangedPartsAssayNoteService.DeleteElevChangedPartsAssayNoteAsync(elevChangedPartsAssayNote);
+            await _elevChangedPartsAssayNoteService.DeleteAsync(elevChangedPartsAssayNote);
 
             _ = await _customerActivityService.InsertActivityAsync("DeleteELEV_CHANGED_PARTS_ASSAY_NOTE",elevChangedPartsAssayNote.Id.ToString());
             
@@ -217,12 +229,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public virtual async Task<IActionResult> ElevChangedPartsAssayNoteDetailCreatePopup(int elevChangedPartsAssayNoteId)
         {
             //try to get a ELEV_CHANGED_PARTS_ASSAY_NOTE with the specified id
-            var elevChangedPartsAssayNote = await _elevChangedPartsAssayNoteService.GetElevChangedPartsAssayNoteByIdAsync(elevChangedPartsAssayNoteId)
+            var elevChangedPartsAssayNote = await _elevChangedPartsAssayNoteService.GetByIdAsync(elevChangedPartsAssayNoteId)
                 ?? throw new ArgumentException("No elevChangedPartsAssayNote found with the specified id");
 
             //prepare model
             var model = new ElevChangedPartsAssayNoteDetailModel();
             model.ElevChangedPartsAssayNoteId = elevChangedPartsAssayNoteId;
+            model.AvailableActiveOptions.Add(new Microsoft.AspNetCore.Mvc.Rendering.SelectListItem(){Text="Select option", Value="-1"});
+            model.AvailableActiveOptions.Add(new Microsoft.AspNetCore.Mvc.Rendering.SelectListItem(){Text="Yes", Value="1"});
+            model.AvailableActiveOptions.Add(new Microsoft.AspNetCore.Mvc.Rendering.SelectListItem(){Text="No", Value="0"});
             
 
             return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevChangedPartsAssayNote/ElevChangedPartsAssayNoteDetailCreatePopup.cshtml", model);
@@ -244,7 +259,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             var elevChangedPartsAssayNoteDetail = model.ToEntity<elev_changed_parts_assay_note_detail>();
             elevChangedPartsAssayNoteDetail.ElevChangedPartsAssayNoteId = elevChangedPartsAssayNote.Id;
             
-            await _elevChangedPartsAssayNoteDetailService.InsertElevChangedPartsAssayNoteDetailAsync(elevChangedPartsAssayNoteDetail);
+            elevChangedPartsAssayNoteDetail.Datecreated = DateTime.UtcNow;
+            elevChangedPartsAssayNoteDetail.Dateupdated = DateTime.UtcNow;
+            await _elevChangedPartsAssayNoteDetailService.InsertAsync(elevChangedPartsAssayNoteDetail);
 
             //locales
             await UpdateLocalesAsync(elevChangedPartsAssayNoteDetail, model);
@@ -259,7 +276,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public virtual async Task<IActionResult> ElevChangedPartsAssayNoteDetailEditPopup(int id)
         {
             //try to get a elev_changed_parts_assay_note_detail with the specified id
-            var elevChangedPartsAssayNoteDetail = await _elevChangedPartsAssayNoteDetailService.GetElevChangedPartsAssayNoteDetailByIdAsync(id)
+            var elevChangedPartsAssayNoteDetail = await _elevChangedPartsAssayNoteDetailService.GetByIdAsync(id)
                 ?? throw new ArgumentException("No elev_changed_parts_assay_note_detail found with the specified id", nameof(id));
             //try to get a ELEV_CHANGED_PARTS_ASSAY_NOTE with the specified id
             var elevChangedPartsAssayNote = await _elevChangedPartsAssayNoteService.GetElevChangedPartsAssayNoteByIdAsync(elevChangedPartsAssayNoteDetail.ElevChangedPartsAssayNoteId)
@@ -267,6 +284,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = elevChangedPartsAssayNoteDetail.ToModel<ElevChangedPartsAssayNoteDetailModel>();
             
+            model.AvailableActiveOptions.Add(new Microsoft.AspNetCore.Mvc.Rendering.SelectListItem(){Text="Select option", Value="-1"});
+            model.AvailableActiveOptions.Add(new Microsoft.AspNetCore.Mvc.Rendering.SelectListItem(){Text="Yes", Value="1"});
+            model.AvailableActiveOptions.Add(new Microsoft.AspNetCore.Mvc.Rendering.SelectListItem(){Text="No", Value="0"});
             
 
             return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevChangedPartsAssayNote/ElevChangedPartsAssayNoteDetailEditPopup.cshtml", model);
@@ -289,7 +309,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             elevChangedPartsAssayNoteDetail = model.ToEntity(elevChangedPartsAssayNoteDetail);
             
-            await _elevChangedPartsAssayNoteDetailService.UpdateElevChangedPartsAssayNoteDetailAsync(elevChangedPartsAssayNoteDetail);
+            elevChangedPartsAssayNoteDetail.Dateupdated = DateTime.UtcNow;
+            await _elevChangedPartsAssayNoteDetailService.UpdateAsync(elevChangedPartsAssayNoteDetail);
 
             //locales
             await UpdateLocalesAsync(elevChangedPartsAssayNoteDetail, model);
@@ -305,10 +326,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         public virtual async Task<IActionResult> ElevChangedPartsAssayNoteDetailDelete(int id)
         {
             //try to get a elev_changed_parts_assay_note_detail with the specified id
-            var elevChangedPartsAssayNoteDetail = await _elevChangedPartsAssayNoteDetailService.GetElevChangedPartsAssayNoteDetailByIdAsync(id)
+            var elevChangedPartsAssayNoteDetail = await _elevChangedPartsAssayNoteDetailService.GetByIdAsync(id)
                 ?? throw new ArgumentException("No elev_changed_parts_assay_note_detail found with the specified id", nameof(id));
 
-            await _elevChangedPartsAssayNoteDetailService.DeleteElevChangedPartsAssayNoteDetailAsync(elevChangedPartsAssayNoteDetail);
+            await _elevChangedPartsAssayNoteDetailService.DeleteAsync(elevChangedPartsAssayNoteDetail);
 
             _ = await _customerActivityService.InsertActivityAsync("Deleteelevchangedpartsassaynotedetail",elevChangedPartsAssayNoteDetail.Id.ToString());
             _notificationService.SuccessNotification("Deleted successfully");

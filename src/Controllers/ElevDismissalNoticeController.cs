@@ -133,6 +133,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevDismissalNoticeModelFactory.PrepareElevDismissalNoticeModelAsync(new ElevDismissalNoticeModel(), null);
 
+            // Add current datetimestamp
+            model.CurAttendanceDate = DateTime.UtcNow;
+            // Each of these reads the clock separately. The date and time defaults therefore come
+            // from almost, but not exactly, the same instant.
+            model.CurAttendanceTime = DateTime.UtcNow;
+            model.CurExitDate = DateTime.UtcNow;
+            model.CurExitTime = DateTime.UtcNow;
             return View("~/Plugins/FenriNia.Eevator/Eevator/Views/Create.cshtml", model);
         }
 
@@ -149,6 +156,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             // On validation failure nothing is stored, and the form is rebuilt and shown again.
             if (ModelState.IsValid)
             {
+                model.CreatedDate = DateTime.UtcNow;
                 var elevDismissalNotice = model.ToEntity<elev_dismissal_notice>();
                 await _elevDismissalNoticeService.InsertElevDismissalNoticeAsync(elevDismissalNotice);
                 // Localized values are saved after the insert, because they are keyed to the
@@ -185,6 +193,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //prepare model
             var model = await _elevDismissalNoticeModelFactory.PrepareElevDismissalNoticeModelAsync(null, elevDismissalNotice);
+
+            // Add current datetimestamp
+            model.CurAttendanceDate = DateTime.UtcNow;
+            // The current-time defaults are refreshed on every edit load. They are not read from
+            // the stored notice.
+            model.CurAttendanceTime = DateTime.UtcNow;
+            model.CurExitDate = DateTime.UtcNow;
+            model.CurExitTime = DateTime.UtcNow;
 
             return View("~/Plugins/FenriNia.Eevator/Eevator/Views/Edit.cshtml", model);
         }
@@ -309,10 +325,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //try to get a notice detail with the specified id
             var elevDismissalNoticeDetail = await _elevDismissalNoticeService.GetElevDismissalNoticeDetailByIdAsync(model.Id) ?? throw new ArgumentException("No product category found with the specified id");
-            // Every editable field is overwritten from the posted model, including the product and
-            // parent notice ids; a fractional quantity is cut to its whole part.
+            // Every editable field is overwritten from the posted model, including the product,
+            // unit and parent notice ids. StockQuantity is left as captured when the line was
+            // added.
             elevDismissalNoticeDetail.Quantity = (int)(model.Quantity ?? 0);
+            elevDismissalNoticeDetail.ReceivingComments = model.ReceivingComments;
             elevDismissalNoticeDetail.ProductId = model.ProductId;
+            elevDismissalNoticeDetail.ProductUnitId = model.ProductUnitId;
             elevDismissalNoticeDetail.ElevDismissalNoticeId = model.ElevDismissalNoticeId;
             await _elevDismissalNoticeService.UpdateElevDismissalNoticeDetailAsync(elevDismissalNoticeDetail);
             return new NullJsonResult();
@@ -364,7 +383,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     //insert the new notice detail
                     await _elevDismissalNoticeService.InsertElevDismissalNoticeDetailAsync(new elev_dismissal_notice_detail
                     {
+                        StockQuantity = product.StockQuantity is > 0 ? product.StockQuantity : 0,
                         Quantity = 0,
+                        ReceivingComments = null,
                         ElevDismissalNoticeId = model.ElevDismissalNoticeId,
                         ProductId = product.Id
                     });

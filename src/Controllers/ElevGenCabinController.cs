@@ -149,7 +149,7 @@ public partial class ElevGenCabinController : BaseAdminController
             
             // The insert must come first, because the activity log and the Edit redirect both use
             // the Id assigned here.
-            await _elevGenCabinService.InsertElevGenCabinAsync(elevGenCabin);
+            await _elevGenCabinService.InsertAsync(elevGenCabin);
 
             //locales
             await UpdateAttributeLocalesAsync(elevGenCabin, model);
@@ -179,7 +179,7 @@ public partial class ElevGenCabinController : BaseAdminController
             return AccessDeniedView();
 
         //try to get an elevGenCabin with the specified id
-        var elevGenCabin = await _elevGenCabinService.GetElevGenCabinByIdAsync(id);
+        var elevGenCabin = await _elevGenCabinService.GetByIdAsync(id);
         // An unknown id sends the user back to the list instead of showing an error page.
         if (elevGenCabin == null)
             return RedirectToAction("List");
@@ -203,7 +203,7 @@ public partial class ElevGenCabinController : BaseAdminController
             return AccessDeniedView();
 
         //try to get an elevGenCabin with the specified id
-        var elevGenCabin = await _elevGenCabinService.GetElevGenCabinByIdAsync(model.Id);
+        var elevGenCabin = await _elevGenCabinService.GetByIdAsync(model.Id);
         if (elevGenCabin == null)
             return RedirectToAction("List");
 
@@ -212,7 +212,7 @@ public partial class ElevGenCabinController : BaseAdminController
             // Posted values are mapped onto the entity already loaded, so it keeps its tracked
             // identity, and properties the mapping does not touch keep their stored values.
             elevGenCabin = model.ToEntity(elevGenCabin);
-            await _elevGenCabinService.UpdateElevGenCabinAsync(elevGenCabin);
+            await _elevGenCabinService.UpdateAsync(elevGenCabin);
 
             //locales
             await UpdateAttributeLocalesAsync(elevGenCabin, model);
@@ -243,14 +243,14 @@ public partial class ElevGenCabinController : BaseAdminController
             return AccessDeniedView();
 
         //try to get an elevGenCabin with the specified id
-        var elevGenCabin = await _elevGenCabinService.GetElevGenCabinByIdAsync(id);
+        var elevGenCabin = await _elevGenCabinService.GetByIdAsync(id);
         // Deleting an id that no longer exists redirects without logging or a notification.
         if (elevGenCabin == null)
             return RedirectToAction("List");
 
         // The entity is still held in memory after deletion, so its Id can still go into the
         // activity log text.
-        await _elevGenCabinService.DeleteElevGenCabinAsync(elevGenCabin);
+        await _elevGenCabinService.DeleteAsync(elevGenCabin);
 
         //activity log
         await _customerActivityService.InsertActivityAsync("DeleteElevGenCabin",
@@ -350,7 +350,7 @@ public partial class ElevGenCabinController : BaseAdminController
         // Grid data request, so a denial is a DataTables JSON reply.
         if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageProducts))
             return await AccessDeniedDataTablesJson();
-        var elevGenCabin =await _elevGenCabinService.GetElevGenCabinByIdAsync(searchModel.ElevGenCabinId);
+        var elevGenCabin =await _elevGenCabinService.GetByIdAsync(searchModel.ElevGenCabinId);
         //prepare model
         var model = await _elevGenCabinModelFactory.PrepareElevGenCabinProductListModelAsync(searchModel, elevGenCabin);
 

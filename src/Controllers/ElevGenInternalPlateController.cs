@@ -20,6 +20,7 @@ using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Web.Framework.Mvc.Routing;
 using static Nop.Data.DataProviderManager;
+using Nop.Plugin.FenriNia.Eevator.Extensions;
 using Nop.Core.Domain.Tax;
 using System.Reflection.Emit;
 
@@ -209,7 +210,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
-            var elevGenInternalPlate = await _elevGenInternalPlateService.GetElevGenInternalPlateByIdAsync(id);
+            var elevGenInternalPlate = await _elevGenInternalPlateService.GetByElevGenInternalPlateIdAsync(id);
             // An unknown identifier sends the user back to the list instead of showing an error
             // page.
             if (elevGenInternalPlate == null)
@@ -254,7 +255,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
-            var elevGenInternalPlate = await _elevGenInternalPlateService.GetElevGenInternalPlateByIdAsync(id);
+            var elevGenInternalPlate = await _elevGenInternalPlateService.GetByElevGenInternalPlateIdAsync(id);
             // A missing record redirects quietly, and no notice or log entry is written.
             if (elevGenInternalPlate == null)
                 return RedirectToAction("List");

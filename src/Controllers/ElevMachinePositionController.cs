@@ -161,7 +161,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
-            var elevMachinePosition = await _elevMachinePositionService.GetElevMachinePositionByIdAsync(id);
+            var elevMachinePosition = await _elevMachinePositionService.GetByElevMachinePositionIdAsync(id);
             // An unknown identifier redirects the user to the list.
             if (elevMachinePosition == null)
                 return RedirectToAction("List");
@@ -204,7 +204,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
-            var elevMachinePosition = await _elevMachinePositionService.GetElevMachinePositionByIdAsync(id);
+            var elevMachinePosition = await _elevMachinePositionService.GetByElevMachinePositionIdAsync(id);
             // A missing record redirects without a notice or a log entry.
             if (elevMachinePosition == null)
                 return RedirectToAction("List");

@@ -133,7 +133,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 var elevMachineRoomSite = model.ToEntity<elev_machine_room_site>();
 
                 //save machine room site
-                await _elevMachineRoomSiteService.InsertElevMachineRoomSiteAsync(elevMachineRoomSite);
+                await _elevMachineRoomSiteService.InsertAsync(elevMachineRoomSite);
                 await UpdateAttributeLocalesAsync(elevMachineRoomSite, model);
 
                 //activity log
@@ -163,7 +163,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a machine room site with the specified id
-            var elevMachineRoomSite = await _elevMachineRoomSiteService.GetElevMachineRoomSiteByIdAsync(id);
+            var elevMachineRoomSite = await _elevMachineRoomSiteService.GetByIdAsync(id);
             // An unknown or stale id goes back to the list instead of showing an empty form.
             if (elevMachineRoomSite == null)
                 return RedirectToAction("List");
@@ -186,7 +186,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a machine room site with the specified id
-            var elevMachineRoomSite = await _elevMachineRoomSiteService.GetElevMachineRoomSiteByIdAsync(model.Id);
+            var elevMachineRoomSite = await _elevMachineRoomSiteService.GetByIdAsync(model.Id);
             // The record is loaded before validation, so a missing id redirects even when the
             // posted model is invalid.
             if (elevMachineRoomSite == null)
@@ -200,7 +200,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 elevMachineRoomSite = model.ToEntity(elevMachineRoomSite);
 
                 //save machine room site
-                await _elevMachineRoomSiteService.UpdateElevMachineRoomSiteAsync(elevMachineRoomSite);
+                await _elevMachineRoomSiteService.UpdateAsync(elevMachineRoomSite);
                 await UpdateAttributeLocalesAsync(elevMachineRoomSite, model);
 
                 //activity log
@@ -231,13 +231,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a machine room site with the specified id
-            var elevMachineRoomSite = await _elevMachineRoomSiteService.GetElevMachineRoomSiteByIdAsync(id);
+            var elevMachineRoomSite = await _elevMachineRoomSiteService.GetByIdAsync(id);
             // A missing id redirects without logging anything or showing a notice.
             if (elevMachineRoomSite == null)
                 return RedirectToAction("List");
 
             //delete machine room site
-            await _elevMachineRoomSiteService.DeleteElevMachineRoomSiteAsync(elevMachineRoomSite);
+            await _elevMachineRoomSiteService.DeleteAsync(elevMachineRoomSite);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevMachineRoomSite",

@@ -187,7 +187,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 var elevMachineType = model.ToEntity<elev_machine_type>();
 
                 //save machine type
-                await _elevMachineTypeService.InsertElevMachineTypeAsync(elevMachineType);
+                await _elevMachineTypeService.InsertAsync(elevMachineType);
                 await UpdateAttributeLocalesAsync(elevMachineType, model);
 
                 //activity log
@@ -219,7 +219,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a machine type with the specified id
-            var elevMachineType = await _elevMachineTypeService.GetElevMachineTypeByIdAsync(id);
+            var elevMachineType = await _elevMachineTypeService.GetByIdAsync(id);
             // An unknown id goes back to the list instead of a not-found page.
             if (elevMachineType == null)
                 return RedirectToAction("List");
@@ -245,7 +245,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a machine type with the specified id
-            var elevMachineType = await _elevMachineTypeService.GetElevMachineTypeByIdAsync(model.Id);
+            var elevMachineType = await _elevMachineTypeService.GetByIdAsync(model.Id);
             // A missing record redirects before validation runs, so an invalid post for a deleted
             // id still lands on the list.
             if (elevMachineType == null)
@@ -258,7 +258,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 elevMachineType = model.ToEntity(elevMachineType);
 
                 //save machine type
-                await _elevMachineTypeService.UpdateElevMachineTypeAsync(elevMachineType);
+                await _elevMachineTypeService.UpdateAsync(elevMachineType);
                 await UpdateAttributeLocalesAsync(elevMachineType, model);
 
                 //activity log
@@ -290,13 +290,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a machine type with the specified id
-            var elevMachineType = await _elevMachineTypeService.GetElevMachineTypeByIdAsync(id);
+            var elevMachineType = await _elevMachineTypeService.GetByIdAsync(id);
             // A missing id redirects without deleting, logging or showing a notice.
             if (elevMachineType == null)
                 return RedirectToAction("List");
 
             //delete machine type
-            await _elevMachineTypeService.DeleteElevMachineTypeAsync(elevMachineType);
+            await _elevMachineTypeService.DeleteAsync(elevMachineType);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevMachineType",

@@ -132,7 +132,7 @@ public partial class ElevStatusReportController : BaseAdminController
             _ = await _customerActivityService.InsertActivityAsync("AddNewElevStatusReport", 
                 string.Format(await _localizationService.GetResourceAsync("ActivityLog.AddNewElevStatusReport"), elevStatusReport.Id), elevStatusReport);
 
-            _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.Products.ElevStatusReports.Added"));
+            await _notificationService.SuccessNotificationAsync(await _localizationService.GetResourceAsync("Admin.Catalog.Products.ElevStatusReports.Added"));
 
             // The redirect uses the id read from the entity after InsertAsync, so "save and
             // continue" opens the edit page of the new record.
@@ -190,7 +190,7 @@ public partial class ElevStatusReportController : BaseAdminController
             _ = await _customerActivityService.InsertActivityAsync("EditElevStatusReport",
                 string.Format(await _localizationService.GetResourceAsync("ActivityLog.EditElevStatusReport"), elevStatusReport.Id), elevStatusReport);
 
-            _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.Products.ElevStatusReports.Updated"));
+            await _notificationService.SuccessNotificationAsync(await _localizationService.GetResourceAsync("Admin.Catalog.Products.ElevStatusReports.Updated"));
 
             return continueEditing ? RedirectToAction("edit", new { id = elevStatusReport.Id }) : RedirectToAction("List");
         }
@@ -221,7 +221,7 @@ public partial class ElevStatusReportController : BaseAdminController
         _ = await _customerActivityService.InsertActivityAsync("DeleteElevStatusReport",
             string.Format(await _localizationService.GetResourceAsync("ActivityLog.DeleteElevStatusReport"), elevStatusReport.Id), elevStatusReport);
 
-        _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Catalog.Products.ElevStatusReports.Deleted"));
+        await _notificationService.SuccessNotificationAsync(await _localizationService.GetResourceAsync("Admin.Catalog.Products.ElevStatusReports.Deleted"));
 
         return RedirectToAction("List");
     }

@@ -175,8 +175,9 @@ public partial class ElevTypeController : BaseAdminController
 
         //try to get a elevType with the specified id
         var elevType = await _elevType.GetByIdAsync(id);
-        // A missing type sends the user back to the list instead of showing an error.
-        if (elevType == null)
+        // A missing or soft-deleted type sends the user back to the list instead of showing an
+        // error.
+        if (elevType == null || elevType.Deleted)
             return RedirectToAction("List");
 
         //prepare model
@@ -200,7 +201,7 @@ public partial class ElevTypeController : BaseAdminController
         var elevType = await _elevType.GetByIdAsync(model.Id);
         // The record is looked up again on post, so a type deleted since the form was opened is
         // not updated.
-        if (elevType == null)
+        if (elevType == null || elevType.Deleted)
             return RedirectToAction("List");
         
         // The update writes a new object holding the posted Id, Name and FullDescription, not the

@@ -1,3 +1,4 @@
+using System;
 using Nop.Core;
 using Nop.Core.Domain.Localization;
 
@@ -10,4 +11,10 @@ public partial class elev_changed_parts_assay_note : BaseEntity, ILocalizedEntit
     /// </summary>
     public string Note { get; set; }
     public int ElevChangedPartsAssayId { get; set; }
+
+    /// <summary>
+    /// When the row was created and last updated (UTC)
+    /// </summary>
+    public DateTime? Datecreated { get; set; }
+    public DateTime? Dateupdated { get; set; }
 }

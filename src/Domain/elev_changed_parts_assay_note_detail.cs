@@ -1,3 +1,4 @@
+using System;
 using Nop.Core;
 using Nop.Core.Domain.Localization;
 
@@ -11,4 +12,10 @@ public partial class elev_changed_parts_assay_note_detail : BaseEntity, ILocaliz
     public string Note { get; set; }
     public int? DisplayOrder { get; set; }
     public int ElevChangedPartsAssayNoteId { get; set; }
+
+    /// <summary>
+    /// When the row was created and last updated (UTC)
+    /// </summary>
+    public DateTime? Datecreated { get; set; }
+    public DateTime? Dateupdated { get; set; }
 }

@@ -22,5 +22,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         public int Quantity { get; set; }
         public decimal? Total { get; set; }
         public int? DisplayOrder { get; set; }
+        /// <summary>
+        /// The product's stock when the line was added, the unit of the quantity and the
+        /// receiver's comments.
+        /// </summary>
+        public int StockQuantity { get; set; }
+        public int ProductUnitId { get; set; }
+        public string ReceivingComments { get; set; }
     }
 }

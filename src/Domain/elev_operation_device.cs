@@ -10,5 +10,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
     {
         public string Name { get; set; } 
         public string FullDescription { get; set; } 
+
+        /// <summary>
+        /// Whether the device is offered
+        /// </summary>
+        public bool Active { get; set; }
     }
 }

@@ -20,5 +20,10 @@ public class elev_type : BaseEntity, ILocalizedEntity
     /// </summary>
     public string FullDescription { get; set; }
 
+    /// <summary>
+    /// Gets or sets a value indicating whether the type is marked as deleted.
+    /// </summary>
+    public bool Deleted { get; set; }
+
     #endregion
 }

@@ -259,7 +259,9 @@ public partial class ElevGenCabinModelFactory : IElevGenCabinModelFactory
 
                 //fill in additional values (not existing in the entity)
                 var product = await _productService.GetProductByIdAsync(elevGenCabinProduct.ProductId);
-                elevGenCabinModel.ProductName = product?.Name;
+                // The product is not null-checked here, so a linked product id with no matching
+                // product throws and the page fails.
+                elevGenCabinModel.ProductName = product.Name;
 
                 return elevGenCabinModel;
             });

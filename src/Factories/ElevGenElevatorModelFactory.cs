@@ -85,7 +85,7 @@ public partial class ElevGenElevatorModelFactory : IElevGenElevatorModelFactory
             throw new ArgumentNullException(nameof(searchModel));
 
         //prepare available product types
-        await _baseAdminModelFactory.PrepareProductTypesAsync(searchModel.AvailableProductTypes);
+        await _baseAdminModelFactory.PrepareAvailableProductTypesAsync(searchModel.AvailableProductTypes);
 
         //prepare available categories
         await _baseAdminModelFactory.PrepareCategoriesAsync(searchModel.AvailableCategories);
@@ -111,6 +111,10 @@ public partial class ElevGenElevatorModelFactory : IElevGenElevatorModelFactory
     {
         if (searchModel == null)
             throw new ArgumentNullException(nameof(searchModel));
+
+        // BackModelId is cleared on every preparation of the search page, so a value sent in with
+        // the request never reaches the view.
+        searchModel.BackModelId = null;
 
         //prepare available elevator types
         await _elevAdminModelFactory.PrepareElevTypeAsync(searchModel.AvailableElevTypes);

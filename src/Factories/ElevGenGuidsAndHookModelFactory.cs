@@ -133,7 +133,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         public virtual async Task<AddProductToElevGenGuidsAndHookListModel> PrepareAddProductToElevGenGuidsAndHookListModelAsync(AddProductToElevGenGuidsAndHookSearchModel searchModel)
         {
             //get products
-            var products = await _productService.SearchProductsAsync(showHidden: true, categoryIds: new List<int> { searchModel.elevmethodFilter == 52 ? _pluginSetting.ElevGenGuides : _pluginSetting.ElevGenHook }, pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
+            var products = await _productService.GetAllProductsAsync(showHidden: true, categoryIds: new List<int> { searchModel.elevmethodFilter == 52 ? _pluginSetting.ElevGenGuides : _pluginSetting.ElevGenHook }, pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
             //prepare grid model
             var model = new AddProductToElevGenGuidsAndHookListModel().PrepareToGrid(searchModel, products, () =>
@@ -270,7 +270,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                         Id = elevGenGuidsAndHookProduct.Id,
                         ElevGenGuidsAndHookId = elevGenGuidsAndHookProduct.ElevGenGuidsAndHookId,
                         ProductId = elevGenGuidsAndHookProduct.ProductId,
-                        ProductName = product?.Name
+                        ProductName = product.Name
                     };
                 });
             });

@@ -107,10 +107,11 @@ public partial class ElevOperationDeviceModelFactory : IElevOperationDeviceModel
             //fill in model values from the entity
             if (model == null)
             {
-                // Id is set again after mapping, so it always matches the entity even if the
-                // mapping skips it.
+                // Id and Active are set again after mapping, so they always match the entity even
+                // if the mapping skips them.
                 model = elevOperationDevice.ToModel<ElevOperationDeviceModel>();
                 model.Id = elevOperationDevice.Id;
+                model.Active = elevOperationDevice.Active;
             
             }
 

@@ -100,6 +100,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             return elevChangedPartsAssayNoteDetail;
         }
 
+        public virtual Task<elev_changed_parts_assay_note_detail> GetByIdAsync(int id) => GetElevChangedPartsAssayNoteDetailByIdAsync(id);
+
+        public virtual Task InsertAsync(elev_changed_parts_assay_note_detail elevChangedPartsAssayNoteDetail) => InsertElevChangedPartsAssayNoteDetailAsync(elevChangedPartsAssayNoteDetail);
+
+        public virtual Task UpdateAsync(elev_changed_parts_assay_note_detail elevChangedPartsAssayNoteDetail) => UpdateElevChangedPartsAssayNoteDetailAsync(elevChangedPartsAssayNoteDetail);
+
+        public virtual Task DeleteAsync(elev_changed_parts_assay_note_detail elevChangedPartsAssayNoteDetail) => DeleteElevChangedPartsAssayNoteDetailAsync(elevChangedPartsAssayNoteDetail);
+
         #endregion
 
     }

@@ -108,6 +108,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         {
             await _elevChangedPartsAssayNoteDetailRepository.UpdateAsync(elevChangedPartsAssayNoteDetail);
         }
+
+        public virtual Task<elev_changed_parts_assay_note> GetByIdAsync(int id) => GetElevChangedPartsAssayNoteByIdAsync(id);
+
+        public virtual Task InsertAsync(elev_changed_parts_assay_note elevChangedPartsAssayNote) => InsertElevChangedPartsAssayNoteAsync(elevChangedPartsAssayNote);
+
+        public virtual Task UpdateAsync(elev_changed_parts_assay_note elevChangedPartsAssayNote) => UpdateElevChangedPartsAssayNoteAsync(elevChangedPartsAssayNote);
+
+        public virtual Task DeleteAsync(elev_changed_parts_assay_note elevChangedPartsAssayNote) => DeleteElevChangedPartsAssayNoteAsync(elevChangedPartsAssayNote);
+
         #endregion
     }
 }

@@ -151,6 +151,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             await _elevGenCabinProductService.UpdateElevGenCabinProductAsync(elevGenCabinProduct);
         }
 
+        public virtual Task<elev_gen_cabin> GetByIdAsync(int id) => GetElevGenCabinByIdAsync(id);
+
+        public virtual Task InsertAsync(elev_gen_cabin elevGenCabin) => InsertElevGenCabinAsync(elevGenCabin);
+
+        public virtual Task UpdateAsync(elev_gen_cabin elevGenCabin) => UpdateElevGenCabinAsync(elevGenCabin);
+
+        public virtual Task DeleteAsync(elev_gen_cabin elevGenCabin) => DeleteElevGenCabinAsync(elevGenCabin);
+
         #endregion
     }
 }

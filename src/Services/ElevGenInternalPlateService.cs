@@ -90,5 +90,7 @@ public class ElevGenInternalPlateService : IElevGenInternalPlateService
         await _elevGenInternalPlateRepository.UpdateAsync(elevGenInternalPlate);
     }
 
+    public virtual Task<elev_gen_internal_plate> GetByElevGenInternalPlateIdAsync(int id) => GetElevGenInternalPlateByIdAsync(id);
+
     #endregion
 }

@@ -94,5 +94,7 @@ public class ElevMachinePositionService : IElevMachinePositionService
         await _elevMachinePositionRepository.UpdateAsync(elevMachinePosition);
     }
 
+    public virtual Task<elev_machine_position> GetByElevMachinePositionIdAsync(int id) => GetElevMachinePositionByIdAsync(id);
+
     #endregion
 }

@@ -105,5 +105,13 @@ public class ElevMachineRoomSiteService : IElevMachineRoomSiteService
         await _elevMachineRoomSiteRepository.UpdateAsync(elevMachineRoomSite);
     }
 
+    public virtual Task<elev_machine_room_site> GetByIdAsync(int id) => GetElevMachineRoomSiteByIdAsync(id);
+
+    public virtual Task InsertAsync(elev_machine_room_site elevMachineRoomSite) => InsertElevMachineRoomSiteAsync(elevMachineRoomSite);
+
+    public virtual Task UpdateAsync(elev_machine_room_site elevMachineRoomSite) => UpdateElevMachineRoomSiteAsync(elevMachineRoomSite);
+
+    public virtual Task DeleteAsync(elev_machine_room_site elevMachineRoomSite) => DeleteElevMachineRoomSiteAsync(elevMachineRoomSite);
+
     #endregion
 }

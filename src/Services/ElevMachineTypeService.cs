@@ -90,5 +90,13 @@ public class ElevMachineTypeService : IElevMachineTypeService
         await _elevMachineTypeRepository.UpdateAsync(elevMachineType);
     }
 
+    public virtual Task<elev_machine_type> GetByIdAsync(int id) => GetElevMachineTypeByIdAsync(id);
+
+    public virtual Task InsertAsync(elev_machine_type elevMachineType) => InsertElevMachineTypeAsync(elevMachineType);
+
+    public virtual Task UpdateAsync(elev_machine_type elevMachineType) => UpdateElevMachineTypeAsync(elevMachineType);
+
+    public virtual Task DeleteAsync(elev_machine_type elevMachineType) => DeleteElevMachineTypeAsync(elevMachineType);
+
     #endregion
 }

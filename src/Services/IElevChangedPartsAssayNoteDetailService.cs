@@ -33,4 +33,12 @@ public interface IElevChangedPartsAssayNoteDetailService
     Task InsertElevChangedPartsAssayNoteDetailAsync(elev_changed_parts_assay_note_detail aWorkDetail);
 
     Task UpdateElevChangedPartsAssayNoteDetailAsync(elev_changed_parts_assay_note_detail aWorkDetail);
+
+    /// <summary>
+    /// The short forms of the changed parts assay note detail CRUD methods above, as the controllers call them
+    /// </summary>
+    Task<elev_changed_parts_assay_note_detail> GetByIdAsync(int id);
+    Task InsertAsync(elev_changed_parts_assay_note_detail elevChangedPartsAssayNoteDetail);
+    Task UpdateAsync(elev_changed_parts_assay_note_detail elevChangedPartsAssayNoteDetail);
+    Task DeleteAsync(elev_changed_parts_assay_note_detail elevChangedPartsAssayNoteDetail);
 }

@@ -27,4 +27,12 @@ public interface IElevChangedPartsAssayNoteService
     Task UpdateElevChangedPartsAssayNoteDetailAsync(elev_changed_parts_assay_note_detail elevChangedPartsAssayNoteDetail);
     Task DeleteElevChangedPartsAssayNoteDetailAsync(elev_changed_parts_assay_note_detail elevChangedPartsAssayNoteDetail);
     Task<elev_changed_parts_assay_note_detail> GetElevChangedPartsAssayNoteDetailByIdAsync(int elevChangedPartsAssayNoteDetailId);
+
+    /// <summary>
+    /// The short forms of the changed parts assay note CRUD methods above, as the controllers call them
+    /// </summary>
+    Task<elev_changed_parts_assay_note> GetByIdAsync(int id);
+    Task InsertAsync(elev_changed_parts_assay_note elevChangedPartsAssayNote);
+    Task UpdateAsync(elev_changed_parts_assay_note elevChangedPartsAssayNote);
+    Task DeleteAsync(elev_changed_parts_assay_note elevChangedPartsAssayNote);
 }

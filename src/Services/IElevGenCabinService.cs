@@ -78,5 +78,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// <returns>A task that represents the asynchronous operation</returns>
         /// The task result contains the ElevGenCabinProducts
         Task<IList<elev_gen_cabin_product>> GetAllElevGenCabinDProductsAsync(int elevGenCabinId);
+
+        /// <summary>
+        /// The short forms of the cabin CRUD methods above, as the controllers call them
+        /// </summary>
+        Task<elev_gen_cabin> GetByIdAsync(int id);
+        Task InsertAsync(elev_gen_cabin elevGenCabin);
+        Task UpdateAsync(elev_gen_cabin elevGenCabin);
+        Task DeleteAsync(elev_gen_cabin elevGenCabin);
     }
 }

@@ -43,5 +43,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// The task result contains the elevGenInternalPlates
         Task<IPagedList<elev_gen_internal_plate>> GetAllElevGenInternalPlatesAsync(string searchText = null,
             int pageIndex = 0, int pageSize = int.MaxValue);
+
+        /// <summary>
+        /// Gets the entity by its id (the form the controller calls)
+        /// </summary>
+        Task<elev_gen_internal_plate> GetByElevGenInternalPlateIdAsync(int id);
     }
 }

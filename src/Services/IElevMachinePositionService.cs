@@ -44,5 +44,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// The task result contains the elevMachinePositions
         Task<IPagedList<elev_machine_position>> GetAllElevMachinePositionsAsync(int customerId = 0, string searchText = null,
             int pageIndex = 0, int pageSize = int.MaxValue);
+
+        /// <summary>
+        /// Gets the entity by its id (the form the controller calls)
+        /// </summary>
+        Task<elev_machine_position> GetByElevMachinePositionIdAsync(int id);
     }
 }

@@ -44,5 +44,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// The task result contains the elevMachineRoomSites
         Task<IPagedList<elev_machine_room_site>> GetAllElevMachineRoomSitesAsync(int customerId = 0, string searchText = null,
             int pageIndex = 0, int pageSize = int.MaxValue);
+
+        /// <summary>
+        /// The short forms of the machine room site CRUD methods above, as the controllers call them
+        /// </summary>
+        Task<elev_machine_room_site> GetByIdAsync(int id);
+        Task InsertAsync(elev_machine_room_site elevMachineRoomSite);
+        Task UpdateAsync(elev_machine_room_site elevMachineRoomSite);
+        Task DeleteAsync(elev_machine_room_site elevMachineRoomSite);
     }
 }

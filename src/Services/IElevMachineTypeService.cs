@@ -43,5 +43,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         /// The task result contains the elevMachineTypes
         Task<IPagedList<elev_machine_type>> GetAllElevMachineTypesAsync(string searchText = null,
             int pageIndex = 0, int pageSize = int.MaxValue);
+
+        /// <summary>
+        /// The short forms of the machine type CRUD methods above, as the controllers call them
+        /// </summary>
+        Task<elev_machine_type> GetByIdAsync(int id);
+        Task InsertAsync(elev_machine_type elevMachineType);
+        Task UpdateAsync(elev_machine_type elevMachineType);
+        Task DeleteAsync(elev_machine_type elevMachineType);
     }
 }

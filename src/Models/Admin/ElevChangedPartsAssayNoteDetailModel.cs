@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
+using Microsoft.AspNetCore.Mvc.Rendering;
 using Nop.Web.Framework;
 using Nop.Web.Framework.Models;
 using Nop.Web.Framework.Mvc.ModelBinding;
@@ -31,6 +32,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         /// </summary>
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_changed_parts_assay_note")]
         public int ElevChangedPartsAssayNoteId { get; set; }
+
+        /// <summary>
+        /// Options of the active drop-down (select option / yes / no)
+        /// </summary>
+        public IList<SelectListItem> AvailableActiveOptions { get; set; } = new List<SelectListItem>();
 
         /// <summary>
         /// One localized entry per language, each carrying its own LanguageId.

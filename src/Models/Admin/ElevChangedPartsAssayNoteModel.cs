@@ -48,6 +48,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
 		public IList<SelectListItem> AvailableElevChangedPartsAssays { get; set; }
 
 		/// <summary>
+		/// Options of the active drop-down (select option / yes / no)
+		/// </summary>
+		public IList<SelectListItem> AvailableActiveOptions { get; set; } = new List<SelectListItem>();
+
+		/// <summary>
 		/// Carries the filter for the nested detail grid shown on the note edit page.
 		/// </summary>
 		public ElevChangedPartsAssayNoteDetailSearchModel ElevChangedPartsAssayNoteDetailSearchModel { get; set; }

@@ -38,6 +38,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         /// </summary>
         public int ElevDismissalNoticeId { get; set; }
 
+        /// <summary>
+        /// The unit of the quantity and the receiver's comments on the line.
+        /// </summary>
+        public int ProductUnitId { get; set; }
+
+        public string ReceivingComments { get; set; }
+
         #endregion
     }
 }

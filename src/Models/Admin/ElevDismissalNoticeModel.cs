@@ -50,6 +50,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         public DateTime? NoticeDate { get; set; }
 
         /// <summary>
+        /// When the create form was posted, and the current date and time offered as defaults for
+        /// attendance and exit on the form; none of these is stored on the notice.
+        /// </summary>
+        public DateTime? CreatedDate { get; set; }
+        public DateTime? CurAttendanceDate { get; set; }
+        public DateTime? CurAttendanceTime { get; set; }
+        public DateTime? CurExitDate { get; set; }
+        public DateTime? CurExitTime { get; set; }
+
+        /// <summary>
         /// IsCash and IsCheck are separate flags, so nothing in this model keeps them from both
         /// being true or both false.
         /// </summary>

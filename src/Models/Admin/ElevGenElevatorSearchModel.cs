@@ -32,6 +32,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         #region Properties
 
         /// <summary>
+        /// The model to return to from the search page; the factory clears it.
+        /// </summary>
+        public int? BackModelId { get; set; }
+
+        /// <summary>
         /// Both date bounds are nullable; a null bound leaves that side of the range open.
         /// </summary>
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.List.CreatedOnFrom")]

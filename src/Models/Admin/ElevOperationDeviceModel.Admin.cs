@@ -29,6 +29,11 @@ public partial record ElevOperationDeviceModel : BaseNopEntityModel, ILocalizedM
     public string FullDescription { get; set; }
 
     /// <summary>
+    /// Whether the device is offered
+    /// </summary>
+    public bool Active { get; set; }
+
+    /// <summary>
     /// Holds one translated entry per language, and it stays null until something assigns it.
     /// </summary>
     public IList<ElevOperationDeviceLocalizedModel> Locales { get; set; }
