@@ -10,6 +10,7 @@ using Nop.Data;
 using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services.Admin;
 using Nop.Services.Catalog;
 using Nop.Services.Configuration;
 using Nop.Services.ExportImport;
@@ -158,6 +159,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 model.CreatedDate = DateTime.UtcNow;
                 var elevDismissalNotice = model.ToEntity<elev_dismissal_notice>();
+                // The tracking number is set before the insert, so the stored row and the activity
+                // log entry below both carry it.
+                elevDismissalNotice.SetTrackingNumber();
                 await _elevDismissalNoticeService.InsertElevDismissalNoticeAsync(elevDismissalNotice);
                 // Localized values are saved after the insert, because they are keyed to the
                 // entity's Id, which the insert assigns.

@@ -12,6 +12,7 @@ using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Web.Framework.Controllers;
 using Nop.Web.Framework.Mvc.Filters;
 using Microsoft.AspNetCore.Authorization;
+using Nop.Plugin.FenriNia.Eevator.Services.Admin;
 
 namespace Nop.Plugin.FenriNia.Eevator.Controllers
 {

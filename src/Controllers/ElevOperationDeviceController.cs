@@ -26,7 +26,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         private readonly ICustomerActivityService _customerActivityService;
         private readonly IElevOperationDeviceModelFactory _elevOperationDeviceModelFactory;
-        private readonly IElevOperationDeviceService _elevOperationDeviceService;
+        private readonly IElevOperationDeviceService _elev_OperationDeviceService;
         private readonly ILocalizationService _localizationService;
         private readonly ILocalizedEntityService _localizedEntityService;
         private readonly INotificationService _notificationService;
@@ -46,7 +46,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             _customerActivityService = customerActivityService;
             _elevOperationDeviceModelFactory = elevOperationDeviceModelFactory;
-            _elevOperationDeviceService = elevOperationDeviceService;
+            _elev_OperationDeviceService = elevOperationDeviceService;
             _localizationService = localizationService;
             _localizedEntityService = localizedEntityService;
             _notificationService = notificationService;
@@ -88,7 +88,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageAttributes))
                 return AccessDeniedView();
 
-            var searchModel = await _elevOperationDeviceModelFactory.PrepareElevOperationDeviceSearchModelAsync(new ElevOperationDeviceSearchModel());
+            var searchModel = await _elevOperationDeviceModelFactory.PrepareElevOperationDeviceSearchModelAsync();
 
             return View(viewName: "~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevOperationDevice/List.cshtml", searchModel);
         }
@@ -131,7 +131,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
                 // The insert has to come before the locale save and the log entry, because both
                 // use the Id assigned here.
-                await _elevOperationDeviceService.InsertElevOperationDeviceAsync(elevOperationDevice);
+                await _elev_OperationDeviceService.InsertElevOperationDeviceAsync(elevOperationDevice);
 
                 await UpdateAttributeLocalesAsync(elevOperationDevice, model);
 
@@ -162,7 +162,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a elevOperationDevice with the specified id
-            var elevOperationDevice = await _elevOperationDeviceService.GetElevOperationDeviceByIdAsync(id);
+            var elevOperationDevice = await _elev_OperationDeviceService.GetElevOperationDeviceByIdAsync(id);
             // An unknown id sends the user back to the list quietly instead of showing an error.
             if (elevOperationDevice == null)
                 return RedirectToAction("List");
@@ -186,7 +186,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a elevOperationDevice with the specified id
-            var elevOperationDevice = await _elevOperationDeviceService.GetElevOperationDeviceByIdAsync(model.Id);
+            var elevOperationDevice = await _elev_OperationDeviceService.GetElevOperationDeviceByIdAsync(model.Id);
             // The record is loaded before validation so that an id with no record redirects even
             // when the posted model is invalid.
             if (elevOperationDevice is null)
@@ -200,7 +200,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 elevOperationDevice = model.ToEntity(elevOperationDevice);
                 // The posted values are copied onto the tracked entity, so fields missing from the
                 // model keep their stored values.
-                await _elevOperationDeviceService.UpdateElevOperationDeviceAsync(elevOperationDevice);
+                await _elev_OperationDeviceService.UpdateElevOperationDeviceAsync(elevOperationDevice);
 
                 await UpdateAttributeLocalesAsync(elevOperationDevice, model);
 
@@ -233,12 +233,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a elevOperationDevice with the specified id
-            var elevOperationDevice = await _elevOperationDeviceService.GetElevOperationDeviceByIdAsync(id)
+            var elevOperationDevice = await _elev_OperationDeviceService.GetElevOperationDeviceByIdAsync(id)
                 ?? throw new ArgumentException("No elevOperationDevice found with the specified id", nameof(id));
 
             // The Id is still read from the entity object after the delete, for the activity log
             // message.
-            await _elevOperationDeviceService.DeleteElevOperationDeviceAsync(elevOperationDevice);
+            await _elev_OperationDeviceService.DeleteElevOperationDeviceAsync(elevOperationDevice);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevOperationDevice",

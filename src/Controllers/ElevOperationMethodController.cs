@@ -88,7 +88,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageAttributes))
                 return AccessDeniedView();
 
-            var searchModel = await _elevOperationMethodModelFactory.PrepareElevOperationMethodSearchModelAsync(new ElevOperationMethodSearchModel());
+            var searchModel = await _elevOperationMethodModelFactory.PrepareElevOperationMethodSearchModelAsync();
 
             return View(viewName: "~/Plugins/FenriNia.Eevator/Areas/Admin/Views/ElevOperationMethod/List.cshtml", searchModel);
         }

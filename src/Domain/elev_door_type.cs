@@ -13,5 +13,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         /// </summary>
         public string Name { get; set; }
         public string FullDescription { get; set; }
+
+        /// <summary>
+        /// Whether the door type is offered to the public and to the corporate buyer group.
+        /// </summary>
+        public bool AvailableToPublicGroup { get; set; }
+        public bool AvailableToCorporateGroup { get; set; }
     }
 }

@@ -13,5 +13,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Domain
         /// </summary>
         public string Name { get; set; }
         public string FullDescription { get; set; }
+
+        /// <summary>
+        /// The finishing's options, separated by '|', and its price.
+        /// </summary>
+        public string Input { get; set; } = string.Empty;
+        public decimal Price { get; set; }
     }
 }

@@ -23,11 +23,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     {
         #region Fields
 
-        private readonly IBaseAdminModelFactory _baseAdminModelFactory;
-        private readonly IElevDoorTypeService _elevDoorTypeService;
-        private readonly ILocalizationService _localizationService;
-        private readonly ILocalizedModelFactory _localizedModelFactory;
-        private readonly IProductService _productService;
+        private readonly IBaseAdminModelFactory baseAdminModelFactory;
+        private readonly IElevDoorTypeService elevDoorTypeService;
+        private readonly ILocalizationService localizationService;
+        private readonly ILocalizedModelFactory localizedModelFactory;
+        private readonly IProductService productService;
 
         #endregion
 
@@ -39,11 +39,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                                         ILocalizedModelFactory localizedModelFactory,
                                         IProductService productService)
         {
-            _baseAdminModelFactory = baseAdminModelFactory;
-            _elevDoorTypeService = elevDoorTypeService;
-            _localizationService = localizationService;
-            _localizedModelFactory = localizedModelFactory;
-            _productService = productService;
+            this.baseAdminModelFactory = baseAdminModelFactory;
+            this.elevDoorTypeService = elevDoorTypeService;
+            this.localizationService = localizationService;
+            this.localizedModelFactory = localizedModelFactory;
+            this.productService = productService;
         }
 
         #endregion
@@ -82,7 +82,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             // Stock counts as present only when the total quantity across warehouses is strictly
             // above zero, so a product with zero or negative stock reports false. An id that
             // matches no product is passed straight on to the stock query.
-            return await _productService.GetTotalStockQuantityAsync(await _productService.GetProductByIdAsync(productId)) > 0;
+            return await productService.GetTotalStockQuantityAsync(await productService.GetProductByIdAsync(productId)) > 0;
         }
 
         #endregion
@@ -116,7 +116,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             ArgumentNullException.ThrowIfNull(searchModel);
 
             //get elev door types
-            var elevDoorTypees = await _elevDoorTypeService.GetAllElevDoorTypesAsync(
+            var elevDoorTypees = await elevDoorTypeService.GetAllElevDoorTypesAsync(
                 searchModel.SearchElevDoorTypeName);
 
             //prepare list model
@@ -151,8 +151,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 {
                     Id = elevDoorType.Id,
                     Name = elevDoorType.Name,
-                    FullDescription = elevDoorType.FullDescription
+                    FullDescription = elevDoorType.FullDescription,
+                    AvailableToPublicGroup = elevDoorType.AvailableToPublicGroup,
+                    AvailableToCorporateGroup = elevDoorType.AvailableToCorporateGroup
                 };
+                // The group label is always rebuilt from the entity, even when a caller passes in
+                // an existing model, so the summary never goes stale after a form post.
+                model.FormattedElevAllGroup = PrepareElevDoorTypeGroup(elevDoorType.AvailableToPublicGroup, elevDoorType.AvailableToCorporateGroup);
 
                 //define localized model configuration action
                 localizedModelConfiguration = async (locale, languageId) =>
@@ -160,14 +165,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     // The two false arguments disable returning the default value and falling back
                     // to the unlocalized name, so a language without a translation gets an empty
                     // name.
-                    locale.Name = await _localizationService.GetLocalizedAsync(elevDoorType, entity => entity.Name, languageId, false, false);
-                    locale.FullDescription = await _localizationService.GetLocalizedAsync(elevDoorType, entity => entity.FullDescription, languageId, false, false);
+                    locale.Name = await localizationService.GetLocalizedAsync(elevDoorType, entity => entity.Name, languageId, false, false);
+                    locale.FullDescription = await localizationService.GetLocalizedAsync(elevDoorType, entity => entity.FullDescription, languageId, false, false);
                 };
             }
 
             //prepare localized models
             if (!excludeProperties)
-                model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
+                model.Locales = await localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
 
             return model;
         }
@@ -212,7 +217,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             // just below.
             ArgumentNullException.ThrowIfNull(elevDoorType);
             //get product elev door type
-            var productElevDoorTypes = await _elevDoorTypeService.GetProductElevDoorTypesByElevDoorTypeIdAsync(
+            var productElevDoorTypes = await elevDoorTypeService.GetProductElevDoorTypesByElevDoorTypeIdAsync(
                 elevDoorType.Id, pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
 
             //prepare list model
@@ -230,7 +235,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     };
 
                     //fill in additional values (not existing in the entity)
-                    var product = await _productService.GetProductByIdAsync(productElevDoorType.ProductId);
+                    var product = await productService.GetProductByIdAsync(productElevDoorType.ProductId);
                     // A link whose product has been deleted still produces a row, but ProductName
                     // and Published keep their defaults.
                     if (product != null)
@@ -258,7 +263,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             ArgumentNullException.ThrowIfNull(searchModel);
 
             //prepare available categories
-            await _baseAdminModelFactory.PrepareCategoriesAsync(searchModel.AvailableCategories);
+            await baseAdminModelFactory.PrepareCategoriesAsync(searchModel.AvailableCategories);
 
             return searchModel;
         }
@@ -273,7 +278,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             ArgumentNullException.ThrowIfNull(searchModel);
 
             //get products
-            var products = await _productService.SearchProductsAsync(
+            var products = await productService.SearchProductsAsync(
                 showHidden: true,
                 keywords: searchModel.SearchProductName,
                 pageIndex: searchModel.Page - 1, pageSize: searchModel.PageSize);
@@ -289,7 +294,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                         Id = product.Id,
                         Name = product.Name,
                         Published = product.Published,
-                        ProductTypeName = await _localizationService.GetLocalizedEnumAsync(product.ProductType)
+                        ProductTypeName = await localizationService.GetLocalizedEnumAsync(product.ProductType)
                     };
 
                     return productModel;

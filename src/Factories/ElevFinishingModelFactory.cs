@@ -24,9 +24,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     {
         #region Fields
 
-        private readonly IElevFinishingService _elevFinishingService;
-        private readonly ILocalizationService _localizationService;
-        private readonly ILocalizedModelFactory _localizedModelFactory;
+        private readonly IElevFinishingService elevFinishingService;
+        private readonly ILocalizationService localizationService;
+        private readonly ILocalizedModelFactory localizedModelFactory;
 
         #endregion
 
@@ -36,9 +36,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                                          ILocalizationService localizationService,
                                          ILocalizedModelFactory localizedModelFactory)
         {
-            _elevFinishingService = elevFinishingService;
-            _localizationService = localizationService;
-            _localizedModelFactory = localizedModelFactory;
+            this.elevFinishingService = elevFinishingService;
+            this.localizationService = localizationService;
+            this.localizedModelFactory = localizedModelFactory;
         }
 
         #endregion
@@ -72,7 +72,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             ArgumentNullException.ThrowIfNull(searchModel);
 
             //get elev finishings
-            var elevFinishings = await _elevFinishingService.GetAllElevFinishingsAsync(
+            var elevFinishings = await elevFinishingService.GetAllElevFinishingsAsync(
                 searchModel.SearchElevFinishingName);
 
             //prepare list model
@@ -107,21 +107,26 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     Id = elevFinishing.Id,
                     Name = elevFinishing.Name,
                     FullDescription = elevFinishing.FullDescription,
+                    Input = elevFinishing.Input,
+                    Price = elevFinishing.Price,
                 };
+
+                // The summary is recomputed from the entity even when the caller supplied a model.
+                model.FormattedInput = FormattedInput(elevFinishing.Input);
 
                 //define localized model configuration action
                 localizedModelConfiguration = async (locale, languageId) =>
                 {
                     // No default and no fallback to the base name, so a missing translation
                     // appears as an empty field.
-                    locale.Name = await _localizationService.GetLocalizedAsync(elevFinishing, entity => entity.Name, languageId, false, false);
-                    locale.FullDescription = await _localizationService.GetLocalizedAsync(elevFinishing, entity => entity.FullDescription, languageId, false, false);
+                    locale.Name = await localizationService.GetLocalizedAsync(elevFinishing, entity => entity.Name, languageId, false, false);
+                    locale.FullDescription = await localizationService.GetLocalizedAsync(elevFinishing, entity => entity.FullDescription, languageId, false, false);
                 };
             }
 
             //prepare localized models
             if (!excludeProperties)
-                model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
+                model.Locales = await localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
 
             return model;
         }

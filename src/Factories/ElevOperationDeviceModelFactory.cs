@@ -62,6 +62,15 @@ public partial class ElevOperationDeviceModelFactory : IElevOperationDeviceModel
     }
 
     /// <summary>
+    /// Prepare a new elevOperationDevice search model
+    /// </summary>
+    /// <returns>A task that represents the asynchronous operation</returns>
+    public virtual Task<ElevOperationDeviceSearchModel> PrepareElevOperationDeviceSearchModelAsync()
+    {
+        return PrepareElevOperationDeviceSearchModelAsync(new ElevOperationDeviceSearchModel());
+    }
+
+    /// <summary>
     /// Prepare paged elevOperationDevice list model
     /// </summary>
     /// <param name="searchModel">ElevOperationDevice search model</param>

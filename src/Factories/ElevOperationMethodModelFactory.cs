@@ -62,6 +62,15 @@ public partial class ElevOperationMethodModelFactory : IElevOperationMethodModel
     }
 
     /// <summary>
+    /// Prepare a new elevOperationMethod search model
+    /// </summary>
+    /// <returns>A task that represents the asynchronous operation</returns>
+    public virtual Task<ElevOperationMethodSearchModel> PrepareElevOperationMethodSearchModelAsync()
+    {
+        return PrepareElevOperationMethodSearchModelAsync(new ElevOperationMethodSearchModel());
+    }
+
+    /// <summary>
     /// Prepare paged elevOperationMethod list model
     /// </summary>
     /// <param name="searchModel">ElevOperationMethod search model</param>

@@ -17,6 +17,12 @@ public interface IElevOperationDeviceModelFactory
     /// <returns>ElevOperationDevice search model</returns>
     Task<ElevOperationDeviceSearchModel> PrepareElevOperationDeviceSearchModelAsync(ElevOperationDeviceSearchModel searchModel);
 
+    /// <summary>
+    /// Prepare a new ElevOperationDevice search model
+    /// </summary>
+    /// <returns>ElevOperationDevice search model</returns>
+    Task<ElevOperationDeviceSearchModel> PrepareElevOperationDeviceSearchModelAsync();
+
     /// <param name="searchModel">ElevOperationDevice search model</param>
     /// <returns>ElevOperationDevice list model</returns>
     Task<ElevOperationDeviceListModel> PrepareElevOperationDeviceListModelAsync(ElevOperationDeviceSearchModel searchModel);

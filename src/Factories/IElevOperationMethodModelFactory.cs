@@ -17,6 +17,12 @@ public interface IElevOperationMethodModelFactory
     /// <returns>ElevOperationMethod search model</returns>
     Task<ElevOperationMethodSearchModel> PrepareElevOperationMethodSearchModelAsync(ElevOperationMethodSearchModel searchModel);
 
+    /// <summary>
+    /// Prepare a new ElevOperationMethod search model
+    /// </summary>
+    /// <returns>ElevOperationMethod search model</returns>
+    Task<ElevOperationMethodSearchModel> PrepareElevOperationMethodSearchModelAsync();
+
     /// <param name="searchModel">ElevOperationMethod search model</param>
     /// <returns>ElevOperationMethod list model</returns>
     Task<ElevOperationMethodListModel> PrepareElevOperationMethodListModelAsync(ElevOperationMethodSearchModel searchModel);

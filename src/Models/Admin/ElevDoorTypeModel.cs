@@ -32,6 +32,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         public string FullDescription { get; set; }
 
         /// <summary>
+        /// The buyer groups the door type is offered to, and their label.
+        /// </summary>
+        public bool AvailableToPublicGroup { get; set; }
+        public bool AvailableToCorporateGroup { get; set; }
+        public string FormattedElevAllGroup { get; set; }
+
+        /// <summary>
         /// One localized entry per language, each keyed by LanguageId.
         /// </summary>
         public IList<ElevDoorTypeLocalizedModel> Locales { get; set; }

@@ -28,6 +28,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         public string FullDescription { get; set; }
 
         /// <summary>
+        /// The options ('|'-separated), the price, and the options as the grid summarises them.
+        /// </summary>
+        public string Input { get; set; } = string.Empty;
+        public decimal Price { get; set; }
+        public string FormattedInput { get; set; }
+
+        /// <summary>
         /// Each entry's LanguageId picks the language its values belong to.
         /// </summary>
         public IList<ElevFinishingLocalizedModel> Locales { get; set; }
