@@ -25,13 +25,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
         private readonly ICustomerService _customerService;
         private readonly IElevStageTypeService _elevStageTypeService;
-        private readonly ILocalizedModelFactory _localizedModelFactory;
+        private readonly ILocalizedModelFactory localizedModelFactory;
         private readonly IProductService _productService;
         private readonly IStoreContext _storeContext;
         private readonly IStoreService _storeService;
         private readonly IUrlRecordService _urlRecordService;
         private readonly IWorkContext _workContext;
-        private readonly ILocalizationService _localizationService;
+        private readonly ILocalizationService localizationService;
 
         #endregion
 
@@ -49,13 +49,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         {
             _customerService = customerService;
             _elevStageTypeService = elevStageTypeService;
-            _localizedModelFactory = localizedModelFactory;
+            this.localizedModelFactory = localizedModelFactory;
             _productService = productService;
             _storeContext = storeContext;
             _storeService = storeService;
             _urlRecordService = urlRecordService;
             _workContext = workContext;
-            _localizationService = localizationService;
+            this.localizationService = localizationService;
         }
 
         #endregion
@@ -172,10 +172,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 this.PrepareElevStageTypeProductSearchModel(model.ElevStageTypeProductSearchModel, elevStageType);
                 // One locale entry is built per language. The two false flags mean there is no
                 // fallback to the default name, so an untranslated language gets an empty name.
-                model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync<ElevStageTypeLocalizedModel>(async (locale, languageId) =>
+                model.Locales = await localizedModelFactory.PrepareLocalizedModelsAsync<ElevStageTypeLocalizedModel>(async (locale, languageId) =>
                 {
-                    locale.Name = await _localizationService.GetLocalizedAsync(elevStageType, entity => entity.Name, languageId, false, false);
-                    locale.FullDescription = await _localizationService.GetLocalizedAsync(elevStageType, entity => entity.FullDescription, languageId, false, false);
+                    locale.Name = await localizationService.GetLocalizedAsync(elevStageType, entity => entity.Name, languageId, false, false);
+                    locale.FullDescription = await localizationService.GetLocalizedAsync(elevStageType, entity => entity.FullDescription, languageId, false, false);
                 });
 
             }
