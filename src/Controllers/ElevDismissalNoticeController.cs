@@ -10,6 +10,7 @@ using Nop.Data;
 using Nop.Web.Areas.Admin.Infrastructure.Mapper.Extensions;
 using Nop.Plugin.FenriNia.Eevator.Domain;
 using Nop.Plugin.FenriNia.Eevator.Models.Admin;
+using Nop.Plugin.FenriNia.Eevator.Services.Admin;
 using Nop.Services.Catalog;
 using Nop.Services.Configuration;
 using Nop.Services.ExportImport;
@@ -133,6 +134,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             //prepare model
             var model = await _elevDismissalNoticeModelFactory.PrepareElevDismissalNoticeModelAsync(new ElevDismissalNoticeModel(), null);
 
+            // Add current datetimestamp
+            model.CurAttendanceDate = DateTime.UtcNow;
+            // Each of these reads the clock separately. The date and time defaults therefore come
+            // from almost, but not exactly, the same instant.
+            model.CurAttendanceTime = DateTime.UtcNow;
+            model.CurExitDate = DateTime.UtcNow;
+            model.CurExitTime = DateTime.UtcNow;
             return View("~/Plugins/FenriNia.Eevator/Eevator/Views/Create.cshtml", model);
         }
 
@@ -149,7 +157,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             // On validation failure nothing is stored, and the form is rebuilt and shown again.
             if (ModelState.IsValid)
             {
+                model.CreatedDate = DateTime.UtcNow;
                 var elevDismissalNotice = model.ToEntity<elev_dismissal_notice>();
+                // The tracking number is set before the insert, so the stored row and the activity
+                // log entry below both carry it.
+                elevDismissalNotice.SetTrackingNumber();
                 await _elevDismissalNoticeService.InsertElevDismissalNoticeAsync(elevDismissalNotice);
                 // Localized values are saved after the insert, because they are keyed to the
                 // entity's Id, which the insert assigns.
@@ -185,6 +197,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //prepare model
             var model = await _elevDismissalNoticeModelFactory.PrepareElevDismissalNoticeModelAsync(null, elevDismissalNotice);
+
+            // Add current datetimestamp
+            model.CurAttendanceDate = DateTime.UtcNow;
+            // The current-time defaults are refreshed on every edit load. They are not read from
+            // the stored notice.
+            model.CurAttendanceTime = DateTime.UtcNow;
+            model.CurExitDate = DateTime.UtcNow;
+            model.CurExitTime = DateTime.UtcNow;
 
             return View("~/Plugins/FenriNia.Eevator/Eevator/Views/Edit.cshtml", model);
         }
@@ -309,10 +329,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //try to get a notice detail with the specified id
             var elevDismissalNoticeDetail = await _elevDismissalNoticeService.GetElevDismissalNoticeDetailByIdAsync(model.Id) ?? throw new ArgumentException("No product category found with the specified id");
-            // Every editable field is overwritten from the posted model, including the product and
-            // parent notice ids; a fractional quantity is cut to its whole part.
+            // Every editable field is overwritten from the posted model, including the product,
+            // unit and parent notice ids. StockQuantity is left as captured when the line was
+            // added.
             elevDismissalNoticeDetail.Quantity = (int)(model.Quantity ?? 0);
+            elevDismissalNoticeDetail.ReceivingComments = model.ReceivingComments;
             elevDismissalNoticeDetail.ProductId = model.ProductId;
+            elevDismissalNoticeDetail.ProductUnitId = model.ProductUnitId;
             elevDismissalNoticeDetail.ElevDismissalNoticeId = model.ElevDismissalNoticeId;
             await _elevDismissalNoticeService.UpdateElevDismissalNoticeDetailAsync(elevDismissalNoticeDetail);
             return new NullJsonResult();
@@ -364,7 +387,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     //insert the new notice detail
                     await _elevDismissalNoticeService.InsertElevDismissalNoticeDetailAsync(new elev_dismissal_notice_detail
                     {
+                        StockQuantity = product.StockQuantity is > 0 ? product.StockQuantity : 0,
                         Quantity = 0,
+                        ReceivingComments = null,
                         ElevDismissalNoticeId = model.ElevDismissalNoticeId,
                         ProductId = product.Id
                     });

@@ -62,6 +62,15 @@ public partial class ElevOperationDeviceModelFactory : IElevOperationDeviceModel
     }
 
     /// <summary>
+    /// Prepare a new elevOperationDevice search model
+    /// </summary>
+    /// <returns>A task that represents the asynchronous operation</returns>
+    public virtual Task<ElevOperationDeviceSearchModel> PrepareElevOperationDeviceSearchModelAsync()
+    {
+        return PrepareElevOperationDeviceSearchModelAsync(new ElevOperationDeviceSearchModel());
+    }
+
+    /// <summary>
     /// Prepare paged elevOperationDevice list model
     /// </summary>
     /// <param name="searchModel">ElevOperationDevice search model</param>
@@ -107,10 +116,11 @@ public partial class ElevOperationDeviceModelFactory : IElevOperationDeviceModel
             //fill in model values from the entity
             if (model == null)
             {
-                // Id is set again after mapping, so it always matches the entity even if the
-                // mapping skips it.
+                // Id and Active are set again after mapping, so they always match the entity even
+                // if the mapping skips them.
                 model = elevOperationDevice.ToModel<ElevOperationDeviceModel>();
                 model.Id = elevOperationDevice.Id;
+                model.Active = elevOperationDevice.Active;
             
             }
 
