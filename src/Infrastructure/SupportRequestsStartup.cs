@@ -126,8 +126,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
             services.AddScoped<IElevDoorTypeModelFactory, ElevDoorTypeModelFactory>();
             services.AddScoped<IElevStopTypeModelFactory, ElevStopTypeModelFactory>();
             services.AddScoped<IElevStageTypeModelFactory, ElevStageTypeModelFactory>();
-            //the plug-in's settings, as the host hands every ISettings class to the classes that ask for one
-            services.AddScoped(serviceProvider => serviceProvider.GetRequiredService<Nop.Services.Configuration.ISettingService>().LoadSettingAsync<EevatorSettings>().Result);
             // I6: contract article templates
             services.AddScoped<IElevArtContractCopyModelFactory, ElevArtContractCopyModelFactory>();
             services.AddScoped<IElevArtGeneralConditionModelFactory, ElevArtGeneralConditionModelFactory>();
@@ -152,8 +150,6 @@ namespace Nop.Plugin.FenriNia.Eevator.Infrastructure
             // I8: quotes and installation contracts
             services.AddScoped<IElevQuoteModelFactory, ElevQuoteModelFactory>();
             services.AddScoped<IElevContractModelFactory, ElevContractModelFactory>();
-            services.AddScoped(serviceProvider => serviceProvider.GetRequiredService<Nop.Services.Configuration.ISettingService>()
-                .LoadSettingAsync<Nop.Core.Domain.Messages.EmailAccountSettings>().GetAwaiter().GetResult());
             // I10: maintenance cards, maintenance contracts and their values, warranty certificates
             services.AddScoped<IElevMaintenanceCardModelFactory, ElevMaintenanceCardModelFactory>();
             services.AddScoped<IElevMaintenanceContractModelFactory, ElevMaintenanceContractModelFactory>();

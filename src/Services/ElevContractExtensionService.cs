@@ -15,20 +15,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         #region Fields
 
         private readonly IRepository<elev_contract_extension> _elevContractExtensionRepository;
-        private readonly IRepository<elev_contractextension_value> _elevContractExtensionValueRepository;
-        private readonly IRepository<elev_contractextension_value_installments> _elevContractExtensionValueInstallmentsRepository;
+        private readonly IElevContractExtensionValueService _elevContractExtensionValueService;
 
         #endregion
 
         #region Ctor
 
         public ElevContractExtensionService(IRepository<elev_contract_extension> elevContractExtensionRepository,
-            IRepository<elev_contractextension_value> elevContractExtensionValueRepository,
-            IRepository<elev_contractextension_value_installments> elevContractExtensionValueInstallmentsRepository)
+            IElevContractExtensionValueService elevContractExtensionValueService)
         {
             _elevContractExtensionRepository = elevContractExtensionRepository;
-            _elevContractExtensionValueRepository = elevContractExtensionValueRepository;
-            _elevContractExtensionValueInstallmentsRepository = elevContractExtensionValueInstallmentsRepository;
+            _elevContractExtensionValueService = elevContractExtensionValueService;
         }
 
         #endregion
@@ -101,73 +98,25 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 
         #region elev_contractextension_value
 
-        /// <summary>
-        /// Inserts a contract extension value
-        /// </summary>
-        public virtual async Task InsertElevContractExtensionValueAsync(elev_contractextension_value elevContractExtensionValueInstallments)
-        {
-            await _elevContractExtensionValueRepository.InsertAsync(elevContractExtensionValueInstallments);
-        }
+        public virtual Task InsertElevContractExtensionValueAsync(elev_contractextension_value elevContractExtensionValue) => _elevContractExtensionValueService.InsertElevContractExtensionValueAsync(elevContractExtensionValue);
 
-        /// <summary>
-        /// Updates the contract extension value
-        /// </summary>
-        public virtual async Task UpdateElevContractExtensionValueAsync(elev_contractextension_value elevContractExtensionValueInstallments)
-        {
-            await _elevContractExtensionValueRepository.UpdateAsync(elevContractExtensionValueInstallments);
-        }
+        public virtual Task UpdateElevContractExtensionValueAsync(elev_contractextension_value elevContractExtensionValue) => _elevContractExtensionValueService.UpdateElevContractExtensionValueAsync(elevContractExtensionValue);
 
-        /// <summary>
-        /// Deletes a contract extension value
-        /// </summary>
-        public virtual async Task DeleteElevContractExtensionValueAsync(elev_contractextension_value elevContractExtensionValueInstallments)
-        {
-            await _elevContractExtensionValueRepository.DeleteAsync(elevContractExtensionValueInstallments);
-        }
+        public virtual Task DeleteElevContractExtensionValueAsync(elev_contractextension_value elevContractExtensionValue) => _elevContractExtensionValueService.DeleteElevContractExtensionValueAsync(elevContractExtensionValue);
 
-        /// <summary>
-        /// Gets a contract extension value by identifier
-        /// </summary>
-        public virtual async Task<elev_contractextension_value> GetElevContractExtensionValueByIdAsync(int elevContractExtensionValueInstallmentsId)
-        {
-            return await _elevContractExtensionValueRepository.GetByIdAsync(elevContractExtensionValueInstallmentsId, cache => default);
-        }
+        public virtual Task<elev_contractextension_value> GetElevContractExtensionValueByIdAsync(int elevContractExtensionValueId) => _elevContractExtensionValueService.GetElevContractExtensionValueByIdAsync(elevContractExtensionValueId);
 
         #endregion
 
         #region elev_contractextension_value_installments
 
-        /// <summary>
-        /// Inserts a contract extension value installment
-        /// </summary>
-        public virtual async Task InsertElevContractExtensionValueInstallmentsAsync(elev_contractextension_value_installments elevContractExtensionValueInstallments)
-        {
-            await _elevContractExtensionValueInstallmentsRepository.InsertAsync(elevContractExtensionValueInstallments);
-        }
+        public virtual Task InsertElevContractExtensionValueInstallmentsAsync(elev_contractextension_value_installments elevContractExtensionValueInstallments) => _elevContractExtensionValueService.InsertElevContractExtensionValueInstallmentsAsync(elevContractExtensionValueInstallments);
 
-        /// <summary>
-        /// Updates the contract extension value installment
-        /// </summary>
-        public virtual async Task UpdateElevContractExtensionValueInstallmentsAsync(elev_contractextension_value_installments elevContractExtensionValueInstallments)
-        {
-            await _elevContractExtensionValueInstallmentsRepository.UpdateAsync(elevContractExtensionValueInstallments);
-        }
+        public virtual Task UpdateElevContractExtensionValueInstallmentsAsync(elev_contractextension_value_installments elevContractExtensionValueInstallments) => _elevContractExtensionValueService.UpdateElevContractExtensionValueInstallmentsAsync(elevContractExtensionValueInstallments);
 
-        /// <summary>
-        /// Deletes a contract extension value installment
-        /// </summary>
-        public virtual async Task DeleteElevContractExtensionValueInstallmentsAsync(elev_contractextension_value_installments elevContractExtensionValueInstallments)
-        {
-            await _elevContractExtensionValueInstallmentsRepository.DeleteAsync(elevContractExtensionValueInstallments);
-        }
+        public virtual Task DeleteElevContractExtensionValueInstallmentsAsync(elev_contractextension_value_installments elevContractExtensionValueInstallments) => _elevContractExtensionValueService.DeleteElevContractExtensionValueInstallmentsAsync(elevContractExtensionValueInstallments);
 
-        /// <summary>
-        /// Gets a contract extension value installment by identifier
-        /// </summary>
-        public virtual async Task<elev_contractextension_value_installments> GetElevContractExtensionValueInstallmentsByIdAsync(int elevContractExtensionValueInstallmentsId)
-        {
-            return await _elevContractExtensionValueInstallmentsRepository.GetByIdAsync(elevContractExtensionValueInstallmentsId, cache => default);
-        }
+        public virtual Task<elev_contractextension_value_installments> GetElevContractExtensionValueInstallmentsByIdAsync(int elevContractExtensionValueInstallmentsId) => _elevContractExtensionValueService.GetElevContractExtensionValueInstallmentsByIdAsync(elevContractExtensionValueInstallmentsId);
 
         #endregion
 

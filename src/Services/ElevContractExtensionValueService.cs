@@ -15,17 +15,17 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         #region Fields
 
         private readonly IRepository<elev_contractextension_value> _elevContractExtensionValueRepository;
-        private readonly IRepository<elev_contractextension_value_installments> _elevContractExtensionValueInstallmentsRepository;
+        private readonly IElevContractExtensionValueInstallmentsService _elevContractExtensionValueInstallmentsService;
 
         #endregion
 
         #region Ctor
 
         public ElevContractExtensionValueService(IRepository<elev_contractextension_value> elevContractExtensionValueRepository,
-            IRepository<elev_contractextension_value_installments> elevContractExtensionValueInstallmentsRepository)
+            IElevContractExtensionValueInstallmentsService elevContractExtensionValueInstallmentsService)
         {
             _elevContractExtensionValueRepository = elevContractExtensionValueRepository;
-            _elevContractExtensionValueInstallmentsRepository = elevContractExtensionValueInstallmentsRepository;
+            _elevContractExtensionValueInstallmentsService = elevContractExtensionValueInstallmentsService;
         }
 
         #endregion
@@ -95,37 +95,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 
         #region elev_contractextension_value_installments
 
-        /// <summary>
-        /// Inserts a contract extension value installment
-        /// </summary>
-        public virtual async Task InsertElevContractExtensionValueInstallmentsAsync(elev_contractextension_value_installments elevContractExtensionValueInstallments)
-        {
-            await _elevContractExtensionValueInstallmentsRepository.InsertAsync(elevContractExtensionValueInstallments);
-        }
+        public virtual Task InsertElevContractExtensionValueInstallmentsAsync(elev_contractextension_value_installments elevContractExtensionValueInstallments) => _elevContractExtensionValueInstallmentsService.InsertElevContractExtensionValueInstallmentsAsync(elevContractExtensionValueInstallments);
 
-        /// <summary>
-        /// Updates the contract extension value installment
-        /// </summary>
-        public virtual async Task UpdateElevContractExtensionValueInstallmentsAsync(elev_contractextension_value_installments elevContractExtensionValueInstallments)
-        {
-            await _elevContractExtensionValueInstallmentsRepository.UpdateAsync(elevContractExtensionValueInstallments);
-        }
+        public virtual Task UpdateElevContractExtensionValueInstallmentsAsync(elev_contractextension_value_installments elevContractExtensionValueInstallments) => _elevContractExtensionValueInstallmentsService.UpdateElevContractExtensionValueInstallmentsAsync(elevContractExtensionValueInstallments);
 
-        /// <summary>
-        /// Deletes a contract extension value installment
-        /// </summary>
-        public virtual async Task DeleteElevContractExtensionValueInstallmentsAsync(elev_contractextension_value_installments elevContractExtensionValueInstallments)
-        {
-            await _elevContractExtensionValueInstallmentsRepository.DeleteAsync(elevContractExtensionValueInstallments);
-        }
+        public virtual Task DeleteElevContractExtensionValueInstallmentsAsync(elev_contractextension_value_installments elevContractExtensionValueInstallments) => _elevContractExtensionValueInstallmentsService.DeleteElevContractExtensionValueInstallmentsAsync(elevContractExtensionValueInstallments);
 
-        /// <summary>
-        /// Gets a contract extension value installment by identifier
-        /// </summary>
-        public virtual async Task<elev_contractextension_value_installments> GetElevContractExtensionValueInstallmentsByIdAsync(int elevContractExtensionValueInstallmentsId)
-        {
-            return await _elevContractExtensionValueInstallmentsRepository.GetByIdAsync(elevContractExtensionValueInstallmentsId, cache => default);
-        }
+        public virtual Task<elev_contractextension_value_installments> GetElevContractExtensionValueInstallmentsByIdAsync(int elevContractExtensionValueInstallmentsId) => _elevContractExtensionValueInstallmentsService.GetElevContractExtensionValueInstallmentsByIdAsync(elevContractExtensionValueInstallmentsId);
 
         #endregion
 

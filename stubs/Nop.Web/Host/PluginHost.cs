@@ -86,7 +86,11 @@ namespace Nop.Web.Host
             services.AddScoped<IScheduleTaskService, ScheduleTaskService>();
             services.AddScoped<ITokenizer, Tokenizer>();
             services.AddScoped<IEncryptionService, EncryptionService>();
-            services.AddScoped(sp => sp.GetRequiredService<ISettingService>().LoadSettingAsync<CustomerSettings>().GetAwaiter().GetResult());
+            //every settings class, loaded through the setting service, for the classes that ask for one
+            var loadSetting = typeof(ISettingService).GetMethod(nameof(ISettingService.LoadSettingAsync))!;
+            foreach (var settingsType in typeof(BaseEntity).Assembly.GetTypes().Concat(PluginAssembly.GetTypes())
+                .Where(t => typeof(Nop.Core.Configuration.ISettings).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract))
+                services.AddScoped(settingsType, sp => ((dynamic)loadSetting.MakeGenericMethod(settingsType).Invoke(sp.GetRequiredService<ISettingService>(), new object[] { 0 })!).GetAwaiter().GetResult());
             services.AddScoped<IEmailAccountService, EmailAccountService>();
             services.AddScoped<IWorkflowMessageService, WorkflowMessageService>();
             services.AddScoped<Nop.Services.Helpers.IDateTimeHelper, Nop.Services.Helpers.DateTimeHelper>();
@@ -98,7 +102,6 @@ namespace Nop.Web.Host
             services.AddScoped<Nop.Services.Media.IPictureService, Nop.Services.Media.PictureService>();
             services.AddScoped<Nop.Services.Media.IDownloadService, Nop.Services.Media.DownloadService>();
             services.AddScoped<Nop.Services.Directory.ICountryService, Nop.Services.Directory.CountryService>();
-            services.AddScoped<Nop.Services.Directory.IStateProvinceService, Nop.Services.Directory.StateProvinceService>();
             services.AddScoped<Nop.Services.Events.IEventPublisher, Nop.Services.Events.EventPublisher>();
             services.AddScoped<Nop.Services.Seo.IUrlRecordService, Nop.Services.Seo.UrlRecordService>();
             services.AddScoped<Nop.Services.ExportImport.IExportManager, Nop.Services.ExportImport.ExportManager>();

@@ -4,7 +4,6 @@ namespace Nop.Core.Domain.Catalog
     public partial class Product : BaseEntity, Localization.ILocalizedEntity, Common.ISoftDeletedEntity
     {
         public string Name { get; set; }
-        public string ShortDescription { get; set; }
         public string FullDescription { get; set; }
         public string Sku { get; set; }
         public decimal Price { get; set; }

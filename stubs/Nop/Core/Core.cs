@@ -17,8 +17,6 @@ namespace Nop.Core
         int PageSize { get; }
         int TotalCount { get; }
         int TotalPages { get; }
-        bool HasPreviousPage { get; }
-        bool HasNextPage { get; }
     }
 
     public partial class PagedList<T> : List<T>, IPagedList<T>
@@ -37,8 +35,6 @@ namespace Nop.Core
         public int PageSize { get; }
         public int TotalCount { get; }
         public int TotalPages { get; }
-        public bool HasPreviousPage => PageIndex > 0;
-        public bool HasNextPage => PageIndex + 1 < TotalPages;
     }
 
     public partial interface IWebHelper
@@ -65,9 +61,6 @@ namespace Nop.Core
 
     public static partial class CommonHelper
     {
-        public static string EnsureNotNull(string str) => str ?? string.Empty;
-        public static bool IsValidEmail(string email) =>
-            !string.IsNullOrWhiteSpace(email) && System.Text.RegularExpressions.Regex.IsMatch(email.Trim(), @"^[^@\s]+@[^@\s]+\.[^@\s]+$");
         public static string EnsureMaximumLength(string str, int maxLength, string postfix = null)
         {
             if (string.IsNullOrEmpty(str) || str.Length <= maxLength) return str;
@@ -96,7 +89,6 @@ namespace Nop.Core.Caching
 
         public string Key { get; protected set; }
         public List<string> Prefixes { get; protected set; } = new();
-        public int CacheTime { get; set; } = 60;
     }
 
     /// <summary>Stand-in cache: it keeps nothing, every read runs the acquire function.</summary>
@@ -108,7 +100,6 @@ namespace Nop.Core.Caching
         Task<T> GetAsync<T>(CacheKey key, Func<T> acquire);
         Task RemoveAsync(CacheKey cacheKey, params object[] cacheKeyParameters);
         Task RemoveByPrefixAsync(string prefix, params object[] prefixParameters);
-        Task ClearAsync();
     }
 
     public partial class NoCacheManager : IStaticCacheManager
@@ -119,7 +110,6 @@ namespace Nop.Core.Caching
         public Task<T> GetAsync<T>(CacheKey key, Func<T> acquire) => Task.FromResult(acquire());
         public Task RemoveAsync(CacheKey cacheKey, params object[] p) => Task.CompletedTask;
         public Task RemoveByPrefixAsync(string prefix, params object[] p) => Task.CompletedTask;
-        public Task ClearAsync() => Task.CompletedTask;
     }
 }
 

@@ -4,14 +4,11 @@ namespace Nop.Core.Domain.Localization
 {
     public partial interface ILocalizedEntity { }
 
-    public partial interface ILocalizedEnum { }
-
     public partial class Language : BaseEntity
     {
         public string Name { get; set; }
         public string LanguageCulture { get; set; }
         public string UniqueSeoCode { get; set; }
-        public bool Rtl { get; set; }
         public bool Published { get; set; }
         public int DisplayOrder { get; set; }
     }
@@ -118,7 +115,6 @@ namespace Nop.Core.Domain.Customers
         public string SystemName { get; set; }
         public bool EnablePasswordLifetime { get; set; }
         public bool OverrideTaxDisplayType { get; set; }
-        public int DefaultTaxDisplayTypeId { get; set; }
         public int PurchasedWithProductId { get; set; }
     }
 
@@ -146,10 +142,8 @@ namespace Nop.Core.Domain.Customers
     public static partial class NopCustomerDefaults
     {
         public static string AdministratorsRoleName => "Administrators";
-        public static string ForumModeratorsRoleName => "ForumModerators";
         public static string RegisteredRoleName => "Registered";
         public static string GuestsRoleName => "Guests";
-        public static string VendorsRoleName => "Vendors";
     }
 }
 
@@ -209,12 +203,8 @@ namespace Nop.Core.Domain.Messages
         public string Subject { get; set; }
         public string Body { get; set; }
         public bool IsActive { get; set; }
-        public int? DelayBeforeSend { get; set; }
-        public int DelayPeriodId { get; set; }
         public int AttachedDownloadId { get; set; }
-        public bool AllowDirectReply { get; set; }
         public int EmailAccountId { get; set; }
-        public bool LimitedToStores { get; set; }
     }
 
     public partial class QueuedEmail : BaseEntity
@@ -234,9 +224,6 @@ namespace Nop.Core.Domain.Messages
         public string AttachmentFileName { get; set; }
         public int AttachedDownloadId { get; set; }
         public DateTime CreatedOnUtc { get; set; }
-        public DateTime? DontSendBeforeDateUtc { get; set; }
-        public int SentTries { get; set; }
-        public DateTime? SentOnUtc { get; set; }
         public int EmailAccountId { get; set; }
     }
 

@@ -4,16 +4,6 @@ namespace Nop.Core.Domain.Directory
     public partial class Country : BaseEntity, Localization.ILocalizedEntity
     {
         public string Name { get; set; }
-        public string TwoLetterIsoCode { get; set; }
-        public bool Published { get; set; }
-        public int DisplayOrder { get; set; }
-    }
-
-    public partial class StateProvince : BaseEntity, Localization.ILocalizedEntity
-    {
-        public int CountryId { get; set; }
-        public string Name { get; set; }
-        public string Abbreviation { get; set; }
         public bool Published { get; set; }
         public int DisplayOrder { get; set; }
     }
@@ -25,23 +15,9 @@ namespace Nop.Core.Domain.Media
     {
         public string MimeType { get; set; }
         public string SeoFilename { get; set; }
-        public string AltAttribute { get; set; }
-        public string TitleAttribute { get; set; }
         public bool IsNew { get; set; }
         public string VirtualPath { get; set; }
         public byte[] BinaryData { get; set; }
-    }
-
-    public partial class Download : BaseEntity
-    {
-        public Guid DownloadGuid { get; set; }
-        public bool UseDownloadUrl { get; set; }
-        public string DownloadUrl { get; set; }
-        public byte[] DownloadBinary { get; set; }
-        public string ContentType { get; set; }
-        public string Filename { get; set; }
-        public string Extension { get; set; }
-        public bool IsNew { get; set; }
     }
 }
 
@@ -58,9 +34,7 @@ namespace Nop.Core.Domain.Orders
 {
     public partial class Order : BaseEntity
     {
-        public Guid OrderGuid { get; set; }
         public int CustomerId { get; set; }
-        public decimal OrderTotal { get; set; }
         public DateTime CreatedOnUtc { get; set; }
     }
 }

@@ -17,7 +17,6 @@ namespace Nop.Data
     {
         ITable<TEntity> GetTable<TEntity>() where TEntity : class;
         Task<IList<T>> QueryAsync<T>(string sql, params DataParameter[] parameters);
-        Task<int> ExecuteNonQueryAsync(string sql, params DataParameter[] dataParameters);
     }
 
     /// <summary>One linq2db connection to the SQLite file that the host's settings name.</summary>
@@ -84,9 +83,6 @@ namespace Nop.Data
 
         public async Task<IList<T>> QueryAsync<T>(string sql, params DataParameter[] parameters) =>
             await _connection.QueryToListAsync<T>(sql, parameters);
-
-        public Task<int> ExecuteNonQueryAsync(string sql, params DataParameter[] dataParameters) =>
-            _connection.ExecuteAsync(sql, dataParameters);
 
         public void Dispose() => _connection.Dispose();
     }
@@ -242,18 +238,10 @@ namespace System.Linq
     {
         public static Task<List<TSource>> ToListAsync<TSource>(this IQueryable<TSource> source) => LinqToDB.Async.AsyncExtensions.ToListAsync(source);
 
-        public static Task<TSource[]> ToArrayAsync<TSource>(this IQueryable<TSource> source) => LinqToDB.Async.AsyncExtensions.ToArrayAsync(source);
-
         public static Task<TSource> FirstOrDefaultAsync<TSource>(this IQueryable<TSource> source) => LinqToDB.Async.AsyncExtensions.FirstOrDefaultAsync(source);
 
         public static Task<TSource> FirstOrDefaultAsync<TSource>(this IQueryable<TSource> source, Expressions.Expression<Func<TSource, bool>> predicate) =>
             LinqToDB.Async.AsyncExtensions.FirstOrDefaultAsync(source, predicate);
-
-        public static Task<TSource> FirstAsync<TSource>(this IQueryable<TSource> source, Expressions.Expression<Func<TSource, bool>> predicate) =>
-            LinqToDB.Async.AsyncExtensions.FirstAsync(source, predicate);
-
-        public static Task<TSource> SingleOrDefaultAsync<TSource>(this IQueryable<TSource> source, Expressions.Expression<Func<TSource, bool>> predicate) =>
-            LinqToDB.Async.AsyncExtensions.SingleOrDefaultAsync(source, predicate);
 
         public static Task<bool> AnyAsync<TSource>(this IQueryable<TSource> source) => LinqToDB.Async.AsyncExtensions.AnyAsync(source);
 

@@ -88,7 +88,6 @@ namespace Nop.Data.Mapping
     {
         public static string GetTableName(Type type) => type.Name;
 
-        public static string GetColumnName(Type type, string propertyName) => propertyName;
     }
 }
 

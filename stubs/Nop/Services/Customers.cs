@@ -29,7 +29,6 @@ namespace Nop.Services.Customers
         Task<int[]> GetCustomerRoleIdsAsync(Customer customer, bool showHidden = false);
         Task InsertCustomerRoleAsync(CustomerRole customerRole);
         Task UpdateCustomerRoleAsync(CustomerRole customerRole);
-        Task DeleteCustomerRoleAsync(CustomerRole customerRole);
         Task AddCustomerRoleMappingAsync(CustomerCustomerRoleMapping roleMapping);
         Task RemoveCustomerRoleMappingAsync(Customer customer, CustomerRole role);
         Task<bool> IsInCustomerRoleAsync(Customer customer, string customerRoleSystemName, bool onlyActiveCustomerRoles = true);
@@ -122,13 +121,6 @@ namespace Nop.Services.Customers
 
         public Task UpdateCustomerRoleAsync(CustomerRole customerRole) => _customerRoleRepository.UpdateAsync(customerRole);
 
-        public Task DeleteCustomerRoleAsync(CustomerRole customerRole)
-        {
-            if (customerRole.IsSystemRole)
-                throw new NopException("System role could not be deleted");
-            return _customerRoleRepository.DeleteAsync(customerRole);
-        }
-
         public Task AddCustomerRoleMappingAsync(CustomerCustomerRoleMapping roleMapping) => _roleMappingRepository.InsertAsync(roleMapping);
 
         public Task RemoveCustomerRoleMappingAsync(Customer customer, CustomerRole role) =>
@@ -176,9 +168,6 @@ namespace Nop.Services.Security
         public static partial class Configuration
         {
             public const string MANAGE_SETTINGS = "Configuration.ManageSettings";
-            public const string MANAGE_PLUGINS = "Configuration.ManagePlugins";
-            public const string MANAGE_WIDGETS = "Configuration.ManageWidgets";
-            public const string MANAGE_ACL = "Configuration.ManageACL";
         }
 
         public static partial class Customers
@@ -190,8 +179,6 @@ namespace Nop.Services.Security
 
         public static partial class Catalog
         {
-            public const string PRODUCTS_VIEW = "Catalog.ProductsView";
-            public const string PRODUCTS_CREATE_EDIT_DELETE = "Catalog.ProductsCreateEditDelete";
         }
     }
 
@@ -202,11 +189,9 @@ namespace Nop.Services.Security
         Task<bool> AuthorizeAsync(string permissionRecordSystemName);
         Task<bool> AuthorizeAsync(string permissionRecordSystemName, Customer customer);
         Task InstallPermissionsAsync(IPermissionProvider permissionProvider);
-        Task UninstallPermissionsAsync(IPermissionProvider permissionProvider);
         Task<IList<PermissionRecord>> GetAllPermissionRecordsAsync();
         Task<IList<PermissionRecordCustomerRoleMapping>> GetMappingByPermissionRecordIdAsync(int permissionId);
         Task DeletePermissionRecordCustomerRoleMappingAsync(int permissionId, int customerRoleId);
-        Task InsertPermissionRecordCustomerRoleMappingAsync(PermissionRecordCustomerRoleMapping permissionRecordCustomerRoleMapping);
     }
 
     public partial class PermissionService : IPermissionService
@@ -268,18 +253,6 @@ namespace Nop.Services.Security
             }
         }
 
-        public async Task UninstallPermissionsAsync(IPermissionProvider permissionProvider)
-        {
-            foreach (var permission in permissionProvider.GetPermissions())
-            {
-                var record = await _permissionRecordRepository.Table.FirstOrDefaultAsync(pr => pr.SystemName == permission.SystemName);
-                if (record == null)
-                    continue;
-                await _mappingRepository.DeleteAsync(m => m.PermissionRecordId == record.Id);
-                await _permissionRecordRepository.DeleteAsync(record);
-            }
-        }
-
         public Task<IList<PermissionRecord>> GetAllPermissionRecordsAsync() => _permissionRecordRepository.GetAllAsync(q => q.OrderBy(pr => pr.Id));
 
         public Task<IList<PermissionRecordCustomerRoleMapping>> GetMappingByPermissionRecordIdAsync(int permissionId) =>
@@ -288,6 +261,5 @@ namespace Nop.Services.Security
         public Task DeletePermissionRecordCustomerRoleMappingAsync(int permissionId, int customerRoleId) =>
             _mappingRepository.DeleteAsync(m => m.PermissionRecordId == permissionId && m.CustomerRoleId == customerRoleId);
 
-        public Task InsertPermissionRecordCustomerRoleMappingAsync(PermissionRecordCustomerRoleMapping mapping) => _mappingRepository.InsertAsync(mapping);
     }
 }

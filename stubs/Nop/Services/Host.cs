@@ -42,8 +42,6 @@ namespace Nop.Services.Catalog
     {
         Task<Product> GetProductByIdAsync(int productId);
         Task<IList<Product>> GetProductsByIdsAsync(int[] productIds);
-        Task InsertProductAsync(Product product);
-        Task UpdateProductAsync(Product product);
     }
 
     public partial class ProductService : IProductService
@@ -59,9 +57,6 @@ namespace Nop.Services.Catalog
 
         public Task<IList<Product>> GetProductsByIdsAsync(int[] productIds) => _productRepository.GetByIdsAsync(productIds);
 
-        public Task InsertProductAsync(Product product) => _productRepository.InsertAsync(product);
-
-        public Task UpdateProductAsync(Product product) => _productRepository.UpdateAsync(product);
     }
 }
 
@@ -144,7 +139,6 @@ namespace Nop.Services.Common
     {
         Task<Address> GetAddressByIdAsync(int addressId);
         Task InsertAddressAsync(Address address);
-        Task UpdateAddressAsync(Address address);
     }
 
     public partial class AddressService : IAddressService
@@ -165,7 +159,6 @@ namespace Nop.Services.Common
             return _addressRepository.InsertAsync(address);
         }
 
-        public Task UpdateAddressAsync(Address address) => _addressRepository.UpdateAsync(address);
     }
 }
 
@@ -200,74 +193,16 @@ namespace Nop.Services.Media
             Task.FromResult(picture?.BinaryData == null ? string.Empty : $"data:{picture.MimeType};base64,{Convert.ToBase64String(picture.BinaryData)}");
     }
 
-    public partial interface IDownloadService
-    {
-        Task<Download> GetDownloadByIdAsync(int downloadId);
-        Task<Download> GetDownloadByGuidAsync(Guid downloadGuid);
-        Task InsertDownloadAsync(Download download);
-    }
+    public partial interface IDownloadService { }
 
-    public partial class DownloadService : IDownloadService
-    {
-        protected readonly IRepository<Download> _downloadRepository;
-
-        public DownloadService(IRepository<Download> downloadRepository)
-        {
-            _downloadRepository = downloadRepository;
-        }
-
-        public Task<Download> GetDownloadByIdAsync(int downloadId) => _downloadRepository.GetByIdAsync(downloadId);
-
-        public async Task<Download> GetDownloadByGuidAsync(Guid downloadGuid) =>
-            downloadGuid == Guid.Empty ? null : await _downloadRepository.Table.FirstOrDefaultAsync(d => d.DownloadGuid == downloadGuid);
-
-        public Task InsertDownloadAsync(Download download) => _downloadRepository.InsertAsync(download);
-    }
+    public partial class DownloadService : IDownloadService { }
 }
 
 namespace Nop.Services.Directory
 {
-    public partial interface ICountryService
-    {
-        Task<IList<Country>> GetAllCountriesAsync(int languageId = 0, bool showHidden = false);
-        Task<Country> GetCountryByIdAsync(int countryId);
-    }
+    public partial interface ICountryService { }
 
-    public partial class CountryService : ICountryService
-    {
-        protected readonly IRepository<Country> _countryRepository;
-
-        public CountryService(IRepository<Country> countryRepository)
-        {
-            _countryRepository = countryRepository;
-        }
-
-        public Task<IList<Country>> GetAllCountriesAsync(int languageId = 0, bool showHidden = false) =>
-            _countryRepository.GetAllAsync(q => q.Where(c => showHidden || c.Published).OrderBy(c => c.DisplayOrder).ThenBy(c => c.Name));
-
-        public Task<Country> GetCountryByIdAsync(int countryId) => _countryRepository.GetByIdAsync(countryId);
-    }
-
-    public partial interface IStateProvinceService
-    {
-        Task<IList<StateProvince>> GetStateProvincesByCountryIdAsync(int countryId, int languageId = 0, bool showHidden = false);
-        Task<StateProvince> GetStateProvinceByIdAsync(int stateProvinceId);
-    }
-
-    public partial class StateProvinceService : IStateProvinceService
-    {
-        protected readonly IRepository<StateProvince> _stateProvinceRepository;
-
-        public StateProvinceService(IRepository<StateProvince> stateProvinceRepository)
-        {
-            _stateProvinceRepository = stateProvinceRepository;
-        }
-
-        public Task<IList<StateProvince>> GetStateProvincesByCountryIdAsync(int countryId, int languageId = 0, bool showHidden = false) =>
-            _stateProvinceRepository.GetAllAsync(q => q.Where(s => s.CountryId == countryId && (showHidden || s.Published)).OrderBy(s => s.DisplayOrder).ThenBy(s => s.Name));
-
-        public Task<StateProvince> GetStateProvinceByIdAsync(int stateProvinceId) => _stateProvinceRepository.GetByIdAsync(stateProvinceId);
-    }
+    public partial class CountryService : ICountryService { }
 }
 
 namespace Nop.Services.Events

@@ -13,7 +13,6 @@ namespace Nop.Services.Localization
     public partial interface ILanguageService
     {
         Task<IList<Language>> GetAllLanguagesAsync(bool showHidden = false, int storeId = 0);
-        Task<Language> GetLanguageByIdAsync(int languageId);
     }
 
     public partial class LanguageService : ILanguageService
@@ -28,7 +27,6 @@ namespace Nop.Services.Localization
         public async Task<IList<Language>> GetAllLanguagesAsync(bool showHidden = false, int storeId = 0) =>
             await _languageRepository.GetAllAsync(q => q.Where(l => showHidden || l.Published).OrderBy(l => l.DisplayOrder).ThenBy(l => l.Id));
 
-        public Task<Language> GetLanguageByIdAsync(int languageId) => _languageRepository.GetByIdAsync(languageId);
     }
 
     public partial interface ILocalizationService
@@ -38,7 +36,6 @@ namespace Nop.Services.Localization
         Task AddOrUpdateLocaleResourceAsync(IDictionary<string, string> resources, int? languageId = null);
         Task AddOrUpdateLocaleResourceAsync(string resourceName, string resourceValue, string languageCulture = null);
         Task DeleteLocaleResourcesAsync(string resourceNamePrefix, int? languageId = null);
-        Task DeleteLocaleResourceAsync(string resourceName);
         Task<TPropType> GetLocalizedAsync<TEntity, TPropType>(TEntity entity, Expression<Func<TEntity, TPropType>> keySelector,
             int? languageId = null, bool returnDefaultValue = true, bool ensureTwoPublishedLanguages = true) where TEntity : BaseEntity, ILocalizedEntity;
         Task<string> GetLocalizedEnumAsync<TEnum>(TEnum enumValue, int? languageId = null) where TEnum : struct;
@@ -106,12 +103,6 @@ namespace Nop.Services.Localization
         {
             var prefix = resourceNamePrefix.ToLowerInvariant();
             await _resourceRepository.DeleteAsync(r => (!languageId.HasValue || r.LanguageId == languageId) && r.ResourceName.ToLower().StartsWith(prefix));
-        }
-
-        public async Task DeleteLocaleResourceAsync(string resourceName)
-        {
-            var key = resourceName.ToLowerInvariant();
-            await _resourceRepository.DeleteAsync(r => r.ResourceName.ToLower() == key);
         }
 
         public async Task<TPropType> GetLocalizedAsync<TEntity, TPropType>(TEntity entity, Expression<Func<TEntity, TPropType>> keySelector,

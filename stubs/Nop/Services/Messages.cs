@@ -123,14 +123,8 @@ namespace Nop.Services.Messages
         public static string SupportRequestToken => "Support request tokens";
     }
 
-    public partial interface IMessageTokenProvider
-    {
-        Task AddCustomerTokensAsync(IList<Token> tokens, Core.Domain.Customers.Customer customer);
-        IEnumerable<string> GetTokenGroups(MessageTemplate messageTemplate);
-    }
-
     /// <summary>The host's tokens of a customer (name, e-mail); plug-ins add their own on top.</summary>
-    public partial class MessageTokenProvider : IMessageTokenProvider
+    public partial class MessageTokenProvider
     {
         protected readonly Customers.ICustomerService _customerService;
 

@@ -21,7 +21,6 @@ namespace Nop.Services.Configuration
     {
         Task<T> LoadSettingAsync<T>(int storeId = 0) where T : ISettings, new();
         Task SaveSettingAsync<T>(T settings, int storeId = 0) where T : ISettings, new();
-        Task DeleteSettingAsync<T>() where T : ISettings, new();
         Task<T> GetSettingByKeyAsync<T>(string key, T defaultValue = default, int storeId = 0, bool loadSharedValueIfNotFound = false);
         Task SetSettingAsync<T>(string key, T value, int storeId = 0, bool clearCache = true);
     }
@@ -57,12 +56,6 @@ namespace Nop.Services.Configuration
         {
             foreach (var property in typeof(T).GetProperties().Where(p => p.CanRead && p.CanWrite))
                 await SetSettingAsync($"{typeof(T).Name}.{property.Name}", property.GetValue(settings), storeId);
-        }
-
-        public async Task DeleteSettingAsync<T>() where T : ISettings, new()
-        {
-            var prefix = $"{typeof(T).Name}.".ToLowerInvariant();
-            await _settingRepository.DeleteAsync(s => s.Name.StartsWith(prefix));
         }
 
         public async Task<T> GetSettingByKeyAsync<T>(string key, T defaultValue = default, int storeId = 0, bool loadSharedValueIfNotFound = false)
@@ -128,7 +121,6 @@ namespace Nop.Services.Logging
     {
         Task<Log> InsertLogAsync(LogLevel logLevel, string shortMessage, string fullMessage = "", Core.Domain.Customers.Customer customer = null);
         Task InformationAsync(string message, Exception exception = null, Core.Domain.Customers.Customer customer = null);
-        Task WarningAsync(string message, Exception exception = null, Core.Domain.Customers.Customer customer = null);
         Task ErrorAsync(string message, Exception exception = null, Core.Domain.Customers.Customer customer = null);
     }
 
@@ -151,9 +143,6 @@ namespace Nop.Services.Logging
         public Task InformationAsync(string message, Exception exception = null, Core.Domain.Customers.Customer customer = null) =>
             InsertLogAsync(LogLevel.Information, message, exception?.ToString() ?? string.Empty, customer);
 
-        public Task WarningAsync(string message, Exception exception = null, Core.Domain.Customers.Customer customer = null) =>
-            InsertLogAsync(LogLevel.Warning, message, exception?.ToString() ?? string.Empty, customer);
-
         public Task ErrorAsync(string message, Exception exception = null, Core.Domain.Customers.Customer customer = null) =>
             InsertLogAsync(LogLevel.Error, message, exception?.ToString() ?? string.Empty, customer);
     }
@@ -173,7 +162,6 @@ namespace Nop.Services.Messages
     public partial interface INotificationService
     {
         void SuccessNotification(string message, bool encode = true);
-        void WarningNotification(string message, bool encode = true);
         void ErrorNotification(string message, bool encode = true);
         Task ErrorNotificationAsync(Exception exception, bool logException = true);
         void Notification(NotifyType type, string message, bool encode = true);
@@ -209,8 +197,6 @@ namespace Nop.Services.Messages
 
         public void SuccessNotification(string message, bool encode = true) => Notification(NotifyType.Success, message, encode);
 
-        public void WarningNotification(string message, bool encode = true) => Notification(NotifyType.Warning, message, encode);
-
         public void ErrorNotification(string message, bool encode = true) => Notification(NotifyType.Error, message, encode);
 
         public async Task ErrorNotificationAsync(Exception exception, bool logException = true)
@@ -228,7 +214,6 @@ namespace Nop.Services.Messages
         Task<IList<MessageTemplate>> GetAllMessageTemplatesAsync(int storeId = 0);
         Task<IList<MessageTemplate>> GetMessageTemplatesByNameAsync(string messageTemplateName, int? storeId = null);
         Task InsertMessageTemplateAsync(MessageTemplate messageTemplate);
-        Task UpdateMessageTemplateAsync(MessageTemplate messageTemplate);
         Task DeleteMessageTemplateAsync(MessageTemplate messageTemplate);
     }
 
@@ -248,8 +233,6 @@ namespace Nop.Services.Messages
             _messageTemplateRepository.GetAllAsync(q => q.Where(t => t.Name == messageTemplateName).OrderBy(t => t.Id));
 
         public Task InsertMessageTemplateAsync(MessageTemplate messageTemplate) => _messageTemplateRepository.InsertAsync(messageTemplate);
-
-        public Task UpdateMessageTemplateAsync(MessageTemplate messageTemplate) => _messageTemplateRepository.UpdateAsync(messageTemplate);
 
         public Task DeleteMessageTemplateAsync(MessageTemplate messageTemplate) => _messageTemplateRepository.DeleteAsync(messageTemplate);
     }
@@ -334,7 +317,6 @@ namespace Nop.Services.Plugins
 
         public virtual Task UpdateAsync(string currentVersion, string targetVersion) => Task.CompletedTask;
 
-        public virtual Task PreparePluginToUninstallAsync() => Task.CompletedTask;
     }
 }
 

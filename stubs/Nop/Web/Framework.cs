@@ -52,7 +52,6 @@ namespace Nop.Web.Framework.Menu
         public IList<SiteMapNode> ChildNodes { get; set; } = new List<SiteMapNode>();
         public string IconClass { get; set; }
         public bool Visible { get; set; }
-        public bool OpenUrlInNewTab { get; set; }
     }
 
     public partial interface IAdminMenuPlugin : Services.Plugins.IPlugin
@@ -71,7 +70,6 @@ namespace Nop.Web.Framework.Mvc.Routing
 
     public abstract partial class BaseRouteProvider
     {
-        protected string GetLanguageRoutePattern() => string.Empty;
     }
 }
 
@@ -199,12 +197,6 @@ namespace System.Linq
                 yield return await selector(item);
         }
 
-        public static async IAsyncEnumerable<TSource> WhereAwait<TSource>(this IEnumerable<TSource> source, Func<TSource, ValueTask<bool>> predicate)
-        {
-            foreach (var item in source)
-                if (await predicate(item))
-                    yield return item;
-        }
     }
 }
 
@@ -303,24 +295,6 @@ namespace Nop.Web.Framework.Controllers
             return Json(new { error = await localizationService.GetResourceAsync("Admin.AccessDenied.Description") });
         }
 
-        protected virtual async Task<IActionResult> AccessDeniedJsonAsync() => await AccessDeniedDataTablesJson();
-
-        protected virtual JsonResult ErrorJson(string error) => Json(new { error });
-
-        protected virtual JsonResult ErrorJson(object errors) => Json(new { error = errors });
-
-        protected virtual async Task<string> RenderPartialViewToStringAsync(string viewName, object model)
-        {
-            var engine = HttpContext.RequestServices.GetService(typeof(Microsoft.AspNetCore.Mvc.ViewEngines.ICompositeViewEngine)) as Microsoft.AspNetCore.Mvc.ViewEngines.ICompositeViewEngine;
-            ViewData.Model = model;
-            var result = engine.GetView(null, viewName, false);
-            if (!result.Success)
-                result = engine.FindView(ControllerContext, viewName, false);
-            await using var writer = new StringWriter();
-            var viewContext = new Microsoft.AspNetCore.Mvc.Rendering.ViewContext(ControllerContext, result.View, ViewData, TempData, writer, new Microsoft.AspNetCore.Mvc.ViewFeatures.HtmlHelperOptions());
-            await result.View.RenderAsync(viewContext);
-            return writer.ToString();
-        }
     }
 
     public abstract partial class BasePluginController : BaseController { }

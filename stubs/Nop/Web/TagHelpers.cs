@@ -212,7 +212,6 @@ namespace Nop.Web.Framework.TagHelpers.Admin
     {
         [HtmlAttributeName("asp-name")] public string Name { get; set; }
         [HtmlAttributeName("asp-title")] public string Title { get; set; }
-        [HtmlAttributeName("asp-icon")] public string Icon { get; set; }
 
         public override async Task ProcessAsync(TagHelperContext context, TagHelperOutput output)
         {
