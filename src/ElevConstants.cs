@@ -24,7 +24,7 @@ namespace Nop.Plugin.FenriNia.Eevator
         public const string CurrentCustomerIsEmployed = "CurrentCustomerIsEmployed";
         public const string CurrentCustomerIsManager = "CurrentCustomerIsManager";
         public const string CurrentCustomerViewsProductsEtc = "CurrentCustomerViewsProductsEtc";
-        public const string IsTUserViewProducts = "IsTUserViewProducts";
+        public const string IsTUserViewProducts = CurrentCustomerIsTuser;
         public const string AffirmativeAttribute = "AffirmativeAttribute";
         public const string StatusId = "StatusId";
         public const string PendingPlanId = "PendingPlanId";

@@ -111,6 +111,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                 extentionModel.IsUser = await _genericAttributeService.GetAttributeAsync<int>(customer, ElevConstants.IsTUserViewProducts);
                 string managerId = ((await _genericAttributeService.GetAttributeAsync<string>(customer, EevatorDefaults.CustomerManagerIdAttribute)) ?? "0");
                 extentionModel.ManagerId = managerId == "0" ? false : true;
+                extentionModel.EmployeeManagerId = await _genericAttributeService.GetAttributeAsync<int>(customer, EevatorDefaults.CustomerManagerIdAttribute);
             }
 
             return View(ElevConstants.AdminAddIdEmpIdIsEmployeeManagerIdView, extentionModel);

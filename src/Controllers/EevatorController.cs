@@ -75,17 +75,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (!ModelState.IsValid)
                 return View("~/Plugins/FenriNia.Eevator/Views/Admin/Eevator/Configure.cshtml", model);
 
-            await _settingService.SaveSettingAsync(new EevatorSettings
-            {
-                ShowCreateSupportRequestLink = model.ShowCreateSupportRequestLink,
-                PublicViewProductsRequestsSupport = model.PublicViewProductsRequestsSupport,
-                QuoteAutomaticNumbering = model.QuoteAutomaticNumbering,
-                QuoteStartNumber = model.QuoteStartNumber,
-                InstallContractAutomaticNumbering = model.InstallContractAutomaticNumbering,
-                InstallContractStartNumber = model.InstallContractStartNumber,
-                MaintenanceContractAutomaticNumbering = model.MaintenanceContractAutomaticNumbering,
-                MaintenanceContractStartNumber = model.MaintenanceContractStartNumber
-            });
+            var settings = await _settingService.LoadSettingAsync<EevatorSettings>();
+            settings.ShowCreateSupportRequestLink = model.ShowCreateSupportRequestLink;
+            settings.PublicViewProductsRequestsSupport = model.PublicViewProductsRequestsSupport;
+            settings.QuoteAutomaticNumbering = model.QuoteAutomaticNumbering;
+            settings.QuoteStartNumber = model.QuoteStartNumber;
+            settings.InstallContractAutomaticNumbering = model.InstallContractAutomaticNumbering;
+            settings.InstallContractStartNumber = model.InstallContractStartNumber;
+            settings.MaintenanceContractAutomaticNumbering = model.MaintenanceContractAutomaticNumbering;
+            settings.MaintenanceContractStartNumber = model.MaintenanceContractStartNumber;
+            await _settingService.SaveSettingAsync(settings);
 
             _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.Plugins.Saved"));
 

@@ -52,6 +52,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         private readonly ILocalizationService _localizationService;
         private readonly ILocalizedEntityService _localizedEntityService;
         private readonly IMaintenanceMessageService _maintenanceMessageService;
+        private readonly SupportRequestsMessageTokenProvider _messageTokenProvider;
         private readonly INotificationService _notificationService;
         private readonly IPermissionService _permissionService;
         private readonly IPictureService _pictureService;
@@ -73,6 +74,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                                              ILocalizationService localizationService,
                                              ILocalizedEntityService localizedEntityService,
                                              IMaintenanceMessageService maintenanceMessageService,
+                                             SupportRequestsMessageTokenProvider messageTokenProvider,
                                              INotificationService notificationService,
                                              IPermissionService permissionService,
                                              IPictureService pictureService)
@@ -90,6 +92,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             _localizationService = localizationService;
             _localizedEntityService = localizedEntityService;
             _maintenanceMessageService = maintenanceMessageService;
+            _messageTokenProvider = messageTokenProvider;
             _notificationService = notificationService;
             _permissionService = permissionService;
             _pictureService = pictureService;
@@ -273,7 +276,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 foreach (var customer in ownerRoleCustomers) {
                     foreach (var customerId in ownerCustomersId) {
                         if (customer.Id == customerId) {
-                            await _maintenanceMessageService.SendToCustomerAsync(EevatorDefaults.NOTIFY_OWNER_GROUP_THAT_CUSTOME_SIGN_MAINTENANCE_VISIT_TEMPLATE, customer, GetVisitMessageParameters(elevMaintenanceCard, elevMaintenanceCardVisit));
+                            await _maintenanceMessageService.SendToCustomerAsync(EevatorDefaults.NOTIFY_OWNER_GROUP_THAT_CUSTOME_SIGN_MAINTENANCE_VISIT_TEMPLATE, customer, GetVisitMessageParameters(elevMaintenanceCard, elevMaintenanceCardVisit), await GetVisitTokensAsync(elevMaintenanceCardVisit));
                         }
                     }
                 }
@@ -305,7 +308,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 foreach (var customer in contractRoleCustomers) {
                     foreach (var customerId in contractCustomersId) {
                         if (customer.Id == customerId) {
-                            await _maintenanceMessageService.SendToCustomerAsync(EevatorDefaults.NOTIFY_CONTRACT_GROUP_THAT_CUSTOME_SIGN_MAINTENANCE_VISIT_TEMPLATE, customer, GetVisitMessageParameters(elevMaintenanceCard, elevMaintenanceCardVisit));
+                            await _maintenanceMessageService.SendToCustomerAsync(EevatorDefaults.NOTIFY_CONTRACT_GROUP_THAT_CUSTOME_SIGN_MAINTENANCE_VISIT_TEMPLATE, customer, GetVisitMessageParameters(elevMaintenanceCard, elevMaintenanceCardVisit), await GetVisitTokensAsync(elevMaintenanceCardVisit));
                         }
                     }
                 }
@@ -342,7 +345,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 foreach (var customer in maintenanceRoleCustomers) {
                     foreach (var customerId in maintenanceCustomersId) {
                         if (customer.Id == customerId) {
-                            await _maintenanceMessageService.SendToCustomerAsync(EevatorDefaults.NOTIFY_MAINTENANCE_GROUP_THAT_CUSTOME_SIGN_MAINTENANCE_VISIT_TEMPLATE, customer, GetVisitMessageParameters(elevMaintenanceCard, elevMaintenanceCardVisit));
+                            await _maintenanceMessageService.SendToCustomerAsync(EevatorDefaults.NOTIFY_MAINTENANCE_GROUP_THAT_CUSTOME_SIGN_MAINTENANCE_VISIT_TEMPLATE, customer, GetVisitMessageParameters(elevMaintenanceCard, elevMaintenanceCardVisit), await GetVisitTokensAsync(elevMaintenanceCardVisit));
                         }
                     }
                 }
@@ -366,7 +369,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 throw new ArgumentException($"Customer could not be loaded");
 
 
-            await _maintenanceMessageService.SendToCustomerAsync(EevatorDefaults.NOTIFY_CUSTOMER_THANKS_FOR_SIGN_MAINTENANCE_VISIT_TEMPLATE, customer, GetVisitMessageParameters(elevMaintenanceCard, elevMaintenanceCardVisit));
+            await _maintenanceMessageService.SendToCustomerAsync(EevatorDefaults.NOTIFY_CUSTOMER_THANKS_FOR_SIGN_MAINTENANCE_VISIT_TEMPLATE, customer, GetVisitMessageParameters(elevMaintenanceCard, elevMaintenanceCardVisit), await GetVisitTokensAsync(elevMaintenanceCardVisit));
         }
 
         /// <summary>
@@ -387,7 +390,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 throw new ArgumentException($"Customer could not be loaded");
 
 
-            await _maintenanceMessageService.SendToCustomerAsync(EevatorDefaults.NOTIFY_CUSTOMER_THAT_TECHNIAN_SIGN_MAINTENANCE_VISIT_TEMPLATE, customer, GetVisitMessageParameters(elevMaintenanceCard, elevMaintenanceCardVisit));
+            await _maintenanceMessageService.SendToCustomerAsync(EevatorDefaults.NOTIFY_CUSTOMER_THAT_TECHNIAN_SIGN_MAINTENANCE_VISIT_TEMPLATE, customer, GetVisitMessageParameters(elevMaintenanceCard, elevMaintenanceCardVisit), await GetVisitTokensAsync(elevMaintenanceCardVisit));
         }
 
         /// <summary>
@@ -400,6 +403,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 { "MaintenanceCardVisit.ID", elevMaintenanceCardVisit.Id.ToString() },
                 { "MaintenanceCardVisit.MaintenanceCardDesc", elevMaintenanceCard.Name }
             };
+        }
+
+        /// <summary>
+        /// The visit's tokens (elev.MaintenanceCardVisit.*) for its e-mails.
+        /// </summary>
+        protected virtual async Task<IList<Token>> GetVisitTokensAsync(elev_maintenance_card_visits elevMaintenanceCardVisit)
+        {
+            var tokens = new List<Token>();
+            await _messageTokenProvider.AddMaintenanceCardVisitTokensAsync(tokens, elevMaintenanceCardVisit);
+            return tokens;
         }
         #endregion
 

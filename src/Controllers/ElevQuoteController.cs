@@ -63,6 +63,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         private readonly IElevQuoteModelFactory _elevQuoteModelFactory;
         private readonly IElevQuoteService _elevQuoteService;
         private readonly ILocalizationService _localizationService;
+        private readonly SupportRequestsMessageTokenProvider _messageTokenProvider;
         private readonly INotificationService _notificationService;
         private readonly IPermissionService _permissionService;
         private readonly ISettingService _settingService;
@@ -85,6 +86,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                                    IElevQuoteModelFactory elevQuoteModelFactory,
                                    IElevQuoteService elevQuoteService,
                                    ILocalizationService localizationService,
+                                   SupportRequestsMessageTokenProvider messageTokenProvider,
                                    INotificationService notificationService,
                                    IPermissionService permissionService,
                                    ISettingService settingService,
@@ -103,6 +105,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             _elevQuoteModelFactory = elevQuoteModelFactory;
             _elevQuoteService = elevQuoteService;
             _localizationService = localizationService;
+            _messageTokenProvider = messageTokenProvider;
             _notificationService = notificationService;
             _permissionService = permissionService;
             _settingService = settingService;
@@ -112,7 +115,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         #endregion
 
-        
+        /// <summary>
+        /// The quote's tokens (elev.Quote.*) for the e-mails about it
+        /// </summary>
+        protected virtual async Task<IList<Token>> GetQuoteTokensAsync(elev_quote elevQuote)
+        {
+            var tokens = new List<Token>();
+            await _messageTokenProvider.AddQuoteTokensAsync(tokens, elevQuote);
+            return tokens;
+        }
+
         protected virtual async Task NotifyOwnerGroupThatCustomerSignQuote(elev_quote elevQuote)
         {
             var customerRoles = await _customerService.GetAllCustomerRolesAsync();
@@ -140,7 +152,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 if (user.Active)
                 {
-                    await _workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_OWNERGROUP_THAT_CUSTOMER_SIGN_QUOTE_TEMPLATE, user.Email, await _customerService.GetCustomerFullNameAsync(user), notificationForQuoteManager, user.LanguageId ?? 0);
+                    await _workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_OWNERGROUP_THAT_CUSTOMER_SIGN_QUOTE_TEMPLATE, user.Email, await _customerService.GetCustomerFullNameAsync(user), notificationForQuoteManager, user.LanguageId ?? 0, await GetQuoteTokensAsync(elevQuote));
                 }
             }
         }
@@ -163,7 +175,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             {
                 if (user.Active)
                 {
-                    await _workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_CONTRACTGROUP_THAT_CUSTOMER_SIGNQUOTE_TEMPLATE, user.Email, await _customerService.GetCustomerFullNameAsync(user), notificationForQuoteManager, user.LanguageId ?? 0);
+                    await _workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_CONTRACTGROUP_THAT_CUSTOMER_SIGNQUOTE_TEMPLATE, user.Email, await _customerService.GetCustomerFullNameAsync(user), notificationForQuoteManager, user.LanguageId ?? 0, await GetQuoteTokensAsync(elevQuote));
                 }
             }
         }
@@ -178,7 +190,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             foreach (var customer in customersToNotify)
             {
-                await _workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_CUSTOMER_THAT_OWNER_SIGNQUOTE_MESSAGE_TEMPLATE, customer.Email, await _customerService.GetCustomerFullNameAsync(customer), notificationForForQuoteAssignor, customer.LanguageId ?? 0);
+                await _workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_CUSTOMER_THAT_OWNER_SIGNQUOTE_MESSAGE_TEMPLATE, customer.Email, await _customerService.GetCustomerFullNameAsync(customer), notificationForForQuoteAssignor, customer.LanguageId ?? 0, await GetQuoteTokensAsync(elevQuote));
             }
         }
 

@@ -41,6 +41,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         private readonly IEmailAccountService _emailAccountService;
         private readonly ILocalizationService _localizationService;
         private readonly IMessageTemplateService _messageTemplateService;
+        private readonly SupportRequestsMessageTokenProvider _messageTokenProvider;
         private readonly INotificationService _notificationService;
         private readonly IPermissionService _permissionService;
         private readonly IStoreContext _storeContext;
@@ -57,6 +58,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                                            IEmailAccountService emailAccountService,
                                            ILocalizationService localizationService,
                                            IMessageTemplateService messageTemplateService,
+                                           SupportRequestsMessageTokenProvider messageTokenProvider,
                                            INotificationService notificationService,
                                            IPermissionService permissionService,
                                            IStoreContext storeContext,
@@ -69,6 +71,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             _emailAccountService = emailAccountService;
             _localizationService = localizationService;
             _messageTemplateService = messageTemplateService;
+            _messageTokenProvider = messageTokenProvider;
             _notificationService = notificationService;
             _permissionService = permissionService;
             _storeContext = storeContext;
@@ -98,7 +101,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 if (ownroleids.Contains(ownoleid))
                 {
                     ownrole = OwnerTypeItem;
-                    await SendNotificationAsync(ownrole, EevatorDefaults.NOTIFY_OWNERGROUP_THAT_CUSTOMER_SIGN_RECEIPTREPORT_TEMPLATE, locales, $"/Admin/Customer/Edit/{Convert.ToInt32(elevReceiptReport.CustomerId)}");
+                    await SendNotificationAsync(ownrole, EevatorDefaults.NOTIFY_OWNERGROUP_THAT_CUSTOMER_SIGN_RECEIPTREPORT_TEMPLATE, locales, $"/Admin/Customer/Edit/{Convert.ToInt32(elevReceiptReport.CustomerId)}", elevReceiptReport);
 
 
 
@@ -127,7 +130,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 {
                     maintenancerole = OwnerTypeItem;
 
-                    await SendNotificationAsync(maintenancerole, EevatorDefaults.NOTIFY_MAINTENANCEGROUP_THAT_CUSTOMER_SIGN_RECEIPTREPORT_TEMPLATE, locales, $"/Admin/Customer/Edit/{Convert.ToInt32(elevReceiptReport.CustomerId)}");
+                    await SendNotificationAsync(maintenancerole, EevatorDefaults.NOTIFY_MAINTENANCEGROUP_THAT_CUSTOMER_SIGN_RECEIPTREPORT_TEMPLATE, locales, $"/Admin/Customer/Edit/{Convert.ToInt32(elevReceiptReport.CustomerId)}", elevReceiptReport);
 
                 }
 
@@ -139,16 +142,16 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             var customer = await _customerService.GetCustomerByIdAsync(elevReceiptReport.CustomerId);
 
-            await SendNotificationAsync(customer, EevatorDefaults.NOTIFY_CUSTOMER_THAT_OWNER_SIGN_RECEIPTREPORT_MESSAGE_TEMPLATE, $"تم اعتماد  بون التسليم(الخدمة) رقم {elevReceiptReport.ReportNumber}", "/Admin/ElevReceiptReport/EditForCustomer/" + elevReceiptReport.Id);
+            await SendNotificationAsync(customer, EevatorDefaults.NOTIFY_CUSTOMER_THAT_OWNER_SIGN_RECEIPTREPORT_MESSAGE_TEMPLATE, $"تم اعتماد  بون التسليم(الخدمة) رقم {elevReceiptReport.ReportNumber}", "/Admin/ElevReceiptReport/EditForCustomer/" + elevReceiptReport.Id, elevReceiptReport);
 
 
         }
 
         /// <summary>
         /// Queues the named message template to the customer: the text goes in as the
-        /// %Eevator.Message% token, followed by the page it is about.
+        /// %Eevator.Message% token, followed by the page it is about; the receipt report's tokens follow.
         /// </summary>
-        protected virtual async Task SendNotificationAsync(Customer customer, string templateName, string message, string url)
+        protected virtual async Task SendNotificationAsync(Customer customer, string templateName, string message, string url, elev_receipt_report elevReceiptReport)
         {
             var messageTemplate = (await _messageTemplateService.GetMessageTemplatesByNameAsync(templateName)).FirstOrDefault(template => template.IsActive);
             // Nothing is queued for a customer without an e-mail or when the template is gone.
@@ -163,6 +166,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 new Token("Customer.FullName", fullName),
                 new Token("Eevator.Message", $"{message} {url}")
             };
+            await _messageTokenProvider.AddReceiptReportTokensAsync(tokens, elevReceiptReport);
 
             await _workflowMessageService.SendNotificationAsync(messageTemplate, emailAccount, customer.LanguageId ?? 0, tokens, customer.Email, fullName);
         }

@@ -1,3 +1,4 @@
+using Nop.Core;
 using Nop.Core.Domain.Common;
 using Nop.Core.Domain.Directory;
 using Nop.Data;
@@ -22,29 +23,35 @@ namespace Nop.Plugin.FenriNia.Eevator.ScheduleTasks
 
         #region Fields
 
+        private readonly IElevMaintenanceContractService _elevMaintenanceContractService;
         private readonly IElevMaintenanceContractValueService _elevMaintenanceContractValueService;
         private readonly IEmailAccountService _emailAccountService;
         private readonly ILogger _logger;
         private readonly IMessageTemplateService _messageTemplateService;
         private readonly SupportRequestsMessageTokenProvider _messageTokenProvider;
+        private readonly IStoreContext _storeContext;
         private readonly IWorkflowMessageService _workflowMessageService;
 
         #endregion
 
         #region Ctor
 
-        public InformCustomerMaintenancePaymentDueDate(IElevMaintenanceContractValueService elevMaintenanceContractValueService,
+        public InformCustomerMaintenancePaymentDueDate(IElevMaintenanceContractService elevMaintenanceContractService,
+            IElevMaintenanceContractValueService elevMaintenanceContractValueService,
             IEmailAccountService emailAccountService,
             ILogger logger,
             IMessageTemplateService messageTemplateService,
             SupportRequestsMessageTokenProvider messageTokenProvider,
+            IStoreContext storeContext,
             IWorkflowMessageService workflowMessageService)
         {
+            _elevMaintenanceContractService = elevMaintenanceContractService;
             _elevMaintenanceContractValueService = elevMaintenanceContractValueService;
             _emailAccountService = emailAccountService;
             _logger = logger;
             _messageTemplateService = messageTemplateService;
             _messageTokenProvider = messageTokenProvider;
+            _storeContext = storeContext;
             _workflowMessageService = workflowMessageService;
         }
 
@@ -69,13 +76,20 @@ namespace Nop.Plugin.FenriNia.Eevator.ScheduleTasks
                 if (string.IsNullOrEmpty(due.Customer?.Email))
                     continue;
 
-                //the customer's oldest unpaid instalment, reminded when it falls due by tomorrow
-                var detail = await _elevMaintenanceContractValueService.GetReadyToPaidMaintenanceContractValueDetailByCustomerIdAsync(due.Customer.Id);
-                if (detail == null || detail.DueDate > dueBy)
+                //the customer's unpaid instalment that falls due by tomorrow, the earliest first
+                var detail = due.DueDate > dueBy ? null : (await _elevMaintenanceContractValueService.GetElevMaintenanceContractValueDetailsByCustomerIdAsync(due.Customer.Id))
+                    .Where(line => line.DueDate <= dueBy).OrderBy(line => line.DueDate).FirstOrDefault();
+                if (detail == null)
                     continue;
 
-                var tokens = new List<Token>();
-                await _messageTokenProvider.AddMaintenanceContractValueDetailDueDateExpirTokensAsync(tokens, detail, due.ContractNum);
+                //the installed template's tokens first: the store, the customer and the message naming the instalment
+                var contractNum = (await _elevMaintenanceContractService.GetElevMaintenanceContractByMaintenanceContractValueIdAsync(detail.ElevMaintenanceContractValueId))?.MaintenanceContractNum;
+                var tokens = new List<Token>
+                {
+                    new("Store.Name", (await _storeContext.GetCurrentStoreAsync())?.Name),
+                    new("Eevator.Message", $"Maintenance contract #{contractNum}: the instalment {detail.Name} of {detail.Payment ?? 0:0.00} falls due on {detail.DueDate:yyyy-MM-dd}.")
+                };
+                await _messageTokenProvider.AddMaintenanceContractValueDetailDueDateExpirTokensAsync(tokens, detail, contractNum);
                 await _workflowMessageService.SendNotificationAsync(messageTemplate, emailAccount, due.Customer.LanguageId ?? 0, tokens, due.Customer.Email, $"{due.Customer.FirstName} {due.Customer.LastName}");
             }
 

@@ -1,3 +1,4 @@
+using Nop.Core;
 using Nop.Plugin.FenriNia.Eevator.Domain.DTO;
 using Nop.Plugin.FenriNia.Eevator.Services;
 using Nop.Services.Customers;
@@ -20,6 +21,7 @@ namespace Nop.Plugin.FenriNia.Eevator.ScheduleTasks
         private readonly ILogger _logger;
         private readonly IMessageTemplateService _messageTemplateService;
         private readonly SupportRequestsMessageTokenProvider _messageTokenProvider;
+        private readonly IStoreContext _storeContext;
         private readonly IWorkflowMessageService _workflowMessageService;
 
         #endregion
@@ -31,6 +33,7 @@ namespace Nop.Plugin.FenriNia.Eevator.ScheduleTasks
             ILogger logger,
             IMessageTemplateService messageTemplateService,
             SupportRequestsMessageTokenProvider messageTokenProvider,
+            IStoreContext storeContext,
             IWorkflowMessageService workflowMessageService)
         {
             _elevArtContractValueService = elevArtContractValueService;
@@ -38,6 +41,7 @@ namespace Nop.Plugin.FenriNia.Eevator.ScheduleTasks
             _logger = logger;
             _messageTemplateService = messageTemplateService;
             _messageTokenProvider = messageTokenProvider;
+            _storeContext = storeContext;
             _workflowMessageService = workflowMessageService;
         }
 
@@ -60,7 +64,12 @@ namespace Nop.Plugin.FenriNia.Eevator.ScheduleTasks
                 if (string.IsNullOrEmpty(due.Customer?.Email))
                     continue;
 
-                var tokens = new List<Token>();
+                //the installed template's tokens first: the store, the customer and the message naming the instalment
+                var tokens = new List<Token>
+                {
+                    new("Store.Name", (await _storeContext.GetCurrentStoreAsync())?.Name),
+                    new("Eevator.Message", $"Contract #{due.ContractNum}: the instalment {due.ContractValueDetail.Name} of {due.Instalment:0.00} falls due on {due.DueDate:yyyy-MM-dd}.")
+                };
                 await _messageTokenProvider.AddContractValueDetailDueDateExpirTokensAsync(tokens, due.ContractValueDetail, due.ContractNum);
                 await _workflowMessageService.SendNotificationAsync(messageTemplate, emailAccount, due.Customer.LanguageId ?? 0, tokens, due.Customer.Email, $"{due.Customer.FirstName} {due.Customer.LastName}");
             }

@@ -15,11 +15,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Services;
 public static class ElevWorkflowMessageServiceExtensions
 {
     /// <summary>
-    /// Queues the active template of that name to one address. Returns the queued e-mail's id, or 0
-    /// when there is no address or no such active template.
+    /// Queues the active template of that name to one address, with the tokens of the record it is about
+    /// that its sender adds. Returns the queued e-mail's id, or 0 when there is no address or no such active template.
     /// </summary>
     public static async Task<int> SendEevatorMessageAsync(this IWorkflowMessageService workflowMessageService, string templateName,
-        string toEmail, string toName, string message, int languageId = 0)
+        string toEmail, string toName, string message, int languageId = 0, IList<Token> recordTokens = null)
     {
         var engine = EngineContext.Current;
         var template = (await engine.Resolve<IMessageTemplateService>().GetMessageTemplatesByNameAsync(templateName)).FirstOrDefault(t => t.IsActive);
@@ -39,31 +39,39 @@ public static class ElevWorkflowMessageServiceExtensions
             new("Customer.Email", toEmail),
             new("Eevator.Message", message, true)
         };
+        tokens.AddRange(recordTokens ?? new List<Token>());
 
         return await workflowMessageService.SendNotificationAsync(template, emailAccount, languageId, tokens, toEmail, toName);
     }
 
     private static string ContractName(elev_contract elevContract) => $"Contract #{elevContract.ContractNum} ({elevContract.Title})";
 
-    public static Task<int> SendSignContractRequestToOwnerAsync(this IWorkflowMessageService workflowMessageService, elev_contract elevContract,
-        string toEmail, string toName, int customerId) =>
-        workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_OWNERGROUP_THAT_CUSTOMER_SIGN_CONTRACT_TEMPLATE, toEmail, toName,
-            $"{ContractName(elevContract)} has been signed by the customer.");
+    private static async Task<IList<Token>> ContractTokensAsync(elev_contract elevContract)
+    {
+        var tokens = new List<Token>();
+        await EngineContext.Current.Resolve<SupportRequestsMessageTokenProvider>().AddContractTokensAsync(tokens, elevContract);
+        return tokens;
+    }
 
-    public static Task<int> SendSignContractRequestToContractCustomeAsync(this IWorkflowMessageService workflowMessageService, elev_contract elevContract,
+    public static async Task<int> SendSignContractRequestToOwnerAsync(this IWorkflowMessageService workflowMessageService, elev_contract elevContract,
         string toEmail, string toName, int customerId) =>
-        workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_CONTRACTGROUP_THAT_CUSTOMER_SIGNCONTRACT_TEMPLATE, toEmail, toName,
-            $"{ContractName(elevContract)} has been signed by the customer.");
+        await workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_OWNERGROUP_THAT_CUSTOMER_SIGN_CONTRACT_TEMPLATE, toEmail, toName,
+            $"{ContractName(elevContract)} has been signed by the customer.", recordTokens: await ContractTokensAsync(elevContract));
 
-    public static Task<int> SendSignContractRequestToInstallCustomeAsync(this IWorkflowMessageService workflowMessageService, elev_contract elevContract,
+    public static async Task<int> SendSignContractRequestToContractCustomeAsync(this IWorkflowMessageService workflowMessageService, elev_contract elevContract,
         string toEmail, string toName, int customerId) =>
-        workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_INSTALLGROUP_THAT_CUSTOMER_SIGN_CONTRACT_TEMPLATE, toEmail, toName,
-            $"{ContractName(elevContract)} has been signed by the customer; the installation can be planned.");
+        await workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_CONTRACTGROUP_THAT_CUSTOMER_SIGNCONTRACT_TEMPLATE, toEmail, toName,
+            $"{ContractName(elevContract)} has been signed by the customer.", recordTokens: await ContractTokensAsync(elevContract));
 
-    public static Task<int> SendSignContractNotificationToCustomerForOwnerApproveAsync(this IWorkflowMessageService workflowMessageService, elev_contract elevContract,
+    public static async Task<int> SendSignContractRequestToInstallCustomeAsync(this IWorkflowMessageService workflowMessageService, elev_contract elevContract,
         string toEmail, string toName, int customerId) =>
-        workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_CUSTOMER_THAT_OWNER_SIGNCONTRACT_MESSAGE_TEMPLATE, toEmail, toName,
-            $"{ContractName(elevContract)} has been approved by us and waits for your signature.");
+        await workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_INSTALLGROUP_THAT_CUSTOMER_SIGN_CONTRACT_TEMPLATE, toEmail, toName,
+            $"{ContractName(elevContract)} has been signed by the customer; the installation can be planned.", recordTokens: await ContractTokensAsync(elevContract));
+
+    public static async Task<int> SendSignContractNotificationToCustomerForOwnerApproveAsync(this IWorkflowMessageService workflowMessageService, elev_contract elevContract,
+        string toEmail, string toName, int customerId) =>
+        await workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_CUSTOMER_THAT_OWNER_SIGNCONTRACT_MESSAGE_TEMPLATE, toEmail, toName,
+            $"{ContractName(elevContract)} has been approved by us and waits for your signature.", recordTokens: await ContractTokensAsync(elevContract));
 
     /// <summary>
     /// The resent contract goes to the store's own address (the e-mail account's).
@@ -73,19 +81,19 @@ public static class ElevWorkflowMessageServiceExtensions
     {
         var emailAccount = await EngineContext.Current.Resolve<IEmailAccountService>().GetEmailAccountByIdAsync(emailAccountId);
         return await workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.CUSTOMER_RECIEVE_CONTRACT_FOR_APPROVE_MESSAGE_TEMPLATE,
-            emailAccount?.Email, emailAccount?.DisplayName, $"{ContractName(elevContract)} has been resent for approval.");
+            emailAccount?.Email, emailAccount?.DisplayName, $"{ContractName(elevContract)} has been resent for approval.", recordTokens: await ContractTokensAsync(elevContract));
     }
 
-    public static Task<int> SendResendContractRequestToOwnerAsync(this IWorkflowMessageService workflowMessageService, elev_contract elevContract,
+    public static async Task<int> SendResendContractRequestToOwnerAsync(this IWorkflowMessageService workflowMessageService, elev_contract elevContract,
         int storeId, string toEmail, string toName, int languageId) =>
-        workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.CUSTOMER_RECIEVE_CONTRACT_FOR_APPROVE_MESSAGE_TEMPLATE, toEmail, toName,
-            $"{ContractName(elevContract)} has been resent for approval.", languageId);
+        await workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.CUSTOMER_RECIEVE_CONTRACT_FOR_APPROVE_MESSAGE_TEMPLATE, toEmail, toName,
+            $"{ContractName(elevContract)} has been resent for approval.", languageId, await ContractTokensAsync(elevContract));
 
     /// <summary>
     /// Asks a member of the installation group to bill the customer of the carried-out contract.
     /// </summary>
-    public static Task<int> SendCustomerRequestForBill(this IWorkflowMessageService workflowMessageService, elev_contract elevContract,
+    public static async Task<int> SendCustomerRequestForBill(this IWorkflowMessageService workflowMessageService, elev_contract elevContract,
         string toEmail, string toName) =>
-        workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_INSTALLGROUP_THAT_CUSTOMER_PAY_INSTALMENT_TEMPLATE, toEmail, toName,
-            $"{ContractName(elevContract)} has been carried out; please bill the customer.");
+        await workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_INSTALLGROUP_THAT_CUSTOMER_PAY_INSTALMENT_TEMPLATE, toEmail, toName,
+            $"{ContractName(elevContract)} has been carried out; please bill the customer.", recordTokens: await ContractTokensAsync(elevContract));
 }

@@ -50,7 +50,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
 
         #region Methods
 
-        public virtual async Task<int> SendToCustomerAsync(string templateName, Customer customer, IDictionary<string, string> parameters)
+        public virtual async Task<int> SendToCustomerAsync(string templateName, Customer customer, IDictionary<string, string> parameters, IList<Token> recordTokens = null)
         {
             if (string.IsNullOrEmpty(customer?.Email))
                 return 0;
@@ -76,6 +76,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                 new("Eevator.Message", string.Join(", ", values.Select(value => $"{value.Key}: {value.Value}")))
             };
             tokens.AddRange(values.Select(value => new Token(value.Key, value.Value)));
+            tokens.AddRange(recordTokens ?? new List<Token>());
 
             var languageId = (await _workContext.GetWorkingLanguageAsync()).Id;
 

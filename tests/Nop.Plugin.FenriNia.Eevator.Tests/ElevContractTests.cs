@@ -48,6 +48,7 @@ public class ElevContractTests
         await MemberAsync(host, "owner@lift.test", EevatorDefaults.OwnerRoleName);
         await MemberAsync(host, "contracts@lift.test", EevatorDefaults.ContractsRoleName);
         await MemberAsync(host, "install@lift.test", EevatorDefaults.InstallaionsRoleName);
+        await ElevQuoteTests.AppendToTemplatesAsync(host, "[%elev.Contract.agree_no%]");
         var quote = await host.InsertAsync(new elev_quote { QuoteId = "Q-3", CustomerId = 1, Status = EevatorDefaults.StatusBackFromCustomer });
         var id = IdFromLocation(await PostFormAsync(client, "/Admin/ElevContract/Create", Fields(0, "C-3", 1, quote.Id, ElevContractStatus.Pending).Append(("save-continue", "")).ToArray()));
         var mailsAtCreate = (await host.RowsAsync<QueuedEmail>()).Count;
@@ -62,6 +63,7 @@ public class ElevContractTests
 
         await PostFormAsync(client, "/Admin/ElevContract/EditForCustomer", Fields(id, "C-3", 1, quote.Id, ElevContractStatus.Completed));
         Assert.Equal("notify installgroup that customer pay instalment template", (await MailsToAsync(host, "install@lift.test")).Last());
+        Assert.All(await host.RowsAsync<QueuedEmail>(), m => Assert.Contains("[C-3]", m.Body));
 
         await PostFormAsync(client, "/Admin/ElevContract/EditForCustomer", Fields(id, "C-3", 1, quote.Id, ElevContractStatus.Cancelled));
         Assert.Equal(EevatorDefaults.StatusClosed, (await host.RowsAsync<elev_quote>()).Single().Status);

@@ -133,6 +133,7 @@ public class ElevMaintenanceCardTests
         var (customer, cardId) = await CardAsync(host, client);
         await JsonAsync(client, "/Admin/ElevMaintenanceCard/ElevMaintenanceCardVisitCreatePopup", ("ElevMaintenanceCardId", cardId.ToString()), ("Notes", "Visit"));
         var visitId = (await host.RowsAsync<elev_maintenance_card_visits>()).Single().Id;
+        await ElevQuoteTests.AppendToTemplatesAsync(host, "[%elev.MaintenanceCardVisit.ID%]");
 
         // the technician signs: the customer is told they can sign
         await JsonAsync(client, "/Admin/ElevMaintenanceCard/ElevMaintenanceCardVisitEditPopup",
@@ -150,5 +151,6 @@ public class ElevMaintenanceCardTests
         Assert.Contains(subjects, s => s.Contains("maintenance group that custome sign maintenance visit"));
         Assert.Contains(subjects, s => s.Contains("customer thanks for sign maintenance visit"));
         Assert.True((await host.RowsAsync<elev_maintenance_card_visits>()).Single().CustomerSignature);
+        Assert.All(await host.RowsAsync<QueuedEmail>(), m => Assert.Contains($"[{visitId}]", m.Body));
     }
 }

@@ -20,6 +20,13 @@ public class ElevQuoteTests
         await provider.GetTable<Setting>().Where(s => s.Name == name.ToLowerInvariant()).Set(s => s.Value, value).UpdateAsync();
     }
 
+    /// <summary>Appends the text to every message template's body, as an admin adds a record's tokens to a template.</summary>
+    public static async Task AppendToTemplatesAsync(HostFactory host, string text)
+    {
+        using var provider = new SqliteNopDataProvider($"Data Source={host.DatabaseFile}");
+        await provider.GetTable<MessageTemplate>().Set(t => t.Body, t => t.Body + text).UpdateAsync();
+    }
+
     /// <summary>An active customer in the role of that name.</summary>
     public static async Task<Customer> MemberAsync(HostFactory host, string email, string roleName)
     {
@@ -88,6 +95,7 @@ public class ElevQuoteTests
         var client = host.Client();
         await MemberAsync(host, "owner@lift.test", EevatorDefaults.OwnerRoleName);
         await MemberAsync(host, "contracts@lift.test", EevatorDefaults.ContractsRoleName);
+        await AppendToTemplatesAsync(host, "[%elev.Quote.ID%]");
 
         // the customer made on the fly lands in the installation customers' group
         await CreateAsync(client, "Q-7", 1);
@@ -120,7 +128,7 @@ public class ElevQuoteTests
             await MailsToAsync(host, "owner@lift.test"));
         Assert.Equal(new[] { "notify contractgroup that customer signquote template" }, await MailsToAsync(host, "contracts@lift.test"));
         Assert.Equal(new[] { "notify customer that owner signquote message template" }, await MailsToAsync(host, "buyer@lift.test"));
-        Assert.Contains("Q-7", (await host.RowsAsync<QueuedEmail>()).First().Body);
+        Assert.All(await host.RowsAsync<QueuedEmail>(), m => Assert.Contains("[Q-7]", m.Body));
     }
 
     [Fact]

@@ -66,6 +66,7 @@ public class ElevReceiptReportTests
             await host.InsertAsync(new CustomerCustomerRoleMapping { CustomerId = customer.Id, CustomerRoleId = roles.Single(r => r.SystemName == role).Id });
         }
         var report = await host.InsertAsync(new elev_receipt_report { Title = "Handover", ReportNumber = "RR-1", CustomerId = 1, ApprovedByOwner = true });
+        await ElevQuoteTests.AppendToTemplatesAsync(host, "[%elev.ReceiptReportValue.IdentifyText%]");
 
         Assert.Contains("RR-1", await client.GetStringAsync($"/Admin/ElevReceiptReport/EditForCustomer/{report.Id}"));
         var signed = await PostFormAsync(client, "/Admin/ElevReceiptReport/EditForCustomer", ("Id", report.Id.ToString()), ("Title", "Handover"),
@@ -78,6 +79,6 @@ public class ElevReceiptReportTests
         Assert.Equal(new[] { "owner@lift.test", "tech@lift.test" }, mails.Select(m => m.To));
         Assert.Contains("ownergroup that customer sign receiptreport", mails[0].Subject);
         Assert.Contains("maintenancegroup that customer sign receiptreport", mails[1].Subject);
-        Assert.Contains("RR-1", mails[1].Body);
+        Assert.All(mails, m => Assert.Contains("[RR-1]", m.Body));
     }
 }

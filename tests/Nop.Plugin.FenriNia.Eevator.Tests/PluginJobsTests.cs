@@ -33,10 +33,12 @@ public class PluginJobsTests
         using var host = new HostFactory();
         var client = host.Client();
         Assert.Contains("First quote number", await client.GetStringAsync("/Admin/Eevator/Configure"));
+        await ElevQuoteTests.SetSettingAsync(host, "EevatorSettings.RootDir", "//fs01/elev/");
         await PostFormAsync(client, "/Admin/Eevator/Configure", ("QuoteAutomaticNumbering", "true"), ("QuoteStartNumber", "Q-100"), ("save", ""));
         var settings = await host.RowsAsync<Setting>();
         Assert.Equal("Q-100", settings.Single(s => s.Name == "eevatorsettings.quotestartnumber").Value);
         Assert.Equal("True", settings.Single(s => s.Name == "eevatorsettings.quoteautomaticnumbering").Value);
+        Assert.Equal("//fs01/elev/", settings.Single(s => s.Name == "eevatorsettings.rootdir").Value);
     }
 
     [Fact]
@@ -47,7 +49,7 @@ public class PluginJobsTests
         var customer = await host.InsertAsync(new Customer { Email = "buyer@example.com", FirstName = "Sam", Active = true, CreatedOnUtc = DateTime.UtcNow });
         var value = await host.InsertAsync(new elev_art_contract_value { Name = "Price" });
         await host.InsertAsync(new elev_contract { ContractNum = "C-1", CustomerId = customer.Id, ElevArtContractValueId = value.Id, ContractDateUtc = DateTime.UtcNow });
-        await host.InsertAsync(new elev_art_contract_value_detail { ElevArtContractValueId = value.Id, Payment = 500, DueDate = DateTime.UtcNow });
+        await host.InsertAsync(new elev_art_contract_value_detail { ElevArtContractValueId = value.Id, Name = "Second", Payment = 500, DueDate = DateTime.UtcNow });
         await host.InsertAsync(new elev_art_contract_value_detail { ElevArtContractValueId = value.Id, Payment = 500, DueDate = DateTime.UtcNow, PaidOff = true });
         await host.InsertAsync(new elev_art_contract_value_detail { ElevArtContractValueId = value.Id, Payment = 500, DueDate = DateTime.UtcNow.AddDays(30) });
 
@@ -55,6 +57,8 @@ public class PluginJobsTests
 
         var email = Assert.Single(await host.RowsAsync<QueuedEmail>());
         Assert.Equal("buyer@example.com", email.To);
+        Assert.DoesNotContain("%", email.Subject + email.Body);
+        Assert.Contains($"Contract #C-1: the instalment Second of 500.00 falls due on {DateTime.UtcNow:yyyy-MM-dd}", email.Body);
     }
 
     [Fact]
@@ -64,16 +68,22 @@ public class PluginJobsTests
         var client = host.Client();
         var payer = await host.InsertAsync(new Customer { Email = "payer@example.com", Active = true, CreatedOnUtc = DateTime.UtcNow });
         var debtor = await host.InsertAsync(new Customer { Email = "debtor@example.com", Active = true, CreatedOnUtc = DateTime.UtcNow });
+        // the debtor's line of an earlier contract falls due later: the reminder names the line that falls due
+        var earlier = await host.InsertAsync(new elev_maintenance_contract_value { Name = "Maintenance" });
+        await host.InsertAsync(new elev_maintenance_contract { CustomerId = debtor.Id, ElevMaintenanceContractValueId = earlier.Id, MaintenanceContractNum = "MC-0900" });
+        await host.InsertAsync(new elev_maintenance_contract_value_detail { ElevMaintenanceContractValueId = earlier.Id, DueDate = DateTime.UtcNow.AddDays(60) });
         foreach (var (customer, paid) in new[] { (payer, true), (debtor, false) })
         {
             var value = await host.InsertAsync(new elev_maintenance_contract_value { Name = "Maintenance" });
             await host.InsertAsync(new elev_maintenance_contract { CustomerId = customer.Id, ElevMaintenanceContractValueId = value.Id, MaintenanceContractNum = $"M-{customer.Id}" });
-            await host.InsertAsync(new elev_maintenance_contract_value_detail { ElevMaintenanceContractValueId = value.Id, DueDate = DateTime.UtcNow.AddDays(-1), PaidOff = paid });
+            await host.InsertAsync(new elev_maintenance_contract_value_detail { ElevMaintenanceContractValueId = value.Id, Name = "March", Payment = 80, DueDate = DateTime.UtcNow.AddDays(-1), PaidOff = paid });
         }
 
         await RunTaskAsync(host, client, EevatorDefaults.InformCustomerBeforeMaintenanceInstalmentDueDateTaskType);
 
-        Assert.Equal(new[] { "debtor@example.com" }, (await host.RowsAsync<QueuedEmail>()).Select(e => e.To));
+        var email = Assert.Single(await host.RowsAsync<QueuedEmail>());
+        Assert.Equal("debtor@example.com", email.To);
+        Assert.Contains($"Maintenance contract #M-{debtor.Id}: the instalment March of 80.00 falls due on {DateTime.UtcNow.AddDays(-1):yyyy-MM-dd}", email.Body);
     }
 
     [Fact]

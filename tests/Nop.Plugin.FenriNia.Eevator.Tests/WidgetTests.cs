@@ -19,11 +19,18 @@ public class WidgetTests
     {
         using var host = new HostFactory();
         var client = host.Client();
-        await AttributeAsync(host, nameof(Customer), 1, ElevConstants.CurrentCustomerIsTuser, "1");
+        await PostFormAsync(client, "/Admin/Customer/Edit/1", ("IsUser", "1"));
         Assert.DoesNotContain("support-requests-link", await client.GetStringAsync("/"));
 
         await PostFormAsync(client, "/Admin/Eevator/Configure", ("ShowCreateSupportRequestLink", "true"), ("PublicViewProductsRequestsSupport", "5"), ("save", ""));
         Assert.Contains("support-requests-link", await client.GetStringAsync("/"));
+
+        // the link leads to the support requests page, whose grid lists the requests
+        await host.InsertAsync(new support_request { CustomerId = 1, StoreId = 1, MessageText = "Lift stuck", Rating = 4, CreatedOnUtc = DateTime.UtcNow });
+        Assert.Contains("supportrequests-grid", await client.GetStringAsync("/SupportRequests"));
+        var rows = await (await PostFormAsync(client, "/SupportRequests", ("Start", "0"), ("Length", "15"))).Content.ReadAsStringAsync();
+        Assert.Contains("\"messageText\":\"Lift stuck\"", rows);
+        Assert.Contains("John Smith / admin@yourstore.com", rows);
 
         await AttributeAsync(host, nameof(Customer), 1, ElevConstants.CurrentCustomerViewsProductsEtc, "5");
         Assert.Contains("support-requests-error", await client.GetStringAsync("/"));
@@ -56,12 +63,15 @@ public class WidgetTests
         var product = await host.InsertAsync(new Product { Name = "Door motor", CreatedOnUtc = DateTime.UtcNow, UpdatedOnUtc = DateTime.UtcNow });
         var stageType = await host.InsertAsync(new elev_stage_type { Name = "Rails" });
         var role = (await host.RowsAsync<CustomerRole>()).First(r => r.SystemName == "Registered");
+        await host.InsertAsync(new Customer { Email = "clerk@example.com", CreatedOnUtc = DateTime.UtcNow });
+        await host.InsertAsync(new CustomerRole { Name = "Employees", SystemName = "Employees", Active = true });
+        var manager = await ElevQuoteTests.MemberAsync(host, "manager@example.com", "Employees");
 
         Assert.Contains("name=\"Lat\"", await client.GetStringAsync($"/Admin/Address/Edit/{address.Id}"));
         await PostFormAsync(client, $"/Admin/Address/Edit/{address.Id}", ("Lat", "31.95"), ("Lon", "35.91"), ("HomeEnterancePich", ""));
         await PostFormAsync(client, $"/Admin/Product/Edit/{product.Id}", ("ProductInstallPrice", "250"), ("SelectedStageIds", stageType.Id.ToString()));
         await PostFormAsync(client, $"/Admin/CustomerRole/Edit/{role.Id}", ("SupportRequestHightPriority", "true"), ("SupportRequestHightPriority", "false"));
-        await PostFormAsync(client, "/Admin/Customer/Edit/1", ("CustomerID", "77"), ("IsEmployee", "true"), ("IsEmployee", "false"), ("IsUser", "1"));
+        await PostFormAsync(client, "/Admin/Customer/Edit/1", ("CustomerID", "77"), ("IsEmployee", "true"), ("IsEmployee", "false"), ("IsUser", "1"), ("EmployeeManagerId", manager.Id.ToString()));
 
         var attributes = await host.RowsAsync<GenericAttribute>();
         Assert.Equal("31.95", AttributeValue(attributes, nameof(Address), address.Id, EevatorDefaults.AddressLatitudeAttribute));
@@ -72,6 +82,8 @@ public class WidgetTests
 
         Assert.Contains("value=\"250\"", await client.GetStringAsync($"/Admin/Product/Edit/{product.Id}"));
         Assert.Contains("checked", await client.GetStringAsync($"/Admin/CustomerRole/Edit/{role.Id}"));
-        Assert.Contains("value=\"77\"", await client.GetStringAsync("/Admin/Customer/Edit/1"));
+        var customerPage = await client.GetStringAsync("/Admin/Customer/Edit/1");
+        Assert.Contains("value=\"77\"", customerPage);
+        Assert.Contains($"<option selected=\"selected\" value=\"{manager.Id}\">", customerPage);
     }
 }
