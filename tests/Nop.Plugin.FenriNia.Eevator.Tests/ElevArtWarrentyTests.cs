@@ -14,6 +14,10 @@ public class ElevArtWarrentyTests
         var row = (await host.RowsAsync<elev_art_warrenty>()).Single();
         Assert.Equal((2, 6, new DateTime(2024, 4, 1), false, true), (row.WarrentyOnMachineYears!.Value, row.WarrentyOnOtherPartsMonths!.Value,
             row.WarrentyStartDateUtc!.Value, row.WarrentyOnMachineFinished!.Value, row.WarrentyOnOtherPartsFinished!.Value));
+        // a nullable flag is drawn as a Not set / True / False select, so "not finished" can be posted and searched for
+        Assert.Matches(@"(?s)name=""WarrentyOnMachineFinished"">.*?<option selected=""selected"" value=""false"">False</option>",
+            await host.Client().GetStringAsync($"/Admin/ElevArtWarrenty/Edit/{id}"));
+        Assert.Equal(new[] { "Renamed" }, Names(await ListAsync(host.Client(), "/Admin/ElevArtWarrenty/List", ("SearchElevArtWarrentyMachineFinishedId", "2"))));
         await DeleteAsync<elev_art_warrenty>(host, "ElevArtWarrenty", id);
     }
 }

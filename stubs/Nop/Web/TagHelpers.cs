@@ -145,7 +145,9 @@ namespace Nop.Web.Framework.TagHelpers.Admin
             return TagHelperText.RenderAsync(output, _generator, ViewContext, g =>
             {
                 TagBuilder tag;
-                if (type == typeof(bool))
+                if (type == typeof(bool) && For.Metadata.IsNullableValueType)
+                    tag = g.GenerateSelect(ViewContext, For.ModelExplorer, null, For.Name, new[] { new SelectListItem("Not Set", ""), new SelectListItem("True", "true"), new SelectListItem("False", "false") }, false, new { @class = "form-control" });
+                else if (type == typeof(bool))
                     tag = g.GenerateCheckBox(ViewContext, For.ModelExplorer, For.Name, For.Model as bool?, new { @class = "check-box" });
                 else
                 {
