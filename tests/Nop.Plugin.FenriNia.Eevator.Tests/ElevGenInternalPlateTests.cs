@@ -20,7 +20,9 @@ public class ElevGenInternalPlateTests
         var id = IdFromLocation(await PostFormAsync(client, "/Admin/ElevGenInternalPlate/Create", ("Name", "Car plate"), ("save-continue", "")));
         Assert.Contains("Car plate", await client.GetStringAsync($"/Admin/ElevGenInternalPlate/Edit/{id}"));
 
-        Assert.Equal(HttpStatusCode.OK, (await client.GetAsync($"/Admin/ElevGenInternalPlate/ProductLookupAddPopup?elevGenInternalPlateId={id}")).StatusCode);
+        // the popup posts from its script and, on savedOk, hands the pick to the opener's ProductId and closes
+        Assert.Matches(@"(?s)fetch\(this\.action.*json\.savedOk.*getElementById\('ProductId'\)\.value = data\.get\('SelectedProductIds'\).*window\.close\(\)",
+            await client.GetStringAsync($"/Admin/ElevGenInternalPlate/ProductLookupAddPopup?elevGenInternalPlateId={id}"));
         await PostFormAsync(client, "/Admin/ElevGenInternalPlate/ProductLookupAddPopup", ("ElevGenInternalPlateId", id.ToString()), ("SelectedProductIds", "1"), ("save", ""));
         var list = await PostFormAsync(client, "/Admin/ElevGenInternalPlate/List", ("Length", "15"));
         Assert.Equal("Car panel", JsonDocument.Parse(await list.Content.ReadAsStringAsync()).RootElement.GetProperty("data")[0].GetProperty("productName").GetString());
