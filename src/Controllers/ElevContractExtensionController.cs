@@ -150,6 +150,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 //insert elev_contract_extension
                 var elevContractExtension = await _elevContractExtensionModel.InsertElevContractExtensionModelAsync(model);
 
+                //locales
+                await UpdateAttributeLocalesAsync(elevContractExtension, model);
+
                 //activity log
                 await _customerActivityService.InsertActivityAsync("AddNewElevContractExtension",
                     string.Format(await _localizationService.GetResourceAsync("ActivityLog.ElevContractExtension"),

@@ -28,7 +28,9 @@ public class ElevContractExtensionTests
 
         Assert.Equal(HttpStatusCode.OK, (await client.GetAsync(url + "Create")).StatusCode);
         var id = EditId(await PostFormAsync(client, url + "Create", ("ContractId", contract.Id.ToString()), ("ExtensionDateUtc", "2030-05-01"),
-            ("Title", "Extension one"), ("Greeting", "Dear customer"), ("Opening", "We extend"), ("Footer", "Regards"), ("save-continue", "")));
+            ("Title", "Extension one"), ("Greeting", "Dear customer"), ("Opening", "We extend"), ("Footer", "Regards"),
+            ("Locales[0].LanguageId", "1"), ("Locales[0].Greeting", "Localized greeting"), ("save-continue", "")));
+        Assert.Contains(await host.RowsAsync<Nop.Core.Domain.Localization.LocalizedProperty>(), p => p.EntityId == id && p.LocaleKey == "Greeting" && p.LocaleValue == "Localized greeting");
         Assert.Equal(HttpStatusCode.OK, (await client.GetAsync(url + "List")).StatusCode);
         var row = Assert.Single(await RowsAsync(client, url + "List", ("SearchTitle", "one")));
         Assert.Equal("Tower lift", row.GetProperty("contractName").GetString());
