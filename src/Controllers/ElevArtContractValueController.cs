@@ -283,7 +283,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         protected virtual async Task NotifyCustomerThanksForPayInstalmentAsync(
             elev_art_contract_value_detail elevArtContractValueDetail)
         {
-            var customerRole = await _customerService.GetCustomerRoleBySystemNameAsync(NopCustomerDefaults.RegisteredRoleName);
+            var customerRole = await _customerService.GetCustomerRoleBySystemNameAsync(EevatorDefaults.InstallCustomersRoleName);
 
             var customers = await _customerService.GetAllCustomersAsync(customerRoleIds: new[] { customerRole.Id });
 

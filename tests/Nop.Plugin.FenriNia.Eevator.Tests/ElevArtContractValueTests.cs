@@ -87,7 +87,7 @@ public class ElevArtContractValueTests
     {
         using var host = new HostFactory();
         var client = host.Client();
-        var customer = await CustomerInRoleAsync(host, "buyer@example.com", NopCustomerDefaults.RegisteredRoleName);
+        var customer = await CustomerInRoleAsync(host, "buyer@example.com", EevatorDefaults.InstallCustomersRoleName);
         await CustomerInRoleAsync(host, "owner@example.com", EevatorDefaults.OwnerRoleName);
         await CustomerInRoleAsync(host, "contracts@example.com", EevatorDefaults.ContractsRoleName);
         await CustomerInRoleAsync(host, "install@example.com", EevatorDefaults.InstallaionsRoleName);
