@@ -1154,7 +1154,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         }
 
         /// <summary>
-        /// Lists contract extensions by id only.
+        /// Lists contract extensions: ID as value and localized Title as text.
         /// </summary>
         public virtual async Task PrepareElevContractExtensionAsync(IList<SelectListItem> items, bool withSpecialDefaultItem = true, string defaultItemText = null)
         {
@@ -1166,7 +1166,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 items.Add(new SelectListItem
                 {
                     Value = pc.Id.ToString(),
-                    Text = null
+                    Text = _localizationService.GetLocalizedAsync(pc, x => x.Title).Result
                 });
             }
 

@@ -60,7 +60,7 @@ public class ElevContractExtensionTests
         var extension = await host.InsertAsync(new elev_contract_extension { Title = "Extension one" });
         const string url = "/Admin/ElevContractExtensionValue/";
 
-        Assert.Equal(HttpStatusCode.OK, (await client.GetAsync(url + "Create")).StatusCode);
+        Assert.Contains($"<option value=\"{extension.Id}\">Extension one</option>", await client.GetStringAsync(url + "Create"));
         var id = EditId(await PostFormAsync(client, url + "Create", ("ContractExtensionId", extension.Id.ToString()), ("Name", "Extra floor"),
             ("SumWithoutTax", "500"), ("Tax", "75"), ("TotalWithTax", "575"), ("save-continue", "")));
         Assert.Equal(HttpStatusCode.OK, (await client.GetAsync(url + "List")).StatusCode);
