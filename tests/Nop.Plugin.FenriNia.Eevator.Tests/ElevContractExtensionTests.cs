@@ -28,7 +28,9 @@ public class ElevContractExtensionTests
 
         Assert.Equal(HttpStatusCode.OK, (await client.GetAsync(url + "Create")).StatusCode);
         var id = EditId(await PostFormAsync(client, url + "Create", ("ContractId", contract.Id.ToString()), ("ExtensionDateUtc", "2030-05-01"),
-            ("Title", "Extension one"), ("Greeting", "Dear customer"), ("Opening", "We extend"), ("Footer", "Regards"), ("save-continue", "")));
+            ("Title", "Extension one"), ("Greeting", "Dear customer"), ("Opening", "We extend"), ("Footer", "Regards"),
+            ("Locales[0].LanguageId", "1"), ("Locales[0].Greeting", "Localized greeting"), ("save-continue", "")));
+        Assert.Contains(await host.RowsAsync<Nop.Core.Domain.Localization.LocalizedProperty>(), p => p.EntityId == id && p.LocaleKey == "Greeting" && p.LocaleValue == "Localized greeting");
         Assert.Equal(HttpStatusCode.OK, (await client.GetAsync(url + "List")).StatusCode);
         var row = Assert.Single(await RowsAsync(client, url + "List", ("SearchTitle", "one")));
         Assert.Equal("Tower lift", row.GetProperty("contractName").GetString());
@@ -58,7 +60,7 @@ public class ElevContractExtensionTests
         var extension = await host.InsertAsync(new elev_contract_extension { Title = "Extension one" });
         const string url = "/Admin/ElevContractExtensionValue/";
 
-        Assert.Equal(HttpStatusCode.OK, (await client.GetAsync(url + "Create")).StatusCode);
+        Assert.Contains($"<option value=\"{extension.Id}\">Extension one</option>", await client.GetStringAsync(url + "Create"));
         var id = EditId(await PostFormAsync(client, url + "Create", ("ContractExtensionId", extension.Id.ToString()), ("Name", "Extra floor"),
             ("SumWithoutTax", "500"), ("Tax", "75"), ("TotalWithTax", "575"), ("save-continue", "")));
         Assert.Equal(HttpStatusCode.OK, (await client.GetAsync(url + "List")).StatusCode);
