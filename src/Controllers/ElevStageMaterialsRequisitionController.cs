@@ -421,9 +421,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return RedirectToAction("List");
             //fill entity from model
             elevatorAggregate.Quantity = model.Quantity;
+            elevatorAggregate.UnitPrice = model.UnitPrice ?? elevatorAggregate.UnitPrice;
 
             elevatorAggregate.Total =
-                decimal.Parse(Convert.ToString(model.UnitPrice ?? elevatorAggregate.UnitPrice)) * Convert.ToInt32(model.Quantity);
+                decimal.Parse(Convert.ToString(model.UnitPrice ?? elevatorAggregate.UnitPrice)) * model.Quantity;
             await _elevStageMaterialsRequisitionService.UpdateElevStageMaterialsRequisitionDetailAsync(elevatorAggregate);
             return Json(new { Result = true });
         }

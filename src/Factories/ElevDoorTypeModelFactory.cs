@@ -293,6 +293,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                     {
                         Id = product.Id,
                         Name = product.Name,
+                        Sku = product.Sku,
+                        Price = product.Price,
                         Published = product.Published,
                         ProductTypeName = await localizationService.GetLocalizedEnumAsync(product.ProductType)
                     };

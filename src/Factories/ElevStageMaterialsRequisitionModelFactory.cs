@@ -144,6 +144,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                 {
                     Id = product.Id,
                     Name = product.Name,
+                    Price = product.Price,
                     Sku = product.Sku
                 });
             });

@@ -40,11 +40,12 @@ public class ElevDoorTypeTests
         using var host = new HostFactory();
         var client = host.Client();
         await host.InsertAsync(new Product { Name = "Door motor", Published = true, StockQuantity = 3 });
-        await host.InsertAsync(new Product { Name = "Door sill", Published = true });
+        await host.InsertAsync(new Product { Name = "Door sill", Published = true, Sku = "DS-1", Price = 12m });
         var doorType = await host.InsertAsync(new elev_door_type { Name = "Telescopic" });
 
         Assert.Equal(HttpStatusCode.OK, (await client.GetAsync($"/Admin/ElevDoorType/ProductAddPopup?elevDoorTypeId={doorType.Id}")).StatusCode);
-        Assert.Equal(new[] { "Door sill" }, (await RowsAsync(client, "/Admin/ElevDoorType/ProductAddPopupList", ("SearchProductName", "sill"))).Select(r => r.GetProperty("name").GetString()));
+        Assert.Equal(new[] { ("Door sill", "DS-1", 12m) }, (await RowsAsync(client, "/Admin/ElevDoorType/ProductAddPopupList", ("SearchProductName", "sill")))
+            .Select(r => (r.GetProperty("name").GetString(), r.GetProperty("sku").GetString(), r.GetProperty("price").GetDecimal())));
         for (var i = 0; i < 2; i++)
             await PostFormAsync(client, "/Admin/ElevDoorType/ProductAddPopup", ("ElevDoorTypeId", doorType.Id.ToString()), ("SelectedProductIds", "1"), ("save", ""));
 

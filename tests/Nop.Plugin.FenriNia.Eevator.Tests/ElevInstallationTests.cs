@@ -91,7 +91,7 @@ public class ElevInstallationTests
     {
         using var host = new HostFactory();
         var client = host.Client();
-        var bolt = await host.InsertAsync(new Product { Name = "Bolt", Published = true, StockQuantity = 4 });
+        var bolt = await host.InsertAsync(new Product { Name = "Bolt", Published = true, StockQuantity = 4, Price = 3.2m });
         var rail = await host.InsertAsync(new Product { Name = "Rail", Published = true });
         var cable = await host.InsertAsync(new Product { Name = "Cable", Published = true });
         await host.InsertAsync(new elev_stage_type { Name = "Rails" });
@@ -107,7 +107,7 @@ public class ElevInstallationTests
         await AssertPagesRenderAsync(client, "/Admin/ElevStageMaterialsRequisition/List", "/Admin/ElevStageMaterialsRequisition/Create",
             $"/Admin/ElevStageMaterialsRequisition/Edit/{id}", $"/Admin/ElevStageMaterialsRequisition/ProductAddPopup?elevStageMaterialsRequisitionId={id}");
         Assert.Equal("Rails", (await RowsJsonAsync(client, "/Admin/ElevStageMaterialsRequisition/ElevStageMaterialsRequisitionList")).Single().GetProperty("stageName").GetString());
-        Assert.Equal(3, (await RowsJsonAsync(client, "/Admin/ElevStageMaterialsRequisition/ProductAddPopupList")).Count);
+        Assert.Equal(3.2m, (await RowsJsonAsync(client, "/Admin/ElevStageMaterialsRequisition/ProductAddPopupList")).First(p => p.GetProperty("name").GetString() == "Bolt").GetProperty("price").GetDecimal());
 
         await PostFormAsync(client, "/Admin/ElevStageMaterialsRequisition/ProductAddPopup", ("ElevStageMaterialsRequisitionId", id.ToString()), ("SelectedProductIds", cable.Id.ToString()), ("save", ""));
         var lines = await RowsJsonAsync(client, "/Admin/ElevStageMaterialsRequisition/ElevStageMaterialsRequisitionDetails", ("ElevStageMaterialsRequisitionId", id.ToString()));
@@ -115,9 +115,9 @@ public class ElevInstallationTests
         Assert.True(lines[0].GetProperty("fromStore").GetBoolean());
 
         var boltLine = lines[0].GetProperty("id").GetInt32();
-        await PostFormAsync(client, "/Admin/ElevStageMaterialsRequisition/ElevStageMaterialsRequisitionDetailUpdate", ("Id", boltLine.ToString()), ("Quantity", "3"), ("UnitPrice", "2.5"));
+        await PostFormAsync(client, "/Admin/ElevStageMaterialsRequisition/ElevStageMaterialsRequisitionDetailUpdate", ("Id", boltLine.ToString()), ("Quantity", "12.5"), ("UnitPrice", "3.20"));
         var updated = (await host.RowsAsync<elev_stage_materials_requisition_detail>()).Single(l => l.Id == boltLine);
-        Assert.Equal((3m, 7.5m), (updated.Quantity, updated.Total));
+        Assert.Equal((12.5m, 3.2m, 40m), (updated.Quantity, updated.UnitPrice, updated.Total));
         await PostFormAsync(client, $"/Admin/ElevStageMaterialsRequisition/ElevStageMaterialsRequisitionDetailDelete/{boltLine}");
         Assert.Equal(2, (await host.RowsAsync<elev_stage_materials_requisition_detail>()).Count);
 

@@ -40,7 +40,9 @@ public class ElevMachineTypeTests
         var client = host.Client();
         var motor = await host.InsertAsync(new Product { Name = "Gearless motor", Sku = "GM-1" });
 
-        await AssertPageAsync(client, "/Admin/ElevMachineType/ProductLookupAddPopup", "Gearless motor");
+        await AssertPageAsync(client, "/Admin/ElevMachineType/ProductLookupAddPopup", "/Admin/ElevGenCabin/ProductAddPopupList");
+        var found = await PostFormAsync(client, "/Admin/ElevGenCabin/ProductAddPopupList", ("SearchProductName", "gearless"), ("Length", "15"));
+        Assert.Contains("GM-1", await found.Content.ReadAsStringAsync());
         var picked = await PostFormAsync(client, "/Admin/ElevMachineType/ProductLookupAddPopup",
             ("SelectedProductIds", motor.Id.ToString()), ("SelectedProductIds", "999"), ("save", ""));
         var json = JsonDocument.Parse(await picked.Content.ReadAsStringAsync()).RootElement;

@@ -67,7 +67,9 @@ public class ElevReceiptReportTests
         }
         var report = await host.InsertAsync(new elev_receipt_report { Title = "Handover", ReportNumber = "RR-1", CustomerId = 1, ApprovedByOwner = true });
 
-        Assert.Contains("RR-1", await client.GetStringAsync($"/Admin/ElevReceiptReport/EditForCustomer/{report.Id}"));
+        var page = await client.GetStringAsync($"/Admin/ElevReceiptReport/EditForCustomer/{report.Id}");
+        Assert.Contains("RR-1", page);
+        Assert.Contains("name=\"ApprovedByOwner\" value=\"True\"", page);
         var signed = await PostFormAsync(client, "/Admin/ElevReceiptReport/EditForCustomer", ("Id", report.Id.ToString()), ("Title", "Handover"),
             ("ReportNumber", "RR-1"), ("CustomerId", "1"), ("ApprovedByOwner", "true"), ("ApprovedByCustomer", "true"));
         Assert.Equal(HttpStatusCode.Redirect, signed.StatusCode);

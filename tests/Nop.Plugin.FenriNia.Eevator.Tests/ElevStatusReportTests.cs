@@ -42,7 +42,8 @@ public class ElevStatusReportTests
         await host.InsertAsync(new Product { Name = "Door motor", Price = 80m, Published = true });
 
         Assert.Contains("products-grid", await client.GetStringAsync($"/Admin/ElevStatusReport/ProductAddPopup?elevStatusReportId={report.Id}"));
-        Assert.Equal(new[] { "Door motor" }, Column(await JsonAsync(client, "/Admin/ElevStatusReport/ProductAddPopupList"), "name"));
+        var picker = await JsonAsync(client, "/Admin/ElevStatusReport/ProductAddPopupList");
+        Assert.Equal(new[] { ("Door motor", "80") }, Column(picker, "name").Zip(Column(picker, "price")));
         await PostFormAsync(client, "/Admin/ElevStatusReport/ProductAddPopup", ("ElevStatusReportId", report.Id.ToString()), ("SelectedProductIds", "1"), ("save", ""));
         var item = Assert.Single(await host.RowsAsync<elev_status_report_changed_item>());
         Assert.Equal((report.Id, 1m, 80m, 80m), (item.ElevStatusReportId, item.Quantity.Value, item.UnitPrice.Value, item.Total.Value));
