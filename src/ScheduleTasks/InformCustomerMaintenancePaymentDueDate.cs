@@ -1,4 +1,3 @@
-using Nop.Core;
 using Nop.Core.Domain.Common;
 using Nop.Core.Domain.Directory;
 using Nop.Data;
@@ -25,11 +24,8 @@ namespace Nop.Plugin.FenriNia.Eevator.ScheduleTasks
 
         private readonly IElevMaintenanceContractService _elevMaintenanceContractService;
         private readonly IElevMaintenanceContractValueService _elevMaintenanceContractValueService;
-        private readonly IEmailAccountService _emailAccountService;
         private readonly ILogger _logger;
-        private readonly IMessageTemplateService _messageTemplateService;
         private readonly SupportRequestsMessageTokenProvider _messageTokenProvider;
-        private readonly IStoreContext _storeContext;
         private readonly IWorkflowMessageService _workflowMessageService;
 
         #endregion
@@ -38,20 +34,14 @@ namespace Nop.Plugin.FenriNia.Eevator.ScheduleTasks
 
         public InformCustomerMaintenancePaymentDueDate(IElevMaintenanceContractService elevMaintenanceContractService,
             IElevMaintenanceContractValueService elevMaintenanceContractValueService,
-            IEmailAccountService emailAccountService,
             ILogger logger,
-            IMessageTemplateService messageTemplateService,
             SupportRequestsMessageTokenProvider messageTokenProvider,
-            IStoreContext storeContext,
             IWorkflowMessageService workflowMessageService)
         {
             _elevMaintenanceContractService = elevMaintenanceContractService;
             _elevMaintenanceContractValueService = elevMaintenanceContractValueService;
-            _emailAccountService = emailAccountService;
             _logger = logger;
-            _messageTemplateService = messageTemplateService;
             _messageTokenProvider = messageTokenProvider;
-            _storeContext = storeContext;
             _workflowMessageService = workflowMessageService;
         }
 
@@ -65,11 +55,6 @@ namespace Nop.Plugin.FenriNia.Eevator.ScheduleTasks
         /// </summary>
         public virtual async Task ExecuteAsync()
         {
-            var messageTemplate = (await _messageTemplateService.GetMessageTemplatesByNameAsync(EevatorDefaults.NOTIFY_CUSTOMER_TO_PAY_DUEDATED_MAINTENANCE_INSTALMENT_TEMPLATE)).FirstOrDefault(t => t.IsActive);
-            if (messageTemplate == null)
-                return;
-
-            var emailAccount = await _emailAccountService.GetEmailAccountByIdAsync(messageTemplate.EmailAccountId);
             var dueBy = DateTime.UtcNow.AddDays(1);
             foreach (var due in await _elevMaintenanceContractValueService.InformCustomerMaintenancePaymentDueDate())
             {
@@ -82,15 +67,11 @@ namespace Nop.Plugin.FenriNia.Eevator.ScheduleTasks
                 if (detail == null)
                     continue;
 
-                //the installed template's tokens first: the store, the customer and the message naming the instalment
                 var contractNum = (await _elevMaintenanceContractService.GetElevMaintenanceContractByMaintenanceContractValueIdAsync(detail.ElevMaintenanceContractValueId))?.MaintenanceContractNum;
-                var tokens = new List<Token>
-                {
-                    new("Store.Name", (await _storeContext.GetCurrentStoreAsync())?.Name),
-                    new("Eevator.Message", $"Maintenance contract #{contractNum}: the instalment {detail.Name} of {detail.Payment ?? 0:0.00} falls due on {detail.DueDate:yyyy-MM-dd}.")
-                };
+                var tokens = new List<Token>();
                 await _messageTokenProvider.AddMaintenanceContractValueDetailDueDateExpirTokensAsync(tokens, detail, contractNum);
-                await _workflowMessageService.SendNotificationAsync(messageTemplate, emailAccount, due.Customer.LanguageId ?? 0, tokens, due.Customer.Email, $"{due.Customer.FirstName} {due.Customer.LastName}");
+                await _workflowMessageService.SendEevatorMessageAsync(EevatorDefaults.NOTIFY_CUSTOMER_TO_PAY_DUEDATED_MAINTENANCE_INSTALMENT_TEMPLATE, due.Customer.Email, $"{due.Customer.FirstName} {due.Customer.LastName}",
+                    $"Maintenance contract #{contractNum}: the instalment {detail.Name} of {detail.Payment ?? 0:0.00} falls due on {detail.DueDate:yyyy-MM-dd}.", due.Customer.LanguageId ?? 0, tokens);
             }
 
             await _logger.InformationAsync($"{nameof(InformCustomerMaintenancePaymentDueDate)} ran");
