@@ -113,10 +113,10 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 //fill entity from model
                 var elevArtInstall = model.ToEntity<elev_art_install>();
 
-                // Both stamps come from the same conversion, so a new row starts with equal
+                // Both stamps take the current UTC time, so a new row starts with equal
                 // created and updated times, give or take the gap between the two calls.
-                elevArtInstall.created_date = _dateTimeHelper.ConvertToUtcTime(DateTime.Now, await _dateTimeHelper.GetCurrentTimeZoneAsync());
-                elevArtInstall.updated_date = _dateTimeHelper.ConvertToUtcTime(DateTime.Now, await _dateTimeHelper.GetCurrentTimeZoneAsync());
+                elevArtInstall.created_date = DateTime.UtcNow;
+                elevArtInstall.updated_date = DateTime.UtcNow;
 
                 // Insert must run before the locale and log steps, since both rely on the id
                 // assigned here.
@@ -195,7 +195,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 elevArtInstall = model.ToEntity(elevArtInstall);
                 // Only updated_date is touched; ToEntity maps onto the loaded entity, and
                 // created_date is set nowhere in this action.
-                elevArtInstall.updated_date = _dateTimeHelper.ConvertToUtcTime(DateTime.Now, await _dateTimeHelper.GetCurrentTimeZoneAsync());
+                elevArtInstall.updated_date = DateTime.UtcNow;
 
                 await _elevArtInstallService.UpdateElevArtInstallAsync(elevArtInstall);
 
