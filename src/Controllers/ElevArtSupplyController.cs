@@ -168,8 +168,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     elevArtSupply.warrantyDueDateDescriptive =
                         (adminNotifyTime >= dateTimeNow) ?
                         string.Format("Expiry<br><strong>{0}</strong><br>{1} {2}",
-                                      elevArtSupply.warrantyDueDate.Value.ToString("dd MMM. yyyy"),
-                                      elevArtSupply.warrantyDueDate.Value.ToString("MMMM d"),
+                                      duedateaslocaltime.ToString("dd MMM. yyyy"),
+                                      duedateaslocaltime.ToString("MMMM d"),
                                        ordinal
                                        ) : "";
 
@@ -304,8 +304,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     elevArtSupply.warrantyDueDateDescriptive =
                         (adminNotifyTime >= dateTimeNow) ?
                         string.Format("Expiry<br><strong>{0}</strong><br>{1} {2}",
-                                      elevArtSupply.warrantyDueDate.Value.ToString("dd MMM. yyyy"),
-                                      elevArtSupply.warrantyDueDate.Value.ToString("MMMM d"),
+                                      duedateaslocaltime.ToString("dd MMM. yyyy"),
+                                      duedateaslocaltime.ToString("MMMM d"),
                                        ordinal
                                        ) : "";
 
