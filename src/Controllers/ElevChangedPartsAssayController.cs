@@ -210,6 +210,7 @@ public partial class ElevChangedPartsAssayController : BaseAdminController
 		return RedirectToAction("List");
 	}
 
+	[HttpPost]
 	public virtual async Task<IActionResult> ElevChangedPartsAssayDetailUpdate(ElevChangedPartsAssayDetailModel model)
 	{
 		if (!(await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance)))
