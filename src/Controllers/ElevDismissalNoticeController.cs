@@ -322,6 +322,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             // of a view.
             return new NullJsonResult();
         }
+        [HttpPost]
         public virtual async Task<IActionResult> ElevDismissalNoticeDetailUpdate(ElevDismissalNoticeDetailModel model)
         {
             if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.AccessAdminPanel))
