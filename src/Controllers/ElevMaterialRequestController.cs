@@ -270,6 +270,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         /// Updates one request line from the grid; the whole line is overwritten from the model,
         /// and an unknown id redirects to the list rather than returning JSON.
         /// </summary>
+        [HttpPost]
         public virtual async Task<IActionResult> ElevMaterialRequestDetailUpdate(ElevMaterialRequestDetailModel model)
         {
             if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManagePurchaeses))
