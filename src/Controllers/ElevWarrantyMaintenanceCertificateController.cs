@@ -154,9 +154,10 @@ public partial class ElevWarrantyMaintenanceCertificateController : BaseAdminCon
         {
             //fill entity from model
             var elevWarrantyMaintenanceCertificate = model.ToEntity<elev_warranty_maintenance_certificate>();
-            // Unlike the edit path, translations are not saved on create. Locales posted with a
-            // new certificate are not stored.
+            // As on the edit path, translations are saved after the main record is inserted, using
+            // its id.
             await _elevWarrantyMaintenanceCertificate.InsertAsync(elevWarrantyMaintenanceCertificate);
+            await UpdateAttributeLocalesAsync(elevWarrantyMaintenanceCertificate, model);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("AddNewElevWarrantyMaintenanceCertificate",
