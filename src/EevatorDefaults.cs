@@ -195,7 +195,7 @@ namespace Nop.Plugin.FenriNia.Eevator
 
         public const string INITIAL_ELEVGENELEVATOR_MENUITEM = "elev_gen_elevator";
         public const string INITIAL_ELEVGENEXTERNALDOOR_MENUITEM = "elev_gen_external_door";
-        public const string INITIAL_ELEVGENEXTERNALPLATE_MENUITEM = "elev_art_generalcondition";
+        public const string INITIAL_ELEVGENEXTERNALPLATE_MENUITEM = "elev_gen_external_plate";
         public const string INITIAL_ELEVGENINTERNALPLATE_MENUITEM = "elev_gen_internal_plate";
 
         public const string INITIAL_ELEVSTAGESTOP_MENUITEM = "elev_stage_stop";
@@ -219,7 +219,7 @@ namespace Nop.Plugin.FenriNia.Eevator
         public const string INITIAL_QUOTEINITDATAMENU_MENUITEM = "QuoteInitDataMenu";
         public const string MANAGE_QUOTES_CONTRACTS_DEPARTMENT = "QuoteContractDepartment";
         public const string QUOTES_MENUITEM = "ElevQuoteMenuitem";
-        public const string QUOTES_CREATE_MENUITEM = "ElevQuoteMenuitem";
+        public const string QUOTES_CREATE_MENUITEM = "ElevQuoteCreateMenuitem";
 
         public const string CONTRACT_ARTICLES_GROUP_MENUITEM = "ContractArticlesGroupMenuitem";
         public const string ELEVATOR_BUILD_MENUITEM = "elevatorBuilMenuItem";
