@@ -593,7 +593,7 @@ namespace Nop.Plugin.FenriNia.Eevator
                             {
                                 SystemName = "Admin.TravelCost",
                                 Title = await _localizationService.GetResourceAsync("Admin.TravelCost"),
-                                ControllerName = null,
+                                ControllerName = "TravelCost",
                                 ActionName = "List",
                                 IconClass = "far fa-dot-circle",
                                 Visible = true,
