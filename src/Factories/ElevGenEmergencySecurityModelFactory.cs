@@ -193,7 +193,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         Func<ElevGenEmergencySecurityLocalizedModel, int, Task> localizedModelConfiguration = null;
 
         // A model passed in by the caller, such as one posted back after a failed save, is kept
-        // over a fresh mapping. excludeProperties is not read anywhere in this method.
+        // over a fresh mapping. excludeProperties only decides whether locales are rebuilt.
         if (elevGenEmergencySecurity != null)
         {
             //fill in model values from the entity
@@ -215,7 +215,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         PrepareElevGenEmergencySecurityProductSearchModel(model.ElevGenEmergencySecurityProductSearchModel, elevGenEmergencySecurity);
 
         //prepare model localized properties
-        model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
+        if (!excludeProperties)
+            model.Locales = await _localizedModelFactory.PrepareLocalizedModelsAsync(localizedModelConfiguration);
 
         // The nested product search model is prepared even when the entity is null, so a create
         // screen still gets its grid settings.
