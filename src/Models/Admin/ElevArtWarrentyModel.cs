@@ -50,7 +50,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Fields.QouteStartDate")]
         public DateTime? WarrentyStartDateUtc { get; set; }
 
-        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Fields.QouteStartDate")]
+        [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.Fields.QouteEndDate")]
         public DateTime? WarrentyEndDateUtc { get; set; }
 
         /// <summary>
