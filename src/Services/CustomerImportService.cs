@@ -52,6 +52,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             {
                 var customer = await _customerService.GetCustomerByEmailAsync(data.Email);
 
+                if (customer != null && !settings.OverwriteExistingCustomers)
+                    continue;
+
                 customer ??= await _customerService.InsertGuestCustomerAsync();
 
                 var customerPassword = new CustomerPassword
@@ -109,13 +112,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                     {
                         var address = await _addressService.GetAddressByIdAsync(addr.Id);
 
+                        await _addressService.InsertAddressAsync(address);
+
                         var customerAddress = new CustomerAddressMapping
                         {
                             CustomerId = customer.Id,
                             AddressId = address.Id
                         };
 
-                        await _addressService.InsertAddressAsync(address);
                         await _customerService.InsertCustomerAddressAsync(customerAddress);
                     }
                 }
@@ -291,6 +295,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                     while ((line = reader.ReadLine()) != null)
                     {
                         var fields = line.Split(';');
+                        if (fields.Length < 8)
+                            continue;
                         var data = new CustomerDataModel
                         {
                             Email = fields[0].Trim(),

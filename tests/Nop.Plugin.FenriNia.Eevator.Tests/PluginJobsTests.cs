@@ -154,5 +154,10 @@ public class CustomerImportTests
         var password = Assert.Single(await host.RowsAsync<CustomerPassword>(), p => p.CustomerId == customer.Id);
         Assert.NotEqual("secret", password.Password);
         Assert.Single(await host.RowsAsync<CustomerAddressMapping>(), m => m.CustomerId == customer.Id);
+
+        // Without overwrite an existing technician is kept, and a trailing blank line is passed over.
+        using var again = new MultipartFormDataContent { { new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes(csv.Replace("Ali", "Omar") + "\n")), "importcsvfile", "techs.csv" } };
+        Assert.Equal(HttpStatusCode.Redirect, (await client.PostAsync("/Admin/Eevator/ImportCustomers", again)).StatusCode);
+        Assert.Equal("Ali", (await host.RowsAsync<Customer>()).Single(c => c.Email == "tech@example.com").FirstName);
     }
 }
