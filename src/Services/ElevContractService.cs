@@ -91,8 +91,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
                     return contractNumberToCheck;
             }
 
-            // When every probed suffix is taken, this returns count+1, so a count of 3 yields 004.
-            return generatedContractNum + (generateCount + 1).ToString("000");
+            // When every probed suffix is taken, this returns the first unused suffix from count+1
+            // upward, so a count of 3 yields 004 unless that is already used.
+            int nextSuffix = generateCount + 1;
+            while (contracts.Any(x => x.ContractNum.Equals(generatedContractNum + nextSuffix.ToString("000"))))
+                nextSuffix++;
+            return generatedContractNum + nextSuffix.ToString("000");
         }
 
         /// <summary>

@@ -85,6 +85,14 @@ public class ElevContractTests
         Assert.Equal(new[] { ("IC-0007", (int?)null), ("IC-0008", id) }, (await host.RowsAsync<elev_contract>()).Select(c => (c.ContractNum, c.extraId)));
         Assert.Equal(new[] { "customer recieve contract for approve message template" }, await MailsToAsync(host, "admin@yourstore.com"));
         Assert.Equal(new[] { "notify customer that owner signcontract message template" }, await MailsToAsync(host, "buyer@lift.test"));
+
+        // Without a start number the day's numbers are used, passing over suffixes already taken.
+        await SetSettingAsync(host, "EevatorSettings.InstallContractStartNumber", "");
+        var day = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, TimeZoneInfo.FindSystemTimeZoneById("SE Asia Standard Time"));
+        foreach (var suffix in new[] { "001", "003" })
+            await host.InsertAsync(new elev_contract { ContractNum = $"{day:yyyyMMdd}/{day.Year}-{suffix}", CreatedOnUtc = DateTime.UtcNow.AddMonths(-2) });
+        await PostFormAsync(client, "/Admin/ElevContract/Create", Fields(0, "", buyer.Id, 0, ElevContractStatus.Pending).Append(("save", "")).ToArray());
+        Assert.Equal($"{day:yyyyMMdd}/{day.Year}-004", (await host.RowsAsync<elev_contract>()).Last().ContractNum);
     }
 
     [Fact]
