@@ -195,8 +195,8 @@ public partial class ElevDoorTypeService : IElevDoorTypeService
         if (elevDoorType == null)
             throw new ArgumentNullException(nameof(elevDoorType));
 
-        // Unlike delete, insert and update here clear no cache and publish no event, so cached
-        // by-id reads can stay stale until they expire.
+        // Unlike delete, insert here clears no cache and publishes no event; update clears only
+        // the by-id cache entry.
         await _elevDoorTypeRepository.InsertAsync(elevDoorType);
     }
 
@@ -206,6 +206,9 @@ public partial class ElevDoorTypeService : IElevDoorTypeService
             throw new ArgumentNullException(nameof(elevDoorType));
 
         await _elevDoorTypeRepository.UpdateAsync(elevDoorType);
+
+        //cache 
+        await _staticCacheManager.RemoveAsync(_staticCacheManager.PrepareKey(NopEntityCacheDefaults<Domain.elev_door_type>.ByIdCacheKey, elevDoorType.Id));
     }
     #endregion
 }
