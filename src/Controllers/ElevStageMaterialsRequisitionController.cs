@@ -409,6 +409,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             return RedirectToAction("List");
         }
 
+        [HttpPost]
         public virtual async Task<IActionResult> ElevStageMaterialsRequisitionDetailUpdate(ElevStageMaterialsRequisitionDetailModel model)
         {
             if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageInstallations))

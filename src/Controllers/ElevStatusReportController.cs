@@ -229,6 +229,7 @@ public partial class ElevStatusReportController : BaseAdminController
 
     #region Changed Items Method
 
+    [HttpPost]
     public virtual async Task<IActionResult> ElevStatusReportChangedItemUpdate(ElevStatusReportChangedItemModel model)
     {
         if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageMaintenance))
