@@ -120,7 +120,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 var elevStageResume = model.ToEntity<elev_stage_resume>();
                 // The stamp is the server's current clock, read in the current user's time zone
                 // and converted to UTC. Any date_time value posted with the form is overwritten.
-                elevStageResume.date_time = _dateTimeHelper.ConvertToUtcTime(DateTime.Now, await _dateTimeHelper.GetCurrentTimeZoneAsync());
+                elevStageResume.date_time = DateTime.UtcNow;
                 // The stage detail is the one the entry names. If no detail is found, the
                 // resume entry is still saved but no stage timing changes.
                 elev_stage_detail stage_detail = await _elevStageDetailService.GetElevStageDetailByIdAsync(elevStageResume.StageId);
@@ -197,7 +197,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 elevStageResume = Nop.Plugin.FenriNia.Eevator.Models.ElevStageResumeModelExtensions.ToEntity<elev_stage_resume>(model, elevStageResume);
                 // Saving refreshes date_time to the current UTC time, so it records the last
                 // change, not the original entry.
-                elevStageResume.date_time = _dateTimeHelper.ConvertToUtcTime(DateTime.Now, await _dateTimeHelper.GetCurrentTimeZoneAsync());
+                elevStageResume.date_time = DateTime.UtcNow;
 
                 await _elevationInfoService.UpdateElevStageResumeAsync(elevStageResume);
 

@@ -119,7 +119,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 var elevStageStop = model.ToEntity<elev_stage_stop>();
                 // The stamp is now in the user's time zone converted to UTC, replacing any posted
                 // date_time.
-                elevStageStop.date_time = _dateTimeHelper.ConvertToUtcTime(DateTime.Now, await _dateTimeHelper.GetCurrentTimeZoneAsync());
+                elevStageStop.date_time = DateTime.UtcNow;
                 // The stage detail is the one the stop names. When no detail exists, the stop
                 // is still saved with no update of the detail.
                 elev_stage_detail stage_detail = await _elevStageDetailService.GetElevStageDetailByIdAsync(elevStageStop.StageId);
@@ -194,7 +194,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 //fill entity from model
                 elevStageStop = Nop.Plugin.FenriNia.Eevator.Models.ElevStageStopModelExtensions.ToEntity<elev_stage_stop>(model, elevStageStop);
                 // date_time is reset to the current UTC time on every save.
-                elevStageStop.date_time = _dateTimeHelper.ConvertToUtcTime(DateTime.Now, await _dateTimeHelper.GetCurrentTimeZoneAsync());
+                elevStageStop.date_time = DateTime.UtcNow;
                 await _elevationInfoService.UpdateElevStageStopAsync(elevStageStop);
 
                 //activity log
