@@ -13,11 +13,10 @@ public partial record ElevMaintenanceContractModel : BaseNopEntityModel, ILocali
     public string ReturnUrl { get; set; }
 
     /// <summary>
-    /// Shares its resource key with the start date, so both fields show the same label. The type is
-    /// not nullable, so an empty input binds to DateTime.MinValue.
+    /// The type is not nullable, so an empty input binds to DateTime.MinValue.
     /// </summary>
     [UIHint("DateNullable")]
-    [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.ElevMaintenanceContract.MaintenanceContractStartDateUtc")]
+    [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.ElevMaintenanceContract.MaintenanceContractDateUtc")]
     public DateTime MaintenanceContractDateUtc { get; set; }
 
     [UIHint("DateNullable")]
