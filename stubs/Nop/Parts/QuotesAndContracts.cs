@@ -1,4 +1,4 @@
-// Stands in for the host platform: members that the quote and installation contract screens (helper I8) call,
+// Stands in for the host platform: members that the quote and installation contract screens call,
 // written from how they are called.
 using Nop.Core;
 

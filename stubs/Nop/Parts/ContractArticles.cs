@@ -1,4 +1,4 @@
-// Stands in for the host platform: members that the contract article templates (issue 6) call, written from how
+// Stands in for the host platform: members that the contract article templates call, written from how
 // they are called.
 namespace Nop.Services.Security
 {

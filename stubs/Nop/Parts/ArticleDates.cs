@@ -1,4 +1,4 @@
-// Stands in for the host platform: members that the restored lines of the installation and
+// Stands in for the host platform: members that the installation and
 // maintenance article screens call, written from how they are called.
 using Nop.Core.Domain.Customers;
 

@@ -1,4 +1,4 @@
-// Stands in for the host platform: members that helper I12's areas (stages, requisitions, material requests,
+// Stands in for the host platform: members that the installation areas (stages, requisitions, material requests,
 // additional work) call, written from how they are called.
 using LinqToDB;
 using Microsoft.AspNetCore.Mvc;

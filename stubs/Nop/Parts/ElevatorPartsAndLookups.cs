@@ -1,4 +1,4 @@
-// Stands in for the host platform: members that the elevator-part and lookup screens (helper R4) call,
+// Stands in for the host platform: members that the elevator-part and lookup screens call,
 // written from how they are called.
 using Nop.Core;
 using Nop.Core.Domain.Catalog;

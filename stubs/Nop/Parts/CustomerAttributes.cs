@@ -1,4 +1,4 @@
-// Stands in for the host platform: members that helper B's services call (written from how they are called).
+// Stands in for the host platform: members of the customer that the quote service calls (written from how they are called).
 namespace Nop.Core.Domain.Customers
 {
     public partial class Customer
