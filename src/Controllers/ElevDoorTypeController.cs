@@ -27,7 +27,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         private readonly ICustomerActivityService _customerActivityService;
         private readonly IElevDoorTypeService _elevDoorTypeService;
-        private readonly IElevDoorTypeModelFactory _elevatorModelFactory;
+        private readonly IElevDoorTypeModelFactory _elevDoorTypeModelFactory;
         private readonly ILocalizationService _localizationService;
         private readonly ILocalizedEntityService _localizedEntityService;
         private readonly INotificationService _notificationService;
@@ -40,7 +40,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public ElevDoorTypeController(ICustomerActivityService customerActivityService,
             IElevDoorTypeService elevDoorTypeService,
-            IElevDoorTypeModelFactory elevatorModelFactory,
+            IElevDoorTypeModelFactory elevDoorTypeModelFactory,
             ILocalizationService localizationService,
             ILocalizedEntityService localizedEntityService,
             INotificationService notificationService,
@@ -49,7 +49,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             _customerActivityService = customerActivityService;
             _elevDoorTypeService = elevDoorTypeService;
-            _elevatorModelFactory = elevatorModelFactory;
+            _elevDoorTypeModelFactory = elevDoorTypeModelFactory;
             _localizationService = localizationService;
             _localizedEntityService = localizedEntityService;
             _notificationService = notificationService;
@@ -81,7 +81,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _elevatorModelFactory.PrepareElevDoorTypeSearchModelAsync(new ElevDoorTypeSearchModel());
+            var model = await _elevDoorTypeModelFactory.PrepareElevDoorTypeSearchModelAsync(new ElevDoorTypeSearchModel());
             return View("~/Plugins/FenriNia.Eevator/Views/ElevDoorType/List.cshtml", model);
         }
 
@@ -95,7 +95,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
-            var model = await _elevatorModelFactory.PrepareElevDoorTypeListModelAsync(searchModel);
+            var model = await _elevDoorTypeModelFactory.PrepareElevDoorTypeListModelAsync(searchModel);
 
             return Json(model);
         }
@@ -106,7 +106,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _elevatorModelFactory.PrepareElevDoorTypeModelAsync(new ElevDoorTypeModel(), null);
+            var model = await _elevDoorTypeModelFactory.PrepareElevDoorTypeModelAsync(new ElevDoorTypeModel(), null);
 
             return View("~/Plugins/FenriNia.Eevator/Views/ElevDoorType/Create.cshtml", model);
         } 
@@ -150,7 +150,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             }
 
             //prepare model
-            model = await _elevatorModelFactory.PrepareElevDoorTypeModelAsync(model, null, true);
+            model = await _elevDoorTypeModelFactory.PrepareElevDoorTypeModelAsync(model, null, true);
 
             return View("~/Plugins/FenriNia.Eevator/Views/ElevDoorType/Create.cshtml", model);
         }
@@ -166,7 +166,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return RedirectToAction("List");
 
             //prepare model
-            var model = await _elevatorModelFactory.PrepareElevDoorTypeModelAsync(null, elevDoorType);
+            var model = await _elevDoorTypeModelFactory.PrepareElevDoorTypeModelAsync(null, elevDoorType);
 
             return View("~/Plugins/FenriNia.Eevator/Views/ElevDoorType/Edit.cshtml", model);
         }
@@ -209,7 +209,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             }
 
             //prepare model
-            model = await _elevatorModelFactory.PrepareElevDoorTypeModelAsync(model, elevDoorType, true);
+            model = await _elevDoorTypeModelFactory.PrepareElevDoorTypeModelAsync(model, elevDoorType, true);
 
             //if we got this far, something failed, redisplay form
             return View("~/Plugins/FenriNia.Eevator/Views/ElevDoorType/Edit.cshtml", model);
@@ -250,7 +250,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 ?? throw new ArgumentException("No customer role found with the specified id");
 
             //prepare model
-            var model = await _elevatorModelFactory.PrepareElevDoorTypeProductListModelAsync(searchModel, elevDoorType);
+            var model = await _elevDoorTypeModelFactory.PrepareElevDoorTypeProductListModelAsync(searchModel, elevDoorType);
 
             return Json(model);
         }
@@ -296,7 +296,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _elevatorModelFactory.PrepareAddProductToElevDoorTypeSearchModelAsync(new AddProductSearchModel());
+            var model = await _elevDoorTypeModelFactory.PrepareAddProductToElevDoorTypeSearchModelAsync(new AddProductSearchModel());
 
             return View("~/Plugins/FenriNia.Eevator/Views/ElevDoorType/ProductAddPopup.cshtml", model);
         }
@@ -309,7 +309,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
-            var model = await _elevatorModelFactory.PrepareAddProductToElevDoorTypeListModelAsync(searchModel);
+            var model = await _elevDoorTypeModelFactory.PrepareAddProductToElevDoorTypeListModelAsync(searchModel);
 
             return Json(model);
         }

@@ -28,8 +28,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         private readonly ICustomerActivityService _customerActivityService;
         private readonly IDateTimeHelper _dateTimeHelper;
-        private readonly IElevStageResumeModelFactory _elevationInfoModelFactory;
-        private readonly IElevStageResumeService _elevationInfoService;
+        private readonly IElevStageResumeModelFactory _elevStageResumeModelFactory;
+        private readonly IElevStageResumeService _elevStageResumeService;
         private readonly IElevStageDetailService _elevStageDetailService;
         private readonly ILocalizationService _localizationService;
         private readonly INotificationService _notificationService;
@@ -41,8 +41,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public ElevStageResumeController(ICustomerActivityService customerActivityService,
                                          IDateTimeHelper dateTimeHelper,
-                                         IElevStageResumeModelFactory elevationInfoModelFactory,
-                                         IElevStageResumeService elevationInfoService,
+                                         IElevStageResumeModelFactory elevStageResumeModelFactory,
+                                         IElevStageResumeService elevStageResumeService,
                                          IElevStageDetailService elevStageDetailService,
                                          ILocalizationService localizationService,
                                          INotificationService notificationService,
@@ -50,8 +50,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             _customerActivityService = customerActivityService;
             _dateTimeHelper = dateTimeHelper;
-            _elevationInfoModelFactory = elevationInfoModelFactory;
-            _elevationInfoService = elevationInfoService;
+            _elevStageResumeModelFactory = elevStageResumeModelFactory;
+            _elevStageResumeService = elevStageResumeService;
             _elevStageDetailService = elevStageDetailService;
             _localizationService = localizationService;
             _notificationService = notificationService;
@@ -72,7 +72,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _elevationInfoModelFactory.PrepareElevStageResumeSearchModelAsync(new ElevStageResumeSearchModel());
+            var model = await _elevStageResumeModelFactory.PrepareElevStageResumeSearchModelAsync(new ElevStageResumeSearchModel());
 
             return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageResume/List.cshtml", model);
         }
@@ -88,7 +88,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
-            var model = await _elevationInfoModelFactory.PrepareElevStageResumeListModelAsync(searchModel);
+            var model = await _elevStageResumeModelFactory.PrepareElevStageResumeListModelAsync(searchModel);
 
             return Json(model);
         }
@@ -99,7 +99,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _elevationInfoModelFactory.PrepareElevStageResumeModelAsync(new ElevStageResumeModel(), null);
+            var model = await _elevStageResumeModelFactory.PrepareElevStageResumeModelAsync(new ElevStageResumeModel(), null);
 
             return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageResume/Create.cshtml", model);
         }
@@ -133,7 +133,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     stage_detail.StageStartDateUtc = elevStageResume.ResumeDateUtc;
                     await _elevStageDetailService.UpdateElevStageDetailAsync(stage_detail);
                 }
-                await _elevationInfoService.InsertElevStageResumeAsync(elevStageResume);
+                await _elevStageResumeService.InsertElevStageResumeAsync(elevStageResume);
 
                 //activity log elevStageResume
                 await _customerActivityService.InsertActivityAsync("AddNewElevStageResume",
@@ -154,7 +154,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             }
 
             //prepare model
-            model = await _elevationInfoModelFactory.PrepareElevStageResumeModelAsync(model, null);
+            model = await _elevStageResumeModelFactory.PrepareElevStageResumeModelAsync(model, null);
 
             //if we got this far, something failed, redisplay form
             return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageResume/Create.cshtml", model);
@@ -166,13 +166,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a elevStageResume with the specified id
-            var elevStageResume = await _elevationInfoService.GetElevStageResumeByIdAsync(id);
+            var elevStageResume = await _elevStageResumeService.GetElevStageResumeByIdAsync(id);
             // Missing or soft-deleted entries are sent back to the list instead of being shown.
             if (elevStageResume == null || elevStageResume.deleted)
                 return RedirectToAction("List");
 
             //prepare model
-            var model = await _elevationInfoModelFactory.PrepareElevStageResumeModelAsync(null, elevStageResume);
+            var model = await _elevStageResumeModelFactory.PrepareElevStageResumeModelAsync(null, elevStageResume);
 
             return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageResume/Edit.cshtml", model);
         }
@@ -185,7 +185,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a elevStageResume with the specified id
-            var elevStageResume = await _elevationInfoService.GetElevStageResumeByIdAsync(model.Id);
+            var elevStageResume = await _elevStageResumeService.GetElevStageResumeByIdAsync(model.Id);
             if (elevStageResume == null || elevStageResume.deleted)
                 return RedirectToAction("List");
 
@@ -199,7 +199,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 // change, not the original entry.
                 elevStageResume.date_time = DateTime.UtcNow;
 
-                await _elevationInfoService.UpdateElevStageResumeAsync(elevStageResume);
+                await _elevStageResumeService.UpdateElevStageResumeAsync(elevStageResume);
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevStageResume",
@@ -217,7 +217,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             }
 
             //prepare model
-            model = await _elevationInfoModelFactory.PrepareElevStageResumeModelAsync(model, elevStageResume, true);
+            model = await _elevStageResumeModelFactory.PrepareElevStageResumeModelAsync(model, elevStageResume, true);
 
             //if we got this far, something failed, redisplay form
             return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageResume/Edit.cshtml", model);
@@ -230,13 +230,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a elevStageResume with the specified id
-            var elevStageResume = await _elevationInfoService.GetElevStageResumeByIdAsync(id);
+            var elevStageResume = await _elevStageResumeService.GetElevStageResumeByIdAsync(id);
             // An entry that is already deleted or missing is treated as nothing to do.
             if (elevStageResume == null || elevStageResume.deleted)
                 return RedirectToAction("List");
 
             // The log message is built from the entry object after the delete call.
-            await _elevationInfoService.DeleteElevStageResumeAsync(elevStageResume);
+            await _elevStageResumeService.DeleteElevStageResumeAsync(elevStageResume);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevStageResume",

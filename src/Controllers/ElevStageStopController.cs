@@ -28,8 +28,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         private readonly ICustomerActivityService _customerActivityService;
         private readonly IDateTimeHelper _dateTimeHelper;
-        private readonly IElevStageStopModelFactory _elevationInfoModelFactory;
-        private readonly IElevStageStopService _elevationInfoService;
+        private readonly IElevStageStopModelFactory _elevStageStopModelFactory;
+        private readonly IElevStageStopService _elevStageStopService;
         private readonly IElevStageDetailService _elevStageDetailService;
         private readonly ILocalizationService _localizationService;
         private readonly INotificationService _notificationService;
@@ -41,8 +41,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public ElevStageStopController(ICustomerActivityService customerActivityService,
                                        IDateTimeHelper dateTimeHelper,
-                                       IElevStageStopModelFactory elevationInfoModelFactory,
-                                       IElevStageStopService elevationInfoService,
+                                       IElevStageStopModelFactory elevStageStopModelFactory,
+                                       IElevStageStopService elevStageStopService,
                                        IElevStageDetailService elevStageDetailService,
                                        ILocalizationService localizationService,
                                        INotificationService notificationService,
@@ -50,8 +50,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         {
             _customerActivityService = customerActivityService;
             _dateTimeHelper = dateTimeHelper;
-            _elevationInfoModelFactory = elevationInfoModelFactory;
-            _elevationInfoService = elevationInfoService;
+            _elevStageStopModelFactory = elevStageStopModelFactory;
+            _elevStageStopService = elevStageStopService;
             _elevStageDetailService = elevStageDetailService;
             _localizationService = localizationService;
             _notificationService = notificationService;
@@ -72,7 +72,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _elevationInfoModelFactory.PrepareElevStageStopSearchModelAsync(new ElevStageStopSearchModel());
+            var model = await _elevStageStopModelFactory.PrepareElevStageStopSearchModelAsync(new ElevStageStopSearchModel());
 
             return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageStop/List.cshtml", model);
         }
@@ -87,7 +87,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return await AccessDeniedDataTablesJson();
 
             //prepare model
-            var model = await _elevationInfoModelFactory.PrepareElevStageStopListModelAsync(searchModel);
+            var model = await _elevStageStopModelFactory.PrepareElevStageStopListModelAsync(searchModel);
 
             return Json(model);
         }
@@ -98,7 +98,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //prepare model
-            var model = await _elevationInfoModelFactory.PrepareElevStageStopModelAsync(new ElevStageStopModel(), null);
+            var model = await _elevStageStopModelFactory.PrepareElevStageStopModelAsync(new ElevStageStopModel(), null);
 
             return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageStop/Create.cshtml", model);
         }
@@ -131,7 +131,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                     stage_detail.StageEndDateUtc = elevStageStop.StopDateUtc;
                     await _elevStageDetailService.UpdateElevStageDetailAsync(stage_detail);
                 }
-                await _elevationInfoService.InsertElevStageStopAsync(elevStageStop);
+                await _elevStageStopService.InsertElevStageStopAsync(elevStageStop);
 
                 //activity log elevStageStop
                 await _customerActivityService.InsertActivityAsync("AddNewElevStageStop",
@@ -152,7 +152,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             }
 
             //prepare model
-            model = await _elevationInfoModelFactory.PrepareElevStageStopModelAsync(model, null);
+            model = await _elevStageStopModelFactory.PrepareElevStageStopModelAsync(model, null);
 
             //if we got this far, something failed, redisplay form
             return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageStop/Create.cshtml", model);
@@ -164,13 +164,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a elevStageStop with the specified id
-            var elevStageStop = await _elevationInfoService.GetElevStageStopByIdAsync(id);
+            var elevStageStop = await _elevStageStopService.GetElevStageStopByIdAsync(id);
             // Missing or soft-deleted entries redirect to the list.
             if (elevStageStop == null || elevStageStop.deleted)
                 return RedirectToAction("List");
 
             //prepare model
-            var model = await _elevationInfoModelFactory.PrepareElevStageStopModelAsync(null, elevStageStop);
+            var model = await _elevStageStopModelFactory.PrepareElevStageStopModelAsync(null, elevStageStop);
 
             return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageStop/Edit.cshtml", model);
         }
@@ -183,7 +183,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a elevStageStop with the specified id
-            var elevStageStop = await _elevationInfoService.GetElevStageStopByIdAsync(model.Id);
+            var elevStageStop = await _elevStageStopService.GetElevStageStopByIdAsync(model.Id);
             if (elevStageStop == null || elevStageStop.deleted)
                 return RedirectToAction("List");
 
@@ -195,7 +195,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 elevStageStop = Nop.Plugin.FenriNia.Eevator.Models.ElevStageStopModelExtensions.ToEntity<elev_stage_stop>(model, elevStageStop);
                 // date_time is reset to the current UTC time on every save.
                 elevStageStop.date_time = DateTime.UtcNow;
-                await _elevationInfoService.UpdateElevStageStopAsync(elevStageStop);
+                await _elevStageStopService.UpdateElevStageStopAsync(elevStageStop);
 
                 //activity log
                 await _customerActivityService.InsertActivityAsync("EditElevStageStop",
@@ -213,7 +213,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             }
 
             //prepare model
-            model = await _elevationInfoModelFactory.PrepareElevStageStopModelAsync(model, elevStageStop, true);
+            model = await _elevStageStopModelFactory.PrepareElevStageStopModelAsync(model, elevStageStop, true);
 
             //if we got this far, something failed, redisplay form
             return View("~/Plugins/FenriNia.Eevator/Views/Admin/ElevStageStop/Edit.cshtml", model);
@@ -226,12 +226,12 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 return AccessDeniedView();
 
             //try to get a elevStageStop with the specified id
-            var elevStageStop = await _elevationInfoService.GetElevStageStopByIdAsync(id);
+            var elevStageStop = await _elevStageStopService.GetElevStageStopByIdAsync(id);
             // Missing or already deleted entries are skipped.
             if (elevStageStop == null || elevStageStop.deleted)
                 return RedirectToAction("List");
 
-            await _elevationInfoService.DeleteElevStageStopAsync(elevStageStop);
+            await _elevStageStopService.DeleteElevStageStopAsync(elevStageStop);
 
             //activity log
             await _customerActivityService.InsertActivityAsync("DeleteElevStageStop",

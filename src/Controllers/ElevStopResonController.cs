@@ -26,7 +26,7 @@ public partial class ElevStopResonController : BaseAdminController
     private readonly IElevStopResonModelFactory _elevStopResonModelFactory;
     private readonly IElevStopResonService _elevStopResonService;
     private readonly ILocalizationService _localizationService;
-    private readonly ILocalizedEntityService _tourLocalizedService;
+    private readonly ILocalizedEntityService _localizedEntityService;
     private readonly INotificationService _notificationService;
     private readonly IPermissionService _permissionService;
 
@@ -46,7 +46,7 @@ public partial class ElevStopResonController : BaseAdminController
         _elevStopResonModelFactory = elevStopResonModelFactory;
         _elevStopResonService = elevStopResonService;
         _localizationService = localizationService;
-        _tourLocalizedService = localizedEntityService;
+        _localizedEntityService = localizedEntityService;
         _notificationService = notificationService;
         _permissionService = permissionService;
     }
@@ -61,11 +61,11 @@ public partial class ElevStopResonController : BaseAdminController
     {
         foreach (var localized in model.Locales)
         {
-            await _tourLocalizedService.SaveLocalizedValueAsync(elevStopReson,
+            await _localizedEntityService.SaveLocalizedValueAsync(elevStopReson,
                 x => x.Name,
                 localized.Name,
                 localized.LanguageId);
-            await _tourLocalizedService.SaveLocalizedValueAsync(elevStopReson,
+            await _localizedEntityService.SaveLocalizedValueAsync(elevStopReson,
                 x => x.FullDesription,
                 localized.FullDesription,
                 localized.LanguageId);

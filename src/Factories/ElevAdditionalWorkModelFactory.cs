@@ -16,7 +16,7 @@ public partial class ElevAdditionalWorkModelFactory : IElevAdditionalWorkModelFa
     private readonly IElevAdditionalWorkDetailService _elevAdditionalWorkDetailService;
     private readonly ILocalizationService _localizationService;
     private readonly ILocalizedModelFactory _localizedModelFactory;
-    private readonly IElevAdditionalWorkService _Service;
+    private readonly IElevAdditionalWorkService _elevAdditionalWorkService;
 
     #endregion
 
@@ -25,12 +25,12 @@ public partial class ElevAdditionalWorkModelFactory : IElevAdditionalWorkModelFa
     public ElevAdditionalWorkModelFactory(IElevAdditionalWorkDetailService elevAdditionalWorkDetailService,
                                           ILocalizationService localizationService,
                                           ILocalizedModelFactory localizedModelFactory,
-                                          IElevAdditionalWorkService service)
+                                          IElevAdditionalWorkService elevAdditionalWorkService)
     {
         _elevAdditionalWorkDetailService = elevAdditionalWorkDetailService;
         _localizationService = localizationService;
         _localizedModelFactory = localizedModelFactory;
-        _Service = service;
+        _elevAdditionalWorkService = elevAdditionalWorkService;
     }
 
     #endregion
@@ -57,7 +57,7 @@ public partial class ElevAdditionalWorkModelFactory : IElevAdditionalWorkModelFa
     /// pageIndex 0.
     /// </summary>
     public virtual async Task<ElevAdditionalWorkListModel> PrepareElevAdditionalWorkListModelAsync(ElevAdditionalWorkSearchModel searchModel) {
-        var elevAdditionalWorks = (await _Service.GetAllElevAdditionalWorksAsync()).ToPagedList(searchModel);
+        var elevAdditionalWorks = (await _elevAdditionalWorkService.GetAllElevAdditionalWorksAsync()).ToPagedList(searchModel);
 
 
         // The projection runs lazily inside the grid helper, one model per entity on the current

@@ -27,7 +27,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
         private readonly IElevGenInternalPlateService _elevGenInternalPlatePlateService;
         private readonly ILocalizedModelFactory _localizedModelFactory;
-        private readonly IBaseAdminModelFactory _productModelFactory;
+        private readonly IBaseAdminModelFactory _baseAdminModelFactory;
         private readonly IProductService _productService;
         private readonly ILocalizationService _localizationService;
 
@@ -37,13 +37,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
         public ElevGenInternalPlateModelFactory(IElevGenInternalPlateService elevGenInternalPlatePlateService,
                                                 ILocalizedModelFactory localizedModelFactory,
-                                                IBaseAdminModelFactory productModelFactory,
+                                                IBaseAdminModelFactory baseAdminModelFactory,
                                                 IProductService productService,
                                                 ILocalizationService localizationService)
         {
             _elevGenInternalPlatePlateService = elevGenInternalPlatePlateService;
             _localizedModelFactory = localizedModelFactory;
-            _productModelFactory = productModelFactory;
+            _baseAdminModelFactory = baseAdminModelFactory;
             _productService = productService;
             _localizationService = localizationService;
         }
@@ -73,9 +73,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
             // All four lookups below fill collections on the passed model, so a null model must
             // fail before any of them run.
             ArgumentNullException.ThrowIfNull(searchModel);
-            await _productModelFactory.PrepareCategoriesAsync(searchModel.AvailableCategories);
-            await _productModelFactory.PrepareManufacturersAsync(searchModel.AvailableManufacturers);
-            await _productModelFactory.PrepareVendorsAsync(searchModel.AvailableVendors);
+            await _baseAdminModelFactory.PrepareCategoriesAsync(searchModel.AvailableCategories);
+            await _baseAdminModelFactory.PrepareManufacturersAsync(searchModel.AvailableManufacturers);
+            await _baseAdminModelFactory.PrepareVendorsAsync(searchModel.AvailableVendors);
             // The grid page size is set last; the other three only populate the
             // category, manufacturer and vendor drop-downs.
             searchModel.SetGridPageSize();

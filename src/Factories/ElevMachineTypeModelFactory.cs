@@ -29,7 +29,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         private readonly IElevMachineTypeService _elevMachineTypeService;
         private readonly ILocalizationService _localizationService;
         private readonly ILocalizedModelFactory _localizedModelFactory;
-        private readonly IBaseAdminModelFactory _productModelFactory;
+        private readonly IBaseAdminModelFactory _baseAdminModelFactory;
         private readonly IProductService _productService;
 
         #endregion
@@ -39,13 +39,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         public ElevMachineTypeModelFactory(IElevMachineTypeService elevMachineTypeService,
                                            ILocalizationService localizationService,
                                            ILocalizedModelFactory localizedModelFactory,
-                                           IBaseAdminModelFactory productModelFactory,
+                                           IBaseAdminModelFactory baseAdminModelFactory,
                                            IProductService productService)
         {
             _elevMachineTypeService = elevMachineTypeService;
             _localizationService = localizationService;
             _localizedModelFactory = localizedModelFactory;
-            _productModelFactory = productModelFactory;
+            _baseAdminModelFactory = baseAdminModelFactory;
             _productService = productService;
         }
 
@@ -71,9 +71,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         {
             // Null is rejected before the four product-factory calls fill the model's collections.
             ArgumentNullException.ThrowIfNull(searchModel);
-            await _productModelFactory.PrepareCategoriesAsync(searchModel.AvailableCategories);
-            await _productModelFactory.PrepareManufacturersAsync(searchModel.AvailableManufacturers);
-            await _productModelFactory.PrepareVendorsAsync(searchModel.AvailableVendors);
+            await _baseAdminModelFactory.PrepareCategoriesAsync(searchModel.AvailableCategories);
+            await _baseAdminModelFactory.PrepareManufacturersAsync(searchModel.AvailableManufacturers);
+            await _baseAdminModelFactory.PrepareVendorsAsync(searchModel.AvailableVendors);
             return searchModel;
         }
         /// <summary>
