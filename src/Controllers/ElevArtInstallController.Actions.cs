@@ -154,9 +154,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            // Opening the edit form checks the settings permission, while saving it checks the
-            // general entries permission.
-            if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageSettings))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a elevArtInstall with the specified id

@@ -148,9 +148,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
         public virtual async Task<IActionResult> Edit(int id, bool showtour = false)
         {
-            // Viewing the edit form checks the settings permission, whereas the POST handler
-            // checks the general entries permission.
-            if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageSettings))
+            if (!await _permissionService.AuthorizeAsync(SupportRequestsPermissionProvider.ManageGeneralEnteries))
                 return AccessDeniedView();
 
             //try to get a ElevArtIntroDuction with the specified id

@@ -591,6 +591,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
         [HttpPost]
         public virtual async Task<IActionResult> CreateCustomerPopup(CustomerMiniModel model)
         {
+            if (!await _permissionService.AuthorizeAsync(StandardPermissionProvider.ManageCustomers))
+                return AccessDeniedView();
+
             var customerByEmail = await _customerService.GetCustomerByEmailAsync(model.Email);
             var customerByUsername = await _customerService.GetCustomerByUsernameAsync(model.Username);
             if ((customerByEmail != null && await _customerService.IsRegisteredAsync(customerByEmail) ||

@@ -29,4 +29,17 @@ public class ElevArtInstallTests
         Assert.Equal(new[] { "Done" }, Names(await ListAsync(client, "/Admin/ElevArtInstall/List", ("SearchElevArtInstallFinishedId", "1"))));
         Assert.Equal(2, (await ListAsync(client, "/Admin/ElevArtInstall/List")).Length);
     }
+
+    [Fact]
+    public async Task TheEditFormsOpenForAnEntriesManagerWithoutTheSettingsPermission()
+    {
+        using var host = new HostFactory();
+        var client = host.Client();
+        var install = IdFromLocation(await PostFormAsync(client, "/Admin/ElevArtInstall/Create", ("Name", "Open"), ("save-continue", "")));
+        var introduction = IdFromLocation(await PostFormAsync(client, "/Admin/ElevArtIntroDuction/Create", ("Name", "Preamble"), ("save-continue", "")));
+        await host.LimitAdministratorToAsync(Services.SupportRequestsPermissionProvider.ManageGeneralEnteries.SystemName);
+
+        Assert.Contains("Open", await client.GetStringAsync($"/Admin/ElevArtInstall/Edit/{install}"));
+        Assert.Contains("Preamble", await client.GetStringAsync($"/Admin/ElevArtIntroDuction/Edit/{introduction}"));
+    }
 }

@@ -151,4 +151,14 @@ public class ElevQuoteTests
         Assert.Equal(("Opening", "Between the parties", false), (opening.Name, opening.Body, opening.DefaultRecord == true));
         Assert.NotEqual(0, contract.ElevArtGeneralConditionId);
     }
+
+    [Fact]
+    public async Task OnlyACustomersManagerCreatesACustomerFromTheQuote()
+    {
+        using var host = new HostFactory();
+        var client = host.Client();
+        await host.LimitAdministratorToAsync(Services.SupportRequestsPermissionProvider.ManageQuotesContracts.SystemName);
+        await PostFormAsync(client, "/Admin/ElevQuote/CreateCustomerPopup", ("Email", "buyer@lift.test"), ("Username", "buyer"), ("LastName", "Buyer"));
+        Assert.DoesNotContain(await host.RowsAsync<Customer>(), c => c.Email == "buyer@lift.test");
+    }
 }

@@ -3,6 +3,8 @@ using LinqToDB;
 using LinqToDB.Async;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Nop.Core.Domain.Customers;
+using Nop.Core.Domain.Security;
 using Nop.Data;
 
 namespace Nop.Plugin.FenriNia.Eevator.Tests;
@@ -36,6 +38,23 @@ public class HostFactory : WebApplicationFactory<Program>
         using var provider = new SqliteNopDataProvider($"Data Source={DatabaseFile}");
         await new EntityRepository<T>(provider).InsertAsync(entity);
         return entity;
+    }
+
+    /// <summary>Takes the administrator (the current customer) out of the administrators; a role of theirs then grants
+    /// the admin area and the named permissions only.</summary>
+    public async Task LimitAdministratorToAsync(params string[] permissionSystemNames)
+    {
+        using var provider = new SqliteNopDataProvider($"Data Source={DatabaseFile}");
+        var administrators = await provider.GetTable<CustomerRole>().SingleAsync(r => r.SystemName == NopCustomerDefaults.AdministratorsRoleName);
+        await provider.GetTable<CustomerCustomerRoleMapping>().DeleteAsync(m => m.CustomerId == 1 && m.CustomerRoleId == administrators.Id);
+        var role = await InsertAsync(new CustomerRole { Name = "Limited", SystemName = "Limited", Active = true });
+        await InsertAsync(new CustomerCustomerRoleMapping { CustomerId = 1, CustomerRoleId = role.Id });
+        foreach (var name in permissionSystemNames.Append("AccessAdminPanel"))
+        {
+            var record = await provider.GetTable<PermissionRecord>().FirstOrDefaultAsync(p => p.SystemName == name)
+                ?? await InsertAsync(new PermissionRecord { Name = name, SystemName = name, Category = "Standard" });
+            await InsertAsync(new PermissionRecordCustomerRoleMapping { PermissionRecordId = record.Id, CustomerRoleId = role.Id });
+        }
     }
 
     public static async Task<HttpResponseMessage> PostFormAsync(HttpClient client, string url, params (string Key, string Value)[] fields) =>
