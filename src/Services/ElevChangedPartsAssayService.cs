@@ -53,8 +53,15 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         {
             var query = _elevChangedPartsAssayRepository.Table;
 
-            // A null or empty searchText leaves the query unfiltered, so every assessment is
-            // returned. Only this text narrows the results here.
+            if (customerApproved)
+                query = query.Where(x => x.CustomerApproved);
+            if (!string.IsNullOrEmpty(elevatorNum))
+                query = query.Where(x => x.ElevatorNum == elevatorNum);
+            if (createdFromUtc.HasValue)
+                query = query.Where(x => x.AssayDate >= createdFromUtc.Value);
+            if (createdToUtc.HasValue)
+                query = query.Where(x => x.AssayDate <= createdToUtc.Value);
+
             if (!string.IsNullOrEmpty(searchText))
                 query = query.Where(x => (x.Region != null && x.Region.Contains(searchText)) ||
                                          (x.ElevatorNum != null && x.ElevatorNum.Contains(searchText))

@@ -66,12 +66,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
             int elevManufactureOfId = 0,
             string searchText = null, int pageIndex = 0, int pageSize = int.MaxValue)
         {
-            // The whole table is read in store order; the paging arguments alone shape the result.
-            // With the default pageSize of int.MaxValue and pageIndex 0, every row comes back in
-            // one page.
             var query = from l in _elev_gen_emergency_securityRepository.Table
                         select l;
-            // ToPagedListAsync also counts the full table, so the returned list carries the total
+            if (!string.IsNullOrWhiteSpace(searchText))
+                query = query.Where(l => l.Name.Contains(searchText));
+            // ToPagedListAsync also counts the matching rows, so the returned list carries the total
             // row count; pageIndex 2 with pageSize 10 skips 20 rows and takes up to 10.
             return await query.ToPagedListAsync(pageIndex, pageSize);
         }

@@ -59,13 +59,13 @@ namespace Nop.Plugin.FenriNia.Eevator.Services
         public virtual async Task<IPagedList<elev_gen_external_plate>> GetAllElevGenExternalPlatesAsync(
  string searchText = null, int pageIndex = 0, int pageSize = int.MaxValue)
         {
-            // Every plate row is selected in store order; only pageIndex and pageSize limit what
-            // is returned.
             var query = from l in _elev_gen_external_plateRepository.Table
                         select l;
+            if (!string.IsNullOrWhiteSpace(searchText))
+                query = query.Where(l => l.Name.Contains(searchText));
             // With the default pageSize of int.MaxValue the first page holds every row; pageIndex
-            // 3 with pageSize 10 skips 30 rows and returns at most 10, with the total count of the
-            // table attached.
+            // 3 with pageSize 10 skips 30 rows and returns at most 10, with the count of matching rows
+            // attached.
             return await query.ToPagedListAsync(pageIndex, pageSize);
         }
 

@@ -48,10 +48,10 @@ public class ElevGenInternalPlateService : IElevGenInternalPlateService
     /// <param name="pageSize">The page size</param>
     public virtual async Task<IPagedList<elev_gen_internal_plate>> GetAllElevGenInternalPlatesAsync(string searchText = null, int pageIndex = 0, int pageSize = int.MaxValue)
     {
-        // Reads the whole table with no filter and no ordering, so which rows land on which page
-        // follows the database's own order.
         var query = from egip in _elevGenInternalPlateRepository.Table
             select egip;
+        if (!string.IsNullOrWhiteSpace(searchText))
+            query = query.Where(egip => egip.Name.Contains(searchText));
         
         // Page index is zero-based: pageIndex 2 with pageSize 20 skips 40 rows and returns rows 41
         // to 60. The default pageSize of int.MaxValue returns every row as one page.

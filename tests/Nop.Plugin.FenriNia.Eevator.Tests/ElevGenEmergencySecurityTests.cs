@@ -28,6 +28,7 @@ public class ElevGenEmergencySecurityTests
 
         var rows = await RowsAsync(client, "/Admin/ElevGenEmergencySecurity/ElevGenEmergencySecurityList");
         Assert.Equal("12V", rows.Single(r => r.GetProperty("name").GetString() == "Battery light").GetProperty("electricalConnectionsName").GetString());
+        Assert.Equal("Alarm bell", (await RowsAsync(client, "/Admin/ElevGenEmergencySecurity/ElevGenEmergencySecurityList", ("SearchTitle", "Alarm"))).Single().GetProperty("name").GetString());
 
         Assert.Contains("Alarm bell", await client.GetStringAsync($"/Admin/ElevGenEmergencySecurity/Edit/{id}"));
         await PostFormAsync(client, "/Admin/ElevGenEmergencySecurity/Edit", ("Id", id.ToString()), ("Name", "Siren"), ("save-continue", ""));

@@ -19,6 +19,8 @@ public class ElevGenExternalDoorTests
         Assert.Contains("Telescopic", await client.GetStringAsync("/Admin/ElevGenExternalDoor/Create"));
         var id = IdFromLocation(await PostFormAsync(client, "/Admin/ElevGenExternalDoor/Create", ("Name", "Landing door"), ("ElevDoorTypeId", "1"), ("Width", "0.9"), ("save-continue", "")));
 
+        var other = await PostFormAsync(client, "/Admin/ElevGenExternalDoor/List", ("SearchTitle", "Car door"), ("Length", "15"));
+        Assert.Empty(JsonDocument.Parse(await other.Content.ReadAsStringAsync()).RootElement.GetProperty("data").EnumerateArray());
         var list = await PostFormAsync(client, "/Admin/ElevGenExternalDoor/List", ("Length", "15"));
         var row = JsonDocument.Parse(await list.Content.ReadAsStringAsync()).RootElement.GetProperty("data")[0];
         Assert.Equal("Telescopic", row.GetProperty("elevDoorTypeName").GetString());

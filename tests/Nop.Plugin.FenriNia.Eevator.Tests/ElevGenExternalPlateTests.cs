@@ -19,6 +19,8 @@ public class ElevGenExternalPlateTests
         Assert.Equal(HttpStatusCode.OK, (await client.GetAsync("/Admin/ElevGenExternalPlate/Create")).StatusCode);
         var id = IdFromLocation(await PostFormAsync(client, "/Admin/ElevGenExternalPlate/Create", ("Name", "Round plate"), ("MainStop", "G"), ("ProductId", "1"), ("save-continue", "")));
 
+        var other = await PostFormAsync(client, "/Admin/ElevGenExternalPlate/List", ("SearchTitle", "Square"), ("Length", "15"));
+        Assert.Empty(JsonDocument.Parse(await other.Content.ReadAsStringAsync()).RootElement.GetProperty("data").EnumerateArray());
         var list = await PostFormAsync(client, "/Admin/ElevGenExternalPlate/List", ("SearchTitle", "Round"), ("Length", "15"));
         var row = JsonDocument.Parse(await list.Content.ReadAsStringAsync()).RootElement.GetProperty("data")[0];
         Assert.Equal("Call button", row.GetProperty("productName").GetString());

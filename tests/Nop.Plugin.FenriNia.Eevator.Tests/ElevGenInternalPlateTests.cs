@@ -24,6 +24,8 @@ public class ElevGenInternalPlateTests
         Assert.Matches(@"(?s)fetch\(this\.action.*json\.savedOk.*getElementById\('ProductId'\)\.value = data\.get\('SelectedProductIds'\).*window\.close\(\)",
             await client.GetStringAsync($"/Admin/ElevGenInternalPlate/ProductLookupAddPopup?elevGenInternalPlateId={id}"));
         await PostFormAsync(client, "/Admin/ElevGenInternalPlate/ProductLookupAddPopup", ("ElevGenInternalPlateId", id.ToString()), ("SelectedProductIds", "1"), ("save", ""));
+        var other = await PostFormAsync(client, "/Admin/ElevGenInternalPlate/List", ("SearchTitle", "Floor"), ("Length", "15"));
+        Assert.Empty(JsonDocument.Parse(await other.Content.ReadAsStringAsync()).RootElement.GetProperty("data").EnumerateArray());
         var list = await PostFormAsync(client, "/Admin/ElevGenInternalPlate/List", ("Length", "15"));
         Assert.Equal("Car panel", JsonDocument.Parse(await list.Content.ReadAsStringAsync()).RootElement.GetProperty("data")[0].GetProperty("productName").GetString());
 
