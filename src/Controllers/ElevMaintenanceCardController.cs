@@ -196,9 +196,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
 
             //enter empty firstname and lastname
             customer.FirstName = string.Empty;
-            // The first and last names are changed only on the loaded object here; no update call
-            // follows them in this method.
             customer.LastName = string.Empty;
+            await _customerService.UpdateCustomerAsync(customer);
 
 
             //clear company
