@@ -15,18 +15,11 @@ namespace Nop.Plugin.FenriNia.Eevator.Models.Admin
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.elev_maintenance_contract.CustomerIdentity")]
         public int CustomerID { get; set; }
         
-        /// <summary>
-        /// Stored as int, so leading zeros and a plus sign cannot be kept, and long numbers may not
-        /// fit its range.
-        /// </summary>
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.CustomerExtension.CustomerMobile")]
-        public int CustomerMobile { get; set; }
+        public string CustomerMobile { get; set; }
         
-        /// <summary>
-        /// Also an int, with the same limits as CustomerMobile.
-        /// </summary>
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.CustomerExtension.CustomerLandLine")]
-        public int CustomerLandLine { get; set; }
+        public string CustomerLandLine { get; set; }
         
         [NopResourceDisplayName("Plugins.FenriNia.Eevator.Admin.CustomerExtension.EmployeeID")]
         public int EmployeeID { get; set; }
