@@ -124,7 +124,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                             }
                         }
                     }
-                    else if (additionalData is int)
+                    else if (additionalData is int && Request.HasFormContentType)
                     {
                         if (widgetZone == AdminWidgetZones.AddressDetailsBottom)
                         {
