@@ -26,6 +26,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
     {
         #region Fields
 
+        private readonly ICategoryService _categoryService;
         private readonly IElevContractService _contractService;
         private readonly IElevCorporationService _corporationService;
         private readonly ICustomerService _customerService;
@@ -43,7 +44,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
 
         #region Ctor
 
-        public ElevStageMaterialsRequisitionModelFactory(IElevContractService contractService,
+        public ElevStageMaterialsRequisitionModelFactory(ICategoryService categoryService,
+                                                         IElevContractService contractService,
                                                          IElevCorporationService corporationService,
                                                          ICustomerService customerService,
                                                          IElevAdminModelFactory elevAdminModelFactory,
@@ -56,6 +58,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
                                                          IElevStageDetailService stageDetailService,
                                                          IElevStageTypeService stageTypeService)
         {
+            _categoryService = categoryService;
             _contractService = contractService;
             _corporationService = corporationService;
             _customerService = customerService;
@@ -122,10 +125,14 @@ namespace Nop.Plugin.FenriNia.Eevator.Factories
         }
         public virtual async Task<AddProductListModel> PrepareAddProductListModelAsync(AddProductSearchModel searchModel)
         {
+            var categoryIds = new List<int> { searchModel.SearchCategoryId };
+            if (searchModel.SearchIncludeSubCategories && searchModel.SearchCategoryId > 0)
+                categoryIds.AddRange(await _categoryService.GetChildCategoryIdsAsync(parentCategoryId: searchModel.SearchCategoryId, showHidden: true));
+
             //get products
             var products =
                 await _productService.SearchProductsAsync(
-                    categoryIds: new List<int> { searchModel.SearchCategoryId },
+                    categoryIds: categoryIds,
                     keywords: searchModel.SearchProductName,
                     overridePublished:null,
                     storeId: searchModel.SearchStoreId,

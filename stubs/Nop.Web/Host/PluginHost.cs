@@ -95,6 +95,7 @@ namespace Nop.Web.Host
             services.AddScoped<IWorkflowMessageService, WorkflowMessageService>();
             services.AddScoped<Nop.Services.Helpers.IDateTimeHelper, Nop.Services.Helpers.DateTimeHelper>();
             services.AddScoped<Nop.Services.Catalog.IProductService, Nop.Services.Catalog.ProductService>();
+            services.AddScoped<Nop.Services.Catalog.ICategoryService, Nop.Services.Catalog.CategoryService>();
             services.AddScoped<Nop.Services.Stores.IStoreService, Nop.Services.Stores.StoreService>();
             services.AddScoped<Nop.Services.Stores.IStoreMappingService, Nop.Services.Stores.StoreMappingService>();
             services.AddScoped<Nop.Services.Common.IGenericAttributeService, Nop.Services.Common.GenericAttributeService>();

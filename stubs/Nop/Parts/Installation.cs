@@ -40,3 +40,38 @@ namespace Nop.Web.Framework.Kendoui
         public object Errors { get; set; }
     }
 }
+
+namespace Nop.Core.Domain.Catalog
+{
+    public partial class Category
+    {
+        public int ParentCategoryId { get; set; }
+    }
+}
+
+namespace Nop.Services.Catalog
+{
+    public partial interface ICategoryService
+    {
+        Task<IList<int>> GetChildCategoryIdsAsync(int parentCategoryId, int storeId = 0, bool showHidden = false);
+    }
+
+    /// <summary>Follows the categories' parent links; the stand-in keeps no store mappings and no hidden categories.</summary>
+    public partial class CategoryService : ICategoryService
+    {
+        private readonly Data.IRepository<Category> _categoryRepository;
+
+        public CategoryService(Data.IRepository<Category> categoryRepository) => _categoryRepository = categoryRepository;
+
+        public async Task<IList<int>> GetChildCategoryIdsAsync(int parentCategoryId, int storeId = 0, bool showHidden = false)
+        {
+            var ids = new List<int>();
+            foreach (var id in await _categoryRepository.Table.Where(c => c.ParentCategoryId == parentCategoryId && !c.Deleted).Select(c => c.Id).ToListAsync())
+            {
+                ids.Add(id);
+                ids.AddRange(await GetChildCategoryIdsAsync(id, storeId, showHidden));
+            }
+            return ids;
+        }
+    }
+}
