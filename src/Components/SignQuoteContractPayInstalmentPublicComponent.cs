@@ -202,6 +202,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                             InstalmentMaintenanceContract.affirmative_quote = await _genericAttributeService.GetAttributeAsync<bool>(customer, ElevConstants.AffirmativeAttribute);
 
                             InstalmentMaintenanceContract.affirmative_quote_date = DateTime.UtcNow;
+                            await _elevMaintenanceContractServices.UpdateElevMaintenanceContractAsync(InstalmentMaintenanceContract);
 
                             return View(ElevConstants.SignQuoteContractPayInstalmentPublicView, SignQuoteContractPayInstalmentModel);
 
@@ -352,6 +353,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                             InstalmentMaintenanceContract.affirmative_quote = await _genericAttributeService.GetAttributeAsync<bool>(customer, ElevConstants.AffirmativeAttribute);
 
                             InstalmentMaintenanceContract.affirmative_quote_date = DateTime.UtcNow;
+                            await _elevMaintenanceContractServices.UpdateElevMaintenanceContractAsync(InstalmentMaintenanceContract);
 
                             return View(ElevConstants.SignQuoteContractPayInstalmentPublicView, SignQuoteContractPayInstalmentModel);
                         }
@@ -448,6 +450,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                             InstalmentMaintenanceContract.affirmative_quote = await _genericAttributeService.GetAttributeAsync<bool>(customer, ElevConstants.AffirmativeAttribute);
 
                             InstalmentMaintenanceContract.affirmative_quote_date = DateTime.UtcNow;
+                            await _elevMaintenanceContractServices.UpdateElevMaintenanceContractAsync(InstalmentMaintenanceContract);
 
                             return View(ElevConstants.SignQuoteContractPayInstalmentPublicView, SignQuoteContractPayInstalmentModel);
                         }
@@ -597,6 +600,7 @@ namespace Nop.Plugin.FenriNia.Eevator.Components
                             InstalmentMaintenanceContract.affirmative_quote = await _genericAttributeService.GetAttributeAsync<bool>(customer, ElevConstants.AffirmativeAttribute);
 
                             InstalmentMaintenanceContract.affirmative_quote_date = DateTime.UtcNow;
+                            await _elevMaintenanceContractServices.UpdateElevMaintenanceContractAsync(InstalmentMaintenanceContract);
 
                             return View(ElevConstants.SignQuoteContractPayInstalmentPublicView, SignQuoteContractPayInstalmentModel);
                         }

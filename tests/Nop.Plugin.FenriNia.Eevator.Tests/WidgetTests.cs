@@ -55,6 +55,32 @@ public class WidgetTests
     }
 
     [Fact]
+    public async Task TheHomePageSavesTheMaintenanceContractsAffirmationInThePendingPlanStep()
+    {
+        using var host = new HostFactory();
+        var client = host.Client();
+        var value = await host.InsertAsync(new elev_art_contract_value { Name = "Price" });
+        var contract = await host.InsertAsync(new elev_contract { ContractNum = "C-8", CustomerId = 1, ElevArtContractValueId = value.Id });
+        await host.InsertAsync(new elev_art_contract_value_detail { ElevArtContractValueId = value.Id, Payment = 100, FirstInstalment = 100, DueDate = DateTime.UtcNow });
+        var maintenanceValue = await host.InsertAsync(new elev_maintenance_contract_value { Name = "Yearly fee" });
+        var maintenance = await host.InsertAsync(new elev_maintenance_contract { MaintenanceContractNum = "M-8", CustomerId = 1, ElevMaintenanceContractValueId = maintenanceValue.Id });
+        await host.InsertAsync(new elev_maintenance_contract_value_detail { ElevMaintenanceContractValueId = maintenanceValue.Id, Payment = 80, DueDate = DateTime.UtcNow });
+        await host.InsertAsync(new elev_maintenance_card_visits { fridays = 1 }); // the first visit, so its id is the maintenance contract's
+        await host.InsertAsync(new elev_quote { QuoteId = "Q-8", CustomerId = 1, ApprovedByOwner = true, CreatedOnUtc = DateTime.UtcNow });
+        await host.InsertAsync(new elev_receipt_report { Title = "Handover", CustomerId = 1, invoice = true });
+        await AttributeAsync(host, nameof(Customer), 1, ElevConstants.StatusId, "1");
+        await AttributeAsync(host, nameof(Customer), 1, ElevConstants.PendingPlanId, "1");
+        await AttributeAsync(host, nameof(Customer), 1, ElevConstants.PendingPlanInstalmentAttribute, contract.Id.ToString());
+        await AttributeAsync(host, nameof(Customer), 1, ElevConstants.PendingPlanContractInstalmentAttribute, maintenance.Id.ToString());
+        await AttributeAsync(host, nameof(Customer), 1, ElevConstants.AffirmativeAttribute, "true");
+
+        Assert.Contains($"/Admin/ElevMaintenanceContract/EditForCustomer/{maintenance.Id}", await client.GetStringAsync("/"));
+        var saved = Assert.Single(await host.RowsAsync<elev_maintenance_contract>());
+        Assert.True(saved.affirmative_quote);
+        Assert.NotNull(saved.affirmative_quote_date);
+    }
+
+    [Fact]
     public async Task TheAdminWidgetsShowAndSaveTheirFieldsWithTheirHostPages()
     {
         using var host = new HostFactory();
