@@ -238,6 +238,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (elevGenInternalPlate == null)
                 return RedirectToAction("List");
 
+            if (ModelState.IsValid)
+            {
                 elevGenInternalPlate = await _elevGenInternalPlateModelFactory.UpdateElevGenInternalPlateAsync(elevGenInternalPlate, model);
                 await UpdateAttributeLocalesAsync(elevGenInternalPlate, model);
 
@@ -247,6 +249,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.EVT.ElevGenInternalPlate.Updated"));
 
                 return continueEditing ? RedirectToAction("Edit", new { id = elevGenInternalPlate.Id }) : RedirectToAction("List");
+            }
+            // An invalid post shows the form again, so the user keeps the values already entered.
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevGenInternalPlate/Edit.cshtml", model);
         }
 
         [HttpPost]

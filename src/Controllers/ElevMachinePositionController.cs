@@ -187,6 +187,8 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
             if (elevMachinePosition == null)
                 return RedirectToAction("List");
 
+            if (ModelState.IsValid)
+            {
                 elevMachinePosition = await _elevMachinePositionModelFactory.UpdateElevMachinePositionAsync(elevMachinePosition, model);
                 await UpdateAttributeLocalesAsync(elevMachinePosition, model);
 
@@ -196,6 +198,9 @@ namespace Nop.Plugin.FenriNia.Eevator.Controllers
                 _notificationService.SuccessNotification(await _localizationService.GetResourceAsync("Admin.EVT.ElevMachinePosition.Updated"));
 
                 return continueEditing ? RedirectToAction("Edit", new { id = elevMachinePosition.Id }) : RedirectToAction("List");
+            }
+            // An invalid post shows the form again with the submitted values kept.
+            return View("~/Plugins/FenriNia.Eevator/Views/ElevMachinePosition/Edit.cshtml", model);
         }
 
         [HttpPost]

@@ -31,6 +31,10 @@ public class ElevGenInternalPlateTests
 
         await PostFormAsync(client, "/Admin/ElevGenInternalPlate/Edit", ("Id", id.ToString()), ("Name", "Braille plate"), ("ProductId", "1"), ("save", ""));
         Assert.Equal("Braille plate", (await host.RowsAsync<elev_gen_internal_plate>()).Single().Name);
+        // a product number that is not a number shows the form again and keeps the stored plate
+        var invalid = await PostFormAsync(client, "/Admin/ElevGenInternalPlate/Edit", ("Id", id.ToString()), ("Name", "Lost plate"), ("ProductId", "one"), ("save", ""));
+        Assert.Contains("Lost plate", await invalid.Content.ReadAsStringAsync());
+        Assert.Equal("Braille plate", (await host.RowsAsync<elev_gen_internal_plate>()).Single().Name);
 
         await PostFormAsync(client, $"/Admin/ElevGenInternalPlate/Delete/{id}");
         Assert.Empty(await host.RowsAsync<elev_gen_internal_plate>());

@@ -24,6 +24,10 @@ public class ElevMachinePositionTests
         Assert.Equal("Pit", (await host.RowsAsync<elev_machine_position>()).Single(p => p.Id == id).Name);
         Assert.Equal("Pit EN", await LocalizedAsync(host, nameof(elev_machine_position), id, "Name"));
         Assert.Equal("Below EN", await LocalizedAsync(host, nameof(elev_machine_position), id, "FullDescription"));
+        // a language id that is not a number fails validation: the form shows again and nothing is saved
+        var invalid = await PostFormAsync(client, "/Admin/ElevMachinePosition/Edit", ("Id", id.ToString()), ("Name", "Roof"), ("Locales[0].LanguageId", "one"), ("save", ""));
+        Assert.Contains("Roof", await invalid.Content.ReadAsStringAsync());
+        Assert.Equal("Pit", (await host.RowsAsync<elev_machine_position>()).Single(p => p.Id == id).Name);
 
         await PostFormAsync(client, $"/Admin/ElevMachinePosition/Delete/{id}");
         Assert.Equal(new[] { "Top" }, await NamesAsync(client, "ElevMachinePosition"));
