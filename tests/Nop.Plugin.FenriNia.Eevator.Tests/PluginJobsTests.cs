@@ -159,5 +159,16 @@ public class CustomerImportTests
         using var again = new MultipartFormDataContent { { new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes(csv.Replace("Ali", "Omar") + "\n")), "importcsvfile", "techs.csv" } };
         Assert.Equal(HttpStatusCode.Redirect, (await client.PostAsync("/Admin/Eevator/ImportCustomers", again)).StatusCode);
         Assert.Equal("Ali", (await host.RowsAsync<Customer>()).Single(c => c.Email == "tech@example.com").FirstName);
+
+        // The customer named to take over gets copies of the given customer's addresses and no address of its own.
+        using var exchange = new MultipartFormDataContent
+        {
+            { new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes(csv.Replace("tech@", "new@").Replace("Ali", "Omar"))), "importcsvfile", "techs.csv" },
+            { new StringContent("new@example.com"), "ExchangeToCustomer" }, { new StringContent(customer.Id.ToString()), "CustomerId" }
+        };
+        Assert.Equal(HttpStatusCode.Redirect, (await client.PostAsync("/Admin/Eevator/ImportCustomers", exchange)).StatusCode);
+        var taker = (await host.RowsAsync<Customer>()).Single(c => c.Email == "new@example.com");
+        var mapping = Assert.Single(await host.RowsAsync<CustomerAddressMapping>(), m => m.CustomerId == taker.Id);
+        Assert.Equal("Ali", (await host.RowsAsync<Nop.Core.Domain.Common.Address>()).Single(a => a.Id == mapping.AddressId).FirstName);
     }
 }
